@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using zalnoRel.Common;
+
+namespace zalnoRel.Labels
+{
+    /// <summary>
+    /// Plain data holder; fields are public and none are initialized here.
+    /// </summary>
+    public class LabelsToPrint
+    {
+        public InstrumentDto oInstrument;
+        public LabelScriptDto oLabelScript;
+        public ContainerLabelDto oContainer;
+        /// <summary>
+        /// Starts null, so callers must create the list before adding.
+        /// </summary>
+        public List<string> oTestlist;
+    }
+}

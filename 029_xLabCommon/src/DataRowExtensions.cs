@@ -1,0 +1,15 @@
+using System.Data;
+
+namespace xLab.Common
+{
+    public static class DataRowExtensions
+    {
+        public static Enums.eStatus ToEstatus(this DataRow dr, string colname)
+        {
+            // A null row maps to OutOfService; a DBNull cell still throws on the cast.
+            if ((dr is null)) return Enums.eStatus.OutOfService;
+            return (Enums.eStatus)dr[colname];
+        }
+    }
+
+}

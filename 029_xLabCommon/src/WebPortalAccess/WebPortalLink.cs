@@ -1,0 +1,15 @@
+using System.IO.Ports;
+using Microsoft.Win32.SafeHandles;
+using xLab.xIo;
+using xLab.Device;
+
+namespace xLab.Common.WebPortalAccess
+{
+    /// <summary>
+    /// Fixed link value.
+    /// </summary>
+    public class WebPortalLink
+    {
+         public const string Value = "999999";
+    }
+}

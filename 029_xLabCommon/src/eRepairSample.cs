@@ -1,0 +1,24 @@
+using C1.Win.C1FlexGrid;
+using MySqlClient;
+using System.Windows.Forms;
+using prineTia.Connector.ClientSocket;
+using prineTia.Framework;
+using xLab.Db;
+using xLab.Utils;
+using xLab.Utils.DialogForm;
+using xLab.xWidgets;
+using XlabEvent;
+
+namespace xLab.Common
+{
+    /// <summary>
+    /// None is 0, so an unset value reads as None; the later members count up from it.
+    /// </summary>
+    public enum eRepairSample : int
+    {
+        None = 0,
+        Locked,
+        NotRepaired,
+        Repaired
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using zalnoRel.Common;
+
+namespace zalnoRel.Labels
+{
+    public class LabelsToPrint
+    {
+       public InstrumentDto oInstrument;
+       public LabelScriptDto oLabelScript;
+       public ContainerLabelDto oContainer;
+       public List<string> oTestlist;
+       /// <summary>
+       /// Nullable: null means no facility number was given for this job.
+       /// </summary>
+       public int? facility;
+    }
+}

@@ -1,0 +1,11 @@
+namespace xUpdate.Framework
+{
+  public enum DownloadState
+  {
+    None,
+    Downloading,
+    Complete,
+    Error,
+    Finishing
+  }
+}
