@@ -11,11 +11,9 @@ using System.Windows.Input;
 
 namespace ZALNOREL
 {
-    public class SpnmtpDirectoryWindow : Window, System.Windows.Markup.IComponentConnector
+    public partial class SpnmtpDirectoryWindow : Window
     {
         private readonly SpnmtpDirectoryWindowViewModel _viewModel;
-
-        private bool _contentLoaded;
 
         public SpnmtpDirectoryWindow()
         {
@@ -27,32 +25,6 @@ namespace ZALNOREL
         private async void Window_Loaded(object sender, RoutedEventArgs e)
         {
             await _viewModel.InitializeAsync();
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            Uri resourceLocater = new Uri("/ZALNOREL;component/spnmtpdirectorywindow.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            if (connectionId == 1)
-            {
-                ((SpnmtpDirectoryWindow)target).Loaded += Window_Loaded;
-                return;
-            }
-            _contentLoaded = true;
         }
     }
 
@@ -354,11 +326,8 @@ namespace ZALNOREL
         }
     }
 
-    public class SpnmtpEditWindow : Window, System.Windows.Markup.IComponentConnector
+    public partial class SpnmtpEditWindow : Window
     {
-
-        private bool _contentLoaded;
-
         internal SpnmtpEditWindow(SpnmtpEditWindowViewModel viewModel)
         {
             this.InitializeComponent();
@@ -371,27 +340,6 @@ namespace ZALNOREL
         {
             this.DialogResult = dialogResult;
             this.Close();
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/ZALNOREL;component/spnmtpeditwindow.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            this._contentLoaded = true;
         }
     }
 

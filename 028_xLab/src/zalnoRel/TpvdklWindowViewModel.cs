@@ -140,7 +140,12 @@ namespace ZALNOREL
 
             RunMutation(async delegate
             {
-                await Task.Run(delegate { _service.DeleteTpvdklItem(selected.Id); });
+                var result = await Task.Run(delegate { return _service.DeleteTpvdklItem(selected.Id); });
+                if (!result.IsDeleted)
+                {
+                    _dialogService.ShowWarning(result.WarningMessage);
+                    return;
+                }
 
                 await RefreshCoreAsync(null);
                 _dialogService.ShowInfo("Вид клейма удалён.");
