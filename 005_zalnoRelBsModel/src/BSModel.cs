@@ -1,7 +1,7 @@
-using zalnoRel.Enums;
+using xLab.Enums;
 using System.Collections.Generic;
 
-namespace zalnoRel.BsModel
+namespace xLab.BsModel
 {
     public class BSModel
     {

@@ -7,10 +7,10 @@ using System.IO;
 using Evaluant.Calculator;
 
 using prineTia.Framework;
-using zalnoRel.Common;
-using zalnoRel.Enums;
+using xLab.Common;
+using xLab.Enums;
 
-namespace zalnoRel.Labels
+namespace xLab.Labels
 {
     public partial class Labels
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using zalnoRel.Common;
+using xLab.Common;
 
-namespace zalnoRel.Labels
+namespace xLab.Labels
 {
     public class LabelsToPrint
     {

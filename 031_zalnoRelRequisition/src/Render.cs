@@ -4,13 +4,13 @@ using System.IO;
 using System.Collections.Generic;
 
 using prineTia.Framework;
-using zalnoRel.Common;
+using xLab.Common;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using Syncfusion.Windows.Forms.Barcode;
 
-namespace zalnoRel.Requisition
+namespace xLab.Requisition
 {
     public class Render
     {

@@ -1,8 +1,8 @@
 using System;
 using Dapper.Contrib.Extensions;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Types
+namespace xLab.Types
 {
     [Table("visit")]
     public class VisitDtoType

@@ -1,7 +1,7 @@
 using Dapper.Contrib.Extensions;
 using System;
 
-namespace zalnoRel.Types
+namespace xLab.Types
 {
     /// <summary>
     /// Dapper.Contrib maps this class to the xoets table, not a pluralized class name.

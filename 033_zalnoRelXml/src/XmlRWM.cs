@@ -1,4 +1,4 @@
-namespace zalnoRel.Xml
+namespace xLab.Xml
 {
     using System.Xml;
     using System.Xml.Linq;

@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace zalnoRel.Xml
+namespace xLab.Xml
 {
     using System.Linq;
     using System.Xml.Linq;

@@ -2,7 +2,7 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 
-namespace zalnoRel.Xml
+namespace xLab.Xml
 {
     /// <summary>
     /// Has no members, so it holds no state or behaviour.

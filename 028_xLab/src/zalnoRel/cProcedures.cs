@@ -1,4 +1,4 @@
-using zalnoRelShared;
+using xLabShared;
 
 using C1.Win.C1FlexGrid;
 using CommonControls.Common;
@@ -17,7 +17,7 @@ using System.Data.SqlClient;
 using C1.Win.C1Command; //for popup menu
 using xWidgets;
 
-namespace zalnoRel
+namespace xLab
 {
     public partial class cProcedures : UserControl, IControlInit
     {
@@ -98,7 +98,7 @@ namespace zalnoRel
             }
             catch(Exception er)
             {
-                logger.logEvnt(zalnoRelShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
+                logger.logEvnt(xLabShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
                 btn_CreateTest.Visible = false;
             }
             finally
@@ -134,7 +134,7 @@ namespace zalnoRel
             }
             catch(Exception er)
             {
-                logger.logEvnt(zalnoRelShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
+                logger.logEvnt(xLabShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
             }
             finally
             {
@@ -190,7 +190,7 @@ namespace zalnoRel
                 }
                 catch(Exception er)
                 {
-                    logger.logEvnt(zalnoRelShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
+                    logger.logEvnt(xLabShared.xLogger.ErrorType.Fatal, "Procedures", er.Message.ToString());
                 }
                 finally
                 {

@@ -6,11 +6,11 @@ using C1.Win.C1FlexGrid;
 using MySqlClient;
 using CommonLib;
 using prineTia.Framework;
-using zalnoRel.Common;
-using zalnoRel.Common.Models;
-using zalnoRel.Labels;
+using xLab.Common;
+using xLab.Common.Models;
+using xLab.Labels;
 
-namespace zalnoRel {
+namespace xLab {
     /// <summary>
     /// Read-only container report screen with three views, each picked by a radio button.
     /// </summary>
@@ -96,7 +96,7 @@ namespace zalnoRel {
 
         private void rb_All_CheckedChanged(object sender, EventArgs e) {
 
-            var _Data = zalnoRel.Common.Models.ToCollectModel.ViewByDateTime(dtp_DateTime.Value).ToDataTable();
+            var _Data = xLab.Common.Models.ToCollectModel.ViewByDateTime(dtp_DateTime.Value).ToDataTable();
             var _DtSet = new DataSet();
             // The table name must match the member passed to SetDataBinding.
             _Data.TableName = "dt";

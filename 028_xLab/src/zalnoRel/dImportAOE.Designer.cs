@@ -1,4 +1,4 @@
-namespace zalnoRel
+namespace xLab
 {
     partial class dImportAOE
     {

@@ -4,12 +4,12 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using ExcelDataReader;
-using zalnoRel.Common;
-using zalnoRel.Common.CommonControls;
-using zalnoRel.Enums;
+using xLab.Common;
+using xLab.Common.CommonControls;
+using xLab.Enums;
 using xWidgets;
 
-namespace zalnoRel
+namespace xLab
 {
     public partial class dImportAOE : Form
     {

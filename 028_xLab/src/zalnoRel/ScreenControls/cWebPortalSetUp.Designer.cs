@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-namespace zalnoRel.ScreenControls
+namespace xLab.ScreenControls
 {
     public partial class cWebPortalSetUp : UserControl, CommonLib.IControlInit
     {

@@ -1,6 +1,6 @@
 using prineTia.Framework;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Pairs an action with the test it applies to.

@@ -1,11 +1,11 @@
 using MySqlClient;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Row of the portal's billingtype table; Status tells InsertOrUpdate what to do with it.

@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 using WebPortal.Types;
-using zalnoRel.Types;
+using xLab.Types;
 using WebPortal.Services;
 using Ghostscript.NET;
 using C1.C1Pdf;
 using Reporting;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Patient and sample details used to pick the reference range for a result.

@@ -2,7 +2,7 @@ using MySqlClient;
 using System.Data;
 using prineTia.Framework;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Success defaults to false, so a result that is never set reads as a failure.
@@ -23,7 +23,7 @@ namespace zalnoRel.Common
         public int sid { get; set; }
         public DataRow dr { get; set; } = null;
         public HostDto host { get; set; } = null;
-        public zalnoRel.Enums.OutType outType { get; set; }
+        public xLab.Enums.OutType outType { get; set; }
         public RReportType rReportType { get; set; }
     }
 }

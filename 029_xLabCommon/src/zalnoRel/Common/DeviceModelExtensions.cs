@@ -1,8 +1,8 @@
 using prineTia.Framework;
-using zalnoRel.Common;
-using zalnoRel.Enums;
+using xLab.Common;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     public static class DeviceModelExtensions
     {

@@ -3,9 +3,9 @@ using PODS;
 using PODS.DTO;
 using POD.Logger;
 using MySQLTools;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	/// <summary>
 	/// Email device settings as read from the email table joined with devices.

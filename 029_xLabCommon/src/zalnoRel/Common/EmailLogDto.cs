@@ -1,8 +1,8 @@
 using PODS;
 using PODS.DTO;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	/// <summary>
 	/// ZALNOREL_DataTables email_log

@@ -4,9 +4,9 @@ using prineTia.Framework;
 using System.Data;
 using MySQLTools;
 using POD.Logger;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	public static class EmailLogModelExtensions
 	{

@@ -6,12 +6,12 @@ using PODS.DTO;
 using MySQLTools;
 using POD.Logger;
 using prineTia.Framework;
-using zalnoRel.BsModel;
-using zalnoRel.Enums;
+using xLab.BsModel;
+using xLab.Enums;
 
 using MySqlClient;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	/// <summary>
 	/// Keeps every email setting in the static Persistent cache; writes update the cache and

@@ -3,9 +3,9 @@ using PODS.DTO;
 using prineTia.Framework;
 using System.Data;
 using MySQLTools;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	public static class EmailModelExtensions
 	{

@@ -4,10 +4,10 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
-using zalnoRel.Enums;
-using zalnoRel.Model;
+using xLab.Enums;
+using xLab.Model;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Keeps the fax devices of the lab in a static list shared across the program; instance

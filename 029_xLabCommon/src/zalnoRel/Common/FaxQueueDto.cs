@@ -1,9 +1,9 @@
 using System;
 using prineTia.Framework;
-using zalnoRel.Enums;
-using zalnoRel.Model;
+using xLab.Enums;
+using xLab.Model;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// One row of the faxque table. fax_data holds the document uncompressed, and it is compressed

@@ -5,11 +5,11 @@ using System.Linq;
 using MySqlClient;
 using prineTia.Connector;
 using prineTia.Framework;
-using zalnoRel.Enums;
-using zalnoRel.Framework;
-using zalnoRel.Model;
+using xLab.Enums;
+using xLab.Framework;
+using xLab.Model;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     public static class FaxQueueModelExtensions
     {

@@ -12,10 +12,10 @@ using DynamicSql;
 using prineTia.Framework;
 using System.IO;
 using MySqlClient;
-using zalnoRel.BsModel;
-using zalnoRel.Enums;
+using xLab.BsModel;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
 	/// <summary>
 	/// Data access for the dsqueue table; every call opens its own connection and reports failure

@@ -4,7 +4,7 @@ using C1;
 
 using C1.Win.C1FlexGrid;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Static helpers that move the grid cursor across visible columns. The callers supply the

@@ -5,9 +5,9 @@ using System.Linq;
 using MySqlClient;
 using prineTia;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Data access for reimbursement rules keyed by state, CPT and ICD, plus static caches of those

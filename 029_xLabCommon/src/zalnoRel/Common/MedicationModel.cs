@@ -4,9 +4,9 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Medication row plus its metabolite links. The negative pmed_idx values below mark

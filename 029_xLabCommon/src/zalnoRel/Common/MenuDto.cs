@@ -1,8 +1,8 @@
 using System;
-using zalnoRel.BsModel;
-using zalnoRel.Enums;
+using xLab.BsModel;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Menu entry row. The static entries below use the eBsAdditions values as placeholder ids,

@@ -4,10 +4,10 @@ using System.Data;
 using System.Linq;
 using prineTia.Framework;
 using MySqlClient;
-using zalnoRel.Enums;
+using xLab.Enums;
 
 //===================================================
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     public static class OETestModelExtensions
     {

@@ -3,7 +3,7 @@ using prineTia.Framework;
 using MySqlClient;
 
 //===================================================
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     public static class OOutListModelExtensions
     {
@@ -28,9 +28,9 @@ namespace zalnoRel.Common
                 oo_oid = dr_.ToInt("oo_oid", true),
                 oo_devid = dr_.ToInt("oo_devid", true),
                 oo_dt = dr_.ToDbDateTime("oo_dt"),
-                oo_outtype = (zalnoRel.Enums.OutType)dr_.ToInt("oo_outtype", true),
-                oo_rpttype = (zalnoRel.Enums.OutRptType)dr_.ToInt("oo_rpttype", true),
-                Status = zalnoRel.Enums.eStatus.NoChange
+                oo_outtype = (xLab.Enums.OutType)dr_.ToInt("oo_outtype", true),
+                oo_rpttype = (xLab.Enums.OutRptType)dr_.ToInt("oo_rpttype", true),
+                Status = xLab.Enums.eStatus.NoChange
             };
             return model_.Dto;
         }

@@ -1,9 +1,9 @@
 using System.Data;
-using zalnoRel.BsModel;
+using xLab.BsModel;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// None is the empty code, so a blank priority string is treated as no priority.

@@ -4,11 +4,11 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using System.Windows.Forms;
-using zalnoRel.Enums;
+using xLab.Enums;
 using prineTia.Framework;
-using zalnoRel.BsModel;
+using xLab.BsModel;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Reads, summarises and saves quality-control results for one control material, instrument and

@@ -4,10 +4,10 @@ using System.Windows.Forms;
 
 using MySqlClient;
 using prineTia.Framework;
-using zalnoRel.Enums;
-using zalnoRel.Common;
+using xLab.Enums;
+using xLab.Common;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// One link of a Westgard rule to an instrument and control material. New rows start as New

@@ -1,6 +1,6 @@
 using System;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Event arguments that carry a result or an error text as an untyped object; callers cast

@@ -1,4 +1,4 @@
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Status strings stored in faxque.fax_status; the stored text must match these exactly,

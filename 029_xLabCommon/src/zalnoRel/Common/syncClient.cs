@@ -3,9 +3,9 @@ using System;
 using System.Threading;
 using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
-using zalnoRel.Types;
+using xLab.Types;
 
-namespace zalnoRel.Common
+namespace xLab.Common
 {
     /// <summary>
     /// Client for the data server. Callers block in Connect and Login, polling every 50 ms, while

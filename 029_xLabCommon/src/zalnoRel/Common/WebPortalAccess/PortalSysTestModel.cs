@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     public class PortalSysTestModel
     {

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Data;
 using WebPortal.Types;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     public class PortalUserModel
     {

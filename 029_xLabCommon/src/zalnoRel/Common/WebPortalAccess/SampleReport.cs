@@ -2,9 +2,9 @@ using MySqlClient;
 using System;
 using System.Data;
 using prineTia.Framework;
-using zalnoRel.Enums;
+using xLab.Enums;
 
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     public class SampleReportDto
     {

@@ -1,4 +1,4 @@
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     public class WebPortalParam
     {
@@ -10,6 +10,6 @@ namespace zalnoRel.Common.WebPortalAccess
         /// <summary>
         /// Starts as New so a record built in code is treated as not yet stored.
         /// </summary>
-        public zalnoRel.Enums.eStatus Status { get; set; } = zalnoRel.Enums.eStatus.New;
+        public xLab.Enums.eStatus Status { get; set; } = xLab.Enums.eStatus.New;
     }
 }

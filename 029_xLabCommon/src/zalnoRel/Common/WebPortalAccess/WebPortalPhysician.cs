@@ -1,4 +1,4 @@
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     /// <summary>
     /// Physician Class
@@ -22,6 +22,6 @@ namespace zalnoRel.Common.WebPortalAccess
             get { return this.GetType().GetProperty(propertyName).GetValue(this, null); }
             set { this.GetType().GetProperty(propertyName).SetValue(this, value, null); }
         }
-        public zalnoRel.Enums.eStatus Status { get; set; } = zalnoRel.Enums.eStatus.New;
+        public xLab.Enums.eStatus Status { get; set; } = xLab.Enums.eStatus.New;
     }
 }

@@ -1,4 +1,4 @@
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     /// <summary>
     /// Race Class
@@ -19,7 +19,7 @@ namespace zalnoRel.Common.WebPortalAccess
             set { this.GetType().GetProperty(propertyName).SetValue(this, value, null); }
         }
 
-        public zalnoRel.Enums.eStatus Status { get; set; } = zalnoRel.Enums.eStatus.New;
+        public xLab.Enums.eStatus Status { get; set; } = xLab.Enums.eStatus.New;
 
     }
 }

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using prineTia.Framework;
-using zalnoRel.Common.MySqlClient;
-using zalnoRel.Enums;
+using xLab.Common.MySqlClient;
+using xLab.Enums;
 
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     /// <summary>
     /// One row of the requiredfields table; Status decides whether a save inserts, updates or skips
@@ -21,7 +21,7 @@ namespace zalnoRel.Common.WebPortalAccess
         public bool fvisible { get; set; }
         public string fid { get; set; }
 
-        public zalnoRel.Enums.eStatus Status { get; set; } = zalnoRel.Enums.eStatus.New;
+        public xLab.Enums.eStatus Status { get; set; } = xLab.Enums.eStatus.New;
     }
 
     /// <summary>

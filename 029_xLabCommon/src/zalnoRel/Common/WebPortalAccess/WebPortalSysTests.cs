@@ -1,4 +1,4 @@
-namespace zalnoRel.Common.WebPortalAccess
+namespace xLab.Common.WebPortalAccess
 {
     /// <summary>
     /// System Tests Class
@@ -23,6 +23,6 @@ namespace zalnoRel.Common.WebPortalAccess
         /// A new test is shown unless this is set to false.
         /// </summary>
         public bool ts_visable { get; set; } = true;
-        public zalnoRel.Enums.eStatus Status { get; set; } = zalnoRel.Enums.eStatus.New;
+        public xLab.Enums.eStatus Status { get; set; } = xLab.Enums.eStatus.New;
     }
 }
