@@ -1,0 +1,64 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using AsyncTypes;
+
+namespace prineTia.Framework
+{
+    /// <summary>Progress bars and log boxes of the updaters; each call may come from any thread.</summary>
+    public static class WinFormsExtensions
+    {
+        /// <summary>Starts over at 0 of max_ steps.</summary>
+        public static void Reset(this ProgressBar pb_, int max_)
+        {
+            OnUi(pb_, () => { pb_.Minimum = 0; pb_.Maximum = max_; pb_.Value = 0; });
+        }
+
+        /// <summary>One step more, stopping at the maximum.</summary>
+        public static void Inc(this ProgressBar pb_)
+        {
+            OnUi(pb_, () => pb_.Value = Math.Min(pb_.Value + 1, pb_.Maximum));
+        }
+
+        /// <summary>Shows done_ of total_ as the same share of the bar.</summary>
+        public static void Inc(this ProgressBar pb_, State state_, string msg_, long total_, long done_)
+        {
+            if (total_ <= 0) return;
+            OnUi(pb_, () => pb_.Value = (int)Math.Min(pb_.Maximum, pb_.Minimum + (pb_.Maximum - pb_.Minimum) * done_ / total_));
+        }
+
+        public static void Set(this ProgressBar pb_, int value_)
+        {
+            OnUi(pb_, () => pb_.Value = Math.Max(pb_.Minimum, Math.Min(value_, pb_.Maximum)));
+        }
+
+        /// <summary>
+        /// Adds a line (newLine_) or text to the box, red when error_, in font_ when given, and
+        /// appends it to logFile_ when given.
+        /// </summary>
+        public static void RtbAdd(this RichTextBox rtb_, string text_, string logFile_ = null, bool error_ = false, bool newLine_ = true, Font font_ = null)
+        {
+            string text = newLine_ ? text_ + Environment.NewLine : text_;
+            if (!string.IsNullOrEmpty(logFile_))
+                File.AppendAllText(logFile_, (error_ ? "ERROR: " : string.Empty) + text);
+            OnUi(rtb_, () =>
+            {
+                rtb_.SelectionStart = rtb_.TextLength;
+                rtb_.SelectionLength = 0;
+                rtb_.SelectionColor = error_ ? Color.Red : rtb_.ForeColor;
+                rtb_.SelectionFont = font_ ?? rtb_.Font;
+                rtb_.AppendText(text);
+                rtb_.ScrollToCaret();
+            });
+        }
+
+        private static void OnUi(Control c_, Action a_)
+        {
+            if (c_.InvokeRequired)
+                c_.Invoke(a_);
+            else
+                a_();
+        }
+    }
+}
