@@ -26,6 +26,8 @@ namespace GhostViewer
             _gsVersion = new Ghostscript.NET.GhostscriptVersionInfo(gsLibraryPath);
             InitializeComponent();
             pbPage.Width = 100; pbPage.Height = 100;
+            // Mono lays a tool strip text box out at the width of its text; keep the designed width.
+            tbPageNumber.Control.MinimumSize = new System.Drawing.Size(40, 0);
             _viewer = new GhostscriptViewer();
             _viewer.DisplaySize += new GhostscriptViewerViewEventHandler(_viewer_DisplaySize);
             _viewer.DisplayUpdate += new GhostscriptViewerViewEventHandler(_viewer_DisplayUpdate);
