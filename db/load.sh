@@ -8,8 +8,9 @@
 # With options only the named loads run, into databases of the caller's choosing; a test makes
 # its own database this way and drops it afterwards:
 #   db/load.sh --xlab test_menu_1234 [--commonxlab NAME] [--portal NAME]
-# A web portal client's database (`cl` + client id, as portal.clients.db_name says) is loaded by
-# whoever creates the client, from the template:
+# Without options the seeded portal client's database cl100 is loaded from portal_client.sql too
+# (while it has no tables). Another client's database (`cl` + client id, as
+# portal.clients.db_name says) is loaded by whoever creates the client, from the template:
 #   mariadb -h 127.0.0.1 -u xlab -pxlab -e 'CREATE DATABASE IF NOT EXISTS cl100'
 #   mariadb -h 127.0.0.1 -u xlab -pxlab cl100 < db/portal_client.sql
 # Server and account: DB_HOST, DB_PORT, DB_USER, DB_PASSWORD (default 127.0.0.1:3306, xlab/xlab).
@@ -17,8 +18,8 @@ set -euo pipefail
 dir="$(cd "$(dirname "$0")" && pwd)"
 sql=(mariadb --default-character-set=utf8 -h "${DB_HOST:-127.0.0.1}" -P "${DB_PORT:-3306}" -u "${DB_USER:-xlab}" "-p${DB_PASSWORD:-xlab}")
 
-xlab=""; common=""; portal=""
-if [ $# -eq 0 ]; then xlab=xlab; common=commonxlab; portal=portal; fi
+xlab=""; common=""; portal=""; client=""
+if [ $# -eq 0 ]; then xlab=xlab; common=commonxlab; portal=portal; client=cl100; fi
 while [ $# -gt 0 ]; do
     case "$1" in
         --xlab) xlab="$2"; shift 2 ;;
@@ -36,10 +37,8 @@ load() {  # load DB FILE...
 
 if [ -n "$xlab" ]; then load "$xlab" xlab.sql xlab_seed.sql; fi
 if [ -n "$common" ]; then load "$common" commonxlab.sql; fi
-if [ -n "$portal" ] && [ -f "$dir/portal.sql" ]; then
-    tables=$("${sql[@]}" -N -e "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '$portal'")
-    if [ "$tables" -eq 0 ]; then
-        files=(portal.sql); [ -f "$dir/portal_seed.sql" ] && files+=(portal_seed.sql)
-        load "$portal" "${files[@]}"
-    fi
-fi
+empty() {  # empty DB: true while DB has no tables
+    [ "$("${sql[@]}" -N -e "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '$1'")" -eq 0 ]
+}
+if [ -n "$portal" ] && empty "$portal"; then load "$portal" portal.sql; fi
+if [ -n "$client" ] && empty "$client"; then load "$client" portal_client.sql; fi

@@ -10,9 +10,8 @@ using Dapper;
 using Dapper.Contrib.Extensions;
 using MySqlConnector;
 using WebPortal.Types;
-using zalnoRel.Enums;
-using zalnoRel.Enums.Extensions;
-using zalnoRel.Types;
+using xLab.Enums;
+using xLab.Types;
 
 namespace WebPortal.Services
 {
@@ -306,7 +305,7 @@ SELECT * FROM patient WHERE 1=1
                 // turned into an "already exists" error that names the MRN.
                 if (model_.mrn.IsEmptyOrAutoRn()) model_.mrn = ClaimNextVrn();
                 using var clientDb = apidb.Client(clientId_);
-                model_.id = await clientDb.InsertAsync(model_);
+                model_.id = await clientDb.InsertAsync(model_.ToEntity());
                 return model_;
             }
             catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)

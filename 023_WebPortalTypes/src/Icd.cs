@@ -9,7 +9,7 @@ namespace WebPortal.Types
     [Table("icd")]
     public class Icd
     {
-        [Key]
+        [Dapper.Contrib.Extensions.Key]
         public int Idx { get; set; }
 
         [Required, MaxLength(15), Display(Name = "ICD")]

@@ -1,5 +1,5 @@
 using Dapper.Contrib.Extensions;
-using zalnoRel.Enums;
+using xLab.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,7 +10,7 @@ namespace WebPortal.Types
     [Table( "systests" )]
     public class SysTest
     {
-        [Key]
+        [Dapper.Contrib.Extensions.Key]
         public int ts_id { get; set; }
 
         /// <summary>

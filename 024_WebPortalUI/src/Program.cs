@@ -80,7 +80,7 @@ namespace WebPortal.UI
                         }
 
                         options.WriteTo.File(
-                            Path.Combine("..\\logs\\", "wp2..log"),
+                            Path.Combine("..", "logs", "wp2..log"),
                             LogEventLevel.Verbose,
                             retainedFileCountLimit: 31,
                             outputTemplate: outputTemplate,

@@ -47,7 +47,8 @@ namespace Dapper.Contrib.Extensions
         {
             t = Nullable.GetUnderlyingType(t) ?? t;
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)
-                || t == typeof(DateTimeOffset) || t == typeof(TimeSpan) || t == typeof(Guid) || t == typeof(byte[]);
+                || t == typeof(DateTimeOffset) || t == typeof(TimeSpan) || t == typeof(Guid) || t == typeof(byte[])
+                || SqlMapper.HasTypeHandler(t);
         }
 
         static Map MapOf(Type type) => maps.GetOrAdd(type, t =>

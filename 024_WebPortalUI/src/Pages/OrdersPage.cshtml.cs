@@ -8,7 +8,6 @@ using WebPortal.UI.Extensions;
 using System.Collections.Generic;
 using System.Security.Claims;
 using WebPortal.UI.Attributes;
-using WebPortal.Services.OrderContext;
 
 namespace WebPortal.UI.Pages
 {

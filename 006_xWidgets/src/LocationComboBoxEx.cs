@@ -1,0 +1,13 @@
+namespace xWidgets
+    {
+    //##################################################################################################################
+
+    /// <summary>
+    /// Combo box of locations (LocationModel.MakeCbOptions).
+    /// </summary>
+    public class LocationComboBoxEx : GenericComboBoxEx
+        {
+        }
+
+    //##################################################################################################################
+    }
