@@ -25,9 +25,14 @@ fi
 $sudo service mariadb status >/dev/null 2>&1 || $sudo service mariadb start >/dev/null
 for i in $(seq 30); do $sudo mariadb -e "select 1" >/dev/null 2>&1 && break; sleep 1; done
 
-# The product's user (db/settings.xml names it) and its databases.
+# The product's user (db/xQueryClient.xml names it) and its databases.
 $sudo mariadb -e "CREATE USER IF NOT EXISTS 'xlab'@'localhost' IDENTIFIED BY 'xlab';
   CREATE USER IF NOT EXISTS 'xlab'@'127.0.0.1' IDENTIFIED BY 'xlab';
   GRANT ALL PRIVILEGES ON *.* TO 'xlab'@'localhost' WITH GRANT OPTION;
   GRANT ALL PRIVILEGES ON *.* TO 'xlab'@'127.0.0.1' WITH GRANT OPTION;"
 if [ -x db/load.sh ]; then db/load.sh; fi
+
+# The product's data folder under CommonApplicationData (/usr/share under Mono).
+# On Windows TORSALOR and TorsaLor are one folder; the code spells it both ways.
+$sudo mkdir -p /usr/share/TorsaLor
+[ -e /usr/share/TORSALOR ] || $sudo ln -s TorsaLor /usr/share/TORSALOR

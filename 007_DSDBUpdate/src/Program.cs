@@ -87,7 +87,7 @@ namespace DSDBUpdate
                 {
                     proxy.AddWithValue("@Guid", guid, ParameterOptions);
                     // Values are taken as strings; the port is passed as text rather than parsed.
-                    proxy.AddWithValue("@URL", params_.ParamString("dsurl", "localhost"), ParameterOptions);
+                    proxy.AddWithValue("@URL", params_.ParamString("dsip", "localhost"), ParameterOptions);
                     proxy.AddWithValue("@Port", params_.ParamString("dsport", "10000"), ParameterOptions);
                     proxy.AddWithValue("@Create", DateTime.Now, ParameterOptions);
                     proxy.AddWithValue("@Name", "XLABDS", ParameterOptions);

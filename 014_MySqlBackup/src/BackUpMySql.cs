@@ -1,4 +1,5 @@
 using BackUpMySqlDb;
+using Extensions;
 using ManagerTextStyle;
 using MySql.Conn;
 using System;

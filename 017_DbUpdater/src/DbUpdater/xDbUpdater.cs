@@ -248,7 +248,7 @@ namespace DbUpdater
                 }
                 catch (Exception ex)
                 {
-                    m_log.Error("Error opening Server Socket on port " + m_params.ParamString("dsport", "Undefined") + "\\" + ex.Message);
+                    m_log.Error("Error opening Server Socket on port " + m_params.ParamString("port", "Undefined") + "\\" + ex.Message);
                 }
             }
             catch (Exception ex)
@@ -463,7 +463,7 @@ namespace DbUpdater
 
                 Guid dataServerGuid;
 
-                if (Guid.TryParse(m_DataServers.Find(d => d.xds_name == "XLABDS").xds_guid, out dataServerGuid))
+                if (Guid.TryParse(m_DataServers.Find(d => d.xds_name == "XLABDS")?.xds_guid, out dataServerGuid))
                 {
                     xClientInfo dataServerClient = xClientDb.GetClientInfo(dataServerGuid);
 
