@@ -865,6 +865,17 @@ CREATE TABLE IF NOT EXISTS `limitcutoffvalues` (
   PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
+CREATE TABLE IF NOT EXISTS `locking` (
+  `lockid` INT NOT NULL AUTO_INCREMENT,
+  `lockrectype` INT DEFAULT NULL,
+  `lockrecno` INT DEFAULT NULL,
+  `lockrecid` VARCHAR(255) DEFAULT NULL,
+  `lockedby` INT DEFAULT NULL,
+  `lockdt` DATETIME DEFAULT NULL,
+  `lockguid` VARCHAR(255) DEFAULT NULL,
+  PRIMARY KEY (`lockid`)
+) DEFAULT CHARSET=utf8;
+
 CREATE TABLE IF NOT EXISTS `locations` (
   `loc_id` INT NOT NULL AUTO_INCREMENT,
   `lastModified` DATETIME,
@@ -1333,6 +1344,8 @@ CREATE TABLE IF NOT EXISTS `phytolocs` (
 CREATE TABLE IF NOT EXISTS `printorder` (
   `po_id` INT NOT NULL AUTO_INCREMENT,
   `po_name` VARCHAR(255) DEFAULT NULL,
+  `facility` INT DEFAULT NULL,
+  `lastmodified` DATETIME DEFAULT NULL,
   PRIMARY KEY (`po_id`)
 ) DEFAULT CHARSET=utf8;
 
@@ -1602,6 +1615,7 @@ CREATE TABLE IF NOT EXISTS `refsamples` (
 CREATE TABLE IF NOT EXISTS `relationships` (
   `rel_id` INT NOT NULL AUTO_INCREMENT,
   `rel_code` VARCHAR(255) DEFAULT NULL,
+  `rel_codecode` VARCHAR(255) DEFAULT NULL,
   `lastmodified` DATETIME,
   PRIMARY KEY (`rel_id`)
 ) DEFAULT CHARSET=utf8;

@@ -195,12 +195,20 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (1, 'DateFormat', 'MM/dd/yyyy', 0, NULL, 1, NOW()),
 (2, 'TimeFormat', '24 hour', 0, NULL, 1, NOW()),
 (3, 'DateFormat', 'MM/dd/yyyy', 0, NULL, -3, NOW()),
-(4, 'TimeFormat', '24 hour', 0, NULL, -3, NOW());
+(4, 'TimeFormat', '24 hour', 0, NULL, -3, NOW()),
+(5, 'DefaultPO', NULL, 0, 1, 1, NOW());
+
+-- The facility's default report print order (sysparms DefaultPO), which a new order takes.
+INSERT IGNORE INTO `printorder` (`po_id`, `po_name`, `facility`, `lastmodified`) VALUES (1, 'Default', 1, NOW());
 
 -- Web portal settings that 026_WP2LicenseManager updates; the portal starts unlicensed.
 INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `facility`, `lastmodified`) VALUES
 (1, 'web_portal', 'web_portal', 'false', 'Web portal licensed', NULL, NOW()),
 (2, 'web_portal', 'licenses', '0', 'Web portal client licences', NULL, NOW());
+
+-- The layout the sample report is rendered with (RenderReport reads it by key).
+INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `report`, `facility`, `lastmodified`) VALUES
+(3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW());
 
 -- Status line lights of the facility; a click opens DataServerLog(name, facility).
 INSERT IGNORE INTO `statusline` (`sl_idx`, `sl_name`, `sl_text`, `sl_dialog`, `sl_dialogtype`, `facility`, `lastmodified`) VALUES

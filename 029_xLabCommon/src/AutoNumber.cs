@@ -3,7 +3,6 @@ using MySqlClient;
 using xLab.Enums;
 using xLab.Types;
 using prineTia.Framework;
-using Syncfusion.Pdf.Graphics;
 using System.Drawing.Imaging;
 using WebPortal.Types;
 

@@ -247,8 +247,8 @@ namespace xLab.Common
             PortalClientModel.ReadPersistent();
             if (! s_ModelDict.ContainsKey(kvPersistent.PORTAL_CLIENTS)) s_ModelDict.Add(kvPersistent.PORTAL_CLIENTS, PortalClientModel.ReadPersistent);
 
-            WebPortalAccess.PortalCustomerModel.ReadPersistent();
-            if (!s_ModelDict.ContainsKey(kvPersistent.PORTAL_CUSTOMERS)) s_ModelDict.Add(kvPersistent.PORTAL_CUSTOMERS, WebPortalAccess.PortalCustomerModel.ReadPersistent);
+            PortalCustomerModel.ReadPersistent();
+            if (!s_ModelDict.ContainsKey(kvPersistent.PORTAL_CUSTOMERS)) s_ModelDict.Add(kvPersistent.PORTAL_CUSTOMERS, PortalCustomerModel.ReadPersistent);
 
         }
         /// <summary>

@@ -23,16 +23,16 @@ namespace xLab.Common
         /// more than once. Any exception is logged and yields an empty list, just as if nothing
         /// went to a reference lab. Reflex rules run only after every order has been routed.
         /// </summary>
-        public static List<Data.RefsamplesDto> ApplyBusinessRules(Data.PatientDto patient_, Data.VisitDto visit_, Data.SampleDto sample_, Common.eOrderSource orderSource_)
+        public static List<RefsamplesDto> ApplyBusinessRules(PatientDto patient_, VisitDto visit_, SampleDto sample_, Common.eOrderSource orderSource_)
         {
-            List<Data.RefsamplesDto> refList = new List<RefsamplesDto>();
+            List<RefsamplesDto> refList = new List<RefsamplesDto>();
 
             bool success = false;
             try
             {
-                Data.PatientDto PatientSelected = patient_;
-                Data.VisitDto Visit = visit_;
-                Data.SampleDto Sample = sample_;
+                PatientDto PatientSelected = patient_;
+                VisitDto Visit = visit_;
+                SampleDto Sample = sample_;
 
                 ReferenceLabDto reference = null;
 
@@ -94,7 +94,7 @@ namespace xLab.Common
                             else
                             {
                                 // MinValue marks upload and receipt as not yet happened.
-                                Data.RefsamplesDto dataRefSample = new RefsamplesDto()
+                                RefsamplesDto dataRefSample = new RefsamplesDto()
                                 {
                                     instid = reference.instrument.inst_id,
                                     uploaded = DateTime.MinValue,
@@ -104,7 +104,7 @@ namespace xLab.Common
                                 };
                                 refList.Add(dataRefSample);
 
-                                Data.SampleContainerDto dContainer = GetSampeContainerFromOrder(order, sample_);
+                                SampleContainerDto dContainer = GetSampeContainerFromOrder(order, sample_);
                                 // The reference index is set on both container and order before
                                 // the cups are built. ProcessCup skips ReferenceLab workstations
                                 // but still builds cups on any others that list the test.
@@ -129,7 +129,7 @@ namespace xLab.Common
         /// Add actions create an order only when the test is not already on the sample. Delete
         /// actions remove it. Any action at all causes the sample to be saved.
         /// </summary>
-        public static void ApplyReflexRules(Data.PatientDto patient_, Data.VisitDto visit_, Data.SampleDto sample_, Common.eOrderSource orderSource_)
+        public static void ApplyReflexRules(PatientDto patient_, VisitDto visit_, SampleDto sample_, Common.eOrderSource orderSource_)
         {
 
             bool isTestExist = false; // bypass other additional/reflex signaling
@@ -192,7 +192,7 @@ namespace xLab.Common
             TestsDto test = TestModel.FromTid(order_.o_testid);
             InstrumentDto instrument = ws.Instrument;
             bool parent = false;
-            Data.SampleContainerDto dContainer = GetSampeContainerFromOrder(order_, sampleDto_);
+            SampleContainerDto dContainer = GetSampeContainerFromOrder(order_, sampleDto_);
             if (dContainer == null)
                 return;
 
@@ -516,9 +516,9 @@ namespace xLab.Common
         /// Unsaved orders (Undefined status) find their container by GUID, others by container
         /// index. A found container is linked back to the order; otherwise null is returned.
         /// </summary>
-        public static Data.SampleContainerDto GetSampeContainerFromOrder(OrderDto order_, SampleDto sampleDto_)
+        public static SampleContainerDto GetSampeContainerFromOrder(OrderDto order_, SampleDto sampleDto_)
         {
-            Data.SampleContainerDto dContainer = null;
+            SampleContainerDto dContainer = null;
             if (order_.Status == eStatus.Undefined)
             {
                 dContainer = sampleDto_.containerList.Find(c => c.guid == order_.containerGUID);

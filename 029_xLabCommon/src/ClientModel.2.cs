@@ -2,11 +2,10 @@ using prineTia.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using prineTia.Model;
 using xLab.Enums;
 using MySqlClient;
 using System.Data;
-using static QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 
 namespace xLab.Common
 {
@@ -425,7 +424,7 @@ WHERE
 					idx = dr.ToInt("idx"),
 					Facility = dr.ToInt("Facility"),
 					Test = dr.ToInt("Test"),
-					lastmodified = dr.ToDbDateTime("lastmodified"),
+					lastmodified = dr.DbToDateTime("lastmodified"),
 					Status = eStatus.None,
 				});
 			}

@@ -78,12 +78,12 @@ namespace xLab.Common
                     xclient_name = row.ToDbString("xclient_name"),
                     xclient_code = row.ToDbString("xclient_code"),
                     xclient_facility = row.ToInt("xclient_facility"),
-                    xclient_dtcreated = row.ToDbDateTime("xclient_dtcreated"),
+                    xclient_dtcreated = row.DbToDateTime("xclient_dtcreated"),
                     xclient_labelprinter = row.ToDbString("xclient_labelprinter"),
                     xclient_printer = row.ToDbString("xclient_printer"),
                     xclient_flags = row.ToInt("xclient_flags"),
                     xClient_IP = row.ToDbString("xClient_IP"),
-                    lastmodified = row.ToDbDateTime("lastmodified"),
+                    lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.Persistent
                 });
             }

@@ -73,7 +73,7 @@ namespace xLab.Common
                     rfs_description = dr.ToDbString("rfs_description"),
                     rfs_disp = dr.ToDbString("rfs_disp"),
                     rfs_composit = dr.ToDbString("rfs_composit"),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     facility = dr.ToInt("facility"),
                     Status = Enums.eStatus.Clean
                 });

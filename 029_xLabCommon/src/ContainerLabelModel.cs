@@ -1,9 +1,7 @@
 using System.Data;
 using MySqlClient;
 using xLab.Common;
-using static QSCommonEnv;
-using prineTia.Model;
-using xLab.Lab.API;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 using prineTia.Framework;
 

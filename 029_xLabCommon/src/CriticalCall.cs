@@ -23,7 +23,7 @@ namespace xLab.Common
 					tech = dataRow.ToInt("tech", true),
 					callto = dataRow.ToInt("callto", true),
 					calltoname = dataRow.ToDbString("calltoname"),
-					dtcall = dataRow.ToDbDateTime("dtcall"),
+					dtcall = dataRow.DbToDateTime("dtcall"),
 					containerid = dataRow.ToInt("containerid", true),
 					sid = dataRow.ToInt("sid", true),
 					mrn = dataRow.ToDbString("mrn"),

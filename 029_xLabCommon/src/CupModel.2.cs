@@ -11,7 +11,7 @@ using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
 using MySqlClient;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using WebPortal.Types;
 
 namespace xLab.Common

@@ -1,6 +1,5 @@
 using System;
 using xLab.Enums;
-using static CommonEnums;
 
 namespace xLab.Common
 {

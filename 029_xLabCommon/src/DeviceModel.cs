@@ -4,8 +4,9 @@ using System.Linq;
 using System.Data;
 using MySqlClient;
 using prineTia.Framework;
+using xLab.Enums;
 using xWidgets;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using ModelBs = xWidgets.ModelBs;
 
 namespace xLab.Common
@@ -679,7 +680,7 @@ namespace xLab.Common
                     drgf_idx = dr_.ToInt("drgf_idx"),
                     drgf_name = dr_.ToDbString("drgf_name"),
                     drgf_order = dr_.ToInt("drgf_order"),
-                    lastmodified = dr_.ToDbDateTime("lastmodified"),
+                    lastmodified = dr_.DbToDateTime("lastmodified"),
                     Status = eStatus.AddedOrUpdatedAndReconciled,
                 });
             }

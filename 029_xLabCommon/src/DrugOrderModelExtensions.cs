@@ -21,7 +21,7 @@ namespace xLab.Common
                         class_idx = dr.ToInt("class_idx", true),
                         Metabolite_idx = dr.ToInt("Metabolite_idx", true),
                         Order = dr.ToInt("order", true),
-                        lastmodified = dr.ToDbDateTime("lastmodified"),
+                        lastmodified = dr.DbToDateTime("lastmodified"),
                         DrugFamily = DrugFamilyModel.FromId(dr.ToInt("class_idx", true)),
 
                         Status = eStatus.Normal

@@ -330,6 +330,7 @@ namespace xLab.Common {
 		Complete = 6,
 		All = 7,
 		Retry = 8,
+		Ready = New,
 	}
 
 	public enum DataListType {
@@ -388,6 +389,7 @@ namespace xLab.Common {
 		RemoteLab = 1,
 		ReferenceLab = 2,
 		WebPortal = 3,
+		Testing = 4,
 	}
 
 	public enum HostConnection {
@@ -519,6 +521,7 @@ namespace xLab.Common {
 	public enum WorkstationStatus {
 		None = 0,
 		Up = 1,
+		Active = Up,
 		Down = 2,
 		Obsolete = 3,
 	}

@@ -1,12 +1,11 @@
 using MySqlClient;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using prineTia.Framework;
 using xLab.Enums;
-using WebPortal.Services;
-using static QSCommonEnv.xLogger;
+using static xLabShared.xLogger;
 namespace xLab.Common
 {
     /// <summary>

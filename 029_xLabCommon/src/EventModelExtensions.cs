@@ -16,7 +16,7 @@ public static class EventModelExtensions
             {
                 evn_idx = row.ToInt("evn_idx"),
                 evn_type = (xLab.Enums.eEventType)row.ToInt("evn_type").Value,
-                evn_dt = row.ToDbDateTime("evn_dt"),
+                evn_dt = row.DbToDateTime("evn_dt"),
                 evn_info = row.ToDbString("evn_info"),
                 evn_facility = row.ToInt("evn_facility"),
                 Status = xLab.Enums.eStatus.Read

@@ -1,5 +1,4 @@
 using xLab.Enums;
-using WebPortal.Services;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -123,7 +122,7 @@ namespace xLab.Common
                         fdirinitial = dr.ToDbString("fdirinitial"),
                         fclianumber = dr.ToDbString("fclianumber"),
                         fmnemonic = dr.ToDbString("fmnemonic"),
-                        lastmodified = dr.ToDbDateTime("lastmodified"),
+                        lastmodified = dr.DbToDateTime("lastmodified"),
                         Status = eStatus.Update,
                         FacilityType = Enum.GetName(typeof(FacilityTypes), dr.ToInt("ftype")),
                     });
@@ -159,7 +158,7 @@ namespace xLab.Common
                 fdirinitial = dr.ToDbString("fdirinitial"),
                 fclianumber = dr.ToDbString("fclianumber"),
                 fmnemonic = dr.ToDbString("fmnemonic"),
-                lastmodified = dr.ToDbDateTime("lastmodified"),
+                lastmodified = dr.DbToDateTime("lastmodified"),
                 Status = eStatus.Update,
                 FacilityType = Enum.GetName(typeof(FacilityTypes), dr.ToInt("ftype")),
             };

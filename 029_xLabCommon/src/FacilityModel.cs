@@ -5,7 +5,6 @@ using System.Data;
 
 using xLab.Enums;
 
-using xLogger = FensaVel.xLog.Logging;
 
 using prineTia.Framework;
 using MySqlClient;
@@ -295,7 +294,7 @@ ORDER BY fname
             }
             catch (Exception error)
             {
-                FensaVel.xLog.logEvnt(xLogger.ErrorType.Database, "FacilityModel-Persistent", error.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "FacilityModel-Persistent", error.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "FacilityModel-Persistent, " + error.Message;
                 // Returns a new empty list, while Persistent stays as cleared at the start.
@@ -463,7 +462,7 @@ ORDER BY fname
             }
             catch (Exception error)
             {
-                FensaVel.xLog.logEvnt(xLogger.ErrorType.Database, "FacilityModel-InsertOrUpdate", error.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "FacilityModel-InsertOrUpdate", error.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "FacilityModel-InsertOrUpdate, " + error.Message;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using MySqlClient;
 using prineTia.Framework;
-using xLab.Database;
 using xLab.Enums;
-using xLab.Utils;
 
 namespace xLab.Common {
     public class FaxPrinterDto

@@ -9,7 +9,7 @@ using System.Data;
 using prineTia.Framework;
 using xLab.Enums;
 using xWidgets;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using DataRowExtensions = prineTia.Framework.DataRowExtensions;
 
 namespace xLab.Common
@@ -68,7 +68,7 @@ namespace xLab.Common
                     company = DataRowExtensions.ToDbString(dr, "company"),
                     faxnumber= DataRowExtensions.ToDbString(dr, "faxnumber"),
                     facility = DataRowExtensions.ToInt(dr, "facility",true),
-                    lastmodified = DataRowExtensions.ToDbDateTime(dr, "lastmodified"),
+                    lastmodified = DataRowExtensions.DbToDateTime(dr, "lastmodified"),
                     Status = eStatus.read});
             }
         }

@@ -7,7 +7,7 @@ using System.Data.SqlTypes;
 using System.Data;
 using prineTia.Framework;
 using xLab.Enums;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using DataRowExtensions = prineTia.Framework.DataRowExtensions;
 
 namespace xLab.Common
@@ -51,7 +51,7 @@ namespace xLab.Common
                     bs_price = DataRowExtensions.ToDecimal(dr, "bs_price"),
                     bs_workload = DataRowExtensions.ToDecimal(dr, "bs_workload"),
                     bs_facility = DataRowExtensions.ToInt(dr, "bs_facility",true),
-                    lastmodified = DataRowExtensions.ToDbDateTime(dr, "lastmodified"),
+                    lastmodified = DataRowExtensions.DbToDateTime(dr, "lastmodified"),
                     Status = eStatus.read
                 });
             }

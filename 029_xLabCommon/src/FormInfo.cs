@@ -6,7 +6,7 @@ namespace  xLab.Common
     /// <summary>
     /// Plain holder of what is needed to identify and open one form.
     /// </summary>
-    public class FormInfo
+    public class FormInfo : xLabShared.IFormInfo
     {
         public int FormID;
         public string formType;
@@ -15,5 +15,7 @@ namespace  xLab.Common
         public int? arg1;
         public int? arg2;
         public string formname;
+        Control xLabShared.IFormInfo.form => form;
+        int? xLabShared.IFormInfo.arg1 => arg1;
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using prineTia.Framework;
-using prineTia.Framework.Misc;
 using xLab.BsModel;
 using xLab.Enums;
 using Evaluant.Calculator;

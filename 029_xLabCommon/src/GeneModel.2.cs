@@ -77,7 +77,7 @@ Order By g.name");
                                         idx = dr.ToInt("idx", true),
                                         name = dr.ToDbString("name"),
                                         cpt = dr.ToDbString("cpt"),
-                                        lastmodified = dr.ToDbDateTime("lastmodified"),
+                                        lastmodified = dr.DbToDateTime("lastmodified"),
                                         Status = eStatus.OK
                                     };
                                 }

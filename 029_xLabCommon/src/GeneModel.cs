@@ -5,7 +5,7 @@ using System.Collections.Concurrent;
 using System.Data.SqlTypes;
 using xLab.Enums;
 
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 
 namespace xLab.Common
 {

@@ -81,7 +81,7 @@ namespace xLab.Common
                     grp_id = dr.ToInt("grp_id", true),
                     grp_name = dr.ToDbString("grp_name"),
                     grp_permissions = dr.ToInt("grp_permissions", true),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = eStatus.OK
                     
                 };
@@ -100,7 +100,7 @@ namespace xLab.Common
                 grp_id = dr.ToInt("grp_id", true),
                 grp_name = dr.ToDbString("grp_name"),
                 grp_permissions = dr.ToInt("grp_permissions", true),
-                lastmodified = dr.ToDbDateTime("lastmodified"),
+                lastmodified = dr.DbToDateTime("lastmodified"),
                 Status = eStatus.OK
                 
             };

@@ -1,11 +1,11 @@
 using MySqlClient;
-using WelvaBexEnv;
+using static xLab.Common.QSCommonEnv;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using prineTia.Framework;
-using static WelvaBexEnv.xLogger;
+using static xLabShared.xLogger;
 using xEnums = xLab.Enums;
 
 namespace xLab.Common
@@ -502,7 +502,7 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
             {
                 hxMedicationDto itm = new hxMedicationDto
                 {
-                    hxm_idx = dr.ToInt("hsm_idx"),
+                    hxm_idx = dr.ToInt("hxm_idx"),
                     hxm_host = dr.ToInt("hxm_host"),
                     hxm_icode = dr.ToDbString("hxm_icode"),
                     hxm_medid = dr.ToInt("hxm_medid")

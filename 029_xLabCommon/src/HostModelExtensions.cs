@@ -4,6 +4,7 @@ namespace xLab.Common
     using System.Data.SqlClient;
     using prineTia.Framework;
     using xLab.Enums;
+    using DataRowExtensions = prineTia.Framework.DataRowExtensions;
 
     public static class HostModelExtensions
     {

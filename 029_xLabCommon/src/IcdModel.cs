@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using MySqlClient;
 using prineTia.Framework;
 using xLab.Enums;
-using static xLab.Common.WelvaBexEnv;
+using static xLab.Common.QSCommonEnv;
 
 namespace xLab.Common;
 

@@ -299,7 +299,7 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
         /// Saves according to Dto.Status. Mappings are written only when fIncludeEquate is set, and
         /// only after the instrument row, so new mappings get the id just assigned.
         /// </summary>
-        public static bool InsertOrUpdate(InstrumentDto Dto, bool fIncludeEquate)
+        public static bool InsertOrUpdate(InstrumentDto Dto, bool fIncludeEquate = false)
         {
             try
             {

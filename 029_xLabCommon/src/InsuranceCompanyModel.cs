@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using MySqlClient;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using prineTia.Framework;
 using xLab.Enums;
 

@@ -4,13 +4,9 @@ namespace xLab.Common
 	using System.Data;
 	using System.Collections.Generic;
 	using System.Linq;
-	using BaseModels.Maintenance;
 	using Enums;
-	using Teltanor.Data;
 	using prineTia.Framework;
 	using xWidgets;
-	using xWidgets.Common;
-	using BsModelsSql;
 
 	/// <summary>
 	/// Holds only the columns of the labels table, so query rows can be mapped onto it before the

@@ -4,9 +4,8 @@ namespace xLab.Common
 	using System.Data;
 
 	using Enums;
-	using Teltanor.Data;
 	using MySqlClient;
-	using BsModelsSql;
+	using prineTia.Framework;
 	using xWidgets;
 
 	/// <summary>

@@ -5,7 +5,7 @@ using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
 using xWidgets;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 namespace xLab.Common
 {

@@ -1,12 +1,10 @@
 using MySqlClient;
-using QSCommon;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using prineTia.Framework;
-using prineTia.Types;
 using xLab.Enums;
 using xWidgets;
 

@@ -1,10 +1,8 @@
 using System;
-using WebPortal.Services;
 using xLab.Enums;
 using prineTia.Framework;
 using prineTia.Connector.ClientSocket;
 using System.Threading;
-using xLab.Types.DTO;
 
 namespace xLab.Common
 {
@@ -306,7 +304,7 @@ namespace xLab.Common
 
                 var client = obj.webClient;
 
-                var rr = new Reporting.RenderReport();
+                var rr = new RenderReport();
 
                 m_log.Debug3($"Reading Patient Record by SID: {obj.sid}");
                 var patient = PatientModel.Read(obj.sid, ePatientRead.SampleId);

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using prineTia.Framework;
 using MySqlClient;
-using xLogger = QSCommonEnv.xLog;
 using xLab.Enums;
 using xLab.BsModel;
-using xLab.Extensions;
 using xWidgets;
 
 namespace xLab.Common
@@ -70,7 +68,7 @@ ORDER BY s.src_code";
             }
             catch (Exception ex)
             {
-                xLogger.logEvnt(xLogger.ErrorType.Database, "TestModel-Persistent", ex.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "TestModel-Persistent", ex.Message);
                 return new List<MicroSourceDto>();
             }
         }
@@ -172,7 +170,7 @@ ORDER BY s.src_code";
             }
             catch (Exception ex)
             {
-                xLogger.logEvnt(xLogger.ErrorType.Database, "BillingTypeModel-InsertOrUpdate", ex.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "BillingTypeModel-InsertOrUpdate", ex.Message);
                 return false;
             }
         }

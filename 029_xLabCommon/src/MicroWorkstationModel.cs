@@ -6,7 +6,6 @@ using prineTia.Framework;
 using xLab.Enums;
 using xLab.Types;
 using xWidgets;
-using xWPServices;
 
 namespace xLab.Common
 {
@@ -92,7 +91,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                         // The joins return one row for every test × result pairing of a
                         // workstation, so rows are grouped by w_code and one DTO is built per
                         // distinct code.
-                        List<ad<String>> lWorkstations = dtData.AsEnumerable().Select(r => new ad<string>(r.Field<String>("w_code"))).Distinct().ToList();
+                        var lWorkstations = dtData.AsEnumerable().Select(r => new { ws = r.Field<String>("w_code") }).Distinct().ToList();
                         foreach (var ws in lWorkstations)
                         {
                             // This set is never empty, because the code was taken from these same
@@ -114,7 +113,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                                 Download = dr.ToBool("w_download"),
                                 SampleType = dr.ToInt("w_sampletype", true),
                                 ReferenceBy = (WorkstationRefBy)dr.ToInt("w_referenceby", true),
-                                lastmodified = dr.ToDbDateTime("lastmodified"),
+                                lastmodified = dr.DbToDateTime("lastmodified"),
                                 Facility = dr.ToDbString("fname"),
                                 w_labelprinter = dr.ToInt("w_labelprinter", true),
                                 w_labelscript = dr.ToInt("w_labelscript", true),
@@ -319,7 +318,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
             else
             {
                 List<int> rsCounter = new List<int>();
-                List<ResultsDto> results = testDto.resultsList.FindAll(r=>r.rs_type != (int)eResultType.Comment); // Except Comments
+                List<ResultsDto> results = testDto.resultsList.FindAll(r=>r.rs_type != (int)TestModel.eResultTypes.Comment); // Except Comments
                 foreach (ResultsDto res in results)
                 {
                     foreach (MicroWorkstationDto ws in worklist)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using MySqlClient;
 using xLab.Common;
 using prineTia.Framework;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 using xLab.BsModel;
 using xWidgets;

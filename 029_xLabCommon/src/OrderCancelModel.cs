@@ -1,9 +1,9 @@
 using MySqlClient;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using static xLogger;
+using static xLabShared.xLogger;
 using prineTia.Framework;
 using xLab.Enums;
 
@@ -25,7 +25,7 @@ namespace xLab.Common
                 model_.lDto.Add(new OrderCancelDto()
                 {
                     idx = row.ToInt("cs_id"),
-                    cancel_timestamp = row.ToDbDateTime("cancel_timestamp"),
+                    cancel_timestamp = row.DbToDateTime("cancel_timestamp"),
                     cancel_by = row.ToInt("cancel_by"),
                     cancel_reason = row.ToDbString("cancel_reason"),
                     cancel_orderid = row.ToInt("cancel_orderid"),

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using QSCommonEnv;
-using static xLogger;
+using static xLab.Common.QSCommonEnv;
+using static xLabShared.xLogger;
 using MySqlClient;
 using prineTia.Framework;
 using xLab.Enums;

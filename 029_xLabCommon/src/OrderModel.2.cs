@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Dt = xLab.Enums;
-using xLab.Common.Entities;
 using WebPortal.Types;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using MySqlClient;
 using xLab.Enums;
 using prineTia.Framework;
@@ -526,7 +525,7 @@ WHERE
                     sdrug_dectrnglow = r.ToInt("sdrug_dectrnglow"),
                     sdrug_dectrnghigh = r.ToInt("sdrug_dectrnghigh"),
                     sdrug_order = r.ToInt("sdrug_order"),
-                    lastmodified = r.ToDbDateTime("lastmodified"),
+                    lastmodified = r.DbToDateTime("lastmodified"),
                     DrugOrder = DrugOrderModel.FromMetabolite(r.ToInt("sdrug_idx"), false),
                     analyte = ResultsModel.FromId(r.ToInt("sdrug_rsid"), false),
 

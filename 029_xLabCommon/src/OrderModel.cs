@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using MySqlClient;
-using static xLogger;
+using static xLabShared.xLogger;
 using prineTia.Framework;
 using xLab.Types;
 
@@ -20,6 +20,17 @@ namespace xLab.Common
         public List<OrderIcdDto> ICDlist = new List<OrderIcdDto>();
         public List<OOutListDto> OutList = new List<OOutListDto>();
         public List<AoeOrderDto> AoeList = new List<AoeOrderDto>();
+        /// <summary>ICD codes entered with the order, merged into ICDlist when it is saved.</summary>
+        public List<OrderIcdDto> Icds = new List<OrderIcdDto>();
+        public string containerGUID { get; set; } = string.Empty;
+        public int? Porder { get; set; } = null;
+        public int? TestId { get; set; }
+        public string ts_code { get; set; }
+        public string ts_name { get; set; }
+        public int? SampleTypeId { get; set; }
+        public string SampleType { get; set; }
+        public string cs_name { get; set; }
+        public string cs_notes { get; set; }
 
         #endregion
 

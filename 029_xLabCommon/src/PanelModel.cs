@@ -138,7 +138,7 @@ ORDER BY p.pan_code,ts.ts_code";
             }
             catch (Exception ex_)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "PanelModel-Persistent", ex_.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "PanelModel-Persistent", ex_.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "PanelModel-Persistent, " + ex_.Message;
                 return new List<PanelDto>();
@@ -239,7 +239,7 @@ ORDER BY p.pan_code,ts.ts_code";
             }
             catch (Exception ex_)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "Panel-InsertOrUpdate", ex_.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "Panel-InsertOrUpdate", ex_.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "PainManagementModel-InsertOrUpdate, " + ex_.Message;
                 return default;

@@ -1,4 +1,3 @@
-using WelvaBex;
 using System;
 using prineTia.Framework;
 using xLab.Enums;

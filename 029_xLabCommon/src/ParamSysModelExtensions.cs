@@ -1,4 +1,3 @@
-using WelvaBex;
 using prineTia.Framework;
 using xLab.Enums;
 
@@ -23,7 +22,7 @@ namespace xLab.Common
                     sValue = dr.ToDbString("value"),
                     sReport = dr.ToDbString("report"),
                     sDescription = dr.ToDbString("description"),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     facility = dr.ToInt("facility"),
                     Status = eStatus.None
                 };

@@ -38,7 +38,7 @@ namespace xLab.Common
                     name = row.ToDbString("name"),
                     value = row.ToDbString("value"),
                     description = row.ToDbString("description"),
-                    lastmodified = row.ToDbDateTime("lastmodified"),
+                    lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.Ok
                 });
             }

@@ -31,7 +31,7 @@ namespace xLab.Common
         {
             PdfDocument = new C1PdfDocument();
             _page=0;
-            apfileio = new APFileIO(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "temp"));
+            apfileio = new APFileIO(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "temp"), null);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
-using prineTia.Framework.Security;
 using xLab.Enums;
 using xWidgets;
 
@@ -42,7 +41,7 @@ namespace xLab.Common
                     {
                         var xl = dt.Compute("MAX(lastModified)", null);
                         DbLastModified = xl == DBNull.Value ? DateTime.Now : (DateTime)xl;
-                        List<af<int?>> list = dt.AsEnumerable().Select(r => new af<int?>(r.Field<int?>("Doc_id"))).Distinct().ToList();
+                        var list = dt.AsEnumerable().Select(r => new { Did = r.Field<int?>("Doc_id") }).Distinct().ToList();
                         foreach (var itm in list)
                         {
                             var dt2 = dt.AsEnumerable().Where(r => r.Field<int?>("Doc_id") == itm.Did).CopyToDataTable();
@@ -231,7 +230,7 @@ WHERE
                     {
                         PhysicianDto phyto = null;
 
-                        List<af<int?>> list = dt.AsEnumerable().Select(r => new af<int?>(r.Field<int?>("Doc_id"))).Distinct().ToList();
+                        var list = dt.AsEnumerable().Select(r => new { Did = r.Field<int?>("Doc_id") }).Distinct().ToList();
                         foreach (var itm in list)
                         {
                             var dt2 = dt.AsEnumerable().Where(r => r.Field<int?>("Doc_id") == itm.Did).CopyToDataTable();

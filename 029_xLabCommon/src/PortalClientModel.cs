@@ -2,15 +2,12 @@ using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1Tile;
 using C1.Win.C1TrueDBGrid;
 using MySqlClient;
-using QSCommonEnv;
-using QSControls;
-using QSRouting;
+using static xLab.Common.QSCommonEnv;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using prineTia.Framework;
-using xScheduleByDay.Class;
 using xWidgets;
 
 namespace xLab.Common

@@ -195,9 +195,9 @@ namespace xLab.Common
                 sid = row_.ToInt("sid").Value,
                 patientid = row_.ToInt("patientid").Value,
                 insurance = row_.ToInt("insurance").Value,
-                createdatetime = row_.ToDbDateTime("createdatetime"),
+                createdatetime = row_.DbToDateTime("createdatetime"),
                 billingcode = row_.ToInt("billingcode").Value,
-                admitdatetime = row_.ToDbDateTime("admitdatetime"),
+                admitdatetime = row_.DbToDateTime("admitdatetime"),
                 visitid = row_.ToDbString("visitid")
             };
         }
@@ -279,11 +279,11 @@ namespace xLab.Common
                 gaddr2 = row_.ToDbString("gaddr2"),
                 gcity = row_.ToDbString("gcity"),
                 gstate = row_.ToDbString("gstate"),
-                gdob = row_.ToDbDateTime("gdob"),
+                gdob = row_.DbToDateTime("gdob"),
                 grelationship = row_.ToInt("grelationship").Value,
                 gsex = row_.ToDbString("gsex"),
                 gzip = row_.ToDbString("gzip"),
-                pdob = row_.ToDbDateTime("pdob"),
+                pdob = row_.DbToDateTime("pdob"),
                 pfirstname = row_.ToDbString("pfirstname"),
                 plastname = row_.ToDbString("plastname"),
                 pgroupnumber = row_.ToDbString("pgroupnumber"),
@@ -294,7 +294,7 @@ namespace xLab.Common
                 ppolicynumber = row_.ToDbString("ppolicynumber"),
                 prelationship = row_.ToInt("prelationship").Value,
                 psex = row_.ToDbString("psex"),
-                sdob = row_.ToDbDateTime("sdob"),
+                sdob = row_.DbToDateTime("sdob"),
                 sfirstname = row_.ToDbString("sfirstname"),
                 slastname = row_.ToDbString("slastname"),
                 sgroupnumber = row_.ToDbString("sgroupnumber"),
@@ -387,7 +387,7 @@ namespace xLab.Common
             retval.dtordered = (DateTime)row_["dtordered"];
             // A NULL orderedby becomes -1 instead of throwing.
             retval.orderedby = row_.ToInt("orderedby", true) ?? -1;
-            retval.dtsent = row_.ToDbDateTime("dtsent");
+            retval.dtsent = row_.DbToDateTime("dtsent");
             // NULL ordering_provider is checked up front and stored as -1.
             retval.ordering_provider = (row_["ordering_provider"] != DBNull.Value) ? row_.ToInt("ordering_provider", true).Value : -1;
             retval.report = row_.ToByte("report");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using prineTia.Framework;
 using MySqlClient;
 using xLab.Enums;
+using xLab.Common.WebPortalAccess;
 
 
 namespace xLab.Common

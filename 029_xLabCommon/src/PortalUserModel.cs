@@ -6,6 +6,7 @@ using Share = MySqlClient.MySqlClientProxy;
 using xLab.Types;
 using xLab.Enums;
 
+using WebPortal.Types;
 namespace xLab.Common
 {
     /// <summary>Local constants to for server Session dictionary keys</summary>

@@ -22,7 +22,7 @@ namespace xLab.Common
                 {
                     po_id = dr.ToInt("po_id", true),
                     po_name = dr.ToDbString("po_name"),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     facility = dr.ToInt("facility", true),
                     Status = xLab.Enums.eStatus.Unchanged
                 };
@@ -47,7 +47,7 @@ namespace xLab.Common
             {
                 po_id = dr_.ToInt("po_id", true),
                 po_name = dr_.ToDbString("po_name"),
-                lastmodified = dr_.ToDbDateTime("lastmodified"),
+                lastmodified = dr_.DbToDateTime("lastmodified"),
                 facility = dr_.ToInt("facility", true),
                 Status = xLab.Enums.eStatus.Unchanged
             };

@@ -75,7 +75,7 @@ namespace xLab.Common
                 case (RReportType.InterimInquiry):
                     {
                         Enums.OutType rstat = Enums.OutType.None;
-                        OOutListDto oout = SampleModel.GetInterimLastReported(m_sample, devid_);
+                        var oout = SampleModel.GetInterimLastReported(m_sample, devid_);
                         return rstat;
                     }
             }

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using IProject;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using MySql.Data.MySqlClient;
 
-using Microsoft.Reporting;
 using iTextSharp.text;
 
 using System.Data.Common;
@@ -17,8 +14,6 @@ using Syncfusion.DocToPDFConverter;
 using Syncfusion.Pdf;
 
 using xLab.BsModel;
-using UDataAdapter;
-using prineTia.Framework.Enums;
 using prineTia.Connector.ClientSocket;
 using prineTia.Connector.ServerSocket;
 using Newtonsoft.Json;
@@ -26,21 +21,9 @@ using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using prineTia.Framework;
 
-using xLab.Models;
-using LORVOLIX.WebPortal.Services.Classes;
-using xLab.Task.Meta;
 using PdfSharp.Pdf;
-using WebPortal.Types.Options;
-using PdfSharp.Pdf.Printing;
 
-using xLab.Print;
-using xLab.Types.Common.Event;
-using xLab.TypeConverters;
 
-using static xLab.Common.CommonHelper;
-using static xLab.Common.Variable;
-using xLab.Types.Common.Essential;
-using xLab.Types.Enums;
 
 namespace xLab.Common
 {

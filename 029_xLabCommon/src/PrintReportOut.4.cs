@@ -4,9 +4,6 @@ using prineTia.Framework;
 using xLab.BsModel;
 using xLab.Types;
 using xLab.Enums;
-using xLab.Types.Dtos;
-using xLab.Types.Dtos.Common;
-using xLab.Common.Helpers;
 
 namespace xLab.Common
 {

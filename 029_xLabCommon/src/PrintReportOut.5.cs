@@ -2,21 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using xLab.BsModel;
-using WebPortal.BsModel;
-using xLab.Common.Helpers;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
 using Converter = Syncfusion.DocToPDFConverter.DocToPDFConverter;
 using Syncfusion.Pdf;
-using Syncfusion.Pdf.Graphics;
-using Syncfusion.Pdf.Parsing;
 using System.Net.Mail;
-using Syncfusion.DocIO.DLS.XML;
 using iTextSharp.text;
 using iTextSharp.text.pdf.draw;
 using iTextSharp.text.pdf;
-using Syncfusion.DocIO.Net;
-using xWidgets.xUtilities;
 
 namespace xLab.Common
 {

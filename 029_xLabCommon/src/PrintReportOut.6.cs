@@ -6,14 +6,9 @@ using iTextSharp.text.pdf;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using Ghostscript.NET;
-using Ghostscript.NET.Rasterizer;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Data.OleDb;
-using MySql.Data.MySqlClient;
-using WebPortal.Reporting;
-using WebPortal.Services;
-using Com.Evaluant.Expression.Impl.Calculator;
 namespace xLab.Common
 {
     public partial class PrintReportOut
@@ -36,7 +31,7 @@ namespace xLab.Common
             List<rDocLocDto> docList = new List<rDocLocDto>();
             List<rDocLocDto> locList = new List<rDocLocDto>();
             PatientHelper pHelper = new PatientHelper();
-            if (device_.GetType() == typeof(xLab.Types.ReportPrinterDto))
+            if (device_.GetType() == typeof(ReportPrinterDto))
             {
                 device = (ReportPrinterDto)device_;
                 _device = device.device;
@@ -58,9 +53,9 @@ namespace xLab.Common
                 docList = device.docList;
                 locList = device.locList;
             }
-            else if (device_.GetType() == typeof(xLab.Types.FaxPrinterDto))
+            else if (device_.GetType() == typeof(FaxPrinterDto))
             {
-                device = (xLab.Types.FaxPrinterDto)device_;
+                device = (FaxPrinterDto)device_;
                 _device = device.device;
                 // Fax devices always take the bit-16 path, so they get interim reports and ignore
                 // doctor and location lists.

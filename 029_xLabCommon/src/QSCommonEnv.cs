@@ -1,5 +1,5 @@
+global using xLogger = xLabShared.xLogger;
 using xLab.Enums;
-using WebPortal.Services;
 using xWidgets;
 using prineTia.Framework;
 using prineTia.Connector.ClientSocket;
@@ -8,39 +8,43 @@ using System.Net.Http;
 using System.Data;
 using System.Windows.Forms;
 using System.Globalization;
+using xLabShared;
 
 
 namespace xLab.Common
 {
     public class QSCommonEnv
     {
-        public static FormInfo targetFormInfo { get; set; } = null;
-        public static Delegate_setstatus dSetStatus { get; set; }
-        public static Delegate_refreshStatus dRefreshStatus { get; set; }
-        public static Form main { get; set; }
-        public static DataTable mMenu { get; set; }
-        public static string mUser { get; set; } = string.Empty;
+        // The values xLabShared.GlobalData also holds are kept there only, so both names read and
+        // write one store.
+        private static GlobalData G => GlobalData.Instance;
+        public static FormInfo targetFormInfo { get => G.targetFormInfo as FormInfo; set => G.targetFormInfo = value; }
+        public static Delegate_setstatus dSetStatus { get => G.dSetStatus == null ? null : new Delegate_setstatus(G.dSetStatus); set => G.dSetStatus = value == null ? null : new Action<string, StatusState>(value); }
+        public static Delegate_refreshStatus dRefreshStatus { get => G.dRefreshStatus == null ? null : new Delegate_refreshStatus(G.dRefreshStatus); set => G.dRefreshStatus = value == null ? null : new Action(value); }
+        public static Form main { get => G.main; set => G.main = value; }
+        public static DataTable mMenu { get => G.mMenu; set => G.mMenu = value; }
+        public static string mUser { get => G.mUser; set => G.mUser = value; }
         public static UserDto CurrentUser { get; set; } = null;
         public static uint mPermission { get; set; } = 0;
-        public static int? mUID { get; set; } = -1;
-        public static int? mGroup { get; set; } = -1;
+        public static int? mUID { get => G.mUID; set => G.mUID = value; }
+        public static int? mGroup { get => G.mGroup; set => G.mGroup = value; }
         public static int? mStartupID { get; set; } = -1;
         public static string mWorklist { get; set; } = "Worklist";
-        public static string programDataPath { get; set; }
+        public static string programDataPath { get => G.programDataPath; set => G.programDataPath = value; }
         public static string applicationPath { get; set; }
 
 
         #region DATE/TIME
         public static string Date_Format { get; set; }
         public static string Time_Format { get; set; }
-        public static DateTimeFormatInfo DateTimeFormat { get; set; } = new DateTimeFormatInfo();
+        public static DateTimeFormatInfo DateTimeFormat { get => G.DateTimeFormat; set => G.DateTimeFormat = value; }
 
         #endregion
         #region xLab
 
 
         #region  CURRENT DsClient
-        public static string xLabGUID { get; set; } 
+        public static string xLabGUID { get => G.xLabGUID; set => G.xLabGUID = value; }
         public static Guid xDSGuid { get; set; }
         
         public static kvKey m_CurrentUidType { get; set; }
@@ -49,14 +53,14 @@ namespace xLab.Common
 
         #region  CURRENT client only
         public static DataServerDto DSdto = null;
-        public static string xClientLabelPrinter { get; set; }
+        public static string xClientLabelPrinter { get => G.xClientLabelPrinter; set => G.xClientLabelPrinter = value; }
         public static string xClientPrinter { get; set; }
         public static int xClientFlags { get; set; }
         public static string xClientName { get; set; }
         #endregion
 
         #region PATS
-        public static string importPath { get; set; } = string.Empty;
+        public static string importPath { get => G.importPath; set => G.importPath = value; }
 
         #endregion
 
@@ -84,7 +88,7 @@ namespace xLab.Common
        #endregion
 
         #region FACILITY
-        public static int? Facility { get; set; }
+        public static int? Facility { get => G.Facility; set => G.Facility = value; }
         
         public static int?  GetFacility()
         {
@@ -216,8 +220,6 @@ namespace xLab.Common
        
 
         #region SYSTEM
-        public static ApiDatabase WapiDatabase { get; set; }
-        public static xLabServersNotifications xLabNotify { get; set; }
         public static eMailConnector emailHandler { get; set; }
         #endregion
      }

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using prineTia.Framework;
 using xLab.Enums;
-using WebPortal.Services_LORVOLIX;
 
 namespace xLab.Common
 {

@@ -2,7 +2,6 @@ using System;
 using prineTia.Framework;
 using System.Collections.Generic;
 using xLab.Enums;
-using WebPortal.Services_LORVOLIX;
 
 namespace xLab.Common
 {
@@ -69,8 +68,8 @@ AND
                         {
                             userid = r.ToInt("userid"),
                             comment = r.ToDbString("comment"),
-                            timestamp = r.ToDbDateTime("timestamp"),
-                            modifiedresult_timestamp = r.ToDbDateTime("modifiedresult_timestamp")
+                            timestamp = r.DbToDateTime("timestamp"),
+                            modifiedresult_timestamp = r.DbToDateTime("modifiedresult_timestamp")
                         });
                     }
                     return lDto;

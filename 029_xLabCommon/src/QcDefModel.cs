@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using prineTia.Framework;
 using xLab.Enums;
-using WebPortal.Services_LORVOLIX;
 
 namespace xLab.Common
 {
@@ -141,7 +140,7 @@ namespace xLab.Common
                     qcd_wid = r.ToInt("qcd_wid"),
                     qcd_dp = r.ToInt("qcd_dp"),
                     lastmodified = r.DbToDateTime("lastModified"),
-                    effectiveDate = r.ToDbDateTime("effectiveDate"),
+                    effectiveDate = r.DbToDateTime("effectiveDate"),
                     Results_Dto = testresult,
                     ResultCode = testresult.rs_code,
                     ResultName = testresult.rs_name,

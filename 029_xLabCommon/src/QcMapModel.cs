@@ -39,7 +39,7 @@ namespace xLab.Common
                     qcmap_cupl = dr.ToDbString("qcmap_cupl"),
                     qcmap_cuph = dr.ToDbString("qcmap_cuph"),
                     qcmap_qcmid = dr.ToInt("qcmap_qcmid", true),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = eStatus.Active
                 });
             }

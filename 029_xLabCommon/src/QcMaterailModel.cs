@@ -78,10 +78,10 @@ namespace xLab.Common
                     qcm_id = dr.ToInt("qcm_id", true),
                     qcm_name = dr.ToDbString("qcm_name"),
                     qcm_lotno = dr.ToDbString("qcm_lotno"),
-                    qcm_dtstart = dr.ToDbDateTime("qcm_dtstart"),
-                    qcm_dtend = dr.ToDbDateTime("qcm_dtend"),
+                    qcm_dtstart = dr.DbToDateTime("qcm_dtstart"),
+                    qcm_dtend = dr.DbToDateTime("qcm_dtend"),
                     facility = dr.ToInt("facility", true),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = eStatus.Active,
                     FacilityName = name,
                 });

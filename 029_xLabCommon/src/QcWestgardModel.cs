@@ -352,7 +352,7 @@ Order By qcr_dtrun ASC";
                         WgResultsdto oresult_ = new WgResultsdto();
                         oresult_.qcr_result = dbQCResult_;
                         oresult_.qcr_sd = dbSD_;
-                        oresult_.qcr_dtrun = dr1.ToDbDateTime("qcr_dtrun");
+                        oresult_.qcr_dtrun = dr1.DbToDateTime("qcr_dtrun");
                         lResults_.Add(oresult_);
                     }
                 }

@@ -6,7 +6,6 @@ using MySqlClient;
 using prineTia.Framework;
 using prineTia.Connector;
 using xLab.Enums;
-using xLab.Validations;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using xWidgets;

@@ -5,8 +5,6 @@ using MySqlClient;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Types.BusType;
-using xLab.Types.DbType;
 
 namespace xLab.Common
 {

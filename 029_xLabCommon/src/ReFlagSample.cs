@@ -74,7 +74,7 @@ namespace xLab.Common
                 {
                     rsid = dresult.r_rsid,
                     value = dresult.r_raw,
-                    dob = thisPatientDto.pt_dob,
+                    dob = thisPatientDto.pt_dob ?? System.DateTime.MinValue,
                     collected = sample.s_dtcollected,
                     sex = thisPatientDto.pt_sex,
                     species = thisPatientDto.pt_race,

@@ -161,7 +161,7 @@ namespace xLab.Common
 
             using (FileStream fs = File.Create(saveFile))
             {
-                iTextSharp.text.Document document = new iTextSharp.text.Document(iTextSharp.text.PageSize.LETTER.Rotate(), 0, 0, 0, 0);
+                iTextSharp.text.Document document = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter.Rotate(), 0, 0, 0, 0);
                 iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(document, fs);
                 document.Open();
                 iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(imgStream);

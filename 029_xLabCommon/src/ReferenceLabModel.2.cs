@@ -74,7 +74,7 @@ LEFT JOIN reflabmedequate me ON me.reflabidx = r.ref_idx;
                         DbLastModified = (m == DBNull.Value) ? DateTime.Now : (DateTime)(m);
                         // One entry per distinct ref_idx. This undoes the repetition the join
                         // causes, so each lab is built once.
-                        var list = dt.AsEnumerable().Select(r => new aa<int?>(r.Field<int?>("ref_idx"))).Distinct().ToList();
+                        var list = dt.AsEnumerable().Select(r => new { Iid = r.Field<int?>("ref_idx") }).Distinct().ToList();
                         foreach (var inst in list)
                         {
                             // All rows of one lab. CopyToDataTable cannot meet an empty sequence

@@ -4,7 +4,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Net.Http;
-using xLab.Validations;
 using prineTia.Framework;
 using Newtonsoft.Json;
 using MySqlClient;
@@ -45,7 +44,7 @@ namespace xLab.Common
                 email = dr.ToDbString("email"),
                 weburl = dr.ToDbString("weburl"),
                 contact = dr.ToDbString("contact"),
-                lastmodified = dr.ToDbDateTime("lastmodified"),
+                lastmodified = dr.DbToDateTime("lastmodified"),
                 ref_inboundinst = dr.ToInt("ref_inboundinst"),
                 ref_outboundinst = dr.ToInt("ref_outboundinst"),
                 uploadtype = dr.ToBool("uploadtype"),

@@ -5,7 +5,7 @@ using prineTia.Framework;
 using MySqlClient;
 using prineTia;
 using prineTia.Global;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 
 namespace xLab.Common
@@ -119,20 +119,20 @@ WHERE
 
                         model.Dto = new RefsamplesDto()
                         {
-                            idx = dr.ToInt(_.idx),
-                            instid = dr.ToInt(_.instid),
-                            uploaded = dr.ToDbDateTime(_.Uploaded),
-                            recieved = dr.ToDbDateTime(_.Received),
+                            idx = dr.ToInt("idx"),
+                            instid = dr.ToInt("instid"),
+                            uploaded = dr.DbToDateTime("Uploaded"),
+                            recieved = dr.DbToDateTime("Received"),
 
-                            sid = dr.ToInt(_.sid),
-                            testlist = dr.ToDbString(_.TestList),
-                            Accession = dr.ToDbString(_.Accession),
-                            Patient = dr.ToDbString(_.Patient),
-                            DOB = dr.ToDbDateTime(_.DOB),
-                            MRN = dr.ToDbString(_.MRN),
-                            Sex = dr.ToDbString(_.Sex),
+                            sid = dr.ToInt("sid"),
+                            testlist = dr.ToDbString("TestList"),
+                            Accession = dr.ToDbString("Accession"),
+                            Patient = dr.ToDbString("Patient"),
+                            DOB = dr.DbToDateTime("DOB"),
+                            MRN = dr.ToDbString("MRN"),
+                            Sex = dr.ToDbString("Sex"),
 
-                            status = dr.ToDbString(_.status),
+                            status = dr.ToDbString("status"),
                             Status = eStatus.EXISTING
                         };
 

@@ -3,8 +3,6 @@ using System.Data;
 using MySqlClient;
 using prineTia.Framework;
 using xLab.Enums;
-using xLab.Types.BusType;
-using xLab.Types.DbType;
 
 namespace xLab.Common
 {

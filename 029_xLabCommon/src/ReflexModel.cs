@@ -6,7 +6,7 @@ using prineTia.Framework;
 using MySqlClient;
 using prineTia;
 using prineTia.Global;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 using xWidgets;
 
@@ -45,8 +45,8 @@ namespace xLab.Common
             {
                 model_.lDto.Add(new ReflexDto()
                 {
-                    idx = dr.ToInt(_.idx), name = dr.ToDbString(_.name),
-                    script = dr.ToDbString(_.script), facility = dr.ToInt(_.facility),
+                    idx = dr.ToInt("idx"), name = dr.ToDbString("name"),
+                    script = dr.ToDbString("script"), facility = dr.ToInt("facility"),
                     Status = eStatus.EXISTING
                 });
             }
@@ -101,7 +101,7 @@ namespace xLab.Common
         public static ReflexDto FromDataRow(DataRow dr)
         {
 
-            return Persistent.Find(p => (p.idx) == dr.ToInt(_.idx));
+            return Persistent.Find(p => (p.idx) == dr.ToInt("idx"));
 
         }
         public static ReflexDto FromName(string name_)

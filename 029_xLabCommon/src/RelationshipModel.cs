@@ -6,7 +6,7 @@ using prineTia.Framework;
 using MySqlClient;
 using prineTia;
 using prineTia.Global;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 using xWidgets;
 
@@ -42,10 +42,10 @@ namespace xLab.Common
             {
                 model_.lDto.Add(new RelationshipDto()
                     {
-                    rel_id = dr.ToInt(_.rel_id, false).Value,
-                    rel_code = dr.ToDbString(_.rel_code),
-                    rel_codecode = dr.ToDbString(_.rel_codecode),
-                    lastmodified = dr.DbToDateTime(_.lastmodified),
+                    rel_id = dr.ToInt("rel_id", false).Value,
+                    rel_code = dr.ToDbString("rel_code"),
+                    rel_codecode = dr.ToDbString("rel_codecode"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = eStatus.EXISTING
                 });
             }
@@ -98,7 +98,7 @@ namespace xLab.Common
         public static RelationshipDto FromDataRow(DataRow dr)
         {
 
-            return Persistent.Find(p => (p.rel_id) == dr.ToInt(_.rel_id));
+            return Persistent.Find(p => (p.rel_id) == dr.ToInt("rel_id"));
         }
         /// <summary>
         /// Always lists every relationship plus Select at the top; the facility is only passed on

@@ -56,7 +56,7 @@ namespace xLab.Common
         private Logger m_log = null;
 
         private bool useFinalOnly = false;
-        public RenderReport(Logger log_)
+        public RenderReport(Logger log_ = null)
         {
             m_log = log_;
             roh = new ReportOptions();

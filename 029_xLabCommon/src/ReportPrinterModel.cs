@@ -4,7 +4,7 @@ using prineTia.Framework;
 using MySqlClient;
 using prineTia;
 using prineTia.Global;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 
 namespace xLab.Common

@@ -54,7 +54,7 @@ WHERE
                         {
                             idx = dr.ToInt("idx").Value,
                             accno = dr.ToDbString("accno"),
-                            lastmodified = dr.ToDbDateTime("lastmodified"),
+                            lastmodified = dr.DbToDateTime("lastmodified"),
                         };
                         // Copies the blob so the DTO does not share the DataRow's array; a null
                         // blob throws and lands in the catch.

@@ -6,8 +6,7 @@ using MySqlClient;
 using xWidgets;
 using prineTia.Framework;
 using xLab.Enums;
-using static QSCommonEnv;
-using static CommonEnums;
+using static xLab.Common.QSCommonEnv;
 
 namespace xLab.Common
 {

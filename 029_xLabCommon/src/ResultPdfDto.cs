@@ -11,9 +11,9 @@ using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
 using Syncfusion.DocToPDFConverter;
 using prineTia.Framework;
-using static CommonEnums;
 
 
+using static xLab.Common.QSCommonEnv;
 namespace xLab.Common
 {
     public class ResultPdfDto:ResultPdfTypeDto

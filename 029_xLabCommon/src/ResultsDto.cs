@@ -102,7 +102,7 @@ namespace xLab.Common
                     rs_urid = dr.ToDbString("rs_urid"),
                     rs_alpharange = dr.ToDbString("rs_alpharange"),
                     rs_resultrequired = dr.ToBool("rs_resultrequired"),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     ResultTypeString = dr.ToDbString("rts_code"),
                     ResultTypeId = dr.ToInt("rts_id", true),
                     ResultTypeName = dr.ToDbString("rts_name"),

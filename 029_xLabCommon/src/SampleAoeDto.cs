@@ -1,5 +1,6 @@
 using xLab.Types;
 using xLab.Enums;
+using prineTia.Framework;
 
 namespace xLab.Common
 {

@@ -85,7 +85,7 @@ namespace xLab.Common
 
                 dto.SampleAoe.AddRange( ReadSampleAoe(dto.s_id));
 
-                if (flags.HasFlag(eModelFlags.SoList)) dto.soutList.AddRange(SoutListModel.Read(sample.sid.Value));
+                if (flags.HasFlag(eModelFlags.SoList)) dto.soutList.AddRange(SoutListModel.Read(sample.sid.Value, null, true));
 
                 if (flags.HasFlag(eModelFlags.Results))
                 {
@@ -373,8 +373,8 @@ WHERE s.s_id = {sid_}";
                         var dr = dt.Rows[0];
                         ri = new RangeInfo()
                         {
-                            dob = dr.ToDbDateTime("pt_dob"),
-                            collected = dr.ToDbDateTime("s_dtcollected"),
+                            dob = dr.DbToDateTime("pt_dob"),
+                            collected = dr.DbToDateTime("s_dtcollected"),
                             sex = dr.ToDbString("pt_sex"),
                             species = dr.ToInt("pt_species",true),
                             race = dr.ToInt("pt_race",true),
@@ -1273,7 +1273,7 @@ Where o_sid ={sid_}");
                 using (var dbSQL = new MySqlClientProxy())
                 {
                     // delete medications
-                    foreach (var itm in dto.medications)
+                    foreach (var itm in dto.SampleMedications)
                     {
 
                     }

@@ -14,10 +14,7 @@ using Syncfusion.DocIO.DLS;
 
 using Syncfusion.Pdf;
 
-using Syncfusion.Drawing;
-using Syncfusion.Pdf.Graphics;
 
-using WebPortal.DataServices.ServicesSample.SampleSave;
 
 namespace xLab.Common
 {

@@ -4,7 +4,6 @@ using prineTia.Framework;
 
 using xLab.Enums;
 using MySqlClient;
-using WebPortal.DataServices.ServicesSample.SampleSave;
 using xLab.BsModel;
 
 namespace xLab.Common

@@ -2,7 +2,6 @@ using MySqlClient;
 using System.Data;
 using System.Linq;
 using prineTia.Framework;
-using QSCommonRes;
 using xLab.Enums;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Data;
 using MySqlClient;
 using prineTia.Framework;
 using xLab.Enums;
-using QSCommonEnv = QSCommonRes.QSCommonEnv;
 
 namespace xLab.Common
 {

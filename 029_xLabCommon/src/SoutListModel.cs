@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using MySqlClient;
-using QSCommonEnv = QSCommonRes.QSCommonEnv;
 using xLab.Types;
 using xLab.Enums;
 using prineTia.Framework;

@@ -61,7 +61,7 @@ namespace xLab.Common
 			}
 			catch (Exception e)
 			{
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-Persistent", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-Persistent", e.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SpecimenValidityModel-Persistent, " + e.Message;
                 // On failure the cache is left untouched and the caller gets an empty list, with
@@ -136,7 +136,7 @@ namespace xLab.Common
 			}
 			catch (Exception e)
 			{
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-InsertOrUpdate", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-InsertOrUpdate", e.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SpecimenValidityModel-InsertOrUpdate, " + e.Message;
                 return false;
@@ -161,7 +161,7 @@ namespace xLab.Common
 			}
 			catch (Exception e)
 			{
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-Delete", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SpecimenValidityModel-Delete", e.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SpecimenValidityModel-InserDeletetOrUpdate, " + e.Message;
             }
@@ -273,7 +273,7 @@ namespace xLab.Common
             }
             catch (Exception e)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "GroupModel-Persistent", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "GroupModel-Persistent", e.Message);
                 return new List<StatusLineDto>();
             }
         }
@@ -325,7 +325,7 @@ namespace xLab.Common
             }
             catch (Exception e)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "GroupModel-Persistent", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "GroupModel-Persistent", e.Message);
                 return false;
             }
         }

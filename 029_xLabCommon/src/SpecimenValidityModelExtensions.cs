@@ -21,7 +21,7 @@ namespace xLab.Common
                     dsv_rsid = row.ToInt("dsv_rsid"),
                     ResultCode = row.ToDbString("ResultCode"),
                     ResultName = row.ToDbString("ResultName"),
-                    lastmodified = row.ToDbDateTime("lastmodified"),
+                    lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.EntryExist
                 };
                 // The interpretation keeps its default NewRecord status even though it was read

@@ -48,7 +48,7 @@ namespace xLab.Common
                     string strQuery = $@"
 SELECT
     idx, kvcommand,kvtype,kvstatus,deviceid,sampleid,containerid, timestamp,facilityid,
-    `Status` = {eStatus.Retrieved}
+    {(int)eStatus.Retrieved} AS `Status`
 FROM
     statusevent
 ";
@@ -73,7 +73,7 @@ FROM
                     strQuery = $@"
     SELECT
     idx, kvcommand,kvtype,kvstatus,deviceid,sampleid,containerid, timestamp,facilityid,
-    `Status` = {eStatus.Retrieved}
+    {(int)eStatus.Retrieved} AS `Status`
 FROM
     `statusevent`
     ";

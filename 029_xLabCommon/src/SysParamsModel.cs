@@ -64,7 +64,7 @@ namespace xLab.Common
         //-------------------------------------
         private static DateTime DbLastModified = DateTime.MinValue;
         /// <summary>
-        /// Shared format kept in step with WelvaBexEnv.DateTimeFormat by SetDateTimeFormat.
+        /// Shared format kept in step with QSCommonEnv.DateTimeFormat by SetDateTimeFormat.
         /// </summary>
         public static DateTimeFormatInfo DateTimeFormat = new DateTimeFormatInfo();
         public static List<SysParamDto> Persistent = new List<SysParamDto>();
@@ -128,7 +128,7 @@ namespace xLab.Common
             }
             catch (Exception eLog)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SysParamsModel-Persistent", eLog.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SysParamsModel-Persistent", eLog.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SysParamsModel-Persistent, " + eLog.Message;
                 return new List<SysParamDto>();
@@ -303,7 +303,7 @@ namespace xLab.Common
             }
             catch (Exception eLog)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "ParamSysModel-Persistent", eLog.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "ParamSysModel-Persistent", eLog.Message);
             }
         }
         public static void InsertOrUpdate(SysParamDto dto_)
@@ -340,7 +340,7 @@ namespace xLab.Common
             }
             catch (Exception eLog)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SysParamsModel-InsertOrUpdate", eLog.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SysParamsModel-InsertOrUpdate", eLog.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SysParamsModel-InsertOrUpdate, " + eLog.Message;
             }
@@ -401,19 +401,19 @@ namespace xLab.Common
             var dtDate = Persistent.Find(s => s.sys_key == SYSdateformat);
             if (dtDate == null)
             {
-                WelvaBexEnv.DateTimeFormat.ShortDatePattern = "MM/dd/yyyy";
+                QSCommonEnv.DateTimeFormat.ShortDatePattern = "MM/dd/yyyy";
                 DateTimeFormat.ShortDatePattern = "MM/dd/yyyy";
             }
             else
             {
-                WelvaBexEnv.DateTimeFormat.ShortDatePattern = dtDate.sys_string;
+                QSCommonEnv.DateTimeFormat.ShortDatePattern = dtDate.sys_string;
                 DateTimeFormat.ShortDatePattern = dtDate.sys_string;
             }
             // This match is on sys_field, not on sys_key as the date lookup above is.
             var dtTime = Persistent.Find(s => s.sys_field == SYStimeformat);
             if (dtTime == null)
             {
-                WelvaBexEnv.DateTimeFormat.ShortTimePattern = "HH:mm";
+                QSCommonEnv.DateTimeFormat.ShortTimePattern = "HH:mm";
                 DateTimeFormat.ShortTimePattern = "HH:mm";
             }
             else
@@ -423,11 +423,11 @@ namespace xLab.Common
                 switch (dtTime.sys_string)
                 {
                     case "AM/PM":
-                        WelvaBexEnv.DateTimeFormat.ShortTimePattern = "hh:mm tt";
+                        QSCommonEnv.DateTimeFormat.ShortTimePattern = "hh:mm tt";
                         DateTimeFormat.ShortTimePattern = "hh:mm tt";
                         break;
                     case "24 hour":
-                        WelvaBexEnv.DateTimeFormat.ShortTimePattern = "HH:mm";
+                        QSCommonEnv.DateTimeFormat.ShortTimePattern = "HH:mm";
                         DateTimeFormat.ShortTimePattern = "HH:mm";
                         break;
                 }

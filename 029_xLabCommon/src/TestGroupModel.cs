@@ -60,7 +60,7 @@ namespace xLab.Common
                     idx = row.ToInt("idx", true),
                     gcode = row.ToDbString("gcode"),
                     gname = row.ToDbString("gname"),
-                    lastmodified = row.ToDbDateTime("lastmodified"),
+                    lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.Persistent
                 });
             }
@@ -100,7 +100,7 @@ FROM
             }
             catch (System.Exception eLog)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "TestGroupModel-Persistent", eLog.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "TestGroupModel-Persistent", eLog.Message);
                 return new System.Collections.Generic.List<TestGroupDto>();
             }
             return Persistent;
@@ -217,7 +217,7 @@ WHERE
             }
             catch (System.Exception eLog)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "TestGroupModel-Persistent", eLog.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "TestGroupModel-Persistent", eLog.Message);
                 return false;
             }
             return true;

@@ -25,13 +25,13 @@ namespace xLab.Common
             // row mirrors what is already stored.
             var dto = new TestsDto
             {
-                ts_id = dr.ToInt("ts_id", insertNull: true),
+                ts_id = dr.ToInt("ts_id", true),
                 ts_code = dr.ToDbString("ts_code"),
                 ts_name = dr.ToDbString("ts_name"),
-                ts_type = dr.ToInt("ts_type", insertNull: true),
+                ts_type = dr.ToInt("ts_type", true),
                 ts_volume = dr.ToDecimal("ts_volume"),
-                ts_primarycontainer = dr.ToInt("ts_primarycontainer", insertNull: true),
-                ts_alqcontainer = dr.ToInt("ts_alqcontainer", insertNull: true),
+                ts_primarycontainer = dr.ToInt("ts_primarycontainer", true),
+                ts_alqcontainer = dr.ToInt("ts_alqcontainer", true),
                 ts_confidential = dr.ToBool("ts_confidential"),
                 ts_note = dr.ToDbString("ts_note"),
                 ts_noreport = dr.ToBool("ts_noreport"),
@@ -39,8 +39,8 @@ namespace xLab.Common
                 ts_loinc = dr.ToDbString("ts_loinc"),
                 ts_lastmodified = dr.DbToDateTime("ts_lastmodified"),
                 cs_notes = dr.ToDbString("cs_notes"),
-                SampleTypeId = dr.ToInt("cs_type", insertNull: true),
-                ts_group = dr.ToInt("ts_group", insertNull: true),
+                SampleTypeId = dr.ToInt("cs_type", true),
+                ts_group = dr.ToInt("ts_group", true),
                 ts_cpt = dr.ToDbString("ts_cpt"),
                 ts_preliminary = dr.ToBool("ts_preliminary"),
                 ts_prelimtext = dr.ToDbString("ts_prelimtext"),

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WebPortal.Types.Client;
 using prineTia.Connector.ClientSocket;
 using prineTia.Connector.ServerSocket;
 using prineTia.Framework;
 using xLab.BsModel;
-using xLab.Common.Interfaces;
-using xLab.Common.Interfaces.ModelItems;
 using xLab.Common.Models;
-using xLab.Common.Services;
 using xLab.Enums;
 
 namespace xLab.Common

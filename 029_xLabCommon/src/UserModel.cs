@@ -136,4 +136,76 @@ namespace xLab.Common
             }
         }
     }
+
+    /// <summary>
+    /// Cache of the users (table users) with their login, password and facility.
+    /// </summary>
+    public class UserModel
+    {
+        public static List<UserDto> Persistent = new List<UserDto>();
+        public UserDto Dto { get; set; }
+        public List<UserDto> lDto { get; set; } = new List<UserDto>();
+
+        public static List<UserDto> ReadPersistent()
+        {
+            try
+            {
+                Persistent = ReadUsers(true);
+            }
+            catch (Exception ex)
+            {
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "UserModel-Persistent", ex.Message);
+            }
+            return Persistent;
+        }
+
+        /// <summary>Every user; without fAll_ those marked "do not use" (uDNU) are left out.</summary>
+        public static List<UserDto> ReadUsers(bool fAll_)
+        {
+            using (var dbSQL = new MySqlClient.MySqlClientProxy())
+            {
+                var model = new UserModel();
+                foreach (DataRow dr in dbSQL.DtQuery("Select * From users Order By ucode").Rows)
+                    model.Init(dr);
+                return fAll_ ? model.lDto : model.lDto.FindAll(u => !u.uDNU);
+            }
+        }
+
+        public static UserDto FromId(int? uid_) => Persistent.Find(u => u.UID == uid_) ?? ReadUser(uid_);
+
+        /// <summary>The user row of the id, with the menu entries of its group; null when none.</summary>
+        public static UserDto ReadUser(int? uid_)
+        {
+            using (var dbSQL = new MySqlClient.MySqlClientProxy())
+            {
+                dbSQL.ClearParameters();
+                return Read(dbSQL, dbSQL.DtQuery("Select * From users Where UID = " + dbSQL.SetAndAdd("@Uid", uid_, dbSQL)));
+            }
+        }
+
+        /// <summary>The user of the code (ucode); null when none.</summary>
+        public static UserDto ReadUser(string code_)
+        {
+            using (var dbSQL = new MySqlClient.MySqlClientProxy())
+            {
+                dbSQL.ClearParameters();
+                return Read(dbSQL, dbSQL.DtQuery("Select * From users Where ucode = " + dbSQL.SetAndAdd("@Code", code_, dbSQL)));
+            }
+        }
+
+        private static UserDto Read(MySqlClient.MySqlClientProxy dbSQL, DataTable dt_)
+        {
+            if (dt_.Rows.Count == 0) return null;
+            var model = new UserModel();
+            model.Init(dt_.Rows[0]);
+            dbSQL.ClearParameters();
+            model.InitGroup(dbSQL.DtQuery("Select * From xgrptomenu Where x_grp = " + dbSQL.SetAndAdd("@Group", model.Dto.ugroup, dbSQL)));
+            return model.Dto;
+        }
+
+        public static string ReadUserCode(int? uid_) => FromId(uid_)?.ucode ?? string.Empty;
+
+        /// <summary>A super user (permission Administrator) works across all facilities.</summary>
+        public static bool IsSuperUser(int? uid_) => FromId(uid_)?.UPermission == ePermission.Administrator;
+    }
 }

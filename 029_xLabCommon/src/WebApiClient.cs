@@ -12,6 +12,7 @@ using prineTia.Connector;
 using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
 
+using xLab.Enums;
 namespace xLab.Common
 {
     public class WebApiClient

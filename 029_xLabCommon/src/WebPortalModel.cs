@@ -8,6 +8,7 @@ namespace xLab.Common
     using MySqlClient;
     using prineTia.Framework;
     using xLab.Enums;
+    using xLab.Common.WebPortalAccess;
 
     /// <summary>
     /// Reads and writes the portal-wide branding kept in the `portal` schema. PortalCustomer is a
@@ -263,26 +264,6 @@ WHERE
 
         }
 
-    /// <summary>
-    /// One insurer row from a client database's insurance table. Status tells InsertOrUpdate
-    /// whether to insert, update or skip the row.
-    /// </summary>
-    public class WebPortalInsurance
-    {
-        public int? idx { get; set; }
-        public string Name { get; set; }
-        public string addr1 { get; set; }
-        public string addr2 { get; set; }
-        public string city { get; set; }
-        public string state { get; set; }
-        public string zip { get; set; }
-        public string phone { get; set; }
-        public string fax { get; set; }
-        public string contact { get; set; }
-        public string carriercode { get; set; }
-
-        public eStatus Status { get; set; }
-    }
 
     /// <summary>
     /// Reads and writes insurers in the client database chosen by the id passed to
@@ -440,16 +421,6 @@ WHERE
         }
     }
 
-    /// <summary>
-    /// One medication row in a client database, saved and loaded by PortalMedicationModel.
-    /// </summary>
-    public class WebPortalMedication
-    {
-        public int Idx { get; set; }
-        public String Name { get; set; }
-        public eStatus Status { get; set; }
-
-    }
 
     public class PortalMedicationModel
     {
@@ -559,18 +530,6 @@ FROM
         }
     }
 
-    /// <summary>
-    /// One setting in a client's param table, identified by module_name together with Name. It has
-    /// no numeric id.
-    /// </summary>
-    public class WebPortalParam
-    {
-        public String module_name { get; set; }
-        public String Name { get; set; }
-        public String Value { get; set; }
-        public String description { get; set; }
-        public eStatus Status { get; set; }
-    }
 
     public class PortalParamsModel
     {
@@ -691,29 +650,6 @@ FROM
         }
     }
 
-    /// <summary>
-    /// One physician row in a client database. The string indexer reads and writes properties by
-    /// name through reflection, and an unknown name makes GetProperty return null, so the access
-    /// throws a NullReferenceException.
-    /// </summary>
-    public class WebPortalPhysician
-    {
-        public int Physician_id { get; set; }
-        public String Physician_code { get; set; }
-        public String Physician_upin { get; set; }
-        public Boolean Enabled { get; set; }
-        public String Physician_lname { get; set; }
-        public String Physician_fname { get; set; }
-        public String Physician_mname { get; set; }
-
-        public eStatus Status { get; set; }
-
-        public object this[string propertyName]
-        {
-            get { return this.GetType().GetProperty(propertyName).GetValue(this, null); }
-            set { this.GetType().GetProperty(propertyName).SetValue(this, value, null); }
-        }
-    }
 
     /// <summary>
     /// Saves physicians in list order and also creates a portal user for each new physician.
@@ -860,22 +796,6 @@ FROM
         }
     }
 
-    /// <summary>
-    /// One relationship code row. The indexer works the same way as in WebPortalPhysician and
-    /// throws on an unknown property name.
-    /// </summary>
-    public class WebPortalRelationship
-    {
-        public int idx { get; set; }
-        public String Code { get; set; }
-        public String Desc { get; set; }
-        public eStatus Status { get; set; }
-        public object this[string propertyName]
-        {
-            get { return this.GetType().GetProperty(propertyName).GetValue(this, null); }
-            set { this.GetType().GetProperty(propertyName).SetValue(this, value, null); }
-        }
-    }
 
     /// <summary>
     /// Saves relationship codes in list order. The first failure returns false, and earlier writes
@@ -989,19 +909,4 @@ FROM
         }
     }
 
-    /// <summary>
-    /// Describes one form field's tag, default value, required flag and visible flag, with a Status
-    /// for change tracking.
-    /// </summary>
-    public class WebRequiredFields
-    {
-        public int idx { get; set; }
-        public String fdto { get; set; }
-        public String ftag { get; set; }
-        public String fdefault { get; set; }
-        public Boolean frequired { get; set; }
-        public Boolean fvisible { get; set; }
-        public String fid { get; set; }
-        public eStatus Status { get; set; }
-    }
 }

@@ -4,12 +4,12 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using Newtonsoft.Json;
-using FensaVel;
 using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
 using xLab.Enums;
 using xWidgets;
 
+using static xLab.Common.QSCommonEnv;
 namespace xLab.Common
 {
     /// <summary>
@@ -242,7 +242,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
         /// facility is still kept if it sits at the test's CommonLab facility; -1 means the test
         /// has no CommonLab entry.
         /// </summary>
-        public static List<WorkstationDto> Worklist4TestFacility(TestsDto testDto, int? facility_)
+        public static List<WorkstationDto> Worklist4TestFacility(TestsDto testDto, int? facility_ = null)
         {
             var cl = CommonLabModel.Persistent.Find(c => c.Test == testDto.ts_id);
 

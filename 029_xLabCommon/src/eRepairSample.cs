@@ -3,11 +3,6 @@ using MySqlClient;
 using System.Windows.Forms;
 using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
-using xLab.Db;
-using xLab.Utils;
-using xLab.Utils.DialogForm;
-using xLab.xWidgets;
-using XlabEvent;
 
 namespace xLab.Common
 {

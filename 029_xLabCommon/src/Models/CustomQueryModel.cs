@@ -4,10 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using prineTia.Framework;
-using xLab.Db;
 using xLab.Enums;
-using xLab.xWidgets;
-using XlabEvent;
+using xWidgets;
 
 namespace xLab.Common.Models
 {

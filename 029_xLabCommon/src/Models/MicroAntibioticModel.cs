@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using xLab.Enums;
 using xWidgets;
 using xLab.BsModel;

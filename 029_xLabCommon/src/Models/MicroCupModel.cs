@@ -5,7 +5,6 @@ using MySqlClient;
 using prineTia.Framework;
 
 using xLab.Enums;
-using static xLab.Enums.ApplicationEnums;
 
 namespace xLab.Common.Models
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using xLab.Common;
 using xLab.Common.Models;
-using xLab.Common.Types.Views;
-using xLab.Common.Common;
 using prineTia.Framework;
 using xLab.Enums;
 using xLab.BsModel;

@@ -1,5 +1,5 @@
 using MySqlClient;
-using QSCommonEnv;
+using static xLab.Common.QSCommonEnv;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -34,7 +34,7 @@ namespace xLab.Common.Models
                 // without a matching column keeps its default.
                 string qString_ = string.Format(@"
 SELECT
-    idx,mediaidx,dtinoculated,byinoculated,dtreadon,byread,dtnextreadmmrtestidx
+    idx,mediaidx,dtinoculated,byinoculated,dtreadon,byread,dtreadnext, mrtestidx
 FROM
     mr_media
 WHERE

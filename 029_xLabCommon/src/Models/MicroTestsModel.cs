@@ -196,7 +196,7 @@ ORDER BY t.ts_code";
             }
             catch (Exception e)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "MicroTestModel-Persistent", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "MicroTestModel-Persistent", e.Message);
                 return new List<MicroTestDto>();
             }
         }
@@ -281,7 +281,7 @@ ORDER BY t.ts_code";
             }
             catch (Exception e)
             {
-                WelvaBexEnv.xLog.logEvnt(xLogger.ErrorType.Database, "MicroTestModel-InsertOrUpdate", e.Message);
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "MicroTestModel-InsertOrUpdate", e.Message);
                 return false;
             }
         }

@@ -68,11 +68,11 @@ namespace xLab.Common.WebPortalAccess
             bool res = true;
             try
             {
-                WebPortal.WebStartup.log.Info("reading WpClientDefault " + System.IO.Path.Combine(AP_Visions_Path, "WpClientDefault.sql"));
+                WebStartup.log.Info("reading WpClientDefault " + System.IO.Path.Combine(AP_Visions_Path, "WpClientDefault.sql"));
                 Schema = System.IO.File.ReadAllText(System.IO.Path.Combine(AP_Visions_Path, "WpClientDefault.sql"));
                 if (String.IsNullOrWhiteSpace(Schema))
                 {
-                    WebPortal.WebStartup.log.Error("The File " + System.IO.Path.Combine(AP_Visions_Path, "WpClientDefault.sql") + " is empty");
+                    WebStartup.log.Error("The File " + System.IO.Path.Combine(AP_Visions_Path, "WpClientDefault.sql") + " is empty");
                 }
 
                 ReadSchemas();

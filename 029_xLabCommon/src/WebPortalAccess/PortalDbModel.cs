@@ -200,9 +200,9 @@ namespace xLab.Common.WebPortalAccess
                 sid = row_.ToInt("sid", false).Value,
                 patientid = row_.ToInt("patientid", false).Value,
                 insurance = row_.ToInt("insurance", false).Value,
-                createdatetime = row_.ToDbDateTime("createdatetime"),
+                createdatetime = row_.DbToDateTime("createdatetime"),
                 billingcode = row_.ToInt("billingcode", false).Value,
-                admitdatetime = row_.ToDbDateTime("admitdatetime"),
+                admitdatetime = row_.DbToDateTime("admitdatetime"),
                 visitid = row_.ToDbString("visitid"),
             };
             return visit;

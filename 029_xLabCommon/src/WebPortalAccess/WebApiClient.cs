@@ -16,15 +16,9 @@ using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using MySqlClient;
 using prineTia.Framework;
-using xLab.xIo;
 
-using xLab.Device;
 using xLab.Enums;
 using xLab.Common.Models;
-using prineTia.InstrumentDll;
-using prineTia.ComDevice;
-using prineTia.Database;
-using xLab.xLabManager;
 using System.Windows.Forms;
 
 
@@ -163,7 +157,7 @@ namespace xLab.Common.WebPortalAccess
                         // The report is rendered from the full patient graph for this sample, so
                         // all of these flags are needed for the report content.
                         PatientDto dto = PatientModel.Read(obj!.sid!, ePatientRead.SampleId, eModelFlags.Samples | eModelFlags.Patient | eModelFlags.Orders | eModelFlags.Visit | eModelFlags.Medications);
-                        Stream sTream = reporting.renderSeparateReports(dto, obj.host.device.dev_id.Value, (RenderReportType)obj.rReportType);
+                        Stream sTream = reporting.renderSeparateReports(dto, obj.host.device.dev_id.Value, obj.rReportType);
 
                         // This array is replaced by ms.ToArray() below. Only the Length read is
                         // kept, and that needs a seekable stream.

@@ -1,7 +1,5 @@
 using System.IO.Ports;
 using Microsoft.Win32.SafeHandles;
-using xLab.xIo;
-using xLab.Device;
 using xLab.Enums;
 using WebPortal.Types;
 namespace xLab.Common.WebPortalAccess

@@ -88,7 +88,7 @@ namespace xLab.Common.WebPortalAccess
                 collectedby = row_.ToInt("collectedby", true).Value,
                 dtordered = (DateTime)row_["dtordered"],
                 orderedby = row_.ToInt("orderedby", true).HasValue ? row_.ToInt("orderedby", true).Value : -1,
-                dtsent = row_.ToDbDateTime("dtsent"),
+                dtsent = row_.DbToDateTime("dtsent"),
                 ordering_provider = row_["ordering_provider"] != DBNull.Value ? row_.ToInt("ordering_provider", true).Value : -1,
                 report = row_.ToByte("report"),
             };
@@ -580,7 +580,7 @@ namespace xLab.Common.WebPortalAccess
                 if (itm.client_id == "_Def") continue;
                 PortalClientsDto tclient = PortalClientsModel.FromClientId(itm.client_id);
                 lAoeQ = new List<WebPortalAoeQ>();
-                var lAoe = xLab.BsModel.AoeModel.ReadAll();
+                var lAoe = AoeModel.ReadAll();
                 foreach (var xaoeq in lAoe)
                 {
                     // Client questions are matched by code. A new question gets Status NORMAL; an

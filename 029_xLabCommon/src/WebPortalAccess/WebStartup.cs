@@ -3,8 +3,6 @@ using System.Linq;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
-using xLab.xIo;
-using xLab.xLabManager;
 using xLab.Common.Models;
 
 using xLab.Enums;
@@ -13,8 +11,6 @@ using xLab.Types;
 using prineTia.Framework;
 
 using System.Timers;
-using QSCommonNmsp;
-using QSNet;
 
 namespace xLab.Common.WebPortalAccess
 {

@@ -6,7 +6,6 @@ using prineTia.Framework;
 using xLab.Enums;
 using WebPortal.Types;
 using xLab.Types;
-using WebPortal.Services;
 using Ghostscript.NET;
 using C1.C1Pdf;
 using Reporting;

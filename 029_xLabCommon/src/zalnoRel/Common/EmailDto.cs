@@ -1,8 +1,4 @@
 using System;
-using PODS;
-using PODS.DTO;
-using POD.Logger;
-using MySQLTools;
 using xLab.Enums;
 
 namespace xLab.Common

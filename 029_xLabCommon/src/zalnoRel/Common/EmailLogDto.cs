@@ -1,5 +1,3 @@
-using PODS;
-using PODS.DTO;
 using xLab.Enums;
 
 namespace xLab.Common

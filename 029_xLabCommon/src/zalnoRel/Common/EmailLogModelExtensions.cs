@@ -1,9 +1,5 @@
-using PODS;
-using PODS.DTO;
 using prineTia.Framework;
 using System.Data;
-using MySQLTools;
-using POD.Logger;
 using xLab.Enums;
 
 namespace xLab.Common

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using PODS;
-using PODS.DTO;
-using MySQLTools;
-using POD.Logger;
 using prineTia.Framework;
 using xLab.BsModel;
 using xLab.Enums;

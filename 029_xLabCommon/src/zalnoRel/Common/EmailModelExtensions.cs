@@ -1,8 +1,5 @@
-using PODS;
-using PODS.DTO;
 using prineTia.Framework;
 using System.Data;
-using MySQLTools;
 using xLab.Enums;
 
 namespace xLab.Common
@@ -20,8 +17,8 @@ namespace xLab.Common
 				email_devid = dr_.ToInt( "email_devid" ),
 				email_attributes = dr_.ToInt( "email_attributes" ),
 				email_auto = dr_.ToBool( "email_auto" ),
-				email_dt = dr_.ToDbDateTime("email_dt"),
-				lastmodified = dr_.ToDbDateTime("lastmodified"),
+				email_dt = dr_.DbToDateTime("email_dt"),
+				lastmodified = dr_.DbToDateTime("lastmodified"),
 				device = DeviceModel.ReadByID( dr_.ToInt( "email_devid" ) ),
 
 				dev_facility = DeviceModel.ReadByID( dr_.ToInt( "email_devid" ) ).dev_facility,
@@ -43,8 +40,8 @@ namespace xLab.Common
 					email_devid = dr.ToInt( "email_devid" ),
 					email_attributes = dr.ToInt( "email_attributes" ),
 					email_auto = dr.ToBool( "email_auto" ),
-					email_dt = dr.ToDbDateTime("email_dt"),
-					lastmodified = dr.ToDbDateTime("lastmodified"),
+					email_dt = dr.DbToDateTime("email_dt"),
+					lastmodified = dr.DbToDateTime("lastmodified"),
 					device = DeviceModel.ReadByID( dr.ToInt( "email_devid" ) ),
 					
 					dev_facility = DeviceModel.ReadByID( dr.ToInt( "email_devid" ) ).dev_facility,

@@ -5,7 +5,6 @@ using System.Linq;
 using MySqlClient;
 using prineTia.Framework;
 using xLab.Enums;
-using xLab.Model;
 
 namespace xLab.Common
 {
@@ -192,7 +191,7 @@ namespace xLab.Common
                         case eStatus.Delete:
                             // The links and out-list rows go before the faxes row, so no child
                             // rows are left pointing at a missing device.
-                            if (!dbSql.Delete(string.Format("Delete From xfptodocloc Where xdl_rpid={0}", Dto_.fax_id)))
+                            if (!dbSql.Delete(string.Format("Delete From xfptodocloc Where xdlf_fpid={0}", Dto_.fax_id)))
                                 throw new Exception("Failed to Delete Fax Printer: xfptodocloc");
                             if (!dbSql.Delete(string.Format("Delete From soutlist Where so_devid={0}", Dto_.device.dev_id)))
                                 throw new Exception("Failed to Delete Fax Printer: Soutlist");
@@ -264,8 +263,8 @@ namespace xLab.Common
         private static string SetXfpParams(fDocLocDto Dto, MySqlClientProxy dbSQL, string query_)
         {
             query_ += " Set xdlf_fpid = " + dbSQL.SetAndAdd("@RID", Dto.xdlf_fpid, dbSQL);
-            query_ += " ,xdlf_fpid =  " + dbSQL.SetAndAdd("@Model", Dto.xdlf_type, dbSQL);
-            query_ += " ,xdlf_fpid =  " + dbSQL.SetAndAdd("@Model", Dto.xdif_dlid, dbSQL);
+            query_ += " ,xdlf_type =  " + dbSQL.SetAndAdd("@Model", Dto.xdlf_type, dbSQL);
+            query_ += " ,xdlf_dlid =  " + dbSQL.SetAndAdd("@Dlid", Dto.xdif_dlid, dbSQL);
             return query_;
         }
 

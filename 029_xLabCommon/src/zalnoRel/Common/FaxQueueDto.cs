@@ -1,7 +1,6 @@
 using System;
 using prineTia.Framework;
 using xLab.Enums;
-using xLab.Model;
 
 namespace xLab.Common
 {

@@ -6,8 +6,6 @@ using MySqlClient;
 using prineTia.Connector;
 using prineTia.Framework;
 using xLab.Enums;
-using xLab.Framework;
-using xLab.Model;
 
 namespace xLab.Common
 {
@@ -25,7 +23,7 @@ namespace xLab.Common
 
                 dto.idx = (int)dr.ToInt("idx");
                 dto.fax_status = dr.ToDbString("fax_status");
-                dto.fax_dt = dr.ToDbDateTime("fax_dt");
+                dto.fax_dt = dr.DbToDateTime("fax_dt");
                 dto.fax_phone = dr.ToDbString("fax_phone");
                 dto.fax_sid = dr.ToInt("fax_sid");
                 dto.fax_destdevice = dr.ToDbString("fax_destdevice");

@@ -1,14 +1,7 @@
 using System;
 using System.Data;
-using PODS;
-using PODS.DTO;
 using System.Collections.Generic;
 using System.Linq;
-using POD.Logger;
-using MySQLTools;
-using POD.Enum;
-using POD.Security;
-using DynamicSql;
 using prineTia.Framework;
 using System.IO;
 using MySqlClient;

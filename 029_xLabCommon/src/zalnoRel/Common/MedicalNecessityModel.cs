@@ -268,7 +268,7 @@ SET
                         case eStatus.Dirty:
                             var u_sql = @"
 UPDATE
-    `medicalnecessity`
+    `commonxlab`.`medicalnecessity`
 SET
     `cpt` = @Cpt,
     `icd` = @Icd,
@@ -291,7 +291,7 @@ WHERE
                         case eStatus.Delete:
                             var d_sql = @"
 DELETE FROM
-    `medicalnecessity`
+    `commonxlab`.`medicalnecessity`
 WHERE
     `idx` = @IDX";
                             connection.ClearParameters();
@@ -352,7 +352,7 @@ SET
                             case eStatus.Dirty:
                                 var u_sql = @"
 UPDATE
-    `medicalnecessity`
+    `commonxlab`.`medicalnecessity`
 SET
     `cpt` = @Cpt,
     `icd` = @Icd,
@@ -373,7 +373,7 @@ WHERE
                             case eStatus.Delete:
                                 var d_sql = @"
 DELETE FROM
-    `medicalnecessity`
+    `commonxlab`.`medicalnecessity`
 WHERE
     `idx` = @IDX";
                                 connection.ClearParameters();

@@ -69,7 +69,7 @@ namespace xLab.Common
                     pmed_name = row.ToDbString("pmed_name"),
                     pmed_class = row.ToInt("pmed_class", true),
                     pmed_all = row.ToBool("pmed_all"),
-                    lastmodified = row.ToDbDateTime("lastmodified"),
+                    lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.Clean
                 });
             }

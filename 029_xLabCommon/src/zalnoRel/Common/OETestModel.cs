@@ -30,7 +30,7 @@ namespace xLab.Common
                     xoe_tsname = dr.ToDbString("xoe_tsname"),
                     xoe_allowpriority = dr.ToBool("xoe_allowpriority"),
                     xoe_requires_approval = dr.ToBool("xoe_requires_approval"),
-                    lastmodified = dr.ToDbDateTime("lastmodified"),
+                    lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = eStatus.NoChange
                 });
             }

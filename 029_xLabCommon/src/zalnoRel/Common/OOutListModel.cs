@@ -27,7 +27,7 @@ namespace xLab.Common
                 oo_idx = dr_.ToInt("oo_idx", true),
                 oo_oid = dr_.ToInt("oo_oid", true),
                 oo_devid = dr_.ToInt("oo_devid", true),
-                oo_dt = dr_.ToDbDateTime("oo_dt"),
+                oo_dt = dr_.DbToDateTime("oo_dt"),
                 oo_outtype = (xLab.Enums.OutType)dr_.ToInt("oo_outtype", true),
                 oo_rpttype = (xLab.Enums.OutRptType)dr_.ToInt("oo_rpttype", true),
                 Status = xLab.Enums.eStatus.NoChange

@@ -54,7 +54,7 @@ Order By qcr_dtrun";
 
                     QcResultsDto tempDto = new QcResultsDto();
                     tempDto.qcr_id = row.ToInt("qcr_id");
-                    tempDto.qcr_dtrun = row.ToDbDateTime("qcr_dtrun");
+                    tempDto.qcr_dtrun = row.DbToDateTime("qcr_dtrun");
                     tempDto.qcr_result = row.ToDbString("qcr_result");
                     tempDto.qcr_user = row.ToInt("qcr_user");
                     tempDto.qcr_sd = row.ToDbString("qcr_sd");
@@ -343,7 +343,7 @@ ORDER BY
                 foreach (DataRow row2 in dt2.Rows)
                 {
                     QcRunsDto runDto = new QcRunsDto();
-                    runDto.runDT = row2.ToDbDateTime("qcr_dtRun");
+                    runDto.runDT = row2.DbToDateTime("qcr_dtRun");
                     runDto.runNum = runNum++;
                     // Run comments are looked up by run time, with id 0.
                     List<QcCommentsDto> comlist = QcCommentsModel.ReadComments(0, QACommentType.QcRun,runDto.runDT) ;
@@ -371,7 +371,7 @@ ORDER BY
                         {
                             
                             tempDto.qcr_id = results[0].ToInt("qcr_id");
-                            tempDto.qcr_dtrun = results[0].ToDbDateTime("qcr_dtrun");
+                            tempDto.qcr_dtrun = results[0].DbToDateTime("qcr_dtrun");
                             // The displayed result is formatted for the material's facility and
                             // the instrument's device.
                             ResultInfo result=  ResultInfo.returnDisplayableResult(codeRow["rs_id"] as int?, results[0]["qcr_result"].ToString(), string.Empty,

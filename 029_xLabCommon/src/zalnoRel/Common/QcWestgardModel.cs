@@ -62,7 +62,7 @@ namespace xLab.Common
                 dto.qcw_wgid = tRow.ToInt("qcw_wgid");
                 dto.qcw_instid = tRow.ToInt("qcw_instid");
                 dto.qcw_qcmid = tRow.ToInt("qcw_qcmid");
-                dto.lastmodified = tRow.ToDbDateTime("lastmodified");
+                dto.lastmodified = tRow.DbToDateTime("lastmodified");
                 dto.Status = eStatus.EditDB;
 
                 model_.lDto.Add(dto);

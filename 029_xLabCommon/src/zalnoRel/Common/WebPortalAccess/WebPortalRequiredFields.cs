@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using MySqlClient;
 using prineTia.Framework;
-using xLab.Common.MySqlClient;
 using xLab.Enums;
 
 namespace xLab.Common.WebPortalAccess

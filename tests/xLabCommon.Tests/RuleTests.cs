@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using MySqlClient;
+using xLab.Common;
+using xLab.Enums;
+using Xunit;
+
+[Collection("db")]
+public class RuleTests
+{
+    private readonly XLabCommonDb m_Db;
+
+    public RuleTests(XLabCommonDb db_)
+    {
+        m_Db = db_;
+    }
+
+    [Fact]
+    public void StatusComputedInSqlReadsBackAsTheEnum()
+    {
+        // MariaDB returns an integer computed in the SELECT as BIGINT.
+        m_Db.Scalar("INSERT INTO statusevent (kvcommand, sampleid) VALUES (3, 42)");
+        StatusEventDto ev = Assert.Single(StatusEventModel.ReadAll());
+        Assert.Equal(eStatus.Retrieved, ev.Status);
+        using (var dbSQL = new MySqlClientProxy())
+            Assert.Equal(eStatus.Retrieved, dbSQL.DtQuery($"SELECT {(int)eStatus.Retrieved} AS Status").Rows[0].ToEstatus("Status"));
+    }
+
+    [Fact]
+    public void RecordLockedByOneUserIsLockedForAnother()
+    {
+        var first = new UserDto { UID = 11 };
+        var second = new UserDto { UID = 12 };
+        LockingDto held = LockingModel.Lock(900, LockType.LSample, first);
+        Assert.Equal(LockStatus.LockOK, held.Lockstatus);
+        Assert.Equal(LockStatus.LockOK, LockingModel.Lock(900, LockType.LSample, first).Lockstatus);
+        LockingDto refused = LockingModel.Lock(900, LockType.LSample, second);
+        Assert.Equal(LockStatus.IsLocked, refused.Lockstatus);
+        Assert.Equal(11, refused.Lockedby);
+        Assert.False(LockingModel.IsLocked(900, LockType.LPatient));
+
+        LockingModel.releaseLock(held);
+        Assert.False(LockingModel.IsLocked(900, LockType.LSample));
+        LockingModel.releaseLock(LockingModel.Lock(900, LockType.LSample, second));
+    }
+
+    [Fact]
+    public void FacilityParametersComeBeforeTheSharedOnes()
+    {
+        m_Db.Scalar("INSERT INTO paramsys (type, `key`, value, facility) VALUES ('range_params', 'units', 'mg/dL', NULL), ('range_params', 'units', 'mmol/L', 2)");
+        ParamSysModel.ReadPersistent();
+        Assert.Equal("mmol/L", ParamSysModel.FromType("range_params", 2)["units"]);
+        Assert.Equal("mg/dL", ParamSysModel.FromType("range_params", 1)["units"]);
+        Assert.Equal("crSampleReport.rpt", ParamSysModel.ReportFromKey("sample_report", 1));
+    }
+
+    [Fact]
+    public void FaxPrinterLinksKeepTheirTypeAndDoctor()
+    {
+        var fax = new FaxPrinterDto { fax_devid = 1, Status = eStatus.New };
+        fax.docList.Add(new fDocLocDto { xdlf_type = DocLocType.Doctor, xdif_dlid = 77, Status = eStatus.New });
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+        Assert.Equal($"{fax.fax_id},{(int)DocLocType.Doctor},77", m_Db.Scalar("SELECT CONCAT_WS(',', xdlf_fpid, xdlf_type, xdlf_dlid) FROM xfptodocloc"));
+    }
+}
