@@ -3,8 +3,8 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
+using xLab.Common;
 using Xunit;
 
 /// <summary>
@@ -12,7 +12,7 @@ using Xunit;
 /// settings file, the fixed one under CommonApplicationData (/usr/share under Mono): a folder
 /// already there is moved aside and put back.
 /// </summary>
-public class SyncServerTests : IDisposable
+public class SyncServerTests : IDisposable, IProvideLoggerContext
 {
     /// <summary>The DBSYNC row of db/xlab_seed.sql, the server a client's login is addressed to.</summary>
     static readonly Guid SyncGuid = Guid.Parse("0b7d4e2a-5c61-4f8e-b3a9-7e2d1c6f9a04");
@@ -81,52 +81,12 @@ public class SyncServerTests : IDisposable
         return port;
     }
 
-    /// <summary>
-    /// Sends and reads what 029's EventClient does (Connect, Login, and PersistentBroadcast's
-    /// message) through the same Connector types. To be replaced by EventClient once 029 builds.
-    /// </summary>
-    class Client : IClientSocketCallback
-    {
-        public readonly Guid Uid = Guid.NewGuid();
-        readonly ClientSocket m_socket;
-        readonly xWireParseState m_ps = new xWireParseState();
-        readonly BlockingCollection<object> m_events = new BlockingCollection<object>();
+    public string CallerName => "EventClient";
+    public string LogDirectory => "SyncServer";
+    public LL MaxLogLevel => LL.Info;
 
-        public Client(int port)
-        {
-            m_socket = new ClientSocket(this);
-            m_socket.ResolveHost(new ClientSocketParams(new xParamDictionary { { "host_name", "127.0.0.1" }, { "port_number", port.ToString() }, { "connect_try_count", "3" }, { "connect_try_wait", "1000" }, { "connect_timeout", "1000" }, { "dns_timeout", "1000" }, { "use_tls", "false" } }));
-        }
-
-        public object Next()
-        {
-            object ev;
-            Assert.True(m_events.TryTake(out ev, 15000));
-            return ev;
-        }
-
-        public void Login(string name)
-        {
-            m_socket.AsyncWrite(Guid.NewGuid(), new xwmLogin { SendingEntityUidType = kvKey.xLab, SendingEntityUid = Uid, RecipientEntityUidType = kvKey.Server, RecipientEntityUid = SyncGuid, fWantAck = true, HeartbeatInterval = 60, SendingEntityName = name, FacilityUid = 1 }.Serialize());
-        }
-
-        public void Broadcast(kvPersistent model)
-        {
-            m_socket.AsyncWrite(Guid.NewGuid(), new xwmBroadCast { Command = kvCommandCode.CMD_V3_BROADCAST, Model = model, SendingEntityUidType = kvKey.xLab, SendingEntityUid = Uid }.Serialize());
-        }
-
-        public void OnSocketError(eTransportError error, string message) { m_events.Add(error); }
-        public void OnDnsQueryComplete(ClientSocketParams socketParams) { m_socket.Connect(socketParams); }
-        public void OnSocketConnected(ClientSocketParams socketParams) { m_events.Add("connected"); }
-        public void OnSocketClosed() { m_events.Add("closed"); }
-        public void OnPacketSent(Guid packetUid) { }
-
-        public void OnDataReceived(byte[] data, int length)
-        {
-            m_ps.AppendData(data, length);
-            if (m_ps.TryParseHeader()) m_events.Add(xWireMessageBase.Deserialize(m_ps));
-        }
-    }
+    /// <summary>029's client of the SyncServer, addressed as the DBSYNC row addresses it.</summary>
+    EventClient Client(int port) => new EventClient(new Logger(this), new DataServerDto { xds_guid = SyncGuid.ToString(), xds_ip = "127.0.0.1", xds_port = port.ToString() });
 
     [Fact]
     public void A_broadcast_of_one_logged_in_client_is_relayed_to_the_other()
@@ -134,26 +94,23 @@ public class SyncServerTests : IDisposable
         int port = FreePort();
         Start("<SyncServer><uds><port>" + port + "</port></uds></SyncServer>");
         WaitForLog("Starting Connector for Listening on Port " + port);
-        var a = new Client(port);
-        var b = new Client(port);
-        Assert.Equal("connected", a.Next());
-        Assert.Equal("connected", b.Next());
-        a.Login("Lab A");
-        Assert.IsType<xwmStatus>(a.Next());
-        b.Login("Lab B");
-        Assert.IsType<xwmStatus>(b.Next());
+        // A relayed RefreshModel runs the model's reload function, as BuildPersistent registers it.
+        var refreshed = new BlockingCollection<kvPersistent>();
+        BuildPersistent.s_ModelDict[kvPersistent.TESTGROUP] = () => { refreshed.Add(kvPersistent.TESTGROUP); return null; };
+        Assert.True(Client(port).Login(kvKey.xLab, Guid.NewGuid(), "Lab B", 1, 60, true).Success);
+        // The last client to connect holds QSCommonEnv.SyncSocket, which PersistentBroadcast sends on.
+        QSCommonEnv.m_CurrentUidType = kvKey.xLab;
+        QSCommonEnv.m_CurrentGuid = Guid.NewGuid();
+        Assert.True(Client(port).Login(kvKey.xLab, QSCommonEnv.m_CurrentGuid, "Lab A", 1, 60, true).Success);
 
-        a.Broadcast(kvPersistent.TESTGROUP);
-        var relayed = Assert.IsType<xwmBroadCast>(b.Next());
-        Assert.Equal(kvCommandCode.RefreshModel, relayed.Command);
-        Assert.Equal(kvPersistent.TESTGROUP, relayed.Model);
-        Assert.Equal(SyncGuid, relayed.SendingEntityUid);
-        Assert.Equal(b.Uid, relayed.RecipientEntityUid);
-
+        PersistentBroadcast.Broadcast(kvPersistent.TESTGROUP);
+        Assert.True(refreshed.TryTake(out _, 15000));
         // The seed has no DataServer row (XLABDS): that is logged and the sender stays connected.
         WaitForLog("DataServer not found");
-        a.Broadcast(kvPersistent.CONTAINER);
-        Assert.Equal(kvPersistent.CONTAINER, Assert.IsType<xwmBroadCast>(b.Next()).Model);
+        PersistentBroadcast.Broadcast(kvPersistent.TESTGROUP);
+        Assert.True(refreshed.TryTake(out _, 15000));
+        // The sender itself is skipped: each broadcast came back once.
+        Assert.False(refreshed.TryTake(out _, 1000));
     }
 
     [Fact]
