@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {

@@ -11,7 +11,9 @@ namespace CommonLib
     {
         OrderEntry,
         Inquiry,
-        Match
+        Match,
+        // FindPatient's order-entry mode (new visit, new or edit accession).
+        Add = OrderEntry
     }
 
     /// <summary>
@@ -27,7 +29,12 @@ namespace CommonLib
         PrinterAndFax,
         LabelPrinter,
         AllOutput,
-        PrinterAndFaxAndHost
+        PrinterAndFaxAndHost,
+        // Other spellings of the lists above: the report screens print or fax their output.
+        All = AllOutput,
+        noLabels = AllOutput,
+        Qin = PrinterAndFax,
+        CupReport = PrinterAndFax
     }
 
     public enum intention
@@ -43,7 +50,22 @@ namespace CommonLib
         OrderNotFound,
         SampleSelected,
         NewPatient,
-        Matchup
+        Matchup,
+        editDemographics = EditDemographics,
+        editSample = EditSample,
+        None,
+        NOTSTARTED,
+        ADD,
+        EDIT,
+        FIND,
+        linkTest,
+        linkPanel,
+        linkContainerTest,
+        linkContainerPanel,
+        linkAliquoted,
+        lookupPatient,
+        lookupVisit,
+        addSample
     }
 
 

@@ -1,4 +1,5 @@
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using xLabShared;
+using xLab.Enums;
 using System.Windows.Forms;
 using System.Data;
 

@@ -1,31 +1,79 @@
 using C1.Win.C1FlexGrid;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {
     public partial class MedicationSelector : Form
     {
-        private int _sid;
-        public List<SampleDrugs> SelectedDrugs { get; set; }
+        private int? _sid;
+        private List<SampleDrugs> drugs { get; set; }
+        // The caller's SampleMedicationsDtos, in the order of the first drugs, when it passed those.
+        private IList callerDrugs;
+
+        /// <summary>The caller's list after Done: its SampleDrugs, or its SampleMedicationsDtos.</summary>
+        public dynamic SelectedDrugs { get { return callerDrugs ?? (object)drugs; } }
         public Control OwnerControl { get; set; }
 
         /// <summary>
         /// drugs is kept by reference, and Done edits that same list. Entries are marked deleted
         /// rather than removed, and new ones are appended. Cancel leaves the list untouched.
         /// </summary>
-        public MedicationSelector(Control control, List<SampleDrugs> drugs, int sid)
+        public MedicationSelector(Control control, List<SampleDrugs> drugs, int? sid)
         {
             InitializeComponent();
-            SelectedDrugs = drugs;
+            this.drugs = drugs;
             _sid = sid;
             OwnerControl = control;
             setupFG();
+        }
+
+        /// <summary>
+        /// The same picker for callers holding the newer SampleMedicationsDtos; Done carries the
+        /// hours, the status and the medications added into that list.
+        /// </summary>
+        public MedicationSelector(Control control, IList drugs, int? sid)
+            : this(control, drugs.Cast<object>().Select(drugRecord).ToList(), sid)
+        {
+            callerDrugs = drugs;
+        }
+
+        static SampleDrugs drugRecord(dynamic dto_)
+        {
+            SampleDrugs sd = new SampleDrugs();
+            sd.sd_idx.Set(dto_.sd_idx);
+            sd.sd_sid.Set(dto_.sd_sid);
+            sd.sd_mid.Set(dto_.sd_mid);
+            sd.sd_hrs.Set(dto_.sd_hrs);
+            sd.status = dto_.Status;
+            return sd;
+        }
+
+        private void toCallerDrugs()
+        {
+            for (int i = 0; i < drugs.Count; i++)
+            {
+                dynamic dto;
+                if (i < callerDrugs.Count)
+                    dto = callerDrugs[i];
+                else
+                {
+                    dto = Activator.CreateInstance(callerDrugs.GetType().GetGenericArguments()[0]);
+                    dto.sd_sid = drugs[i].sd_sid.Get();
+                    dto.sd_mid = drugs[i].sd_mid.Get();
+                    dto.pmed_name = fg_Medication.Rows[fg_Medication.FindRow(drugs[i].sd_mid.Get(), 1, 0, true)]["Medication"].ToString();
+                    callerDrugs.Add(dto);
+                }
+                dto.sd_hrs = drugs[i].sd_hrs.Get();
+                dto.Status = drugs[i].status;
+            }
         }
 
         private void setupFG()
@@ -50,7 +98,7 @@ namespace CommonLib
                 fg_Medication.Rows.Add();
                 fg_Medication.Rows[fg_Medication.Rows.Count - 1]["pmed_idx"] = med.idx;
                 fg_Medication.Rows[fg_Medication.Rows.Count - 1]["Medication"] = med.name;
-                SampleDrugs sd = SelectedDrugs.Find(d => d.sd_mid.Get() == med.idx);
+                SampleDrugs sd = drugs.Find(d => d.sd_mid.Get() == med.idx);
                 if (sd == null)
                 {
                     fg_Medication.Rows[fg_Medication.Rows.Count - 1]["Selected"] = false;
@@ -116,7 +164,7 @@ namespace CommonLib
                             sd.sd_sid.Set(_sid);
                             sd.sd_mid.Set(fg_Medication.Rows[idx]["pmed_idx"]);
                             sd.sd_hrs.Set(TestHelper.convertAge(fg_Medication.Rows[idx]["LastTaken"].ToString()));
-                            SelectedDrugs.Add(sd);
+                            drugs.Add(sd);
                         }
                         break;
                     case 0:
@@ -144,6 +192,8 @@ namespace CommonLib
                         break;
                 }
             }
+            if (callerDrugs != null)
+                toCallerDrugs();
             Close();
         }
 
@@ -155,7 +205,7 @@ namespace CommonLib
         private SampleDrugs isInList(int idx, object hrs, out int status)
         {
             status = 0;
-            SampleDrugs sampleDrugs = SelectedDrugs.Find(sd => sd.sd_mid.Get() == (int)fg_Medication.Rows[idx]["pmed_idx"]);
+            SampleDrugs sampleDrugs = drugs.Find(sd => sd.sd_mid.Get() == (int)fg_Medication.Rows[idx]["pmed_idx"]);
             if (sampleDrugs == null)
             {
                 status = -1;

@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using C1.Win.C1FlexGrid;
 using xLabShared;
+using xLab.Enums;
 using MySql.Data.MySqlClient;
 
 #region Using Directives
@@ -26,7 +29,12 @@ namespace CommonLib
         private Button btn_Accept;
         private Button btn_Cancle;
 
-        public List<DOCSELECT> SelectedDocs { get; set; }
+        private List<DOCSELECT> docs { get; set; }
+        // The caller's PhysicianDtos, when it passed those.
+        private IList callerDocs;
+
+        /// <summary>The caller's list after the choice: its DOCSELECTs, or its PhysicianDtos.</summary>
+        public dynamic SelectedDocs { get { return callerDocs ?? (object)docs; } }
         private Control caller { get; set; }
 
         xLogger logger = xLogger.Instance;
@@ -36,8 +44,38 @@ namespace CommonLib
         {
             InitializeComponent();
             this.CurrentSelected = ThisDoc;
-            this.SelectedDocs = ThisDoc;
+            this.docs = ThisDoc;
             caller = Caller;
+        }
+
+        /// <summary>
+        /// The same picker for callers holding the newer PhysicianDtos; on closing, their status,
+        /// the physicians added and the ones taken out again are carried into that list.
+        /// </summary>
+        public PhysicianSelector(IList ThisDoc, Control Caller)
+            : this(ThisDoc.Cast<dynamic>().Select(d => new DOCSELECT { doc_id = d.doc_id, doc_name = d.fullName, status = d.Status }).ToList(), Caller)
+        {
+            callerDocs = ThisDoc;
+            FormClosed += (s, e) => toCallerDocs();
+        }
+
+        private void toCallerDocs()
+        {
+            foreach (dynamic dto in callerDocs.Cast<object>().ToList())
+                if (!docs.Exists(d => d.doc_id == dto.doc_id))
+                    callerDocs.Remove(dto);
+            foreach (DOCSELECT ds in docs)
+            {
+                dynamic dto = callerDocs.Cast<dynamic>().FirstOrDefault(d => d.doc_id == ds.doc_id);
+                if (dto == null)
+                {
+                    dto = Activator.CreateInstance(callerDocs.GetType().GetGenericArguments()[0]);
+                    dto.doc_id = ds.doc_id;
+                    dto.fullName = ds.doc_name;
+                    callerDocs.Add(dto);
+                }
+                dto.Status = ds.status;
+            }
         }
 
         private void PhysicianSelector_Load(object sender, EventArgs e)
@@ -96,7 +134,7 @@ namespace CommonLib
             //loop through the rows and showhow many are NotSelected and Selected, Make sure we do not iterate the grid row collection header (index =0)
             for (int x = 1; x < fg_Docs.Rows.Count; x++)
                 fg_Docs.Rows[x].Style = csNotSelected;
-            foreach (DOCSELECT ds in SelectedDocs)
+            foreach (DOCSELECT ds in docs)
             {
                 if (ds.status != eStatus.REMOVE)
                 {
@@ -129,7 +167,7 @@ namespace CommonLib
                 fg_Docs.Rows[nRow].Style = csSelected;
 
                 //update the add/remove list
-                DOCSELECT ds = SelectedDocs.Find(d => d.doc_id == Convert.ToInt32(fg_Docs.Rows[nRow]["doc_id"]));
+                DOCSELECT ds = docs.Find(d => d.doc_id == Convert.ToInt32(fg_Docs.Rows[nRow]["doc_id"]));
                 if (ds == null)
                 {
                     //add the user
@@ -137,7 +175,7 @@ namespace CommonLib
 
                     newus.doc_id = Convert.ToInt32(fg_Docs.Rows[nRow]["doc_id"]);
                     newus.doc_name = fg_Docs.Rows[nRow]["Name"].ToString();
-                    SelectedDocs.Add(newus);
+                    docs.Add(newus);
                 }
                 else if (ds.status == eStatus.REMOVE)
                 {
@@ -150,14 +188,14 @@ namespace CommonLib
                 fg_Docs.Rows[nRow].Style = csNotSelected;
 
                 //row is selected so we need to remove it from selected lst and put it in the removal list
-                DOCSELECT ds = SelectedDocs.Find(d => d.doc_id == Convert.ToInt32(fg_Docs.Rows[nRow]["doc_id"]));
+                DOCSELECT ds = docs.Find(d => d.doc_id == Convert.ToInt32(fg_Docs.Rows[nRow]["doc_id"]));
                 if (ds == null)
                 {
                     return;
                 }
                 else if (ds.status == eStatus.ADD)
                 {
-                    SelectedDocs.Remove(ds);
+                    docs.Remove(ds);
                 }
                 else
                     ds.status = eStatus.REMOVE;
@@ -171,7 +209,7 @@ namespace CommonLib
 
         private void btn_Cancle_Click(object sender, EventArgs e)
         {
-            SelectedDocs = CurrentSelected;
+            docs = CurrentSelected;
             Close();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {
@@ -280,7 +281,7 @@ namespace CommonLib
     /// </summary>
     public class VERSIONS
     {
-        public xLabShared.eStatus status;
+        public xLab.Enums.eStatus status;
         public NullableInt32Container ver_id = new NullableInt32Container();
         public NullableInt32Container ver_type = new NullableInt32Container();
         public DateTimeContainer ver_dt = new DateTimeContainer();
@@ -292,7 +293,7 @@ namespace CommonLib
 
         public VERSIONS()
         {
-            status = xLabShared.eStatus.neverSaved;
+            status = xLab.Enums.eStatus.neverSaved;
         }
     }
 

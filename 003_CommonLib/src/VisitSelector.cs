@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using xLabShared;
 
 namespace CommonLib
@@ -12,8 +14,11 @@ namespace CommonLib
         /// null and sets dialogCancel.
         /// </summary>
         List<Visit> visits;
+        // The caller's VisitDtos, in the order of visits, when it passed those.
+        List<object> callerVisits;
         Control caller { get; set; }
-        public Visit selectedVisit;
+        // A Visit, or the caller's VisitDto when it passed those.
+        public dynamic selectedVisit;
         public bool dialogCancel;
 
         public VisitSelector(Patient thisPatient, List<Visit> visits_, Control Caller_)
@@ -24,6 +29,33 @@ namespace CommonLib
             selectedVisit = null;
 
             lbl_Choose.Text = "Select Visit or New for " + thisPatient.pt_lname.Get() + ", " + thisPatient.pt_fname.Get();
+        }
+
+        /// <summary>
+        /// The same choice for callers holding the newer records, a PatientDto and its VisitDtos.
+        /// </summary>
+        public VisitSelector(object thisPatient, IList visits_, Control Caller_)
+            : this(patientRecord(thisPatient), visits_.Cast<object>().Select(visitRecord).ToList(), Caller_)
+        {
+            callerVisits = visits_.Cast<object>().ToList();
+        }
+
+        static Patient patientRecord(dynamic dto_)
+        {
+            Patient p = new Patient();
+            p.pt_lname.Set(dto_.pt_lname);
+            p.pt_fname.Set(dto_.pt_fname);
+            return p;
+        }
+
+        static Visit visitRecord(dynamic dto_)
+        {
+            Visit v = new Visit();
+            v.v_id.Set(dto_.v_id);
+            v.v_dtadmit.Set(dto_.v_dtadmit);
+            v.v_type.Set(dto_.v_type);
+            v.v_placerVisit.Set(dto_.v_placerVisit);
+            return v;
         }
 
         private void VisitSelector_Load(object sender, EventArgs e)
@@ -103,7 +135,8 @@ namespace CommonLib
             {
                 // Matches on the v_id string. If no visit matches, Find returns null, which reads
                 // the same as New Visit.
-                selectedVisit = visits.Find(v => v.v_id.Get() == fg_Visits.Rows[e.Row]["v_id"].ToString());
+                Visit chosen = visits.Find(v => v.v_id.Get() == fg_Visits.Rows[e.Row]["v_id"].ToString());
+                selectedVisit = chosen == null || callerVisits == null ? chosen : callerVisits[visits.IndexOf(chosen)];
             }
             Close();
         }

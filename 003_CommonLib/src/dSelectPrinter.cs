@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using prineTia.Framework;
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {

@@ -8,7 +8,7 @@ namespace CommonLib
     /// </summary>
     public class xClient
     {
-        public xLabShared.eStatus status;
+        public xLab.Enums.eStatus status;
         public NullableInt32Container xclient_id = new NullableInt32Container();
         public StringContainer xclient_guid = new StringContainer();
         public StringContainer xclient_name = new StringContainer();
@@ -20,7 +20,7 @@ namespace CommonLib
 
         public xClient()
         {
-            status = xLabShared.eStatus.neverSaved;
+            status = xLab.Enums.eStatus.neverSaved;
         }
     }
 }

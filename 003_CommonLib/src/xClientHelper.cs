@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using xLabShared;
+using xLab.Enums;
 
 namespace CommonLib
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using xLab.Enums;
 using MySqlClient;
+using xLabShared;
 using System.Data;
 using static xLab.Common.QSCommonEnv;
 

@@ -223,7 +223,7 @@ namespace xLabShared
     /// <summary>What a rule editor button reports.</summary>
     public class UCEventArgs : EventArgs
     {
-        public int id { get; set; }
+        public string id { get; set; }
         public string name { get; set; }
         public string ruleGuid { get; set; }
     }

@@ -247,7 +247,7 @@ namespace xLabShared
         public string returnVisitType(int type_)
         {
             using (var dbSQL = new MySqlClientProxy())
-                return dbSQL.GetScalarString("Select vt_descr From visittypestatic Where vt_id = " + dbSQL.SetAndAdd("@Type", type_));
+                return dbSQL.GetScalarString("Select vt_desc From visittypestatic Where vt_id = " + dbSQL.SetAndAdd("@Type", type_));
         }
 
         private bool visitExists(string vid_)

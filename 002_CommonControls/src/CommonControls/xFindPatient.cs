@@ -12,7 +12,7 @@ using MySqlClient;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
-using xLabShared;
+using xLogger = xLabShared.xLogger;
 using xWidgets;
 
 #endregion
@@ -23,7 +23,7 @@ namespace CommonControls
     /// Search panel that pages patient, sample and container results into fg_Patients and reports
     /// the chosen row through SelectionMade.
     /// </summary>
-    public class xFindPatient : UserControl
+    public partial class xFindPatient : UserControl
     {
         #region Internal DTO Class
 
@@ -34,7 +34,7 @@ namespace CommonControls
             public string accession { get; set; }
             public string patientName { get; set; }
             public string patientSex { get; set; }
-            public DateTime collected { get; set; }
+            public DateTime? collected { get; set; }
             public List<OrderDvo> orders = new List<OrderDvo>();
         }
 

@@ -1,6 +1,9 @@
-namespace xLab.Common
+namespace xLabShared
 {
-    /// <summary>Kind of a canned comment (comments.cmt_type).</summary>
+    /// <summary>
+    /// Kind of a canned comment (comments.cmt_type, stored as the number). Screens list the names
+    /// in this order and save the list position, so the values run 0, 1, 2 ...
+    /// </summary>
     public enum CommType
     {
         ALL = 0,
