@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using xLabShared;
 using CommonLib;
+using FormInfo = xLab.Common.FormInfo;
 
 namespace xLab
 {
@@ -307,7 +308,7 @@ namespace xLab
         private void MenuItemClicked(object sender, EventArgs e)
         {
             // A click is ignored while the current screen reports unsaved changes.
-            if ((globalData.targetFormInfo.form as IControlInit).isDirty())
+            if ((globalData.targetFormInfo?.form as IControlInit)?.isDirty() == true)
                 return;
 
             FormInfo tmpForm = null;

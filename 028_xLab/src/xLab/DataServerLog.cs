@@ -10,6 +10,7 @@ using xLab.Common;
 using xLab.Enums;
 using xLabShared;
 using prineTia.Framework;
+using Extensions;
 
 namespace xLab
 {

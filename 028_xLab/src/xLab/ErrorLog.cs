@@ -1,4 +1,6 @@
 using xLabShared;
+using xLab.Enums;
+using Extensions;
 using System.Data;
 using System;
 
@@ -9,7 +11,7 @@ namespace xLab
         private string Key { get; set; }
         private GlobalData globalData
             = GlobalData.Instance;
-        public ErrorLog(string key)
+        public ErrorLog(string key, int? facility_)
         {
             InitializeComponent();
             Key = key;

@@ -12,6 +12,7 @@ using xLab.Xml;
 using xLabShared;
 using prineTia.Framework;
 using MySqlClient;
+using Extensions;
 
 
 namespace xLab {
