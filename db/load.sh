@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Creates the product's MariaDB databases when missing and loads db/ into them:
-#   xlab       <- xlab.sql + xlab_seed.sql   (CREATE TABLE IF NOT EXISTS / INSERT IGNORE: loaded
+#   xlab       <- xlab.sql + xlab_seed.sql + xlab_seed_*.sql (CREATE TABLE IF NOT EXISTS / INSERT IGNORE: loaded
 #                                             every time, a second run adds nothing)
 #   commonxlab <- commonxlab.sql             (same)
 #   portal     <- portal.sql (+ portal_seed.sql if present), only while `portal` has no tables,
@@ -35,7 +35,7 @@ load() {  # load DB FILE...
     for f in "$@"; do "${sql[@]}" "$db" < "$dir/$f"; done
 }
 
-if [ -n "$xlab" ]; then load "$xlab" xlab.sql xlab_seed.sql; fi
+if [ -n "$xlab" ]; then load "$xlab" xlab.sql xlab_seed.sql $(cd "$dir" && ls xlab_seed_*.sql 2>/dev/null); fi
 if [ -n "$common" ]; then load "$common" commonxlab.sql; fi
 empty() {  # empty DB: true while DB has no tables
     [ "$("${sql[@]}" -N -e "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '$1'")" -eq 0 ]
