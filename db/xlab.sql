@@ -331,6 +331,7 @@ CREATE TABLE IF NOT EXISTS `cups` (
   `cup_stype` INT DEFAULT NULL,
   `cup_trayCup` VARCHAR(255) DEFAULT NULL,
   `cup_wid` INT DEFAULT NULL,
+  `res_composit` VARCHAR(45) DEFAULT NULL,
   PRIMARY KEY (`cup_idx`)
 ) DEFAULT CHARSET=utf8;
 

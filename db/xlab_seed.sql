@@ -60,7 +60,8 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (2, 'TimeFormat', '24 hour', 0, NULL, 1, NOW()),
 (3, 'DateFormat', 'MM/dd/yyyy', 0, NULL, -3, NOW()),
 (4, 'TimeFormat', '24 hour', 0, NULL, -3, NOW()),
-(5, 'DefaultPO', NULL, 0, 1, 1, NOW());
+(5, 'DefaultPO', NULL, 0, 1, 1, NOW()),
+(6, 'DefaultPO', NULL, 0, 1, -3, NOW());
 
 -- The facility's default report print order (sysparms DefaultPO), which a new order takes.
 INSERT IGNORE INTO `printorder` (`po_id`, `po_name`, `facility`, `lastmodified`) VALUES (1, 'Default', 1, NOW());

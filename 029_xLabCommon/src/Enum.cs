@@ -360,6 +360,9 @@ namespace xLab.Common {
 		NotUsed = 3,
 		NotFound = 4,
 		Both = 5,
+		ThisMachine = Local,
+		Server = Remote,
+		OtherMachine = NotUsed,
 	}
 
 	public enum DeviceStatus {
@@ -516,6 +519,10 @@ namespace xLab.Common {
 		Container = 2,
 		TrayCup = 3,
 		Sequence = 4,
+		Code = Accession,
+		ContainerBarcode = Container,
+		PostionInTray = TrayCup,
+		CupNumber = Sequence,
 	}
 
 	public enum WorkstationStatus {

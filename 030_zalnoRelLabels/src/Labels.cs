@@ -9,6 +9,7 @@ using Evaluant.Calculator;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
+using xLogger = xLabShared.xLogger;
 
 namespace xLab.Labels
 {
@@ -577,7 +578,7 @@ namespace xLab.Labels
                     line = string.Empty;
                     foreach (var i in elmList)
                     {
-                        if (i.Length != 0)
+                        if (i.Trim().Length != 0)
                         {
                             // An element that starts with a double quote is printed as-is, quotes
                             // included, and is never passed to the evaluator.
@@ -2135,11 +2136,10 @@ namespace xLab.Labels
         }
 
         /// <summary>
-        /// makeJustify fits a value into len_ characters. A value that is already this short, or
-        /// shorter, is returned unchanged. Padding is applied only to values longer than len_, and
-        /// PadLeft has no effect on those. In practice this means no value is ever truncated. A
-        /// null value gives an empty string. An unknown code throws, but only when the value is
-        /// longer than len_.
+        /// makeJustify fits a value into len_ characters. A value that is already this long, or
+        /// longer, is returned unchanged (never truncated). A shorter one is right-justified with
+        /// spaces (no code, RJSF) or zeros (RJZF); LJ leaves it as it is. A null value gives an
+        /// empty string. An unknown code throws, but only when the value is shorter than len_.
         /// </summary>
         private string makeJustify(string type_, int len_, string value_)
         {
@@ -2148,7 +2148,7 @@ namespace xLab.Labels
                 return string.Empty;
             }
 
-            if (value_.Length <= len_)
+            if (value_.Length >= len_)
             {
                 return value_;
             }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 using prineTia.Framework;
 using xLab.Common;
+using Reporting;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
@@ -175,7 +176,7 @@ namespace xLab.Requisition
                 dr["pCompanyName"] = ins_primary.ins_name;
                 dr["pPolicy"] = vins.vins_ppolicy;
                 dr["pGroup"] = vins.vins_pgroup;
-                dr["pCarrier"] = vins.vins_splancode;
+                dr["pCarrier"] = vins.vins_pplancode;
                 dr["pAddress"] = ins_primary.ins_addr1 + " " + ins_primary.ins_addr2;
                 dr["pCityStateZip"] = ins_primary.ins_city + ", " + ins_primary.ins_state + "  " + ins_primary.ins_zip;
                 dr["pFirstName"] = vins.vins_pfname;
@@ -197,19 +198,19 @@ namespace xLab.Requisition
             if ( null != ins_secondary )
             {
                 dr["sCompanyName"] = ins_secondary.ins_name;
-                dr["sPolicy"] = vins.vins_ppolicy;
-                dr["sGroup"] = vins.vins_pgroup;
+                dr["sPolicy"] = vins.vins_spolicy;
+                dr["sGroup"] = vins.vins_sgroup;
                 dr["sCarrier"] = vins.vins_splancode;
                 dr["sAddress"] = ins_secondary.ins_addr1 + " " + ins_secondary.ins_addr2;
                 dr["sCityStateZip"] = ins_secondary.ins_city + ", " + ins_secondary.ins_state + "  " + ins_secondary.ins_zip;
-                dr["sFirstName"] = vins.vins_pfname;
-                dr["sLastName"] = vins.vins_plname;
+                dr["sFirstName"] = vins.vins_sfname;
+                dr["sLastName"] = vins.vins_slname;
 
                 relationship = RelationshipModel.FromId( vins.vins_srelationship );
 
                 if ( null != relationship )
                 {
-                    dr["pRelationship"] = relationship.rel_code;
+                    dr["sRelationship"] = relationship.rel_code;
                 }
             }
             else

@@ -54,6 +54,26 @@ namespace Reporting
         }
     }
 
+    /// <summary>A requisition of an order: the client, the patient with the accession barcode and the
+    /// physician's signature (images), the medications, the insurance, and the tests of each
+    /// container.</summary>
+    public class xRequisition : ReportDataSet
+    {
+        public xRequisition() : base("xRequisition")
+        {
+            AddTable("ClientInformation", "ID", "Name", "Addr1", "Addr2", "City", "State", "Zip", "Phone", "Country", "Island", "ClientId");
+            AddTable("Patient", "Client", "ID", "FirstName", "LastName", "Middle", "Sex", "DOB", "Mrn", "OrderDt", "CollectedDt", "OrderingPhysician", "Fasting");
+            Tables["Patient"].Columns.Add("Requisition", typeof(byte[]));
+            Tables["Patient"].Columns.Add("SignatureImage", typeof(byte[]));
+            AddTable("Medications", "RequisitionId", "Medications");
+            AddTable("Insurance", "RequisitionId", "gLastName", "gFirstName", "gInitial", "gAddr1", "gAddr2", "gCity", "gState", "gRelationship",
+                "pCompanyName", "pPolicy", "pGroup", "pCarrier", "pAddress", "pCityStateZip", "pFirstName", "pLastName", "pRelationship",
+                "sCompanyName", "sPolicy", "sGroup", "sCarrier", "sAddress", "sCityStateZip", "sFirstName", "sLastName", "sRelationship");
+            AddTable("SampleContainer", "SampleContainerId", "ID", "Name");
+            AddTable("Tests", "id", "TestName", "TestCode");
+        }
+    }
+
     /// <summary>Pain-management screen report.</summary>
     public class crPMReport : ReportDataSet { public crPMReport() : base("crPMReport") { } }
 

@@ -21,8 +21,9 @@ namespace xLab
 
         /// <summary>
         /// The environment every screen reads: the data folder (%ProgramData%\TorsaLor\xLab), this
-        /// client's identity (its Application.id, as UpdateGuid writes it), the loggers, and the
-        /// cached tables, whose readers wait on PersistenLoaded. Runs once per process.
+        /// client's identity (its Application.id, as UpdateGuid writes it), the loggers, the cached
+        /// tables, whose readers wait on PersistenLoaded, and this client's label flags and printers.
+        /// Runs once per process.
         /// </summary>
         public static void SetEnvironment()
         {
@@ -36,6 +37,14 @@ namespace xLab
             QSCommonEnv.ws_log = StartUp.gs_log;
             BuildPersistent.ReadAllPersistent();
             BuildPersistent.PersistenLoaded.Set();
+            // This workstation's client row (InstallWsV20 registers it under the same GUID) holds
+            // its flags (labels printed here or not) and its printers.
+            var client = ClientModel.FromGuid(QSCommonEnv.xLabGUID);
+            if (client != null)
+            {
+                QSCommonEnv.xClientFlags = client.xclient_flags ?? 0;
+                QSCommonEnv.SetFacilityParameters(client.xclient_facility, client.xclient_labelprinter, client.xclient_printer);
+            }
         }
     }
 }
