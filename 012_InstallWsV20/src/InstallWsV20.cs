@@ -15,6 +15,7 @@ using xLab.Enums;
 using xWidgets;
 using Extensions;
 using DirectoryClone;
+using AsyncTypes;
 
 namespace InstallWsV20
 {
@@ -137,7 +138,7 @@ namespace InstallWsV20
 
             tb_Url.Focus();
 
-            ntb_DbPort.Text = "10010";
+            ntb_DbPort.Text = "3306";
             ntb_DsPort.Text = "10000";
         }
 
@@ -264,8 +265,8 @@ namespace InstallWsV20
             UserDto userdto;
 
             m_LogP.rtbAdd("Reading Users", false);
-            userdto = UserModel.ReadUser(tb_LoginUser.Text, tb_LoginPassword.Text);
-            if (userdto == null)
+            userdto = UserModel.ReadUser(tb_LoginUser.Text);
+            if (userdto == null || userdto.Password != tb_LoginPassword.Text)
             {
                 m_LogP.rtbAdd("Login not a valid user, try again", true);
                 return;
@@ -273,7 +274,7 @@ namespace InstallWsV20
 
             m_LogP.rtbAdd("Checking System Administrator Credentials", false);
 
-            if (UserModel.IsAdministrator(userdto.UID) == false)
+            if (UserModel.IsSuperUser(userdto.UID) == false)
             {
                 m_LogP.rtbAdd("The user you have chosen does not have sufficiant rights to install a Workstation", true);
                 m_LogP.rtbAdd("Enter user credentials that have Administrative Rights and try again", true);
@@ -334,8 +335,8 @@ namespace InstallWsV20
 
             CreateNewClient();
 
-            // An xclient_id below 1 after InsertOrUpdate is taken to mean the insert failed.
-            if (m_Client.xclient_id < 1)
+            // An xclient_id below 1 (or none) after InsertOrUpdate is taken to mean the insert failed.
+            if (!(m_Client.xclient_id >= 1))
             {
                 m_LogP.rtbAdd("Error Creating new Client: " + m_Client.xclient_name, false);
             }
@@ -364,11 +365,12 @@ namespace InstallWsV20
             m_LogP.Pb = pb_Progress;
             pb_Progress.Visible = true;
 
-            // Directories are cloned one after another. Each Start callback resets the progress
-            // bar for that directory.
+            // Directories are cloned one after another, on a pool thread: CloneDirAsync waits on
+            // each subfolder's copy, which would hold up the form's own thread for good. Each
+            // START callback resets the progress bar for that directory.
             foreach (var x in m_CopyApps)
             {
-                 await DirectoryClone.CloneDirectory.CloneDirAsync(x.SourcePath, x.DestPath, CloneProgress);
+                 await System.Threading.Tasks.Task.Run(() => DirectoryClone.CloneDirectory.CloneDirAsync(x.SourcePath, x.DestPath, CloneProgress));
             }
 
             btn_Finish.Visible = false;
@@ -424,7 +426,7 @@ namespace InstallWsV20
 
         /// <summary>
         /// Returns true on error and false on success. Writes
-        /// &lt;xQueryClient&gt;&lt;qs&gt;&lt;qsip&gt;host&lt;/qsip&gt;&lt;qsport&gt;10010&lt;/qsport&gt;&lt;/qs&gt;&lt;/xQueryClient&gt;
+        /// &lt;xQueryClient&gt;&lt;db&gt;&lt;url&gt;host&lt;/url&gt;&lt;port&gt;3306&lt;/port&gt;&lt;/db&gt;&lt;/xQueryClient&gt;
         /// from the server text boxes.
         /// </summary>
         private bool CreateXml(string xmlType)
@@ -452,9 +454,9 @@ namespace InstallWsV20
                     // Create QueryClient xml from textboxes for save
                     var doc = new XElement(
                             "xQueryClient",
-                                new XElement("qs",
-                                    new XElement("qsip", tb_Url.Text),
-                                    new XElement("qsport", ntb_DbPort.Text)
+                                new XElement("db",
+                                    new XElement("url", tb_Url.Text),
+                                    new XElement("port", ntb_DbPort.Text)
                                     )
                                 );
 
@@ -502,9 +504,9 @@ namespace InstallWsV20
             m_initialize = true;
 
             ModelBs.SetComboEx(
-                cbo: gcb_Facilities,
-                opts: xLab.Common.FacilityModel.MakeCbOptions(itemsAdd: new List<xLab.Common.FacilityDto> { FacilityDto.Select }),
-                autocompleteMode: AutoCompleteMode.SuggestAppend);
+                cb_: gcb_Facilities,
+                opts_: xLab.Common.FacilityModel.MakeCbOptions(null, opts: new List<xLab.Common.FacilityDto> { FacilityDto.Select }),
+                mode_: AutoCompleteMode.SuggestAppend);
             gcb_Facilities.Set(null, eBsAdditions.None);
 
 
@@ -614,8 +616,9 @@ namespace InstallWsV20
         }
 
         /// <summary>
-        /// An entity still marked Insert is removed by setting Delete and passing it back through
-        /// InsertOrUpdate. Database rows are judged by Status; files are judged by the flags.
+        /// A client the database has taken (ClientModel leaves it None) is removed by setting
+        /// Delete and passing it back through InsertOrUpdate. Database rows are judged by Status;
+        /// files are judged by the flags.
         /// </summary>
         private void RollBack(eErrorCodes flags_)
         {
@@ -629,16 +632,9 @@ namespace InstallWsV20
                     m_LogP.rtbAdd("Removing Facility", false);
                     FacilityModel.InsertOrUpdate(m_Facility);
                 }
-
-                if (m_User.Status == eStatus.Insert)
-                {
-                    m_User.Status = eStatus.Delete;
-                    m_LogP.rtbAdd("Removing Facility User", false);
-                    xLab.Common.UserModel.InsertOrUpdate(m_User);
-                }
             }
 
-            if (m_Client.Status == eStatus.Insert)
+            if (m_Client.Status == eStatus.None)
             {
                 m_Client.Status = eStatus.Delete;
                 m_LogP.rtbAdd("Removing Client", false);
@@ -704,7 +700,7 @@ namespace InstallWsV20
 
         /// <summary>
         /// Progress callback from CloneDirAsync. InvokeIfRequired puts the UI updates on the form's
-        /// thread. Start sets the bar length to v1, Progress and Done each add one step, and Final
+        /// thread. START sets the bar length to v1, PROCESSING and END each add one step, and ERROR
         /// only logs.
         /// </summary>
         private void CloneProgress(State state, string msg, long v1, long v2)
@@ -712,19 +708,19 @@ namespace InstallWsV20
             switch (state)
             {
 
-                case State.Start:
+                case State.START:
                     this.InvokeIfRequired(code => { m_LogP.ResetProgress((int)v1); });
                     break;
 
-                case State.Progress:
+                case State.PROCESSING:
                     this.InvokeIfRequired(code => { m_LogP.IncProgress(); m_LogP.rtbAdd(msg, false); });
                     break;
 
-                case State.Done:
+                case State.END:
                     this.InvokeIfRequired(code => { m_LogP.IncProgress(); m_LogP.rtbAdd(msg, false); });
                     break;
 
-                case State.Final:
+                case State.ERROR:
                     this.InvokeIfRequired(code => { m_LogP.rtbAdd(msg, false); });
                     break;
 

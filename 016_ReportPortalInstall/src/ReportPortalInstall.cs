@@ -1,3 +1,4 @@
+using AsyncTypes;
 using DirectoryClone;
 using Extensions;
 using LoggingAndProgress;
@@ -131,9 +132,33 @@ namespace ReportPortalInstall
             }
         }
 
+        /// <summary>
+        /// The Next and Done buttons of the tabs go on to the following tab.
+        /// </summary>
         private void btn_LookAndFeel_Click(object sender, EventArgs e)
         {
+            tabControl1.SelectedIndex++;
+        }
 
+        /// <summary>
+        /// Both logo Browse buttons: the chosen image goes into the box beside the button and into
+        /// its preview.
+        /// </summary>
+        private void btn_LogoBrowse_Click(object sender, EventArgs e)
+        {
+            bool small = sender == btn_BrowseSmLogo;
+            OpenFileDialog ofd = new OpenFileDialog();
+            ofd.Filter = "Image Files (*.png;*.jpg;*.gif;*.bmp)|*.png;*.jpg;*.gif;*.bmp";
+            if (ofd.ShowDialog() == DialogResult.OK)
+            {
+                (small ? tb_SmallLogo : tb_LogoPath).Text = ofd.FileName;
+                (small ? pb_SmallLogo : pb_logo).ImageLocation = ofd.FileName;
+            }
+        }
+
+        private void btn_Finish_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         /// <summary>
@@ -218,7 +243,7 @@ namespace ReportPortalInstall
 
                 // The service runs the executable copied into the app folder, so this must follow
                 // the copy.
-                var execUI = Path.Combine(m_ReportPortal_app, "ReportPortal.UI.exe");
+                var execUI = Path.Combine(m_ReportPortal_app, "WebPortal.UI.exe");
 
                 this.InvokeIfRequired(code => { m_LogP.rtbAdd("Installing ReportPortal Service", false); });
 
@@ -262,7 +287,7 @@ namespace ReportPortalInstall
         private string GetEncryptedPassword(string rawPassword_)
         {
             var password = rawPassword_;
-            var secret = "YOUR_ENCRYPTION_SECRET";
+            var secret = "<encryption-key>";
 
             return Rijndael.Encrypt(password, secret );
         }
@@ -271,27 +296,27 @@ namespace ReportPortalInstall
 
 
         /// <summary>
-        /// Maps clone callbacks to the log and progress bar. Initializing resets the bar using v1.
-        /// Copied and NewDirectory each advance it by one and log the message, while NextPass only
+        /// Maps clone callbacks to the log and progress bar. START resets the bar using v1.
+        /// PROCESSING and END each advance it by one and log the message, while ERROR only
         /// logs. v2 is not used.
         /// </summary>
         private void CloneProgress(State state, string msg, long v1, long v2)
         {
             switch( state )
             {
-                case State.Initializing:
+                case State.START:
                     this.InvokeIfRequired( code => { m_LogP.ResetProgress((int)v1); });
                     break;
 
-                case State.Copied:
+                case State.PROCESSING:
                     this.InvokeIfRequired(code => { m_LogP.IncProgress(); m_LogP.rtbAdd(msg, false); });
                     break;
 
-                case State.NewDirectory:
+                case State.END:
                     this.InvokeIfRequired(code => { m_LogP.IncProgress(); m_LogP.rtbAdd(msg, false); });
                     break;
 
-                case State.NextPass:
+                case State.ERROR:
                     this.InvokeIfRequired(code => { m_LogP.rtbAdd(msg, false); });
                     break;
 
@@ -693,6 +718,7 @@ namespace ReportPortalInstall
             this.btn_HtmlText.TabIndex = 6;
             this.btn_HtmlText.Text = "Next";
             this.btn_HtmlText.UseVisualStyleBackColor = true;
+            this.btn_HtmlText.Click += new EventHandler(this.btn_LookAndFeel_Click);
             // 
             // gb_LookAndFeel
             // 
@@ -725,6 +751,7 @@ namespace ReportPortalInstall
             this.btn_BrowseSmLogo.TabIndex = 15;
             this.btn_BrowseSmLogo.Text = "Browse";
             this.btn_BrowseSmLogo.UseVisualStyleBackColor = true;
+            this.btn_BrowseSmLogo.Click += new EventHandler(this.btn_LogoBrowse_Click);
             // 
             // tb_SmallLogo
             // 
@@ -828,6 +855,7 @@ namespace ReportPortalInstall
             this.btn_LogoBrowse.TabIndex = 2;
             this.btn_LogoBrowse.Text = "Browse";
             this.btn_LogoBrowse.UseVisualStyleBackColor = true;
+            this.btn_LogoBrowse.Click += new EventHandler(this.btn_LogoBrowse_Click);
             // 
             // tb_LogoPath
             // 
@@ -865,6 +893,7 @@ namespace ReportPortalInstall
             this.btn_Done.TabIndex = 1;
             this.btn_Done.Text = "Done";
             this.btn_Done.UseVisualStyleBackColor = true;
+            this.btn_Done.Click += new EventHandler(this.btn_LookAndFeel_Click);
             // 
             // tab_NextSteps
             // 
@@ -886,6 +915,7 @@ namespace ReportPortalInstall
             this.btn_Finish.TabIndex = 1;
             this.btn_Finish.Text = "Finish";
             this.btn_Finish.UseVisualStyleBackColor = true;
+            this.btn_Finish.Click += new EventHandler(this.btn_Finish_Click);
             // 
             // lbl_NextSteps
             // 

@@ -28,18 +28,22 @@ namespace xLabPortalInstaller
         private void xLabPortalInstaller_Load(object sender, EventArgs e)
         {
             // The designer leaves the three panels small and scattered, so they are stacked on one
-            // shared slot here; only one is visible at a time.
-            gb_Start.Location = new Point(9, 173);
-            gb_Start.Size = new Size(790, 408);
+            // shared slot here; only one is visible at a time. The form has already been scaled
+            // to its font (by AutoScaleDimensions / 6x13), so the slot is scaled the same way.
+            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
+            Point slot = Point.Round(new PointF(9 * f.Width, 173 * f.Height));
+            Size slotSize = Size.Round(new SizeF(790 * f.Width, 408 * f.Height));
+            gb_Start.Location = slot;
+            gb_Start.Size = slotSize;
             gb_Start.Visible = false;
 
             gb_Setup.Visible = false;
-            gb_Setup.Location = new Point(9, 173);
-            gb_Setup.Size = new Size(790, 408);
+            gb_Setup.Location = slot;
+            gb_Setup.Size = slotSize;
 
             gb_Install.Visible = false;
-            gb_Install.Location = new Point(9, 173);
-            gb_Install.Size = new Size(790, 408);
+            gb_Install.Location = slot;
+            gb_Install.Size = slotSize;
 
             tt.SetToolTip(tb_Domain, "Enter your Web Portal Domain Name.\r\nExamples: https://mylab.example , https://mylab.portal.example");
             tt.SetToolTip(tb_DataServer, "Enter the URL or IP address of your xLab DataServer");
@@ -153,8 +157,8 @@ namespace xLabPortalInstaller
                 // Save the XML to the database.xml file.
                 //
                 rtbAdd("Writing DataBase.xml");
-                // Save overwrites an earlier file and throws if m_xPortalWeb does not exist; the
-                // catch below logs that and stops.
+                // Save overwrites an earlier file; the portal folder is made first when missing.
+                Directory.CreateDirectory(m_xPortalWeb);
                 xEle.Save(Path.Combine(m_xPortalWeb, "database.xml"));
                 //
                 // Set the xLab licesne parameters for the client.
