@@ -265,13 +265,13 @@ CREATE TABLE IF NOT EXISTS `criticalcallaudit` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `criticalnotification` (
-  `criticalnotification_id` INT NOT NULL AUTO_INCREMENT,
+  `cn_idx` INT NOT NULL AUTO_INCREMENT,
   `allowconfirm` TINYINT(1) DEFAULT 0,
   `enabled` TINYINT(1) DEFAULT 0,
   `facility` INT DEFAULT NULL,
   `locationref` INT DEFAULT NULL,
   `name` VARCHAR(255) DEFAULT NULL,
-  PRIMARY KEY (`criticalnotification_id`)
+  PRIMARY KEY (`cn_idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `criticalnotifyemail` (
@@ -293,7 +293,8 @@ CREATE TABLE IF NOT EXISTS `criticalnotifyphone` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `criticalresults` (
-  `audit_idx` INT NOT NULL AUTO_INCREMENT,
+  `cr_idx` INT NOT NULL AUTO_INCREMENT,
+  `audit_idx` INT DEFAULT NULL,
   `ack` TINYINT(1) DEFAULT 0,
   `comments` TEXT,
   `inhouse` INT DEFAULT NULL,
@@ -301,7 +302,7 @@ CREATE TABLE IF NOT EXISTS `criticalresults` (
   `r_name` VARCHAR(255) DEFAULT NULL,
   `r_value` TEXT,
   `rs_code` VARCHAR(255) DEFAULT NULL,
-  PRIMARY KEY (`audit_idx`)
+  PRIMARY KEY (`cr_idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `ctests` (
@@ -341,7 +342,7 @@ CREATE TABLE IF NOT EXISTS `defaults` (
   `def_name` VARCHAR(255) DEFAULT NULL,
   `def_field` VARCHAR(255) DEFAULT NULL,
   `def_group` VARCHAR(255) DEFAULT NULL,
-  `def_type` INT DEFAULT NULL,
+  `def_type` VARCHAR(255) DEFAULT NULL,
   `def_value` TEXT,
   `def_dvalue` TEXT,
   `def_errortext` TEXT,
@@ -910,6 +911,10 @@ CREATE TABLE IF NOT EXISTS `loincclasses` (
 CREATE TABLE IF NOT EXISTS `loinccodes` (
   `loinccodes_id` INT NOT NULL AUTO_INCREMENT,
   `CLASS` VARCHAR(255) DEFAULT NULL,
+  `loinc_num` VARCHAR(255) DEFAULT NULL,
+  `code` VARCHAR(255) DEFAULT NULL,
+  `shortname` VARCHAR(255) DEFAULT NULL,
+  `component` VARCHAR(255) DEFAULT NULL,
   PRIMARY KEY (`loinccodes_id`)
 ) DEFAULT CHARSET=utf8;
 
@@ -1293,7 +1298,7 @@ CREATE TABLE IF NOT EXISTS `patient` (
   `pt_emrmrn` VARCHAR(255) DEFAULT NULL,
   `pt_primarylocation` INT DEFAULT NULL,
   `pt_salesrep` INT DEFAULT NULL,
-  `pt_tob` VARCHAR(255) DEFAULT NULL,
+  `pt_tob` DATETIME DEFAULT NULL,
   `lastmodified` DATETIME,
   PRIMARY KEY (`pt_idx`)
 ) DEFAULT CHARSET=utf8;
@@ -2017,6 +2022,13 @@ CREATE TABLE IF NOT EXISTS `users` (
   PRIMARY KEY (`UID`)
 ) DEFAULT CHARSET=utf8;
 
+CREATE TABLE IF NOT EXISTS `usertofacility` (
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `userid` INT DEFAULT NULL,
+  `facility` INT DEFAULT NULL,
+  PRIMARY KEY (`idx`)
+) DEFAULT CHARSET=utf8;
+
 CREATE TABLE IF NOT EXISTS `versions` (
   `versions_id` INT NOT NULL AUTO_INCREMENT,
   `schema_version` VARCHAR(255) DEFAULT NULL,
@@ -2162,6 +2174,33 @@ CREATE TABLE IF NOT EXISTS `xgrptomenu` (
   `x_grp` INT DEFAULT NULL,
   `x_menu` INT DEFAULT NULL,
   PRIMARY KEY (`x_id`)
+) DEFAULT CHARSET=utf8;
+
+CREATE TABLE IF NOT EXISTS `maptoxlsx` (
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `facility` INT DEFAULT NULL,
+  `map_code` VARCHAR(255) DEFAULT NULL,
+  `map_name` VARCHAR(255) DEFAULT NULL,
+  `map_desc` VARCHAR(255) DEFAULT NULL,
+  `map_select` TEXT,
+  `map_where` TEXT,
+  `map_orderby` TEXT,
+  PRIMARY KEY (`idx`)
+) DEFAULT CHARSET=utf8;
+
+CREATE TABLE IF NOT EXISTS `xlsxtoxlab` (
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `map_idx` INT DEFAULT NULL,
+  `key` VARCHAR(255) DEFAULT NULL,
+  `value` TEXT,
+  PRIMARY KEY (`idx`)
+) DEFAULT CHARSET=utf8;
+
+CREATE TABLE IF NOT EXISTS `xlsxparameters` (
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `parameter` VARCHAR(255) DEFAULT NULL,
+  `paramtype` VARCHAR(255) DEFAULT NULL,
+  PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `xlsxtranslator` (
@@ -2331,12 +2370,12 @@ CREATE TABLE IF NOT EXISTS `xrptodocloc` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `xrsars` (
-  `xrsars_id` INT NOT NULL AUTO_INCREMENT,
+  `x_idx` INT NOT NULL AUTO_INCREMENT,
   `x_arsid` INT DEFAULT NULL,
   `x_devid` INT DEFAULT NULL,
   `x_flagid` INT DEFAULT NULL,
   `x_rsid` INT DEFAULT NULL,
-  PRIMARY KEY (`xrsars_id`)
+  PRIMARY KEY (`x_idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `xrspr` (

@@ -1,3 +1,4 @@
+using AsyncTypes;
 using BackUpMySqlDb;
 using DirectoryClone;
 using Extensions;
@@ -14,6 +15,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using prineTia.Framework;
+using xLab;
 using xLab.Enums;
 
 namespace UpdateVersion19
@@ -62,7 +64,7 @@ namespace UpdateVersion19
         string m_BackUpZip = string.Empty;
         string m_MigrationScripts = string.Empty;
         LogProg m_LogP = new LogProg();
-        string m_QsUrl = Environment.MachineName;
+        string m_QsUrl = MySqlClient.ClientSettings.Url;
         string m_WebPortalUrl = string.Empty;
         string m_DbRootCn = string.Empty;
         string m_SchemaVersion = string.Empty;
@@ -121,12 +123,12 @@ namespace UpdateVersion19
         {
             switch (state)
             {
-                case State.SestStart:
+                case State.START:
                     // v1 is the item count for the coming clone and sets the progress bar range;
-                    // each Updated event advances it by one.
+                    // each PROCESSING event advances it by one.
                     this.InvokeIfRequired(code => { Pb_Download.Reset((int)v1); });
                     break;
-                case State.Updated:
+                case State.PROCESSING:
                     this.InvokeIfRequired(code => { Pb_Download.Inc(); });
                     break;
                 default:
@@ -145,8 +147,8 @@ namespace UpdateVersion19
                     m_HasMySql = true;
                     try
                     {
-                        // Connects to the local MySQL on port 3306 with the xLab account.
-                        m_DbRootCn = "server=" + Environment.MachineName + ";port= 3306;uid= xLab;pwd=YOUR_DB_PASSWORD";
+                        // Connects to the database server of xQueryClient.xml on port 3306 with the xLab account.
+                        m_DbRootCn = "server=" + m_QsUrl + ";port= 3306;uid= xLab;pwd=YOUR_DB_PASSWORD";
                         MySqlCon cs = new MySqlCon();
                         string scriptDbRead = @"
 SELECT 
@@ -227,7 +229,7 @@ ORDER BY ver_dt DESC";
 
                 if (m_HasMySql)
                 {
-                    m_DbRootCn = "server=" + Environment.MachineName + ";port= 3306;uid= xLab;pwd=YOUR_DB_PASSWORD";
+                    m_DbRootCn = "server=" + m_QsUrl + ";port= 3306;uid= xLab;pwd=YOUR_DB_PASSWORD";
                     this.InvokeIfRequired(code => m_LogP.rtbAdd("Backing up all databases, THIS CAN TAKE SEVERAL MINUTES, BE PATIENT", tsm.Todo));
                     // The full database backup runs before any migration script, so every schema
                     // change happens only after a dump exists in the data backup folder.
@@ -292,6 +294,7 @@ ORDER BY ver_dt DESC";
 
                 var script = Path.GetFileNameWithoutExtension(fn);
             }
+            scripts.Sort(StringComparer.Ordinal);
             return scripts;
         }
         public static bool ApplicationExists(string appfolder_, string appExe_)
@@ -444,9 +447,9 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
                 long freeSpace = 0;
                 foreach (DriveInfo d in allDrives)
                 {
-                    // Only a ready C: drive is counted; if none is found, freeSpace stays 0 and
-                    // the check fails.
-                    if (!d.IsReady || d.Name != @"C:\")
+                    // Only the ready drive that holds the backup folders is counted; if none is
+                    // found, freeSpace stays 0 and the check fails.
+                    if (!d.IsReady || d.Name != Path.GetPathRoot(m_ProgramDataBackup))
                         continue; //ignore network drives, there may be more C: vs several X:
                     freeSpace = d.AvailableFreeSpace;
                     long totalAvailable = d.TotalSize;

@@ -10,13 +10,13 @@ namespace Update20
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main(string[] args_)
+        static int Main(string[] args_)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Update20(args_));
 
-            return;
+            return exitCondition;
         }
     }
 }

@@ -363,11 +363,11 @@ namespace Update20
             var r = path.Replace('\\', '/');
             return r;
         }
-        public static string oUrl = "http://www.updates.example/downloads/";
+        public static string oUrl = Environment.GetEnvironmentVariable("XUPDATE_URL") ?? "http://www.updates.example/downloads/";
         public DateTime LastModified(string filepath_)
         {
             rtb_Initialize.RtbAdd("    Checking Last Modified Data Time for " + oUrl + " " + filepath_, m_LogFile);
-            DateTime x = DateTime.MinValue;
+            DateTime x = DateTime.MaxValue;
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(filepath_));
@@ -515,10 +515,9 @@ namespace Update20
             {
                 xUpdateBackUP itm = m_Backup.Dequeue();
 
-                DirectoryClone.DirectoryClone cl = new DirectoryClone.DirectoryClone();
                 if (!await Task.Run(() =>
                 {
-                    return cl.CloneDir(itm.srcFolder, itm.dstFolder, (state, msg, filesTotal, FileSent) =>
+                    return CloneDirectory.CloneDirAsync(itm.srcFolder, itm.dstFolder, (state, msg, filesTotal, FileSent) =>
                     {
                         this.InvokeIfRequired(code =>
                         {
@@ -763,7 +762,15 @@ namespace Update20
         {
             gb_Start.Visible = false;
             gb_Initialize.Visible = true;
-            CheckDownloads();
+            try
+            {
+                CheckDownloads();
+            }
+            catch (Exception ex)
+            {
+                rtb_Initialize.RtbAdd(ex.Message, m_LogFile, true);
+                Program.exitCondition = 1;
+            }
         }
     }
 }

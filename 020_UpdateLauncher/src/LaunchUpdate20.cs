@@ -181,7 +181,7 @@ namespace UpdateLauncher
 
                     xUpdateDownload dlItem = m_DlQue.Dequeue();
 
-                    string txtUri = "http://www.updates.example/downloads/" + dlItem.ftpPath;
+                    string txtUri = (Environment.GetEnvironmentVariable("XUPDATE_URL") ?? "http://www.updates.example/downloads/") + dlItem.ftpPath;
 
                     if (!Uri.TryCreate(txtUri, UriKind.Absolute, out var uri))
                     {

@@ -1,4 +1,5 @@
 using AsyncTypes;
+using Extensions;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
@@ -13,12 +14,15 @@ using xLab.Common;
 using xLab.Common.WebPortalAccess;
 using MySqlClient;
 using WebPortal.Types;
+using WebPortalUser = WebPortal.Types.WebPortalUser;
+using PasswordHash = WebPortal.Types.PasswordHash;
+using MySqlBackup = MySqlConnector.MySqlBackup;
 
 namespace WP2Updater
 {
     public partial class UpdateWP2 : Form
     {
-        private xLab.Common.xLogger m_xLog;
+        private xLabShared.xLogger m_xLog;
         public List<Scripts> dbScripts = new List<Scripts>();
         List<xCopyApps> m_CopyApps = new List<xCopyApps>();
         
@@ -77,7 +81,7 @@ namespace WP2Updater
 
             lbl_LogFile.Text = (m_LogFile ?? "");
 
-            m_xLog = xLab.Common.xLogger.Instance;
+            m_xLog = xLabShared.xLogger.Instance;
             QSCommonEnv.xLog = m_xLog;
 
         }
@@ -129,17 +133,17 @@ namespace WP2Updater
             float progress = ((float)filesExtracted / (float)totalFiles);
             switch (state)
             {
-                case AsyncTypes.State.INIT:
+                case AsyncTypes.State.START:
                     {
                         Pb_Download.Reset(100);
                         break;
                     }
-                case AsyncTypes.State.COMPLETED:
+                case AsyncTypes.State.END:
                     {
                         Pb_Download.Value = Pb_Download.Maximum;
                         break;
                     }
-                case AsyncTypes.State.PROGRESS:
+                case AsyncTypes.State.PROCESSING:
                     {
                         Pb_Download.Inc(state, msg, totalFiles, filesExtracted);
                         break;
@@ -513,7 +517,7 @@ AND TABLE_SCHEMA = '" + MySqlHelper.EscapeString(client.db_name) + "';";
                             p.Physician_id = newPhysicianId;
                             newPhysicianId += 1;
                         }
-                        PortalPhysicianModel.UpdatePhysicianIds(client.db_name, physicians);
+                        UpdatePhysicianIds(client.db_name, physicians);
                         this.InvokeIfRequired(code =>
                         {
                             rtbAdd("Creating tphyuser temp table");
@@ -760,17 +764,16 @@ WHERE
         {
             TaskCompletionSource<Boolean> tcs = new TaskCompletionSource<bool>();
             tcs.SetResult(true);
-            using (MySqlConnection conn = new MySqlConnection(
+            using (MySqlConnector.MySqlConnection conn = new MySqlConnector.MySqlConnection(
             "server=localhost;user=xLab;pwd=<db-password>;database=" + dbName_ + ";"))
             {
-                using (MySqlCommand cmd = new MySqlCommand())
+                using (MySqlConnector.MySqlCommand cmd = new MySqlConnector.MySqlCommand())
                 {
                     using (MySqlBackup mb = new MySqlBackup(cmd))
                     {
                         cmd.Connection = conn;
                         conn.Open();
                         mb.ExportInfo.AddCreateDatabase = true;
-                        mb.ExportInfo.BlobExportMode = BlobDataExportMode.BinaryChar;
                         mb.ExportToFile(file_);
                         conn.Close();
                     }
@@ -879,7 +882,7 @@ AND
                             };
 
                             string strPwd = "#" + row.ToDbString("physician_code") + "#";
-                            portalUser.acl = WebPortalUser.eACL.PhyClient;
+                            portalUser.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
                             portalUser.Permissions = WebPortalUser.PermissionList.FromAcl((int)portalUser.acl);
                             portalUser.password = PasswordHash.HashPassword(strPwd);
                             string strSql = @"

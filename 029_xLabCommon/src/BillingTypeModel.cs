@@ -167,7 +167,7 @@ Select * from billingtype
     /// added as an extra option. Otherwise every given Dto is listed, and each must have a bt_id or
     /// .Value throws.
     /// </summary>
-    public static ExCb MakeCbOptions(Int32? facility
+    public static ExCb MakeCbOptions(Int32? facility = null
                                          , String DisplayMember             = ""
                                          , String DropDownColumns           = ""
                                          , String DropDownColumnsHeaders    = ""

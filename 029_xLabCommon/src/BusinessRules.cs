@@ -23,7 +23,7 @@ namespace xLab.Common
         /// more than once. Any exception is logged and yields an empty list, just as if nothing
         /// went to a reference lab. Reflex rules run only after every order has been routed.
         /// </summary>
-        public static List<RefsamplesDto> ApplyBusinessRules(PatientDto patient_, VisitDto visit_, SampleDto sample_, Common.eOrderSource orderSource_)
+        public static List<RefsamplesDto> ApplyBusinessRules(PatientDto patient_, VisitDto visit_, SampleDto sample_, Common.eOrderSource orderSource_ = Common.eOrderSource.xLab)
         {
             List<RefsamplesDto> refList = new List<RefsamplesDto>();
 

@@ -198,8 +198,8 @@ namespace xLab.Common
 						}
 
 						// A leading "<" or ">" is stripped so that, for example, "<5" is checked
-						// against the ranges as 5. Unparseable text after the sign returns the
-						// empty result.
+						// against the ranges as 5. Other text, or unparseable text after the sign,
+						// returns the empty result.
 						switch (rangeInfo_.value.Substring(0, 1))
 						{
 							case "<":
@@ -216,6 +216,8 @@ namespace xLab.Common
 									return result;
 								}
 								break;
+							default:
+								return result;
 						}
 					}
 

@@ -52,7 +52,11 @@ namespace xLab.Common {
 		InterimReview			= 5,
 		FinalReview				= 6,
 		BatchFinal				= 7,
-		BatchInterim			= 8
+		BatchInterim			= 8,
+		// The spellings of the patient inquiry (a report that was already output, reprinted).
+		Intrim					= Interim,
+		FinalAO					= FinalInquiry,
+		IntrimAO				= InterimInquiry
 	}
 
 	public enum eCustomRpt {
@@ -142,14 +146,16 @@ namespace xLab.Common {
 
 	/// <summary>
 	/// Each member is its own bit, so a set of model parts is stored in one value. All is 65535,
-	/// which is bits 0 to 15 set. That also covers the two bits above CopyTo that no member uses
-	/// yet, so a new member at 16384 or 32768 is already inside All.
+	/// which is bits 0 to 15 set. That also covers Cache and the bit above it that no member uses
+	/// yet, so a new member at 32768 is already inside All.
 	/// </summary>
 	[Flags]
 	public enum eModelFlags {
 		None					= 0,
 		Patient					= 1,
 		Samples					= 2,
+		// The matching of an unmatched sample reads the patient with its samples.
+		SampleForce				= Samples,
 		Orders					= 4,
 		Results					= 8,
 		Cups					= 16,
@@ -162,7 +168,13 @@ namespace xLab.Common {
 		Containers				= 2048,
 		Attachments				= 4096,
 		CopyTo					= 8192,
-		All						= 65535
+		Cache					= 16384,
+		All						= 65535,
+		ShowAll					= All,
+		// The spellings of the worklist move (a full read of the locked patient).
+		Read					= All,
+		LockRead				= All,
+		FollowChildren			= All
 	}
 
 	public enum ePatientRead {
@@ -174,7 +186,18 @@ namespace xLab.Common {
 		VisitPlacer		 		= 5,
 		SamplePlacer		 	= 6,
 		FinalReport				= 7,
-		IntrimReport			= 8
+		IntrimReport			= 8,
+		MRN						= Mrn,
+		Accession				= SampleAccno,
+		P_P_V_S_So_SOR_OBR_OBX	= SampleAccno,
+		// The order entry reads the patient of the sample id that SampleModel.PlacerExists found.
+		ByPlacerId				= SampleId,
+		// The worklist dialogs read the patient of a sample id; the parts they name besides the
+		// key are what every read returns.
+		SampleIx				= SampleId,
+		LockSampleRead			= SampleId,
+		Primaries				= None,
+		ListSamples				= None
 
 	}
 
@@ -197,7 +220,10 @@ namespace xLab.Common {
     {
         None = 0, 
 		Add = 1,
-		Delete = 2
+		Delete = 2,
+		// The order entry's names of the reflex actions.
+		Select = Add,
+		DeSelect = Delete
 	}
 	public enum eEmailStatus {
 		None = 0,
@@ -209,11 +235,15 @@ namespace xLab.Common {
 		All = 0,
 		Parent = 1,
 		Children = 2,
+		Screen = Children,
 	}
 	public enum eRoReportTech {
 		None = 0,
 		Test = 1,
 		Result = 2,
+		NONE = None, batch = None,
+		TEST = Test, test = Test,
+		TESTSAMPLE = Result, all = Result,
 	}
 
 	public enum eCallType {
@@ -229,6 +259,7 @@ namespace xLab.Common {
 		PdfOnly = 3,
 		Discrete = 4,
 		Manual = 5,
+		xLabwm = 6,
 	}
 	public enum eRefLabRuleType {
 		None = 0,
@@ -243,6 +274,13 @@ namespace xLab.Common {
 		Text=1,
 		Number=2,
 		Cb=3,
+		// The order entry's names: a free-text and a number question are answered in a text box
+		// (read back as Text and DateTime), a combo-box question in a combo box (read as Boolean).
+		Free_Text=Text,
+		Numeric=Number,
+		DateTime=Number,
+		Combo_Box=Cb,
+		Boolean=Cb,
 	}
 
 	public enum BillItemType {
@@ -284,12 +322,14 @@ namespace xLab.Common {
 		HL7 = 4,
 		WireMessage = 5,
 		xLabMessage = 6,
+		HL7Wire = WireMessage,
 	}
 
 	public enum FENRILIADirection {
 		None = 0,
 		Inbound = 1,
 		Outbound = 2,
+		OutBound = Outbound,
 	}
 
 	public enum FENRILIAMessageType {
@@ -314,6 +354,11 @@ namespace xLab.Common {
 		HostBilling = 18,
 		ReferenceLabOrder = 19,
 		ReferenceLabResults = 20,
+		ReportLayout = ManagementReport,
+		// The spellings of the worklist and QC screens (as in xLabShared's copy).
+		ORM = HostOrder,
+		CUPREPORT = ManagementReport,
+		QC = ManagementReport,
 	}
 
 	/// <summary>
@@ -351,6 +396,7 @@ namespace xLab.Common {
 		Inbound = 1,
 		Outbound = 2,
 		Both = 3,
+		Outgoing = Outbound,
 	}
 
 	public enum DeviceLocation {
@@ -363,12 +409,14 @@ namespace xLab.Common {
 		ThisMachine = Local,
 		Server = Remote,
 		OtherMachine = NotUsed,
+		Outside = Remote,
 	}
 
 	public enum DeviceStatus {
 		None = 0,
 		OnLine = 1,
 		OffLine = 2,
+		Full = 3,
 	}
 
 	public enum DocLocType {
@@ -423,12 +471,17 @@ namespace xLab.Common {
 		ADT = 3,
 		Charges = 4,
 		Xportal = 5,
+		WebPortal = Xportal,
 		ReferenceLab = 6,
 		OutboundResults = 7,
 		InboundOrders = 8,
 		ReportPortal = 9,
 		OutboundOrders = 10,
 		InboundResults = 11,
+		// As xLabShared.HostType numbers them (cReceiveSamplesHost).
+		none = None,
+		Sender = 12,
+		placer = Sender,
 	}
 
 	public enum InstrumentType {
@@ -448,8 +501,10 @@ namespace xLab.Common {
 	public enum LockType {
 		None = 0,
 		LPatient = 1,
+		Patient = LPatient,
 		Lvisit = 2,
 		LSample = 3,
+		UserWrite = LSample,
 		LTest = 4,
 		LOrderOutListList = 5,
 		LSampleOutList = 6,
@@ -490,6 +545,11 @@ namespace xLab.Common {
 		Function = 1,
 		Rflag = 2,
 		Dflag = 3,
+		// The spellings of the calculation value dialog.
+		Results = Result,
+		Patient = Function,
+		Flag = Rflag,
+		Delta = Dflag,
 	}
 
 	/// <summary>
@@ -511,6 +571,20 @@ namespace xLab.Common {
 		Auto = 2,
 		Manual = 3,
 		ReferenceLab = 4,
+		// The spellings and kinds of the worklist screens (the same numbers as xLabShared's copy).
+		Automatic = Auto,
+		Manually = Manual,
+		CAP = 5,
+		DEMAND = 6,
+		DS_RESULTS = 7,
+		DownloadSelection = 8,
+		Downloadall = 9,
+		ExternalApplication = 10,
+		InAppProtocol = 11,
+		NSomeone = 13,
+		RESULTS = 15,
+		SPECIMENS = 16,
+		SpecNet = 17,
 	}
 
 	public enum WorkstationRefBy {
@@ -523,6 +597,15 @@ namespace xLab.Common {
 		ContainerBarcode = Container,
 		PostionInTray = TrayCup,
 		CupNumber = Sequence,
+		// The spellings of the worklist screens (the same numbers as xLabShared's copy).
+		AccessionNo = Accession,
+		ContainerId = Container,
+		CubeNo = TrayCup,
+		SpecimenCupNo = TrayCup,
+		Tray_Cup = TrayCup,
+		Barcode = 5,
+		Specimens = 8,
+		TestNumber = 9,
 	}
 
 	public enum WorkstationStatus {
@@ -538,6 +621,10 @@ namespace xLab.Common {
 		TestBased = 1,
 		RunBased = 2,
 		ReferenceLab = 3,
+		// The kinds the worklist screens test for (the same numbers as xLabShared's copy).
+		Manual = 6,
+		NetworkOverride = 7,
+		TURNAROUND = 9,
 	}
 
 }

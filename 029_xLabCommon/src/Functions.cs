@@ -38,6 +38,11 @@ namespace xLab.Common
             m_facility = facility_;
         }
 
+        /// <summary>The screens' form: the facility of the signed-in user.</summary>
+        public Functions() : this(QSCommonEnv.Facility)
+        {
+        }
+
         //
         //  This is really just to determine which results and what type, as wells as any Racial Norms
         public List<Varg> getVargList(string evalText, out vFunctionArgs args, string calcName)

@@ -54,6 +54,21 @@ namespace xLab.Common
                 return new DataTable();
             }
         }
+        /// <summary>Runs the query; an error is reported in the response instead of thrown.</summary>
+        public static QueryResponse CheckQuery(string sql_)
+        {
+            try
+            {
+                using (var dbSql = new MySqlClientProxy())
+                {
+                    return new QueryResponse { Result = dbSql.DtQuery(sql_) };
+                }
+            }
+            catch (Exception ex)
+            {
+                return new QueryResponse { HasError = true, Error = ex.Message };
+            }
+        }
         public static Int32 ScalarIntQuery(string sql_)
         {
             try

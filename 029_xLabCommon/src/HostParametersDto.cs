@@ -63,5 +63,19 @@ namespace xLab.Common
         public eStatus Status { get; set; } = eStatus.Unknown;
 
         #endregion
+
+        /// <summary>
+        /// Bits of a web-portal host: hostparmAttrib (patient matching, collection, labels, as
+        /// cHostSetup and cDeviceSite set them) and host_attributes (InterimOut, FinalOut,
+        /// PreDateTimeOut, NoCollRec: which reports go out; 16 sends all, as the report output reads it).
+        /// </summary>
+        public enum eHostAttributes
+        {
+            IgnoreName = 1, IgnoreDOB = 2, LogMismatch = 4, RequireDOBVer = 8, HonorTestCodes = 16, CreateICD = 32,
+            AlwaysCollect = 128, ELabelAlways = 256, ELabelWhenCollected = 512, GenerateAccession = 1024,
+            Autoprint = 16384, LogInbound = 32768, CollectAll = 65536, CollectNever = 131072,
+            AllowClientCreate = 262144, AllowCreateReceive = 524288, FromOfClient = 0x200000, RepList1token = 0x400000, CollectPhysWhen = 0x800000,
+            InterimOut = 1, FinalOut = 2, PreDateTimeOut = 4, NoCollRec = 16
+        }
     }
 }

@@ -108,7 +108,7 @@ Order By ins_name
         /// <summary>
         /// Make combobox options
         /// </summary>
-        public static xWidgets.ExCb MakeCbOptions(int? facility, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<InsuranceCompanyDto> opts = null)
+        public static xWidgets.ExCb MakeCbOptions(int? facility = null, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<InsuranceCompanyDto> opts = null)
         {
             var cbOpts = new xWidgets.ExCb
             {

@@ -114,6 +114,15 @@ namespace xLab.Common
       return lock_.Lockstatus != LockStatus.IsLocked;
     }
 
+    /// <summary>The same for the sample of an accession number.</summary>
+    public static bool LockAndReadSample(string accno_, UserDto user_, out PatientDto patient_, out SampleDto sample_, out LockingDto lock_)
+    {
+      patient_ = PatientModel.Read(accno_, ePatientRead.SampleAccno, eModelFlags.All);
+      sample_ = patient_.Visits.Count > 0 && patient_.Visits[0].Samples.Count > 0 ? patient_.Visits[0].Samples[0] : new SampleDto();
+      lock_ = Lock(sample_.s_id, LockType.LSample, user_);
+      return lock_.Lockstatus != LockStatus.IsLocked;
+    }
+
     /// <summary>Reads the cup and locks it; false when another user holds it.</summary>
     public static bool LockAndReadCup(int cupidx_, UserDto user_, out CupDto cup_, out LockingDto lock_)
     {

@@ -10,7 +10,7 @@ namespace xLab.Common
         public string state { get; set; } = string.Empty;
         public string cpt { get; set; } = string.Empty;
         public string icd { get; set; } = string.Empty;
-        public int frequency { get; set; } = 0;
+        public int? frequency { get; set; } = 0;
         public bool experimental { get; set; } = false;
         public eStatus Status { get; set; } = eStatus.New;
     }

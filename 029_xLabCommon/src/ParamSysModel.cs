@@ -57,6 +57,26 @@ namespace xLab.Common
             return dict;
         }
 
+        /// <summary>Writes the set's keys into paramsys (as xLabShared's helper does) and reads the cache again.</summary>
+        public static bool updateOrInsertParamSys(xParamDictionary dict_, string type_)
+        {
+            bool ok = new xLabShared.ParamSysHelper().updateOrInsertParamSys(dict_, type_);
+            ReadPersistent();
+            return ok;
+        }
+
+        /// <summary>Whether the drug screen reports are set up for the facility (report_type drugscreen).</summary>
+        public static bool hasDrugScreen(int? facility_)
+        {
+            return FromType("report_type", facility_).ParamBool("drugscreen");
+        }
+
+        /// <summary>Whether the facility uses pain management (sysparms UsePM).</summary>
+        public static bool hasPainManagement(int? facility_)
+        {
+            return SysParamsModel.GetParam(SysParamsModel.SYSUsePM, facility_)?.sys_bool ?? false;
+        }
+
         /// <summary>The report file of the key; empty when no row names one.</summary>
         public static string ReportFromKey(string key_, int? facility_ = null)
         {

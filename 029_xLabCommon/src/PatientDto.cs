@@ -21,7 +21,7 @@ namespace xLab.Common
         public int? pt_createby { get; set; } = null;
         public DateTime pt_dtcreate { get; set; } = DateTime.MinValue;
         public string pt_emrmrn { get; set; } = string.Empty;
-        public string pt_tob { get; set; } = string.Empty;
+        public DateTime? pt_tob { get; set; }
         public DateTime lastmodified { get; set; } = DateTime.MinValue;
         public eStatus status { get; set; } = eStatus.New;
         public eStatus Status { get => status; set => status = value; }

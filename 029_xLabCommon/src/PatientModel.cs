@@ -104,6 +104,16 @@ Order By vs.v_id,s.s_accno,o.o_testid,rsl.r_rsid");
         }
 
         /// <summary>
+        /// Locks the patient (by its MRN) for the user; false when another user holds the lock,
+        /// whose holder lock_ then names.
+        /// </summary>
+        public static bool Lock(LockType lockType_, UserDto user_, PatientDto patient_, out LockingDto lock_)
+        {
+            lock_ = LockingModel.Lock(patient_.pt_mrn, lockType_, user_);
+            return lock_.Lockstatus != LockStatus.IsLocked;
+        }
+
+        /// <summary>
         /// Inserts the patient when it is new, else updates the row of its MRN; with fVisits_ the
         /// visits are saved too.
         /// </summary>

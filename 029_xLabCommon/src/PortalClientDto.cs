@@ -50,6 +50,12 @@ namespace xLab.Common
 
         public HostDto host { get; set; }
 
+        /// <summary>Bits of Attributes.</summary>
+        public enum ePortalClientAttribute
+        {
+            VerifyLastName = 1
+        }
+
         //============Virtuals
         public static PortalClientDto All = new PortalClientDto() { idx = (int)eBsAdditions.All, Name = BSModel.FromType(eBsAdditions.All), facility = -1 };
         public static PortalClientDto Select = new PortalClientDto() { idx = (int)eBsAdditions.Select, Name = BSModel.FromType(eBsAdditions.Select), facility = -1 };

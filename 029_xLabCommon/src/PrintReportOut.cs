@@ -89,7 +89,7 @@ WHERE
         /// in status "V" whose results are all "D" or "V" are included; if none qualify an empty
         /// list is returned without touching the device.
         /// </summary>
-        public List<FenriliaDto> outputReportIntrim(PatientDto patient_, object device_, RReportType rtype)
+        public List<FenriliaDto> outputReportIntrim(PatientDto patient_, object device_, RReportType rtype, List<object> oList = null)
         {
 
 
@@ -175,7 +175,7 @@ WHERE
 
                         // The report type is fixed to Interim here whatever rtype was passed;
                         // rtype only affects updateOutput.
-                        qDtoOut = queueReport(queueTo_obj, m_sample, m_patient, RReportType.Interim, outputObj);
+                        qDtoOut = queueReport(queueTo_obj, m_sample, m_patient, RReportType.Interim, outputObj, oList);
                     }
 
                 }

@@ -79,7 +79,7 @@ namespace xLab.Common
         /// </summary>
         public static RaceSpeciesDto FromDataRow(DataRow dr) => Persistent.Find(p => p.sr_idx == dr.ToInt("sr_idx"));
 
-        public static ExCb MakeCbOptions(RaceType type, int? facility, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<RaceSpeciesDto> opts = null)
+        public static ExCb MakeCbOptions(RaceType type, int? facility = null, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<RaceSpeciesDto> opts = null)
         {
             ExCb cb = new ExCb
             {

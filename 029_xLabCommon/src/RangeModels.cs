@@ -10,7 +10,14 @@ namespace xLab.Common
 {
 	#region Types
 
-	
+	/// <summary>A delta range as the delta range grid shows it: the number and the modifier
+	/// typed after it ("5%" is 5 and "%"; "5" is 5 and "").</summary>
+	public class DeltaRangeInfo
+	{
+		public decimal? Value { get; set; }
+		public string Modifier { get; set; } = string.Empty;
+	}
+
 	public class DeltaRangesDto
 	{
 		#region Data Storage
@@ -66,6 +73,17 @@ namespace xLab.Common
 	#region Methods & Functions
 	public static class DeltaRangeModelExtensions
 	{
+		/// <summary>Splits a delta range text into its number and the modifier after it; a text
+		/// with no number gives a null Value.</summary>
+		public static DeltaRangeInfo FromDeltaRange(this string value_)
+		{
+			string s = (value_ ?? string.Empty).Trim();
+			int end = s.Length;
+			while (end > 0 && !char.IsDigit(s[end - 1]))
+				end--;
+			return new DeltaRangeInfo { Value = s.Substring(0, end).Trim().ToDecimal(), Modifier = s.Substring(end).Trim() };
+		}
+
 		/// <summary>
 		/// Appends rows after any entries already in lDto; every row gets ACTIVE_REF.
 		/// </summary>

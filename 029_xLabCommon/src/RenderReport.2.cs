@@ -15,6 +15,27 @@ namespace xLab.Common
     public partial class RenderReport
     {
         /// <summary>
+        /// The critical results of a call as a PDF: the report file of key "critical_report"
+        /// renders the patient, the sample and each result with its flag and whether it was
+        /// acknowledged.
+        /// </summary>
+        public Stream CriticalCallReport(PatientDto patient_, CriticalCallDto call_)
+        {
+            var ds = new Reporting.CriticalCallReport();
+            SampleDto sample = patient_.Visits[0].Samples[0];
+            FacilityDto facility = FacilityModel.FromId(call_.facility);
+            ds.Tables["Header"].Rows.Add(facility?.fname, facility?.faddr1, facility?.fcity, facility?.fstate, facility?.fzip, facility?.fphone, "Critical Results", DateTime.Now);
+            ds.Tables["Patient"].Rows.Add(patient_.FullName, patient_.pt_mrn, patient_.pt_dob, patient_.pt_sex, call_.calltoname, call_.reflocation);
+            ds.Tables["Sample"].Rows.Add(sample.s_accno, sample.s_dtcollected, sample.s_dtreceived, sample.s_status, call_.comments);
+            foreach (CriticalResultsDto r in call_.results)
+                ds.Tables["Results"].Rows.Add(r.r_name, r.r_value, r.r_flag, r.ack ? "Yes" : "No");
+            var cr = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+            cr.Load(ParamSysModel.ReportFromKey("critical_report", call_.facility));
+            cr.SetDataSource(ds);
+            return cr.ExportToStream(ExportFormatType.PortableDocFormat);
+        }
+
+        /// <summary>
         /// fFinalOnly_ leaves out results that are not verified; fNotGrouped_ and fBWonly_ change
         /// nothing in this rendering. Null when no sample could be rendered.
         /// </summary>

@@ -12,6 +12,8 @@ namespace xLab.Common
         public decimal? dResult { get; set; } = null;
         public string sResult { get; set; } = string.Empty;
         public bool isNotNumber { get; set; } = false;
+        public string sFlag { get; set; } = string.Empty;
+        public string sModifier { get; set; } = string.Empty;
 
         public static int returnHourDiff(DateTime? birth_, DateTime collected_)
         {
@@ -20,7 +22,7 @@ namespace xLab.Common
 
         public static ResultInfo returnDisplayableResult(int? rsid_, string raw_, string refflag_, int? facility_, int? devid_ = null)
         {
-            var info = new ResultInfo { sResult = raw_ ?? string.Empty };
+            var info = new ResultInfo { sResult = raw_ ?? string.Empty, sFlag = refflag_ ?? string.Empty };
             if (decimal.TryParse(raw_, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal value))
             {
                 int? dp = ResultsModel.FromId(rsid_)?.rs_dp;

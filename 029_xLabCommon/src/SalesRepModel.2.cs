@@ -175,7 +175,7 @@ Order By r.lastname";
         /// The arguments given as empty strings keep the default display column, columns and
         /// headers.
         /// </summary>
-        public static ExCb MakeCbOptions(int? facility, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<SalesRepDto> opts = null)
+        public static ExCb MakeCbOptions(int? facility = null, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<SalesRepDto> opts = null)
         {
             var _cb = new ExCb
             {

@@ -12,6 +12,8 @@ namespace xLab.Common
 		public int? 	 idx		{ get; set; } = null;
 		public int? 	 sid 		{ get; set; } = null;
 		public int? 	 aoe_idx	{ get; set; } = null;
+		/// <summary>The column's name (sampleaoe.reflabaoe_id) for aoe_idx, as the order entry reads it.</summary>
+		public int? 	 reflabaoe_id	{ get => aoe_idx; set => aoe_idx = value; }
 		public string	 value		{ get; set; } = string.Empty;
         /// <summary>
         /// Marked Skip and set to New by default, so a freshly built answer counts as unsaved.

@@ -22,6 +22,13 @@ namespace xLab.Common
         public List<OrderDto> SampleOrders = new List<OrderDto>();
 
         /// <summary>
+        /// The orders the order entry keeps besides SampleOrders (the order of a sample's
+        /// rejection); nothing reads them from the database.
+        /// </summary>
+        [Skip]
+        public List<OrderDtoType> orders = new List<OrderDtoType>();
+
+        /// <summary>
         /// List of medications recorded for this sample.
         /// </summary>
         [Skip]

@@ -105,7 +105,7 @@ namespace xLab.Common
     }
 
     /// <summary>A default value of an entry field (table defaults).</summary>
-    public class DefaultsDto
+    public class DefaultDto
     {
         public int? def_id { get; set; }
         public string def_ptype { get; set; } = string.Empty;
@@ -122,25 +122,97 @@ namespace xLab.Common
         public bool def_visable { get; set; }
         public int? def_facility { get; set; }
         public eStatus Status { get; set; } = eStatus.New;
+
+        /// <summary>A copy of other_ (this instance is not read) that starts as New.</summary>
+        public DefaultDto Clone(DefaultDto other_)
+        {
+            var copy = (DefaultDto)other_.MemberwiseClone();
+            copy.Status = eStatus.New;
+            return copy;
+        }
     }
 
     /// <summary>Cache of the field defaults.</summary>
     public static class DefaultsModel
     {
-        public static List<DefaultsDto> Persistent = new List<DefaultsDto>();
+        public static List<DefaultDto> Persistent = new List<DefaultDto>();
 
-        public static List<DefaultsDto> ReadPersistent()
+        public static List<DefaultDto> ReadPersistent()
         {
             try
             {
                 using (var dbSQL = new MySqlClientProxy())
-                    Persistent = dbSQL.DtQuery("Select * From defaults Order By def_group, def_order").ConvertToList<DefaultsDto>();
+                    Persistent = dbSQL.DtQuery("Select * From defaults Order By def_group, def_order").ConvertToList<DefaultDto>();
             }
             catch (Exception ex)
             {
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "DefaultsModel-Persistent", ex.Message);
             }
             return Persistent;
+        }
+
+        /// <summary>The defaults of one screen group ("PATIENT", "VISIT", "SAMPLE") of a facility, in
+        /// field order (as the cache is sorted); from the cache, or read from the table when persistent_ is false.</summary>
+        public static List<DefaultDto> FromGroup(string group_, int facility_, bool persistent_ = true)
+        {
+            var all = persistent_ ? Persistent : ReadPersistent();
+            return all.FindAll(d => d.def_group == group_ && d.def_facility == facility_);
+        }
+
+        /// <summary>The stored defaults of a facility (-3: the template of new facilities), read
+        /// from the table, as SystemDefault.</summary>
+        public static List<DefaultDto> ReadFacilityDefault(int? facility_)
+        {
+            var list = ReadPersistent().FindAll(d => d.def_facility == facility_);
+            var result = Clone(list);
+            result.ForEach(d => d.Status = eStatus.SystemDefault);
+            return result;
+        }
+
+        public static List<DefaultDto> ReadDefault() => ReadFacilityDefault(-3);
+
+        public static bool HasDefaults(int? facility_) => ReadFacilityDefault(facility_).Count > 0;
+
+        public static List<DefaultDto> Clone(List<DefaultDto> other_) => other_.ConvertAll(d => d.Clone(d));
+
+        public static void Delete(int? facility_)
+        {
+            using (var dbSQL = new MySqlClientProxy())
+            {
+                dbSQL.ClearParameters();
+                dbSQL.Delete("Delete From defaults Where def_facility = " + dbSQL.SetAndAdd("@Facility", facility_, dbSQL));
+            }
+        }
+
+        /// <summary>Inserts the New defaults and updates the Updated ones; then reloads the cache.</summary>
+        public static void InsertOrUpdate(List<DefaultDto> ldto_)
+        {
+            using (var dbSQL = new MySqlClientProxy())
+            {
+                foreach (var dto in ldto_.FindAll(d => d.Status == eStatus.New || d.Status == eStatus.Update))
+                {
+                    dbSQL.ClearParameters();
+                    string sQuery = " defaults Set def_ptype = " + dbSQL.SetAndAdd("@Ptype", dto.def_ptype, dbSQL)
+                        + ", def_name = " + dbSQL.SetAndAdd("@Name", dto.def_name, dbSQL)
+                        + ", def_field = " + dbSQL.SetAndAdd("@Field", dto.def_field, dbSQL)
+                        + ", def_group = " + dbSQL.SetAndAdd("@Group", dto.def_group, dbSQL)
+                        + ", def_type = " + dbSQL.SetAndAdd("@Type", dto.def_type, dbSQL)
+                        + ", def_value = " + dbSQL.SetAndAdd("@Value", dto.def_value, dbSQL)
+                        + ", def_dvalue = " + dbSQL.SetAndAdd("@Dvalue", dto.def_dvalue, dbSQL)
+                        + ", def_errortext = " + dbSQL.SetAndAdd("@Error", dto.def_errortext, dbSQL)
+                        + ", def_labeltext = " + dbSQL.SetAndAdd("@Label", dto.def_labeltext, dbSQL)
+                        + ", def_order = " + dbSQL.SetAndAdd("@Order", dto.def_order, dbSQL)
+                        + ", def_required = " + dbSQL.SetAndAdd("@Required", dto.def_required, dbSQL)
+                        + ", def_visable = " + dbSQL.SetAndAdd("@Visable", dto.def_visable, dbSQL)
+                        + ", def_facility = " + dbSQL.SetAndAdd("@Facility", dto.def_facility, dbSQL);
+                    if (dto.Status == eStatus.New)
+                        dto.def_id = dbSQL.Insert("Insert Into" + sQuery);
+                    else
+                        dbSQL.Update("Update" + sQuery + " Where def_id = " + dbSQL.SetAndAdd("@Id", dto.def_id, dbSQL));
+                    dto.Status = eStatus.SystemDefault;
+                }
+            }
+            ReadPersistent();
         }
     }
 }

@@ -62,6 +62,11 @@ WHERE
             return new List<TurnAroundTimeDto>();
 
         }
+        /// <summary>The limits of a test (0: the laboratory defaults) for a facility and priority.</summary>
+        public static List<TurnAroundTimeDto> FromTest(int? testid_, int? facility_, int? priority_)
+        {
+            return FromTestPriority(testid_, priority_).FindAll(t => t.facilityid == facility_);
+        }
         public static List<TurnAroundTimeDto> FromTestPriority(int? testid_, int? priority_)
         {
             try

@@ -5,6 +5,7 @@ using prineTia.Connector.ClientSocket;
 using prineTia.Framework;
 using xLab.Enums;
 using static WebPortal.Types.WebPortalUser;
+using xWidgets;
 
 namespace xLab.Common
 {
@@ -39,7 +40,7 @@ namespace xLab.Common
 	    public string Password { get; set; } = string.Empty;
         public string FacilityName { get; set; } = string.Empty;
         public string FullName { get { return UFname + ", " + ULname + " "; } }
-        public eACL acl { get; set; } = eACL.None;
+        public WebPortal.Types.WebPortalUser.eACL acl { get; set; }
         public List<MenuGroupDto> Menues = new List<MenuGroupDto>();
         public List<UserToFacility> userToFacility { get; set; } = new List<UserToFacility>();
         public static UserDto Select = new UserDto { UID = -2, ucode = BsModel.BSModel.FromType(eBsAdditions.Select), ULname = "Select User", facility = -1 };
@@ -167,6 +168,8 @@ namespace xLab.Common
                 var model = new UserModel();
                 foreach (DataRow dr in dbSQL.DtQuery("Select * From users Order By ucode").Rows)
                     model.Init(dr);
+                foreach (DataRow dr in dbSQL.DtQuery("Select * From usertofacility").Rows)
+                    model.lDto.Find(u => u.UID == dr.ToInt("userid"))?.userToFacility.Add(new UserToFacility { idx = dr.ToInt("idx"), userid = dr.ToInt("userid"), facility = dr.ToInt("facility"), Status = eStatus.Existing });
                 return fAll_ ? model.lDto : model.lDto.FindAll(u => !u.uDNU);
             }
         }
@@ -201,6 +204,97 @@ namespace xLab.Common
             dbSQL.ClearParameters();
             model.InitGroup(dbSQL.DtQuery("Select * From xgrptomenu Where x_grp = " + dbSQL.SetAndAdd("@Group", model.Dto.ugroup, dbSQL)));
             return model.Dto;
+        }
+
+        /// <summary>
+        /// Writes the user by its Status: a new one is inserted (its UID set), another one updated,
+        /// a deleted one removed with its facility links; then the facility links (usertofacility)
+        /// by theirs. The password is stored as entered.
+        /// </summary>
+        public static bool InsertOrUpdate(UserDto dto_)
+        {
+            try
+            {
+                using (var dbSQL = new MySqlClient.MySqlClientProxy())
+                {
+                    dbSQL.ClearParameters();
+                    if (dto_.Status == eStatus.Deleted)
+                        return dbSQL.Delete("Delete From usertofacility Where userid = " + dbSQL.SetAndAdd("@Uid", dto_.UID, dbSQL)) && dbSQL.Delete("Delete From users Where UID = @Uid");
+                    string sQuery = " users Set ucode = " + dbSQL.SetAndAdd("@Code", dto_.ucode, dbSQL)
+                        + ", UFname = " + dbSQL.SetAndAdd("@Fname", dto_.UFname, dbSQL)
+                        + ", ULname = " + dbSQL.SetAndAdd("@Lname", dto_.ULname, dbSQL)
+                        + ", ULogin = " + dbSQL.SetAndAdd("@Login", dto_.ULogin, dbSQL)
+                        + ", UPassword = " + dbSQL.SetAndAdd("@Password", dto_.Password, dbSQL)
+                        + ", UPermission = " + dbSQL.SetAndAdd("@Permission", dto_.UPermission, dbSQL)
+                        + ", ugroup = " + dbSQL.SetAndAdd("@Group", dto_.ugroup, dbSQL)
+                        + ", ustartup = " + dbSQL.SetAndAdd("@Startup", dto_.ustartup, dbSQL)
+                        + ", facility = " + dbSQL.SetAndAdd("@Facility", dto_.facility, dbSQL)
+                        + ", uDNU = " + dbSQL.SetAndAdd("@Dnu", dto_.uDNU, dbSQL)
+                        + ", Permissions = " + dbSQL.SetAndAdd("@Permissions", dto_.Permissions.Serialize(), dbSQL)
+                        + ", lastmodified = Now()";
+                    if (dto_.Status == eStatus.New)
+                    {
+                        dto_.UID = dbSQL.Insert("Insert Into" + sQuery);
+                        if (dto_.UID < 1) return false;
+                    }
+                    else if (!dbSQL.Update("Update" + sQuery + " Where UID = " + dbSQL.SetAndAdd("@Uid", dto_.UID, dbSQL)))
+                        return false;
+                    dto_.Status = eStatus.Existing;
+
+                    foreach (var utf in dto_.userToFacility.ToArray())
+                    {
+                        dbSQL.ClearParameters();
+                        if (utf.Status == eStatus.New)
+                            utf.idx = dbSQL.Insert("Insert Into usertofacility Set userid = " + dbSQL.SetAndAdd("@Uid", dto_.UID, dbSQL) + ", facility = " + dbSQL.SetAndAdd("@Facility", utf.facility, dbSQL));
+                        else if (utf.Status == eStatus.Deleted)
+                        {
+                            dbSQL.Delete("Delete From usertofacility Where idx = " + dbSQL.SetAndAdd("@Idx", utf.idx, dbSQL));
+                            dto_.userToFacility.Remove(utf);
+                        }
+                        utf.userid = dto_.UID;
+                        utf.Status = eStatus.Existing;
+                    }
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "UserModel-InsertOrUpdate", ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The users as combo box options (value UID); with no opts, Select is the only extra
+        /// entry; without fAll_ those marked "do not use" are left out.
+        /// </summary>
+        public static ExCb MakeCbOptions(int? facility, string DisplayMember = "", string DropDownColumns = "", string DropDownColumnsHeaders = "", List<UserDto> opts = null, bool fAll_ = true)
+        {
+            if (opts == null) opts = new List<UserDto> { UserDto.Select };
+            ExCb Cb = new ExCb
+            {
+                FacilityId = null,
+                DisplayMember = string.IsNullOrEmpty(DisplayMember) ? "FullName" : DisplayMember,
+                ValueMember = "UID",
+                DropDownColumns = string.IsNullOrEmpty(DropDownColumns) ? "ucode,FullName" : DropDownColumns,
+                DropDownColumnsHeaders = string.IsNullOrEmpty(DropDownColumnsHeaders) ? "Code\r\nName" : DropDownColumnsHeaders,
+                FacilityCol = string.Empty,
+                Opts = opts.ConvertAll(u => u.UID.Value),
+                Bs = ModelBs.MakeBs<UserDto>(ReadUsers(fAll_), opts)
+            };
+            return Cb;
+        }
+
+        /// <summary>
+        /// The users of a facility (all users when facility is null) as combo box options with
+        /// Select, listed by code and name with includeNames, else by code.
+        /// </summary>
+        public static ExCb MakeCbOptions(int? facility = null, bool includeNames = false)
+        {
+            ExCb cb = MakeCbOptions(facility, includeNames ? "" : "ucode", includeNames ? "" : "ucode", includeNames ? "" : "Code");
+            if (facility != null)
+                cb.Bs = ModelBs.MakeBs<UserDto>(ReadUsers(true).FindAll(u => u.facility == facility || u.userToFacility.Exists(f => f.facility == facility)), new List<UserDto> { UserDto.Select });
+            return cb;
         }
 
         public static string ReadUserCode(int? uid_) => FromId(uid_)?.ucode ?? string.Empty;

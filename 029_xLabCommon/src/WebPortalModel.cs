@@ -17,6 +17,11 @@ namespace xLab.Common
     public class PortalCustomerModel
     {
         public static PortalCustomerDto PortalCustomer = new PortalCustomerDto();
+
+        /// <summary>The logo, tag line and ad line of the customer row ReadPersistent loaded.</summary>
+        public static MemoryStream GetLogoBig() => PortalCustomer.LogoMs;
+        public static string GetTagLine() => PortalCustomer.TagLines;
+        public static string GetAdLine() => PortalCustomer.AdLines;
         /// <summary>
         /// Checks for portal.clients in information_schema, so a missing schema gives a count of 0
         /// rather than an error. Any connection or query failure also returns false, so false can
@@ -712,10 +717,8 @@ SET
                                     // This runs only for inserted physicians. Updating a code on
                                     // an existing physician does not touch that physician's portal
                                     // user.
-                                    PortalUserModel.GetOrAddPhysicianUser(
-                                        item.Physician_code,
-                                        item.Physician_id,
-                                        ClientId_);
+                                    WebPortalAccess.PortalUserModel.InsertOrUpdate(ClientId_,
+                                        WebPortalAccess.PortalUserModel.CreateOrUdatePhysicianUser(item.Physician_code, ClientId_));
                                 }
                                 break;
                             case eStatus.Updated:

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using prineTia.Framework;
 
@@ -65,6 +66,32 @@ namespace xLab.Common
         public xHL7Storage renderHL7Adt(PatientDto patient_, HostDto host_)
         {
             return Start("ADT^A08", patient_, host_);
+        }
+
+        /// <summary>
+        /// The orders (ORM^O01) of samples sent to a reference lab's device: per sample its
+        /// patient (PID), an ORC and one OBR per order.
+        /// </summary>
+        public xHL7Storage RenderHL7Orders(List<int> sids_, DeviceDto device_, ReferenceLabDto refLab_)
+        {
+            var st = new xHL7Storage();
+            st.Add("MSH", @"^~\&", "xLab", QSCommonEnv.xLabGUID, device_?.dev_name, device_?.dev_guid, DateTime.Now, "", "ORM^O01", Guid.NewGuid().ToString("N"), "P", "2.3");
+            foreach (int sid in sids_)
+            {
+                PatientDto patient = PatientModel.Read(sid, ePatientRead.SampleId, eModelFlags.All);
+                if (patient.Visits.Count == 0 || patient.Visits[0].Samples.Count == 0) continue;
+                SampleDto sample = patient.Visits[0].Samples[0];
+                st.Add("PID", "1", patient.pt_placermrn, patient.pt_mrn, "", patient.pt_lname + "^" + patient.pt_fname + "^" + patient.pt_mi, "",
+                    new xHL7Storage.PatientDate { Value = patient.pt_dob }, patient.pt_sex);
+                st.Add("ORC", "NW", sample.s_accno);
+                int obr = 0;
+                foreach (OrderDto order in sample.SampleOrders)
+                {
+                    TestsDto test = TestModel.FromTid(order.o_testid);
+                    st.Add("OBR", ++obr, sample.s_placersample, sample.s_accno, test?.ts_code + "^" + test?.ts_name, order.o_priority, sample.s_dtordered, sample.s_dtcollected);
+                }
+            }
+            return st;
         }
     }
 

@@ -11,7 +11,7 @@ namespace xLab.Types
         public int? idx { get; set; }
         public string key { get; set; }
         public string file { get; set; }
-        public string exclude { get; set; }
+        public bool exclude { get; set; }
         public Stream stream { get; set; }
         public Stream pdfStream { get; set; }
         public eStatus Status { get; set; }

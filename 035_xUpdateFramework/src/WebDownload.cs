@@ -11,7 +11,7 @@ namespace xUpdate.Framework
       static xUpdateControl controlName { get; set; }
       public static string downloadError { get; set; }
       public static DownloadState downloadState { get; set; }
-      public static string oUrl = "http://www.updates.example/downloads/";
+      public static string oUrl = Environment.GetEnvironmentVariable("XUPDATE_URL") ?? "http://www.updates.example/downloads/";
 
       public static void Initialize(xUpdateControl name)
       {

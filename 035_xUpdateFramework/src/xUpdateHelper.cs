@@ -647,23 +647,23 @@ namespace xUpdate.Framework
 
     public static bool Extract(xUpdateExtract item_)
     {
-      ZipStorer zip = null;
+      ZipArchive zip = null;
       bool fileSuccess = true;
       try
       {
         if (!Directory.Exists(item_.dstPath))
           Directory.CreateDirectory(item_.dstPath);
 
-        zip = ZipStorer.Open(Path.Combine(item_.srcPath, item_.fileName), FileAccess.Read);
-        List<ZipStorer.ZipFileEntry> dir = zip.ReadCentralDir();
-        foreach (ZipStorer.ZipFileEntry entry in dir)
+        zip = ZipFile.OpenRead(Path.Combine(item_.srcPath, item_.fileName));
+        foreach (ZipArchiveEntry entry in zip.Entries)
         {
-          if (Path.GetFileName(entry.FilenameInZip) != string.Empty)
+          if (Path.GetFileName(entry.FullName) != string.Empty)
           {
-            string dstPath = Path.Combine(item_.dstPath, entry.FilenameInZip);
+            string dstPath = Path.Combine(item_.dstPath, entry.FullName);
             if (!IsInsideFolder(item_.dstPath, dstPath))
               continue;
-            bool success = zip.ExtractFile(entry, dstPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(dstPath));
+            entry.ExtractToFile(dstPath, true);
           }
         }
       }
@@ -681,7 +681,7 @@ namespace xUpdate.Framework
       finally
       {
         if (zip != null)
-          zip.Close();
+          zip.Dispose();
       }
 
       return fileSuccess;
@@ -689,23 +689,23 @@ namespace xUpdate.Framework
 
     public static bool Extract(Tuple<string, string, string> item_)
     {
-      ZipStorer zip = null;
+      ZipArchive zip = null;
       bool fileSuccess = true;
       try
       {
         if (!Directory.Exists(item_.Item3))
           Directory.CreateDirectory(item_.Item3);
 
-        zip = ZipStorer.Open(Path.Combine(item_.Item1, item_.Item2), FileAccess.Read);
-        List<ZipStorer.ZipFileEntry> dir = zip.ReadCentralDir();
-        foreach (ZipStorer.ZipFileEntry entry in dir)
+        zip = ZipFile.OpenRead(Path.Combine(item_.Item1, item_.Item2));
+        foreach (ZipArchiveEntry entry in zip.Entries)
         {
-          if (Path.GetFileName(entry.FilenameInZip) != string.Empty)
+          if (Path.GetFileName(entry.FullName) != string.Empty)
           {
-            string dstPath = Path.Combine(item_.Item3, entry.FilenameInZip);
+            string dstPath = Path.Combine(item_.Item3, entry.FullName);
             if (!IsInsideFolder(item_.Item3, dstPath))
               continue;
-            bool success = zip.ExtractFile(entry, dstPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(dstPath));
+            entry.ExtractToFile(dstPath, true);
           }
         }
       }
@@ -722,7 +722,7 @@ namespace xUpdate.Framework
       finally
       {
         if (zip != null)
-          zip.Close();
+          zip.Dispose();
       }
 
       return fileSuccess;

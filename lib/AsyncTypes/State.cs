@@ -9,5 +9,15 @@ namespace AsyncTypes
         PROCESSING,
         ERROR,
         END,
+
+        // The same stages under the names the updaters 018 and 020 switch on.
+        Reset = START,
+        Resetting = START,
+        ready = PROCESSING,
+        Incrementing = PROCESSING,
+        Failed = ERROR,
+        Failure = ERROR,
+        Complete = END,
+        Success = END,
     }
 }

@@ -26,7 +26,7 @@ namespace LoggingAndProgress
         }
 
         /// <summary>Adds a line, in the error style when error_.</summary>
-        public void rtbAdd(string text_, bool error_)
+        public void rtbAdd(string text_, bool error_ = false)
         {
             rtbAdd(text_, error_ ? Styles.Error : Styles.Default);
         }

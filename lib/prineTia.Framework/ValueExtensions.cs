@@ -46,6 +46,18 @@ namespace prineTia.Framework
         }
     }
 
+    /// <summary>Searches of untyped lists (a combo box's items).</summary>
+    public static class ListExtensions
+    {
+        /// <summary>The index of the first item of type T that matches; -1 when none does.</summary>
+        public static int IndexOf<T>(this System.Collections.IList list_, Func<T, bool> match_)
+        {
+            for (int i = 0; i < list_.Count; i++)
+                if (list_[i] is T item && match_(item)) return i;
+            return -1;
+        }
+    }
+
     /// <summary>Age of a birth date in whole years.</summary>
     public class Age
     {

@@ -21,7 +21,8 @@ namespace xLab.Enums
         Selection = 11,
         Calculation = 12,
         Calculated = Calculation,
-        Decimal = 13,
+        // The range model spells the numeric kind Decimal, the worklist Numeric: one kind.
+        Decimal = Numeric,
         PreBanded = 14,
         Quantitative = 15,
         QuadResults = 16,
@@ -136,6 +137,37 @@ namespace xLab.Enums
         Manual = QcResult,
         QcRun = 2,
         GROUP = QcRun
+    }
+
+    /// <summary>
+    /// Where a QC report goes (SelectQcOutput): the values follow the order of its output list,
+    /// whose index is cast to this type.
+    /// </summary>
+    public enum QcOutPutType
+    {
+        None = 0,
+        NONE = None,
+        Screen = 1,
+        File = 2,
+        FILE = File,
+        Fax = 3,
+        Email = 4,
+        MicrosoftWord = 5,
+        MicrosoftExcel = 6,
+        SimpleCommaSeparated = 7,
+        Printer = 8
+    }
+
+    /// <summary>
+    /// Layout of a QC report; SelectQcOutput lists the names and casts the list index back.
+    /// </summary>
+    public enum QcReportFormats
+    {
+        NONE = 0,
+        Tabular = 1,
+        Graphic = 2,
+        Tabular_Graphic = 3,
+        PDF = 4
     }
 
     /// <summary>

@@ -285,7 +285,8 @@ namespace xLabShared
             return r == null ? null : toFileIo(r);
         }
 
-        public bool writeFileIo(xFileIO fileIo_)
+        /// <summary>Writes the file output as a report printer; its rpd_id, -1 on failure.</summary>
+        public int writeFileIo(xFileIO fileIo_)
         {
             xReportPrinter r = new xReportPrinter { device = fileIo_.device, docList = fileIo_.docList, loclist = fileIo_.loclist, status = fileIo_.status };
             r.rpd_id.Set(fileIo_.rpd_id.Get());
@@ -297,7 +298,7 @@ namespace xLabShared
             fileIo_.rpd_id.Set(r.rpd_id.Get());
             fileIo_.rpd_devid.Set(r.rpd_devid.Get());
             fileIo_.status = r.status;
-            return ok;
+            return ok ? r.rpd_id.Get() ?? -1 : -1;
         }
         #endregion
 

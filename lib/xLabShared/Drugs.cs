@@ -137,11 +137,11 @@ namespace xLabShared
             return d == null ? null : complete(d);
         }
 
-        /// <summary>Writes the analyte (inserted when new) and its cut-offs.</summary>
-        public bool writeDrug(Drugs drug_)
+        /// <summary>Writes the analyte (inserted when new) and its cut-offs; its sdrug_idx, -1 when it fails.</summary>
+        public int writeDrug(Drugs drug_)
         {
             if (drug_.analyte.rs_id.HasValue) drug_.sdrug_rsid.Set(drug_.analyte.rs_id);
-            if (!Records.Save("drugstatic", drug_, "sdrug_idx")) return false;
+            if (!Records.Save("drugstatic", drug_, "sdrug_idx")) return -1;
             using (var dbSQL = new MySqlClientProxy())
             {
                 foreach (DrugCutoff c in drug_.cutoffList)
@@ -155,7 +155,7 @@ namespace xLabShared
                         dbSQL.Insert("Insert Into limitcutoffvalues (rsid, sampletype, cutoff) Values (@Rs, @St, @Value)");
                 }
             }
-            return true;
+            return drug_.sdrug_idx.Get() ?? -1;
         }
 
         public bool deleteDrug(int idx_)
@@ -269,10 +269,10 @@ namespace xLabShared
             return m == null ? null : complete(m);
         }
 
-        /// <summary>Writes the medication (inserted when new) and its analyte links by their status.</summary>
-        public bool writeMedications(Medications med_)
+        /// <summary>Writes the medication (inserted when new) and its analyte links by their status; its pmed_idx, -1 when it fails.</summary>
+        public int writeMedications(Medications med_)
         {
-            if (!Records.Save("medication", med_, "pmed_idx")) return false;
+            if (!Records.Save("medication", med_, "pmed_idx")) return -1;
             using (var dbSQL = new MySqlClientProxy())
             {
                 foreach (MedToMetabolite mm in med_.medToMetabolite)
@@ -289,7 +289,7 @@ namespace xLabShared
                 }
                 med_.medToMetabolite.RemoveAll(mm => mm.status == eStatus.Deleted || mm.status == eStatus.Delete);
             }
-            return true;
+            return med_.idx ?? -1;
         }
 
         public bool deleteMedication(Medications med_)

@@ -25,7 +25,8 @@ namespace xLabShared
         None = 0, none = None,
         Inbound = 1, Host = Inbound,
         Outbound = 2, OutBound = Outbound, Outgoing = Outbound, Send = Outbound,
-        Both = 3, OutIn = Both
+        Both = 3, OutIn = Both,
+        receive = Inbound
     }
 
     /// <summary>Which list of a device a physician or location link belongs to.</summary>
@@ -33,7 +34,8 @@ namespace xLabShared
     {
         none = 0,
         Doctor = 1, PHYSICIAN = Doctor,
-        Location = 2, LOCATION = Location
+        Location = 2, LOCATION = Location,
+        Both = 3
     }
 
     public enum HostType
@@ -51,6 +53,11 @@ namespace xLabShared
         None = 0, Manual = 1,
         Online = 2, TX_INST = Online,
         ReferenceLab = 3, Micro = 4
+    }
+
+    public enum FacilityTypes
+    {
+        Main = 0, RemoteLab = 1, ReferenceLab = 2, WebPortal = 3, Testing = 4
     }
 
     public enum WorkstationType
@@ -141,5 +148,25 @@ namespace xLabShared
     public enum HostFileType
     {
         None = 0, NOT_APPLICABLE = None, Fixed = 1, Julian = 2, Unique = 3, Sequential = 4
+    }
+
+    public static class LabInterface
+    {
+        /// <summary>Result field kinds of the lab interface, as result types (rs_type): a
+        /// negative/positive field is an alpha result, a mEq/L field an alpha-numeric one.</summary>
+        public enum eResultFieldType
+        {
+            eNegPos = (int)xLab.Enums.ResultTypes.Alpha, eMeqL = (int)xLab.Enums.ResultTypes.AlphaNumeric
+        }
+    }
+
+    public static class resultstatic
+    {
+        /// <summary>Result types (rs_type) of the drug screen: a drug analyte is a Drug result, a
+        /// metabolite a numeric drug panel result.</summary>
+        public enum enmResultType
+        {
+            DRUG_DOUBLE = (int)xLab.Enums.ResultTypes.Drug, METABOLITE_DOUBLE = (int)xLab.Enums.ResultTypes.NumericDrugPanel
+        }
     }
 }

@@ -95,6 +95,10 @@ namespace xLabShared
         public StringContainer hxr_code = new StringContainer();
         public NullableInt32Container hxr_order = new NullableInt32Container();
         public NullableInt32Container hxr_rsid = new NullableInt32Container();
+
+        public string hxr_Code { set { hxr_code.Set(value); } }
+        public int? hxr_Order { set { hxr_order.Set(value); } }
+        public int? hxr_Rsid { set { hxr_rsid.Set(value); } }
     }
 
     /// <summary>The host's code of a panel (hxpanel).</summary>

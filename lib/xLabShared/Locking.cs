@@ -118,7 +118,8 @@ namespace xLabShared
     }
 
     /// <summary>
-    /// A file attached to a sample: a samplepdf row (key = the sample id, exclude "1" once
+    /// A file attached to a sample: a samplepdf row (key = the sample's accession, as
+    /// xLab.Common.SamplePdfModel reads it; exclude "1" once
     /// removed) and the file in the attachment store.
     /// </summary>
     public class Sample_Pdf
@@ -133,7 +134,8 @@ namespace xLabShared
         {
             using (var dbSQL = new MySqlClientProxy())
             {
-                dbSQL.AddWithValue("@Key", Convert.ToString(pdf_.Sid));
+                dbSQL.AddWithValue("@Sid", pdf_.Sid);
+                dbSQL.AddWithValue("@Key", dbSQL.GetScalarString("Select s_accno From samples Where s_id = @Sid"));
                 dbSQL.AddWithValue("@File", pdf_.file);
                 if (pdf_.Status == eStatus.INACTIVE)
                 {

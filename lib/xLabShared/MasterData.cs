@@ -153,7 +153,8 @@ namespace xLabShared
         public StringContainer fdirinitial = new StringContainer();
         public StringContainer fdirlastname = new StringContainer();
         public BooleanContainer fobs = new BooleanContainer();
-        public Int32Container ftype = new Int32Container();
+        [Column("ftype")] public Int32Container ftype_ = new Int32Container();
+        public FacilityTypes ftype { get { return (FacilityTypes)ftype_.Get(); } set { ftype_.Set((int)value); } }
     }
 
     /// <summary>An insurance company (insurance).</summary>
@@ -248,6 +249,7 @@ namespace xLabShared
         public StringContainer sys_key = new StringContainer();
         public BooleanContainer sys_bool = new BooleanContainer();
         public StringContainer sys_string = new StringContainer();
+        public NullableInt32Container sys_int = new NullableInt32Container();
         public NullableInt32Container facility = new NullableInt32Container();
     }
 
@@ -385,6 +387,12 @@ namespace xLabShared
         public User readUser(int? uid_)
         {
             return Records.All<User>("Select * From users Where UID = @P", uid_).FirstOrDefault();
+        }
+
+        /// <summary>The user of the code (ucode); null when none.</summary>
+        public User readUser(string code_)
+        {
+            return Records.All<User>("Select * From users Where ucode = @P", code_).FirstOrDefault();
         }
 
         /// <summary>"First Last" of the user; empty for an unknown id.</summary>
@@ -650,7 +658,7 @@ namespace xLabShared
                     bool changed = deleted || p.status != eStatus.Unchanged || p.testlist.Any(t => t.status != eStatus.Unchanged);
                     if (!changed) continue;
                     if (deleted) p.status = eStatus.Deleted;
-                    if (p.status != eStatus.Unchanged && DbRecord.Save(dbSQL, "panels", p, "pan_id") == -1) return false;
+                    if (p.status != eStatus.Unchanged && !Records.Save("panels", p, "pan_id")) return false;
                     dbSQL.ClearParameters();
                     dbSQL.Delete("Delete From xpantotest Where x_panid = " + dbSQL.SetAndAdd("@Pan", p.pan_id.Get()));
                     if (deleted)
@@ -811,6 +819,12 @@ namespace xLabShared
         public void addOrUpdateParamSys(xParamDictionary dict_, string key_, string value_)
         {
             dict_[key_] = value_;
+        }
+
+        /// <summary>A flag or number kept as its text ("True", "12").</summary>
+        public void addOrUpdateParamSys(xParamDictionary dict_, string key_, object value_)
+        {
+            dict_[key_] = Convert.ToString(value_);
         }
 
         /// <summary>Writes every key of the dictionary into the group, updating the keys that are there.</summary>

@@ -143,6 +143,12 @@ namespace xLabShared
         public const string Overriding = "Z";
     }
 
+    /// <summary>Keys of the paramsys set "xEmrConnect" (the EMR connection).</summary>
+    public static class emrConnectKeys
+    {
+        public const string Has_Orders = "Has_Orders";
+    }
+
     /// <summary>The columns of the procedure import grid.</summary>
     public enum TUBECOLS
     {
@@ -197,7 +203,7 @@ namespace xLabShared
         }
 
         /// <summary>The value as T, or other_ when it does not convert.</summary>
-        public static T ToOrOther<T>(object value_, T other_)
+        public static T ToOrOther<T>(this object value_, T other_)
         {
             try
             {

@@ -169,9 +169,10 @@ namespace xLabShared
             return Records.Table("Select idx, name, script From reflex Order By name", null).ConvertToList<Reflex>();
         }
 
+        /// <summary>The rule of that name; one with idx -1 when there is none.</summary>
         public Reflex Read(string name_)
         {
-            return Records.Table("Select idx, name, script From reflex Where name = @P", name_).ConvertToList<Reflex>().FirstOrDefault();
+            return Records.Table("Select idx, name, script From reflex Where name = @P", name_).ConvertToList<Reflex>().FirstOrDefault() ?? new Reflex { idx = -1 };
         }
 
         /// <summary>Inserts a new rule (no idx) or updates it.</summary>
@@ -297,6 +298,53 @@ namespace xLabShared
         {
             return Path.Combine(GlobalData.Instance.programDataPath ?? string.Empty, "Reports", type_ + ".rpt");
         }
+
+        /// <summary>Fills the lab header fields of a report's Header row (those it has) from the facility.</summary>
+        public void setReportHeader(DataRow row_, int? facility_)
+        {
+            DataTable dt = Records.Table("Select fname, faddr1, fcity, fstate, fzip, fphone From facilities Where fid = @P", facility_);
+            if (dt.Rows.Count == 0) return;
+            string[,] map = { { "Facility", "fname" }, { "Address", "faddr1" }, { "City", "fcity" }, { "State", "fstate" }, { "Zip", "fzip" }, { "Phone", "fphone" } };
+            for (int i = 0; i < map.GetLength(0); i++)
+                if (row_.Table.Columns.Contains(map[i, 0]))
+                    row_[map[i, 0]] = dt.Rows[0][map[i, 1]];
+        }
+
+        /// <summary>The QC report layout of a QC report format (PDF and NONE: the tabular one).</summary>
+        public static ReportDataType FromQcType(xLab.Enums.QcReportFormats format_)
+        {
+            switch (format_)
+            {
+                case xLab.Enums.QcReportFormats.Graphic: return ReportDataType.QCGraph;
+                case xLab.Enums.QcReportFormats.Tabular_Graphic: return ReportDataType.QCBoth;
+                default: return ReportDataType.QCTab;
+            }
+        }
     }
     #endregion
+
+    /// <summary>A light of the status line (statusline), which a device shows its state on.</summary>
+    public class StatusLine : LabRecord
+    {
+        public NullableInt32Container sl_idx = new NullableInt32Container();
+        public StringContainer sl_name = new StringContainer();
+        public StringContainer sl_text = new StringContainer();
+        public StringContainer sl_dialog = new StringContainer();
+        public StringContainer sl_dialogtype = new StringContainer();
+        public NullableInt32Container facility = new NullableInt32Container();
+    }
+
+    public class StatusLineHelper
+    {
+        /// <summary>The light of that name, null when there is none.</summary>
+        public StatusLine ReadStatusLine(string name_)
+        {
+            return Records.All<StatusLine>("Select * From statusline Where sl_name = @P", name_).FirstOrDefault();
+        }
+
+        public bool WriteStatusLine(StatusLine line_)
+        {
+            return Records.Save("statusline", line_, "sl_idx");
+        }
+    }
 }

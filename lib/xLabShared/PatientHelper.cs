@@ -325,7 +325,7 @@ namespace xLabShared
                     sample.ICDlist = Children<ICD>(dbSQL, "Select * From xsamptoicd Where x_sid = @Sid Order By x_seq", sid_);
                     sample.copyTo = Rows(dbSQL, "Select x_docid, Concat(doc_lname, ', ', doc_fname) As doc_name From xsamptodoc Left Join physicians On doc_id = x_docid Where x_sid = @Sid", sid_)
                         .Select(r => new DOCSELECT { doc_id = r["x_docid"] as int?, doc_name = r["doc_name"].ToString(), status = eStatus.Unchanged }).ToList();
-                    foreach (DataRow dr in Rows(dbSQL, "Select * From samplepdf Where `key` = @Sid And (exclude Is Null Or exclude <> '1')", sid_))
+                    foreach (DataRow dr in Rows(dbSQL, "Select * From samplepdf Where `key` = (Select s_accno From samples Where s_id = @Sid) And (exclude Is Null Or exclude <> '1')", sid_))
                         sample.SampleAttachments.Add(new Sample_Pdf { Sid = sid_, file = dr["file"].ToString(), Data_ = dbSQL.PullAttachment(dr["file"].ToString()) });
                     readCups4Sample(sample);
                     return sample;

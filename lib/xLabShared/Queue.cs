@@ -20,7 +20,7 @@ namespace xLabShared
 
     public enum FENRILIADataType
     {
-        None = 0, PDF = 1, ZPL = 2, ASTM = 3, HL7 = 4, WireMessage = 5, xLabMessage = 6
+        None = 0, PDF = 1, ZPL = 2, ASTM = 3, HL7 = 4, WireMessage = 5, xLabMessage = 6, XmlResponse = WireMessage
     }
 
     /// <summary>An item of the data server's queue (dsqueue).</summary>

@@ -17,7 +17,7 @@ namespace xLabShared
         public string ts_name { get; set; }
         public int ts_type { get; set; }
         public int? ts_primarycontainer { get; set; }
-        public decimal ts_volume { get; set; }
+        public decimal? ts_volume { get; set; }
         public bool ts_confidential { get; set; }
         public bool ts_noreport { get; set; }
         public string ts_note { get; set; }
@@ -106,8 +106,8 @@ namespace xLabShared
         public string ars_code { get; set; }
         public string ars_desc { get; set; }
         public int? ars_flag { get; set; }
-        /// <summary>A flag chosen for the value on this result (xrsars.x_flagid), when it differs from ars_flag.</summary>
-        public int? newflag { get; set; }
+        /// <summary>Set while the value is being added on the screen.</summary>
+        public bool newflag { get; set; }
         public eStatus status { get; set; }
     }
 
@@ -179,7 +179,7 @@ namespace xLabShared
         /// Reads "&lt;5", "&gt;=10.2" or "7": the modifier is kept apart and the number is rounded
         /// to dp_ decimals; text that is not a number is kept as it is (notNumber).
         /// </summary>
-        public static numericResult returnNumericResult(string value_, int dp_)
+        public static numericResult returnNumericResult(string value_, int? dp_)
         {
             numericResult nr = new numericResult();
             string s = (value_ ?? string.Empty).Trim();
@@ -194,8 +194,8 @@ namespace xLabShared
                 nr.sResult = s;
                 return nr;
             }
-            nr.dResult = Math.Round(d, Math.Max(0, dp_), MidpointRounding.AwayFromZero);
-            nr.sResult = nr.modifier + nr.dResult.ToString("F" + Math.Max(0, dp_));
+            nr.dResult = Math.Round(d, Math.Max(0, dp_ ?? 0), MidpointRounding.AwayFromZero);
+            nr.sResult = nr.modifier + nr.dResult.ToString("F" + Math.Max(0, dp_ ?? 0));
             return nr;
         }
 
@@ -253,13 +253,13 @@ namespace xLabShared
                 return dbSQL.GetScalarInt("Select ts_id From teststatic Where ts_code = " + dbSQL.SetAndAdd("@Code", code_));
         }
 
-        /// <summary>Deletes the test and its links to results.</summary>
-        public bool deleteTest(int? tsid_)
+        /// <summary>Deletes the test and its links to results: empty, or the message why it was not deleted.</summary>
+        public string deleteTest(int? tsid_)
         {
             using (var dbSQL = new MySqlClientProxy())
             {
                 dbSQL.AddWithValue("@Id", tsid_);
-                return dbSQL.Delete("Delete From xtsrs Where x_ts = @Id") && dbSQL.Delete("Delete From teststatic Where ts_id = @Id");
+                return dbSQL.Delete("Delete From xtsrs Where x_ts = @Id") && dbSQL.Delete("Delete From teststatic Where ts_id = @Id") ? string.Empty : "The test could not be deleted";
             }
         }
 
@@ -449,7 +449,7 @@ namespace xLabShared
                     foreach (AlphaResults a in results_.alphaResultList)
                     {
                         bool linked = a.ars_id.HasValue && a.status != eStatus.New;
-                        Bind(dbSQL, ("@Id", a.ars_id), ("@Code", a.ars_code), ("@Desc", a.ars_desc), ("@Flag", a.ars_flag), ("@Rs", r.rs_id), ("@NewFlag", a.newflag ?? a.ars_flag));
+                        Bind(dbSQL, ("@Id", a.ars_id), ("@Code", a.ars_code), ("@Desc", a.ars_desc), ("@Flag", a.ars_flag), ("@Rs", r.rs_id), ("@NewFlag", a.ars_flag));
                         if (a.status == eStatus.Delete || a.status == eStatus.Deleted)
                         {
                             dbSQL.Delete("Delete From xrsars Where x_rsid = @Rs And x_arsid = @Id");
@@ -498,7 +498,7 @@ namespace xLabShared
             {
                 dbSQL.AddWithValue("@Rs", rsid_);
                 dbSQL.AddWithValue("@Dev", devid_);
-                return dbSQL.DtQuery("Select ars_id, ars_code, ars_desc, ars_flag, x_flagid As newflag From xrsars Join alpharesultstatic On ars_id = x_arsid"
+                return dbSQL.DtQuery("Select ars_id, ars_code, ars_desc, ars_flag, x_flagid From xrsars Join alpharesultstatic On ars_id = x_arsid"
                     + " Where x_rsid = @Rs And (@Dev Is Null Or x_devid = @Dev) Order By ars_code");
             }
         }
@@ -533,6 +533,29 @@ namespace xLabShared
             }
         }
         #endregion
+
+        /// <summary>The result flags: their shown text (Display) is edited, the rest is fixed.</summary>
+        public bool readFlags(ref DataTable dt_)
+        {
+            using (var dbSQL = new MySqlClientProxy())
+                dt_ = dbSQL.DtQuery("Select rfs_id, rfs_code, rfs_composit, rfs_description As Discription, rfs_disp As Display From flagstatic Order By rfs_id");
+            return true;
+        }
+
+        /// <summary>Writes the shown text of the flags changed in the table.</summary>
+        public bool saveFlags(DataTable dt_)
+        {
+            DataTable changes = dt_.GetChanges(DataRowState.Modified);
+            if (changes == null) return true;
+            bool ok = true;
+            using (var dbSQL = new MySqlClientProxy())
+                foreach (DataRow dr in changes.Rows)
+                {
+                    dbSQL.ClearParameters();
+                    ok &= dbSQL.Update("Update flagstatic Set rfs_disp = " + dbSQL.SetAndAdd("@Disp", dr["Display"]) + ", lastmodified = Now() Where rfs_id = " + dbSQL.SetAndAdd("@Id", dr["rfs_id"]));
+                }
+            return ok;
+        }
 
         #region helpers
         private static string Flag(string query_, object value_)

@@ -25,9 +25,12 @@ namespace C1.Win.C1Command
     {
     }
 
-    public class C1DockingManager : Component
+    public class C1DockingManager : Component, ISupportInitialize
     {
         public C1DockingManager(IContainer container) { container?.Add(this); }
         public Control ParentContainer { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }

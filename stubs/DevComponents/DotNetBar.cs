@@ -63,7 +63,11 @@ namespace DevComponents.DotNetBar
         {
             Controls.Add(_list);
             Items = new ListBoxAdvItems(_list);
+            _list.Click += (s, e) => ItemClick?.Invoke(this, e);
         }
+
+        /// <summary>Raised when an item is clicked.</summary>
+        public event EventHandler ItemClick;
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public bool ContainerControlProcessDialogKey { get; set; }

@@ -36,9 +36,17 @@ namespace DevComponents.DotNetBar
         public BaseItem NewValue { get; private set; }
     }
 
-    public class SuperTabControl : TabControl
+    public class SuperTabControl : TabControl, System.ComponentModel.ISupportInitialize
     {
         private bool _arranging;
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
 
         public SuperTabControlBox ControlBox { get; } = new SuperTabControlBox();
         public List<BaseItem> Tabs { get; } = new List<BaseItem>();

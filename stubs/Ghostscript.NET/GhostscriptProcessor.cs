@@ -1,6 +1,8 @@
 // Stand-in for Ghostscript.NET.Processor.GhostscriptProcessor: runs the gs program with the given
 // switches (the first one takes the place of the program name, as with the Ghostscript API) and
-// hands its console output to the GhostscriptStdIO.
+// hands its console output to the GhostscriptStdIO. Off Windows there is no Windows printer
+// device (mswinpr2): the printer named in "%printer%name" is taken as the file the printout is
+// written to (as PDF).
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -18,6 +20,8 @@ namespace Ghostscript.NET.Processor
 
         public void Process(string[] args, GhostscriptStdIO stdIO)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix && args.Contains("-sDEVICE=mswinpr2"))
+                args = args.Select(a => a == "-sDEVICE=mswinpr2" ? "-sDEVICE=pdfwrite" : a.Replace("-sOutputFile=%printer%", "-sOutputFile=")).ToArray();
             var psi = new ProcessStartInfo(_version.DllPath, string.Join(" ", args.Skip(1).Select(Quote)))
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true

@@ -12,8 +12,11 @@ namespace Syncfusion.Windows.Forms.Tools
     {
     }
 
-    public class TabControlAdv : TabControl
+    public class TabControlAdv : TabControl, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public Color ActiveTabColor { get; set; }
         public Font ActiveTabFont { get; set; }
         public Size BeforeTouchSize { get; set; }

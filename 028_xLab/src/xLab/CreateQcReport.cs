@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using xLab.Common;
 using prineTia.Framework;
 using xLab.Enums;
+using ReportDataHelper = xLabShared.ReportDataHelper;
+using TestHelper = xLabShared.TestHelper;
 
 namespace xLab
 {

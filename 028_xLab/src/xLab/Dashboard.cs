@@ -42,16 +42,16 @@ namespace xLab
             // "false" passed as the default.
             if (m_Parameters.ParamBool(emrConnectKeys.Has_Orders, "false") == true)
             {                
-                m_dtHosts = ph.genericDtQuery("SELECT h.host_id, d.dev_id, d.dev_name\r\nFROM devices d\r\nLeft Join hosts h on h.host_devid = d.devid\r\nWHERE d.dev_type = 4");
+                m_dtHosts = ph.genericDtQuery("SELECT h.host_id, d.dev_id, d.dev_name\r\nFROM devices d\r\nLeft Join hosts h on h.host_devid = d.dev_id\r\nWHERE d.dev_type = 4");
                 // Counts samples for the first host row whose status is neither D nor V.
-                int orderCount = ph.genericCountQuery(string.Format("Select Count(*) From samples\r\nWhere s_status != {0}\r\nAND s_status != {1}\r\nAnd s_hostid = {2}","D","V",m_dtHosts.Rows[0].ToInt("host_id")));
+                int orderCount = ph.genericCountQuery(string.Format("Select Count(*) From samples\r\nWhere s_status != '{0}'\r\nAND s_status != '{1}'\r\nAnd s_hostid = {2}","D","V",m_dtHosts.Rows[0].ToInt("host_id")));
                 AddItemPair(orderCount, $"Orders to match: {m_dtHosts.Rows[0].ToDbString("dev_name")}", "tb_hostOrders");
             }
             string strQuery = "SELECT i.*, d.dev_name\r\nFROM instruments i\r\nLEFT JOIN devices d ON d.dev_id = i.inst_devid\r\nWHERE d.dev_type = 1"; 
             m_dtInstruments = ph.genericDtQuery(strQuery);
             foreach (DataRow dr in m_dtInstruments.Rows)
             {
-                int cupsCount = ph.genericCountQuery(string.Format("Select Count(*) From cups\r\nWhere cup_status = {0}\r\nAnd cup_instrument = {1}","U",dr.ToInt("inst_devid")));
+                int cupsCount = ph.genericCountQuery(string.Format("Select Count(*) From cups\r\nWhere cup_status = '{0}'\r\nAnd cup_instrument = {1}","U",dr.ToInt("inst_devid")));
                 // The box is named after inst_id, so each instrument's count can be found by name.
                 AddItemPair(cupsCount, "Samples to Review for:" + dr.ToDbString("dev_name"), dr.ToInt("inst_id").ToString());
             }       

@@ -8,6 +8,7 @@ using prineTia.Framework;
 using xLab.Common;
 using xLab.Common.Models;
 using xWidgets;
+using xLab.Enums;
 
 namespace xLab;
 /// <summary>

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using Utilities.ExtensionMethods;
-using xLab.Shared.Classes;
-using xLab.Shared.Modules;
 
 namespace xLab
 {

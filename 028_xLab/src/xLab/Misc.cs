@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using C1.Win.C1FlexGrid;
-using xLib;
 
 namespace xLab
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Labels;
 
 namespace xLab
 {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using xLabShared;
+using xLab.Enums;
 
 
 namespace xLab
@@ -460,7 +461,7 @@ namespace xLab
                     continue;
                 rows[0]["bs_cost"] = fs.bs_cost.Get();
                 rows[0]["bs_price"] = fs.bs_price.Get();
-                rows[0]["bs_workload"] = convertToDecimal  (fs.bs_workload.Get());
+                rows[0]["bs_workload"] = convertToDecimal  (fs.bs_workload.ToString());
                 rows[0]["Changed"] = true;
             }
             // The grid is rebound so the copied values are shown.

@@ -511,7 +511,7 @@ namespace xLab
         private void OutputToolStripMenuItem_Click(object sender, EventArgs e)
         {
             xLabShared.xDeviceHelper deviceHelper = new xLabShared.xDeviceHelper();
-            xLabShared.OutputHelper output = new xLabShared.OutputHelper(globalData.xLabGUID, StartUp.gs_log);
+            Common.OutputHelper output = new Common.OutputHelper(globalData.xLabGUID, StartUp.gs_log);
 
             // First dispose of the loaded report in the gViewer
             if (gViewer1 != null)
@@ -533,7 +533,7 @@ namespace xLab
                 case prineTia.Framework.kvDeviceType.kvDeviceNone:
                     return;
                 case prineTia.Framework.kvDeviceType.kvPrinter:
-                    xLabShared.xReportPrinter printer = deviceHelper.readReportPrinter(outputdevice.devid, true);
+                    Common.ReportPrinterDto printer = Common.ReportPrinterModel.ReadPrinterByDevId(outputdevice.devid);
                     if (printer == null)
                     {
                         return;
@@ -541,16 +541,16 @@ namespace xLab
                     // Samples are stamped before the report is handed to the printer. Returning on
                     // a missing printer or fax happens before any stamping.
                     setBilled();
-                    output.printCrystal(crDoc, printer, xLabShared.FENRILIAMessageType.BillingReport);
+                    output.printCrystal(crDoc, printer, Common.FENRILIAMessageType.ManagementReport);
                     break;
                 case prineTia.Framework.kvDeviceType.kvFax:
-                    xLabShared.xFaxPrinter faxprinter = deviceHelper.readFaxPrinter(outputdevice.devid);
+                    Common.FaxPrinterDto faxprinter = Common.DeviceModel.ReadFaxPrinter(outputdevice.devid);
                     if (faxprinter == null)
                     {
                         return;
                     }
                     setBilled();
-                    output.faxCrystal(crDoc, faxprinter, xLabShared.FENRILIAMessageType.BillingReport, "");
+                    output.faxCrystal(crDoc, faxprinter, Common.FENRILIAMessageType.ManagementReport, "");
                     break;
                 default:
                     break;
@@ -632,7 +632,7 @@ namespace xLab
                 try
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    xLabShared.OutputHelper output = new xLabShared.OutputHelper(globalData.xLabGUID, null);
+                    Common.OutputHelper output = new Common.OutputHelper(globalData.xLabGUID, null);
                     output.eMailStream(stream, emailscreen.email_);
                 }
                 catch (Exception f2)
@@ -691,7 +691,7 @@ namespace xLab
 
         private void toExcelToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            xLabShared.APExport.ApvExportExcel(dtExport);
+            Common.APExport.ApvExportExcel(dtExport);
 
         }
 
@@ -700,12 +700,12 @@ namespace xLab
             // The Word export is rendered from the current crDoc, so it reflects the last
             // completed run.
             Stream st = crDoc.ExportToStream(ExportFormatType.WordForWindows);
-            xLabShared.APExport.ApvExportWord(st);
+            Common.APExport.ApvExportWord(st);
         }
 
         private void toCsvToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            xLabShared.APExport.ApvExportCsv(dtExport);
+            Common.APExport.ApvExportCsv(dtExport);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Syncfusion.WinForms.DataGrid;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 
@@ -12,6 +11,7 @@ using System.Windows.Forms;
 using prineTia.Framework;
 using xLab.Common;
 using xWidgets;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -163,7 +163,7 @@ namespace xLab
         GenericComboBoxEx GetContainerGcb()
         {
             GenericComboBoxEx ggcb = new GenericComboBoxEx();
-            List<ContainerDto> list = ContainerModel.MakeCbOptions(null, "Code");
+            var list = ContainerModel.MakeCbOptions(null, "Code");
             ModelBs.SetComboEx(ggcb, list, AutoCompleteMode.SuggestAppend);
             ggcb.Set(null, xLab.Enums.eBsAdditions.Undefined);
             return ggcb;

@@ -7,6 +7,9 @@ using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using xLabShared;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -208,11 +211,11 @@ namespace xLab
             Args = new vFunctionArgs();
             Args.Result = null;
 
-            xLabShared.Functions f = new xLabShared.Functions();
+            xLab.Common.Functions f = new xLab.Common.Functions();
 
             try
             {
-                List<Varg> lst = f.getVargList(script, ref Args, tb_resultCode.Text);
+                List<Varg> lst = f.getVargList(script, out Args, tb_resultCode.Text);
 
                 if (Args.ErrorTxt.ToString() != string.Empty)
                 {
@@ -242,7 +245,7 @@ namespace xLab
             feedback = new CommonControls.ScriptControl.Feedback();
             // The outcome is decided by ErrorTxt alone. Result is set to 1 on failure but is not
             // checked here.
-            if (String.IsNullOrEmpty(Args.ErrorTxt))
+            if (String.IsNullOrEmpty((string)Args.ErrorTxt))
             {
                 feedback.msg = string.Format("Validation Complete: Result = {0}", (object)Args.Result);
                 feedback.backcolor = Color.White;
@@ -267,7 +270,7 @@ namespace xLab
             {
                 // Collects the variables the script needs, so the dialog can ask the user for
                 // sample values.
-                List<Varg> lst = f.getVargList(script, ref Args, tb_resultCode.Text);
+                List<Varg> lst = f.getVargList(script, out Args, tb_resultCode.Text);
 
                 // Raising here sends a parse error through the same catch, so every failure
                 // reaches the popup as ErrorTxt instead of propagating.

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CommonLib;
 using xLabShared;
 using C1.Win.C1FlexGrid;
+using xLab.Enums;
 
 namespace xLab {
     public class cComments : UserControl, IControlInit {

@@ -225,7 +225,7 @@ FROM
                 this.gcb_SelectQuery.SelectedIndexChanged -=
                     this.Gcb_SelectQuery_SelectedIndexChanged;
                 this.gcb_SelectQuery.SetComboEx(
-                    CustomQueryModel.MakeCbOptions());
+                    CustomQueryModel.MakeCbOptions(null));
                 this.gcb_SelectQuery.SelectedIndexChanged +=
                     this.Gcb_SelectQuery_SelectedIndexChanged;
                 return;

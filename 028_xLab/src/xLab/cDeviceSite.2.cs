@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Management;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using xLabShared;
+using xLab.Enums;
 using prineTia.Framework;
 
 namespace xLab
@@ -202,21 +202,16 @@ namespace xLab
             return (printer != null);
         }
         /// <summary>
-        /// Rebuilds m_PrinterNames from WMI Win32_Printer on each call, which includes local and
-        /// connected network printers.
+        /// Rebuilds m_PrinterNames on each call from the installed printers, local and connected
+        /// network ones (CUPS under Mono).
         /// </summary>
         private void GetPrinters()
         {
             m_PrinterNames = new List<string>();
 
-            //This retrieves the name of the printer in Windows Control Panel
-            ManagementObjectSearcher searcher = new
-            ManagementObjectSearcher("SELECT * FROM Win32_Printer");
-
-            //This retrieves the actual printers configured by windows
-            foreach (ManagementObject printer in searcher.Get())
+            foreach (string printer in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
             {
-                m_PrinterNames.Add( printer["Name"].ToString( ));
+                m_PrinterNames.Add(printer);
             }
         }
         /// <summary>

@@ -7,6 +7,7 @@ using CommonControls;
 using CommonControls.xControls;
 using C1.Win.C1FlexGrid;
 using xLabShared;
+using xLab.Enums;
 using prineTia.Framework;
 
 namespace xLab
@@ -279,10 +280,10 @@ namespace xLab
 
             // A status line is created only the first time a fax device is saved; an existing one
             // is left unchanged.
-            StatusLine sl = slh.ReadStatusLine(m_currentFaxPrinter.device.dev_alias.Get());
+            xLabShared.StatusLine sl = slh.ReadStatusLine(m_currentFaxPrinter.device.dev_alias.Get());
             if (sl == null)
             {
-                sl = new StatusLine();
+                sl = new xLabShared.StatusLine();
                 sl.sl_name.Set(m_currentFaxPrinter.device.dev_alias.Get());
                 sl.sl_text.Set(m_currentFaxPrinter.device.dev_name.Get());
                 sl.sl_dialog.Set("dFax");

@@ -9,6 +9,7 @@ namespace xLab {
     using System.Windows.Forms;
     using prineTia.Framework;
     using xLabShared;
+    using xLab.Enums;
 
     public partial class cDeviceSite : UserControl, CommonLib.IControlInit {
         private void setupEmailAttributes() {
@@ -170,11 +171,11 @@ namespace xLab {
                 this.lbl_feedback.Text = "Email saved";
                 this.lbl_feedback.Visible = true;
                 StatusLineHelper helper2 = new StatusLineHelper();
-                StatusLine line = helper2.ReadStatusLine("Email");
+                xLabShared.StatusLine line = helper2.ReadStatusLine("Email");
                 // The "Email" status line is written only once. Later saves find it and skip the
                 // write and the status refresh.
                 if (line == null) {
-                    line = new StatusLine();
+                    line = new xLabShared.StatusLine();
                     line.sl_name.Set("Email");
                     line.sl_text.Set("Email");
                     line.status = eStatus.New;

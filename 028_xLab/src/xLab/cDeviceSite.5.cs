@@ -5,15 +5,14 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using xLabShared;
+using xLab.Enums;
+using xPortalClient = xLab.Common.xPortalClient;
+using xPortalCompendium = xLab.Common.xPortalCompendium;
 
 namespace xLab
 {
     public partial class cDeviceSite : UserControl, CommonLib.IControlInit
     {
-        private xPortalClient currentxPortal;
-        private xDevice currentxPortalDevice;
-        private Host currentxPortalHost;
-
         /// <summary>
         /// Fills a location grid with every location and styles a row as selected when the device's
         /// list already holds that location id. Column 1 carries the hidden id that

@@ -7,12 +7,14 @@ using System.Text;
 using System.Windows.Forms;
 using prineTia.Framework;
 using xLabShared;
-using prineTia.XmlSupport;
+using xLab.Enums;
+using xPortalClient = xLab.Common.xPortalClient;
+using xPortalCompendium = xLab.Common.xPortalCompendium;
+using HostDirection = xLabShared.DeviceDirection;
+using hxResult = xLabShared.HxResult;
 using CommonLib;
 using System.IO;
-using Allies.Security.MassSoftware.Core;
 using MsgBoxOneOfMany;
-using Evaluant.Calculator.Expressions;
 
 namespace xLab
 {
@@ -128,6 +130,12 @@ namespace xLab
                 return -1;
             TestData test = th.readTestData(code_);
             return test.ts_id.Value;
+        }
+
+        private enum eInstruction
+        {
+            Clear,
+            Add,
         }
 
         private void SetInstruction(eInstruction inst, string value = " ")

@@ -6,6 +6,7 @@ using C1.Win.C1FlexGrid;
 using CommonLib;
 using prineTia.Framework;
 using xLabShared;
+using xLab.Enums;
 using xWidgets;
 
 namespace xLab

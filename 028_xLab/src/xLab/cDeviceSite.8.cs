@@ -3,6 +3,7 @@ using System;
 using System.Windows.Forms;
 using CommonLib;
 using xLabShared;
+using xLab.Enums;
 namespace xLab
 {
     public partial class cDeviceSite : UserControl, IControlInit

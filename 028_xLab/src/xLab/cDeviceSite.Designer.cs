@@ -9,16 +9,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 
-using Allies.Patient;
 using CommonControls;
 using CommonLib;
-using prineTia.Tools;
-using prineTia.Definitions;
 using C1.Win.C1FlexGrid;
-using prineTia.Objects;
 using Reporting;
-using Reporting.Builders;
-using Reporting.Report_Forms;
 
 
 namespace xLab

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using xLabShared;
 using C1.Win.C1FlexGrid;
+using xLab.Enums;
 
 namespace xLab
 {

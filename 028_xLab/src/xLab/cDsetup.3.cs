@@ -7,6 +7,7 @@ using xLabShared;
 using xWidgets;
 using System.Linq;
 using System.Data;
+using xLab.Enums;
 
 namespace xLab
 {

@@ -9,6 +9,7 @@ using C1.Win.C1FlexGrid;
 using CommonLib;
 using Font = System.Drawing.Font;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {

@@ -45,7 +45,7 @@ namespace xLab
             // The handler is detached while the list is filled so that loading the options does
             // not run the selection logic.
             this.gcb_Facilities.SelectedIndexChanged -= new System.EventHandler(this.Gcb_Facilities_SelectedIndexChanged);
-            ModelBs.SetComboEx(gcb_Facilities, FacilityModel.MakeCbOptions(result: new List<FacilityDto>() { FacilityDto.Select }), AutoCompleteMode.SuggestAppend);
+            ModelBs.SetComboEx(gcb_Facilities, FacilityModel.MakeCbOptions(null, opts: new List<FacilityDto>() { FacilityDto.Select }), AutoCompleteMode.SuggestAppend);
             this.gcb_Facilities.SelectedIndexChanged += new System.EventHandler(this.Gcb_Facilities_SelectedIndexChanged);
 
             this.gcb_Map.Visible = false;
@@ -201,9 +201,15 @@ namespace xLab
             }
         }
 
+        /// <summary>
+        /// True (and the field marked) when the run cannot start: no map is chosen, or the date
+        /// range ends before it starts.
+        /// </summary>
         private bool CheckValid()
         {
-            return false;
+            err.SetError(gcb_Map, m_Map == null ? "You must select a type of export" : "");
+            err.SetError(dp_EndDate, dp_EndDate.Value.Date < dp_StartDate.Value.Date ? "The Ending Date is before the Starting Date" : "");
+            return m_Map == null || dp_EndDate.Value.Date < dp_StartDate.Value.Date;
         }
 
         #endregion Constructor and Init

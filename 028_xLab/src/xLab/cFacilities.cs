@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using CommonLib;
 using xLabShared;
+using xLab.Enums;
 using C1.Win.C1FlexGrid;
 
 namespace xLab

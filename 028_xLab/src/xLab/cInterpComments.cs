@@ -6,8 +6,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
 using System.Reflection;
 using C1.Win.C1FlexGrid;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -181,7 +184,7 @@ namespace xLab
                 }
                 string Condition = script.Substring(0, CPos);
 
-                List<Varg> VariableList = functions.getVargList(script, ref Args, string.Empty); //gets the list of variables for the condition
+                List<Varg> VariableList = functions.getVargList(script, out Args, string.Empty); //gets the list of variables for the condition
                 if (Args.ErrorTxt.ToString() != "")
                 {
                     throw new Exception(Args.ErrorTxt.ToString());
@@ -198,7 +201,7 @@ namespace xLab
                     }
                 }
 
-                string Comment = functions.makeIntCmt(script, CValData._list, ref Args,true);
+                string Comment = functions.makeIntCmt(script, CValData._list, out Args,true);
                 if ((Args.ErrorTxt == null) || (Args.ErrorTxt.ToString() == ""))
                 {
                     Args.Result = Comment ;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CommonLib;
 using System.Drawing;
-using Allies.Security;
 using System.Data;
 using C1.Win.TreeView;
 using System.Collections.Generic;

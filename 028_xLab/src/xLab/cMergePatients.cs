@@ -4,15 +4,13 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using xLabShared;
-using xLabShared.TestCatalog.Enums;
 using MsgBoxOneOfMany;
 using CommonControls;
-using xLab.Printing;
+using CommonLib;
 
-using xLabShared.Orders.Enums;
 using System.Reflection.Emit;
-using xLabShared.Generic;
 using MySql.Data.MySqlClient;
+using xLab.Enums;
 
 namespace xLab
 {

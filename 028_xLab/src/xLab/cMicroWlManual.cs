@@ -9,13 +9,9 @@ using xLab.Common;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 
-using xLab.Report;
 using prineTia.Framework;
 using System.Xml.Serialization;
 using System.IO.Ports;
-using xLab.ondemand;
-using xLab.WebPortal;
-using m_Logger = MySql.Conn.Logger;
 using C1.Win.C1Document;
 using xLab.Xml;
 using CommonLib;

@@ -29,7 +29,7 @@ namespace xLab
         private int sid;
         private RReportType typeOfReport;
         private xParamDictionary m_params;
-        xLab.Common.xLogger logger = xLab.Common.xLogger.Instance;
+        xLabShared.xLogger logger = xLabShared.xLogger.Instance;
         public cNewPatientInquiry()
         {
             InitializeComponent();

@@ -2,14 +2,12 @@ using System.Windows.Forms;
 using CommonLib;
 using MySqlClient;
 using C1.Win.C1FlexGrid;
-using ExcelDataReader;
 using prineTia.Framework;
 using xLab.Common;
-using MsgBoxOneOfMany;
 
 namespace xLab
 {
-    public partial class cNewTestBased : UserControl,IControlInit
+    public partial class cTestBased : UserControl,IControlInit
     {
         private class TestsForCr
         {

@@ -11,14 +11,13 @@ using System.Security.Cryptography;
 using System.Resources;
 using C1.Win.C1FlexGrid;
 using CommonLib;
-using LabelPrinting;
 using xLab.Common;
 using MySql.Data.MySqlClient;
 using prineTia.Framework;
 
 namespace xLab
 {
-    public partial class cNewTestBased : UserControl, IControlInit
+    public partial class cTestBased : UserControl, IControlInit
     {
 
         /// <summary>
@@ -31,7 +30,7 @@ namespace xLab
             {
                 case WorkstationDownloadType.DownloadSelection:
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                    var da = new xLabShared.DownloadAstm(null);
+                    var da = new DownloadAstm(null);
                     tb_Downloading.Text = string.Empty;
                     tb_Downloading.Visible = true;
                     // The list is reread from the database for cups in status "O", not taken from

@@ -7,20 +7,18 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
-using MakarovDev;
-using WebPortal.Services;
-using WebPortal.Services.Shared;
-using WebPortal.Json.Dto;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Interfaces;
 using xLab.Types;
 using xLabShared;
+using DateTimeHandler = xLab.Common.DateTimeHandler;
+using TestHelper = xLabShared.TestHelper;
+using WorkstationType = xLab.Common.WorkstationType;
 
 namespace xLab
 {
-    public partial class cNewTestBased : UserControl, IControlInit
+    public partial class cTestBased : UserControl, IControlInit
     {
         private void enableResultList()
         {

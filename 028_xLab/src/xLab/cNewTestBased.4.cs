@@ -8,10 +8,10 @@ using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
 using xLabShared;
-using CommonLib = global::CommonLib;
+using TestHelper = xLabShared.TestHelper;
 
 namespace xLab {
-    public partial class cNewTestBased : UserControl, CommonLib.IControlInit {
+    public partial class cTestBased : UserControl, CommonLib.IControlInit {
         private void InitDsResults()
             {
 

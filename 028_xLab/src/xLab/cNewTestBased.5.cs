@@ -1,48 +1,29 @@
-using CommonControls;
 using C1.Win.C1FlexGrid;
 using CommonLib;
-using ExcelDataReader;
-using xLab.Algorithms;
-using xLab.Algos;
-using xLab.Algos.ST;
 using xLab.Common;
-using GhostViewer;
-using LabelManager2.App_Code;
-using LabelPrinting.App_Code;
 using Newtonsoft.Json;
-using xLab.Pro.Classes;
-using xLab.Pro.Forms;
-using xLab.Pro.Library;
 using Reporting;
-using RtfReportBinaryData;
-using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using System;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using xLab.Common.Dtos;
 using xLab.Common.Models;
 using xLab.Enums;
-using xLab.Types.Enums;
-using xLab.Pro.Forms.bSmart;
-using xLab.Pro.Forms.dBug;
 using prineTia.Framework;
-using xProLib.Forms;
 using xLabShared;
-using xLabServer;
-using Syncfusion.Windows.Forms.Gauge;
 using Syncfusion.Windows.Forms;
-using xLab.Common.Helpers;
 using System.Diagnostics.Eventing.Reader;
-using Syncfusion.WinForms.DataGrid.Styles;
 using xLab.Types;
 using C1.Win.C1FlexGrid.Util;
+using DateTimeHandler = xLab.Common.DateTimeHandler;
+using TestHelper = xLabShared.TestHelper;
+using WorkstationType = xLab.Common.WorkstationType;
 
 namespace xLab
 {
-    public partial class cNewTestBased : UserControl, IControlInit
+    public partial class cTestBased : UserControl, IControlInit
     {
         #region results fg procedures
 
@@ -355,7 +336,7 @@ namespace xLab
         /// </summary>
         private bool ValidateResultChange(CresultsDto CloneCr, ResultsDto resultStatic, ResultInfo newOres)
         {
-            switch (resultStatic.rs_type.Value)
+            switch ((ResultTypes)resultStatic.rs_type.Value)
             {
                 case ResultTypes.AlphaNumeric:
                     {
@@ -369,6 +350,8 @@ namespace xLab
                         // text that was typed. The flag comes from the code's own definition.
                         CloneCr.cr_raw = art.ars_id.ToString();
                         CloneCr.cr_resflag = th.returnDispFlag4ID(Convert.ToInt32(art.ars_flag));
+                        CloneCr.resultdata.r_raw = CloneCr.cr_raw;
+                        CloneCr.resultdata.r_refflag = CloneCr.cr_resflag;
                         CloneCr.resultdata.r_resultinfrom = "M";
                         CloneCr.resultdata.r_resultinby = QSCommonEnv.mUID;
                         CloneCr.resultdata.r_dtresultin = DateTime.Now;

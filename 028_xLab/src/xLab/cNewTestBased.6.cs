@@ -10,34 +10,23 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using CommonLib.Controls;
-using DevComponents.AdvTree;
-using FastColoredTextBoxNS;
-using Logging;
-using ObjectHydrator;
-using PrintingLib;
 using prineTia.Framework;
 using xLab.Common;
-using xLab.Common.Controls;
 using xLab.Dialogs;
 using xLab.Enums;
 using xLab.Types;
-using xLabDal;
-using xLabDalcs.Repositories;
 using xLabShared;
-using xLabShared.Errors;
-using xLabShared.Extensions;
-using xLabShared.Serializers;
-using xLabShared.Settings;
-using Xml;
-using xQuery;
 using xWidgets;
 using Encoding=System.Text.Encoding;
 using Point=System.Drawing.Point;
+using TestHelper = xLabShared.TestHelper;
+using WorkstationType = xLab.Common.WorkstationType;
+using WorkstationRefBy = xLab.Common.WorkstationRefBy;
 
 #pragma warning disable 109
 namespace xLab
 {
-    public partial class cNewTestBased : System.Windows.Forms.UserControl, IControlInit
+    public partial class cTestBased : System.Windows.Forms.UserControl, IControlInit
     {
         /// <summary>
         /// Reruns every formula for the sample after a result is validated and writes the
@@ -106,7 +95,7 @@ namespace xLab
                                  {
                                      rsid = cr.resultdata.r_rsid,
                                      value = result.sResult, 
-                                     dob = patient.pt_dob,
+                                     dob = patient.pt_dob.GetValueOrDefault(),
                                      collected = sample.s_dtcollected,
                                      sex = patient.pt_sex,
                                      species = patient.pt_race,
@@ -575,7 +564,7 @@ namespace xLab
         {
             tab_Control.Visible = false;
             Cursor.Current = Cursors.WaitCursor;
-            DataTable tdt = qah.readQCCups4Workstation(m_Workstation);
+            DataTable tdt = QcCupModel.ReadCups(m_Workstation);
 
             DataTable qcc = new DataTable("qcc");
 
@@ -592,9 +581,6 @@ namespace xLab
                 //decide how to display the cupnumber in the grid
                 switch (m_Workstation.Instrument.inst_referenceby)
                 {
-                    case WorkstationRefBy.CupNumber:
-                        newRow["Cup"] = dr["Cup"].ToString();
-                        break;
                     case WorkstationRefBy.TestNumber:
                         newRow["Cup"] = dr["Cup"].ToString();
                         break;

@@ -13,9 +13,8 @@ namespace xLab
     using prineTia.Framework;
     using xLabShared;
 
-    public partial class cNewTestBased : UserControl, IControlInit
+    public partial class cTestBased : UserControl, IControlInit
     {
-        string testfilter;
         void NextCup()
         {
             if (currentTab == Tab_Patient)
@@ -736,19 +735,19 @@ namespace xLab
             }
         }
 
-        void addCommentToQCR(QCRESULTS thispoint, string type, string cmt)
+        void addCommentToQCR(QcResultsDto thispoint, string type, string cmt)
         {
             // Splitting on both '\r' and '\n' yields an empty line between each CRLF pair, and
             // each empty line is also stored as its own comment.
             string[] comments = cmt.Split(new char[] { '\r', '\n' });
             foreach (string line in comments)
             {
-                QCCOMMENTS c = new QCCOMMENTS();
-                c.qcc_comment.Set(line);
-                c.qcc_user.Set(QSCommonEnv.mUID);
-                c.qcc_status.Set(type);
+                QcCommentsDto c = new QcCommentsDto();
+                c.qcc_comment = line;
+                c.qcc_user = QSCommonEnv.mUID;
+                c.qcc_status = type;
                 c.qcc_type = xLab.Enums.QACommentType.Manual;
-                c.qcc_dt.Set(DateTime.Now);
+                c.qcc_dt = DateTime.Now;
 
                 thispoint.comments.Add(c);
             }
@@ -759,57 +758,57 @@ namespace xLab
 
             if (dsQCResults.Tables["qcr"] == null) return;
 
-            QCCRESULTS thispoint = null;
+            QcCresultsDto thispoint = null;
 
             for (int i = 1; i < fg_QCResults.Rows.Count; i++)
             {
                 // The DataTable row is i - 1 for grid row i, because grid row 0 is the header.
                 if (!(dsQCResults.Tables["qcr"].Rows[i - 1]["Changed"]).Equals(false))
                 {
-                    thispoint = qah.findQCCRbyId(currentQCCup.qcrlist, Convert.ToInt32(fg_QCResults.Rows[i]["qccr_id"]));
-                    thispoint.qccr_result.Set(fg_QCResults.Rows[i]["Result"].ToString());
-                    thispoint.qccr_dtrun.Set(fg_QCResults.Rows[i]["Run Date Time"]);
-                    thispoint.qccr_sd.Set(fg_QCResults.Rows[i]["SD"].ToString());
-                    thispoint.qccr_wg.Set(fg_QCResults.Rows[i]["Westgard"]);
-                    thispoint.qccr_comments.Set(fg_QCResults.Rows[i]["Comment"]);
+                    thispoint = currentQCCup.qcrlist.Find(r => r.qccr_id == Convert.ToInt32(fg_QCResults.Rows[i]["qccr_id"]));
+                    thispoint.qccr_result = fg_QCResults.Rows[i]["Result"].ToString();
+                    thispoint.qccr_dtrun = Convert.ToDateTime(fg_QCResults.Rows[i]["Run Date Time"]);
+                    thispoint.qccr_sd = fg_QCResults.Rows[i]["SD"].ToString();
+                    thispoint.qccr_wg = fg_QCResults.Rows[i]["Westgard"].OtoString();
+                    thispoint.qccr_comments = fg_QCResults.Rows[i]["Comment"].OtoString();
                     // An accepted or rejected point is written as a final QC result (status A or
                     // O), and its working row is marked Deleted. Other changed points stay pending
                     // with status E.
                     if ((fg_QCResults.Rows[i]["Accept"]).Equals(true) || (fg_QCResults.Rows[i]["Reject"]).Equals(true))
                     {
-                        QCRESULTS newResult = new QCRESULTS();
+                        QcResultsDto newResult = new QcResultsDto();
 
-                        newResult.qcr_dtrun.Set(thispoint.qccr_dtrun.Get());
-                        newResult.qcr_instid.Set(currentQCCup.qcc_instid.Get());
-                        newResult.qcr_qcmid.Set(currentQCCup.qcc_qcmid.Get());
-                        newResult.qcr_result.Set(thispoint.qccr_result.Get());
-                        newResult.qcr_rsid.Set(thispoint.qccr_rsid.Get());
-                        newResult.qcr_sd.Set(thispoint.qccr_sd.Get());
-                        newResult.qcr_wgviol.Set(thispoint.qccr_wg.Get());
-                        newResult.qcr_user.Set(QSCommonEnv.mUID);
+                        newResult.qcr_dtrun = thispoint.qccr_dtrun;
+                        newResult.qcr_instid = currentQCCup.qcc_instid;
+                        newResult.qcr_qcmid = currentQCCup.qcc_qcmid;
+                        newResult.qcr_result = thispoint.qccr_result;
+                        newResult.qcr_rsid = thispoint.qccr_rsid;
+                        newResult.qcr_sd = thispoint.qccr_sd;
+                        newResult.qcr_wgviol = thispoint.qccr_wg;
+                        newResult.qcr_user = QSCommonEnv.mUID;
 
-                        if (thispoint.qccr_comments.Get() != string.Empty)
+                        if (thispoint.qccr_comments != string.Empty)
                         {
                             addCommentToQCR(newResult,
                                 (fg_QCResults.Rows[i]["Accept"]).Equals(true) ? "A" : "O",
-                                thispoint.qccr_comments.Get());
+                                thispoint.qccr_comments);
                         }
 
                         if ((fg_QCResults.Rows[i]["Accept"]).Equals(true))
                         {
-                            newResult.qcr_status.Set("A");
+                            newResult.qcr_status = "A";
                         }
                         else
                         {
-                            newResult.qcr_status.Set("O");
+                            newResult.qcr_status = "O";
                         }
 
                         thispoint.status = eStatus.Deleted;
-                        qah.saveQCR(newResult);
+                        QcResultsModel.saveQCR(newResult);
                     }
                     else
                     {
-                        thispoint.qccr_status.Set("E");
+                        thispoint.qccr_status = "E";
                         thispoint.status = eStatus.Updated;
                     }
                 }
@@ -817,7 +816,7 @@ namespace xLab
 
             bool done = true;
 
-            foreach( QCCRESULTS r in currentQCCup.qcrlist)
+            foreach( QcCresultsDto r in currentQCCup.qcrlist)
             {
                 if (r.status != eStatus.Deleted)
                 {
@@ -838,7 +837,7 @@ namespace xLab
                 currentQCCup.status = eStatus.Updated;
             }
 
-            qah.saveQCCup(currentQCCup);
+            QcCupModel.saveQCCup(currentQCCup);
 
             QCcupResultsChanged = false;
             return;

@@ -6,24 +6,24 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using CommonControls;
 using CommonLib;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using DevComponents.DotNetBar;
 using Evaluant.Calculator;
-using FastColoredTextBoxNS;
 using Reporting;
-using prineTia.DataEntry;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
 using xLabShared;
 using Logger = prineTia.Framework.Logger;
+using FENRILIAMessageType = xLab.Common.FENRILIAMessageType;
+using ReportDataType = xLabShared.ReportDataType;
+using ABList = xLabShared.ABList<xLabShared.CommType>;
 
 namespace xLab
 {
-	public partial class cNewTestBased : UserControl, IControlInit
+	public partial class cTestBased : UserControl, IControlInit
 	{
 		private void SaveResults_Click(object sender, EventArgs e)
 		{
@@ -52,7 +52,7 @@ namespace xLab
 			// A cup that survived saving has its results refreshed. A deleted cup has no results
 			// left, so focus moves to a neighbouring cup instead.
 			if (currentQCCup.status != eStatus.Deleted)
-				fillfgQCResults(Convert.ToInt32(currentQCCup.qcc_id.Get()));
+				fillfgQCResults(Convert.ToInt32(currentQCCup.qcc_id));
 			else if (lastQCCupRow == 0 || currentQCCupRow > lastQCCupRow)
 				Back_Click(sender, e);
 			else
@@ -126,7 +126,7 @@ namespace xLab
 			switch (outputdevice.type)
 			{
 				case kvDeviceType.ReportPrinter:
-					ReportPrinterDto rp = _devHelper.readReportPrinter(outputdevice.devid);
+					ReportPrinterDto rp = ReportPrinterModel.ReadPrinterByDevId(outputdevice.devid);
 					// If the configured printer record cannot be read, the output is dropped
 					// without a message.
 					if (rp == null)
@@ -135,7 +135,7 @@ namespace xLab
 					break;
 
 				case kvDeviceType.Fax:
-					FaxPrinterDto ft = _devHelper.readFaxPrinter(outputdevice.devid);
+					FaxPrinterDto ft = FaxPrinterModel.Persistent.Find(f => f.device.dev_id == outputdevice.devid);
 					if (ft == null)
 						return;
 					oh.faxFlexGrid(_flex, ft, FENRILIAMessageType.CUPREPORT, "");
@@ -193,14 +193,14 @@ namespace xLab
 			switch (outputdevice.type)
 			{
 				case kvDeviceType.ReportPrinter:
-					ReportPrinterDto _rp = _devHelper.readReportPrinter(outputdevice.devid);
+					ReportPrinterDto _rp = ReportPrinterModel.ReadPrinterByDevId(outputdevice.devid);
 					if (_rp == null)
 						return;
 					_outHelper.printCrystal(_cr, _rp, FENRILIAMessageType.CUPREPORT);
 					break;
 
 				case kvDeviceType.Fax:
-					FaxPrinterDto _ft = _devHelper.readFaxPrinter(outputdevice.devid);
+					FaxPrinterDto _ft = FaxPrinterModel.Persistent.Find(f => f.device.dev_id == outputdevice.devid);
 					if (_ft == null)
 						return;
 					_outHelper.faxCrystal(_cr, _ft, FENRILIAMessageType.CUPREPORT, "phone");
@@ -354,7 +354,7 @@ namespace xLab
 			{
 				if (currentQCResultCol == fg_QCResults.Cols.IndexOf("Comment"))
 				{
-					ABList<CommType> ct = new ABList<CommType>();
+					ABList ct = new ABList();
 					ct.Add(CommType.QCComment);
 
 					dCommentLookup _cl = new dCommentLookup(ct, "Select QC Comments", gb_qcComment);
@@ -376,7 +376,7 @@ namespace xLab
 			}
 			else if (currentResultCol == fg_Results.Cols.IndexOf("Result Comment"))
 			{
-				ABList<CommType> ct = new ABList<CommType>();
+				ABList ct = new ABList();
 				ct.Add(CommType.PatientResult);
 				ct.Add(CommType.Common);
 

@@ -9,7 +9,7 @@ using xLab.Enums;
 
 namespace xLab
 {
-    public partial class cNewTestBased
+    public partial class cTestBased
     {
         private void btn_BatchVerify_Click(object sender, EventArgs e)
         {

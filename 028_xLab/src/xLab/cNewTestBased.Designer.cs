@@ -11,11 +11,11 @@ using prineTia.Framework;
 using xLab.Common;
 using xLab.Types;
 using xLabShared;
-using xLabShared.Samples;
+using TestHelper = xLabShared.TestHelper;
 
 namespace xLab
 {
-    public partial class cNewTestBased : UserControl
+    public partial class cTestBased : UserControl
     {
         void fillfgQCResults(int cupid)
         {
@@ -48,33 +48,33 @@ namespace xLab
                 dsQCResults.Tables["qcr"].Columns.Add("SDOut", typeof(bool));       
             }
 
-            currentQCCup = qah.readQCCup(cupid);
-            thisQCM = qah.readQCM((int)currentQCCup.qcc_qcmid.Get());
+            currentQCCup = QcCupModel.readQCCup(cupid);
+            thisQCM = QcMaterialModel.FromId(currentQCCup.qcc_qcmid);
 
-            foreach (QCCRESULTS _qcr in currentQCCup.qcrlist)
+            foreach (QcCresultsDto _qcr in currentQCCup.qcrlist)
             {
                 DataRow _Work = dsQCResults.Tables["qcr"].NewRow();
                 
-                _Work["qccr_id"] = _qcr.qccr_id.Get();
-                _Work["qccr_rsid"] = _qcr.qccr_rsid.Get();
+                _Work["qccr_id"] = _qcr.qccr_id;
+                _Work["qccr_rsid"] = _qcr.qccr_rsid;
 
                 double sd;
                 double Mean = 0;
-                QCDEF qcd;
+                QcDefDto qcd;
                 string viol = string.Empty;
                 
-                qah.getQCSD(currentQCCup.qcc_qcmid.Get()
-                    , currentQCCup.qcc_instid.Get()
-                    , Convert.ToInt32(_qcr.qccr_rsid.Get())
-                    , _qcr.qccr_result.Get(),out sd
+                QcResultsModel.getQCSD(DateTime.Now, currentQCCup.qcc_qcmid
+                    , currentQCCup.qcc_instid
+                    , Convert.ToInt32(_qcr.qccr_rsid)
+                    , _qcr.qccr_result,out sd
                     , out qcd);                
         
-                Result res = th.resurnResultName(Convert.ToInt32(_qcr.qccr_rsid.Get()));
+                Result res = th.resurnResultName(Convert.ToInt32(_qcr.qccr_rsid));
                 _Work["code"] = res.rs_code;
                 _Work["Analyte"] = res.rs_name;
-                if (string.IsNullOrEmpty(qcd.qcd_mean.Get()))
+                if (string.IsNullOrEmpty(qcd.qcd_mean))
                 {
-                    numericResult naR = TestHelper.returnNumericResult(_qcr.qccr_result.Get(), res.rs_dp + 1);
+                    numericResult naR = TestHelper.returnNumericResult(_qcr.qccr_result, res.rs_dp + 1);
 
                     _Work["Result"] = naR.sResult;
                     _Work["SD"] = string.Empty;
@@ -84,29 +84,28 @@ namespace xLab
                 }
                 else
                 {
-                    numericResult ncsd = TestHelper.returnNumericResult(sd.ToString(), (int)qcd.qcd_dp.Get() + 1);
+                    numericResult ncsd = TestHelper.returnNumericResult(sd.ToString(), (int)qcd.qcd_dp + 1);
 
-                    List<string> violstr = qah.getViolationWG(currentQCCup.qcc_qcmid.Get()
-                    , currentQCCup.qcc_instid.Get()
-                    , Convert.ToInt32(_qcr.qccr_rsid.Get())
-                    , Mean
+                    List<string> violstr = QcWestgardModel.getViolationWG(DateTime.Now, currentQCCup.qcc_qcmid
+                    , currentQCCup.qcc_instid
+                    , Convert.ToInt32(_qcr.qccr_rsid)
                     , sd);
 
                     String[] sresult = violstr.ToArray();
                     viol = string.Join(",", sresult);
 
-                    numericResult nr = TestHelper.returnNumericResult(_qcr.qccr_result.Get(), (int)qcd.qcd_dp.Get());
+                    numericResult nr = TestHelper.returnNumericResult(_qcr.qccr_result, (int)qcd.qcd_dp);
 
                     _Work["Result"] = nr.sResult;
                     _Work["SD"] = ncsd.sResult;
                     _Work["Westgard"] = viol;
-                    _Work["Comment"] = _qcr.qccr_comments.Get();
+                    _Work["Comment"] = _qcr.qccr_comments;
                     _Work["SDOut"] = qcOut(qcd, sd);
                 }
 
-                if (_qcr.qccr_dtrun.Get() != DateTime.MinValue)
+                if (_qcr.qccr_dtrun != DateTime.MinValue)
                 {
-                    _Work["Run Date Time"] = dth.convertdbDateTime2str(_qcr.qccr_dtrun.Get());
+                    _Work["Run Date Time"] = dth.convertdbDateTime2str(_qcr.qccr_dtrun);
                 }
 
                 _Work["Accept"] = false;
@@ -117,36 +116,35 @@ namespace xLab
                 dsQCResults.Tables["qcr"].Rows.Add(_Work);
             }
             
-            lbl_QCMName.Text = thisQCM.qcm_name.Get();
-            lbl_QCMLot.Text = thisQCM.qcm_lotno.Get();
-            lbl_QCMExp.Text = dth.convertdbDateTime2str(thisQCM.qcm_dtend.Get());
+            lbl_QCMName.Text = thisQCM.qcm_name;
+            lbl_QCMLot.Text = thisQCM.qcm_lotno;
+            lbl_QCMExp.Text = dth.convertdbDateTime2str(thisQCM.qcm_dtend);
             
             gb_currentControl.Visible = true;
 
             setupfgQCResults();
         }
 
-        private bool qcOut(QCDEF qcd_, double sd_)
+        private bool qcOut(QcDefDto qcd_, double sd_)
         {
-            double bar = Convert.ToDouble(qcd_.qcd_2sd.Get());
+            double bar = Convert.ToDouble(qcd_.qcd_2sd);
             return Math.Abs(sd_) > bar;  
         }
 
         string qcViolations(double dValue, int rsid, out double sd)
         {
-            QCDEF qcd;
+            QcDefDto qcd;
         //Check sd
-        qah.getQCSD(currentQCCup.qcc_qcmid.Get()
-            , currentQCCup.qcc_instid.Get()
+        QcResultsModel.getQCSD(DateTime.Now, currentQCCup.qcc_qcmid
+            , currentQCCup.qcc_instid
             , rsid
             , dValue.ToString(), out sd
             , out qcd);
 
         //Do Westgard
-        List<string> violstr = qah.getViolationWG(currentQCCup.qcc_qcmid.Get()
-            , currentQCCup.qcc_instid.Get()
+        List<string> violstr = QcWestgardModel.getViolationWG(DateTime.Now, currentQCCup.qcc_qcmid
+            , currentQCCup.qcc_instid
             , rsid
-            , dValue
             , sd);
 
         String[] sresult = violstr.ToArray();
@@ -231,7 +229,7 @@ namespace xLab
 
             double csd;
             double dValue = 0;
-            QCDEF qcd = null;
+            QcDefDto qcd = null;
             
             lbl_QCRError.Visible = false;
             
@@ -251,8 +249,8 @@ namespace xLab
 
             fg_QCResults.Rows[iCurrentRow]["Run Date Time"] = dth.ReturnCurrentDataTime();
 
-            qah.getQCSD(thisQCM.qcm_id.Get()
-                , currentQCCup.qcc_instid.Get()
+            QcResultsModel.getQCSD(DateTime.Now, thisQCM.qcm_id
+                , currentQCCup.qcc_instid
                 , Convert.ToInt32(fg_QCResults.Rows[iCurrentRow]["qccr_rsid"])
                 , fg_QCResults.Editor.Text
                 , out csd
@@ -264,16 +262,16 @@ namespace xLab
 
             fg_QCResults.Rows[iCurrentRow]["SDOut"] = fg_QCResults.Rows[iCurrentRow]["Westgard"].ToString() == string.Empty ? false : true;
 
-            QCCRESULTS currentresult = qah.findQCCRbyId(currentQCCup.qcrlist, Convert.ToInt32(fg_QCResults.Rows[iCurrentRow]["qccr_id"]));
+            QcCresultsDto currentresult = currentQCCup.qcrlist.Find(r => r.qccr_id == Convert.ToInt32(fg_QCResults.Rows[iCurrentRow]["qccr_id"]));
             
             if(currentresult == null){return;
             }
 
-            currentresult.qccr_result.Set(fg_QCResults.Rows[iCurrentRow][iCurrentCol]);
-            currentresult.qccr_sd.Set(csd.ToString());
-            currentresult.qccr_wg.Set(resWGinfo);
+            currentresult.qccr_result = fg_QCResults.Rows[iCurrentRow][iCurrentCol].OtoString();
+            currentresult.qccr_sd = csd.ToString();
+            currentresult.qccr_wg = resWGinfo;
 
-            numericResult nr = TestHelper.returnNumericResult(csd.ToString(),Convert.ToInt32(currentresult.dp.Get()) + 1);
+            numericResult nr = TestHelper.returnNumericResult(csd.ToString(),Convert.ToInt32(currentresult.dp) + 1);
             fg_QCResults.Rows[iCurrentRow]["SD"] = nr.sResult;
 
             var index = fg_QCResults.Cols.IndexOf("SD");
@@ -467,7 +465,7 @@ namespace xLab
 
                 if (fp.Selected == null) return;
 
-                if (qah.createNewCup(m_Workstation, Convert.ToInt32(fp.Selected["qcm_id"])))
+                if (QcCupModel.createNewCup(m_Workstation, Convert.ToInt32(fp.Selected["qcm_id"])))
                 {
                     getQCCups();
                 }

@@ -9,25 +9,33 @@ using System.Windows.Forms;
 using prineTia.Framework;
 using xLab.Common;
 using xLabShared;
+using PatientHelper = xLab.Common.PatientHelper;
+using TestHelper = xLabShared.TestHelper;
+using DateTimeHandler = xLab.Common.DateTimeHandler;
+using FENRILIAMessageType = xLab.Common.FENRILIAMessageType;
+using FENRILIAStatus = xLab.Common.FENRILIAStatus;
+using FENRILIADirection = xLab.Common.FENRILIADirection;
+using FENRILIADataType = xLab.Common.FENRILIADataType;
+using WorkstationDownloadType = xLab.Common.WorkstationDownloadType;
+using WorkstationRefBy = xLab.Common.WorkstationRefBy;
 
 namespace xLab {
-    public partial class cNewTestBased : System.Windows.Forms.UserControl, IControlInit {
+    public partial class cTestBased : System.Windows.Forms.UserControl, IControlInit {
         #region Instance Variable
 
 
 
 
-        private xLab.Common.xLogger logger = xLab.Common.xLogger.Instance;
+        private xLogger logger = xLogger.Instance;
 
         private int thisWorkStationId;
-        private QCM thisQCM;
-        private QCCUP currentQCCup;
+        private QcMaterialDto thisQCM;
+        private QcCupDto currentQCCup;
         private OutPutDevice outputdevice = null;
         private DataViewManager dvm;
         private Nullable<int> m_deviceid = -1;
         private WorkstationHelper wsh;
         private PatientHelper ph;
-        private QAHelper qah;
         private TestHelper th;
         private DateTimeHandler dth;
         private UserHelper uh;
@@ -200,7 +208,7 @@ namespace xLab {
 
         #endregion
         #region Constructor
-        public cNewTestBased() {
+        public cTestBased() {
             InitializeComponent();
         }
         #endregion
@@ -220,7 +228,6 @@ namespace xLab {
 
             wsh = new WorkstationHelper();
             ph = new PatientHelper();
-            qah = new QAHelper();
             th = new TestHelper();
             dth = new DateTimeHandler();
 
@@ -245,7 +252,7 @@ namespace xLab {
             lb_rescomposit.Items.Add("Instrument Error");
             lb_rescomposit.Items.Add("Verified");
 
-            lbl_WorklistInfo.Text = "Workstation " + m_Workstation.Name + "," + m_Workstation.faclility + ", " + m_Workstation.Instrument.Device.dev_name + " ";
+            lbl_WorklistInfo.Text = "Workstation " + m_Workstation.Name + "," + m_Workstation.Facility + ", " + m_Workstation.Instrument.Device.dev_name + " ";
             lbl_WorklistInfo.Visible = true;
 
             try {
@@ -462,7 +469,7 @@ namespace xLab {
                 rd.Tests = (string)fg_SampleList.Rows[i]["Tests"];
                 rds.Add(rd);
             }
-            dWorklistLabels wrf = new dWorklistLabels(rds, m_Workstation);
+            dWorklistLabels wrf = new dWorklistLabels(rds, wsh.readWorkstation(thisWorkStationId));
             wrf.ShowDialog();
         }
         /// <summary>

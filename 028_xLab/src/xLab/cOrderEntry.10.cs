@@ -9,11 +9,8 @@ using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Xml.Linq;
-using GhostViewer.Controls;
 using MySqlClient;
-using ObjectEntryLib;
 using xLab.Common;
-using xLab.Dialogs;
 using xWidgets;
 using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
@@ -21,11 +18,10 @@ using ExtensionMethods = CommonControls.ExtensionMethods;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Path = System.IO.Path;
 using prineTia.Framework;
-using xLab.Models;
 using xLab.Xml;
-using Syncfusion.WinForms.Core.Enums;
 using C1.Win.C1FlexGrid;
 using CommonLib;
+using PSLookupIntention = xLabShared.PSLookupIntention;
 
 namespace xLab
 {
@@ -105,24 +101,13 @@ namespace xLab
                 m_Visit = m_Patient.Visits[0];
                 m_Sample = m_Visit.Samples[0];
 
-                thisDialog.thisPatient.Visits.Add(thisDialog.thisVisit);
-                thisDialog.thisVisit.Samples.Add(thisDialog.thisSample);
-
-                thisDialog.selected_Mrn = thisDialog.thisPatient.pt_mrn;
-                thisDialog.selected_Visit = thisDialog.thisVisit.v_id;
-                thisDialog.selected_Accno = thisDialog.thisSample.s_accno;
+                thisDialog.selected_Mrn = m_Patient.pt_mrn;
+                thisDialog.selected_Visit = m_Visit.v_id;
+                thisDialog.selected_Accno = m_Sample.s_accno;
                 // processIntention receives the dialog set to EditSample without the dialog ever
                 // being shown.
                 thisDialog.selected_Intention = PSLookupIntention.EditSample;
 
-              
-
-            if (thisDialog != null)
-            {
-                m_Patient = thisDialog.thisPatient;
-                m_Visit = thisDialog.thisVisit;
-                m_Sample = thisDialog.thisSample;
-            }
 
             processIntention(thisDialog);
         }

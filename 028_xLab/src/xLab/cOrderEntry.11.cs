@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Allies.Security;
 using C1.C1Ribbon;
 using C1.C1Ribbon.Wizard;
 using C1.Win.C1FlexGrid;
@@ -13,15 +12,9 @@ using CommonLib.ldbUtilities.DateTime;
 using CommonLib.ldbUtilities.Logging;
 using CommonLib.ldbUtilities.Xml;
 using Evaluant.Calculator;
-using MakarovDev.ExpandCollapse;
-using MmsCommonLib;
 using numericTextBox;
-using Syncfusion.Windows.Forms.Grid;
-using Syncfusion.Windows.Forms.Grid.Grouping;
-using prineTia.Framework.Base;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Services;
 using Screen = CommonLib.Screen;
 
 namespace xLab

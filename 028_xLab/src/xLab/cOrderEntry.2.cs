@@ -1,8 +1,6 @@
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using CommonLib.FilterClasses;
-using MsgBoxOneOfMany;
-using Syncfusion.Gauge.Windows;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,21 +10,12 @@ using CommonControls;
 using prineTia.Framework;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Xml.Logical;
 using xLabShared;
 using xLab.Types;
-using SampleLoad = xLab.Common.SampleLoad;
 using SampleDto = xLab.Common.SampleDto;
-using xLab.Common.Logical.Masters;
 using CustomBillTo = CommonLib.CustomBillTo;
-using xLab.Database;
-using Syncfusion.WinForms.DataGrid.Styles;
-using Syncfusion.WinForms.DataGrid.Events;
-using Syncfusion.WinForms.DataGrid;
 using LocationDto = xLab.Common.LocationDto;
 using LocationModel = xLab.Common.LocationModel;
-using Syncfusion.WinForms.DataGrid.Interactivity;
-using Syncfusion.WinForms.DataGrid.Renderers;
 
 namespace xLab {
     public partial class cOrderEntry : UserControl, IControlInit {
@@ -356,7 +345,7 @@ namespace xLab {
 
         private void PatientComment_KeyDown(object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.F3) {
-                ABList<CommType> typeList = new ABList<CommType>();
+                xLabShared.ABList<CommType> typeList = new xLabShared.ABList<CommType>();
                 typeList.Add(CommType.PatComment);
                 typeList.Add(CommType.IvrComment);
                 typeList.Add(CommType.AlertComment);

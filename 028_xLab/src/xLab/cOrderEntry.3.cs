@@ -1,11 +1,8 @@
 using CommonControls;
 using CommonLib;
-using ExcelDataReader;
 using MakarovDev.ExpandCollapsePanel;
-using MsgBoxOneOfMany;
 using MySqlClient;
 using Reporting;
-using Syncfusion.SfDataGrid;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,12 +16,10 @@ using xLab.Common;
 using xLab.Xml;
 using XL = xLab.Common;
 using static CommonLib.DataControlProvider;
-using static xLab.Common.ICD10TranslatorModel;
 using Path = System.IO.Path;
-using xLab.Collect;
-using xLab.Common.Types;
 using xLab.Types;
 using xLabShared;
+using PatientHelper = xLab.Common.PatientHelper;
 
 namespace xLab
 {
@@ -297,7 +292,7 @@ ORDER BY v.v_dtadmit DESC;
 					populateVisit(m_Visit);
 					populateSample(m_Sample);
 
-					if (m_Sample.s_orderlocation != null) {
+					if (m_Sample.s_orderlocation > 0) {
 						m_OrderingLocationFacility = LocationModel.FromId(m_Sample.s_orderlocation).loc_facility;
 					}
 					newSample = false;

@@ -530,7 +530,7 @@ namespace xLab
             if (m_Sample.s_byreceived < 1 & m_Sample.s_byreceived != null) m_Sample.s_byreceived = null;
             string tstr;
             tstr = dtb_Ordered.Text + " " + ttb_Ordered.Text;
-            m_Sample.s_dtordered = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat);
+            m_Sample.s_dtordered = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat) ?? DateTime.MinValue;
 
             // Index 0 of these user combos is treated as "none", so anything below 1 stores null
             // rather than a UID.
@@ -540,7 +540,7 @@ namespace xLab
                 m_Sample.s_byordered = cbexg_OrderedBy.SelectedRow.ToInt("UID");
 
             tstr = dtb_Collected.Text + " " + ttb_Collected.Text;
-            m_Sample.s_dtcollected = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat);
+            m_Sample.s_dtcollected = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat) ?? DateTime.MinValue;
             m_Sample.s_collected = ckb_Collected.Checked;
 
             // Collecting moves the status forward: "O" or blank becomes "C" and "U" becomes "S";
@@ -588,7 +588,7 @@ namespace xLab
             }
 
             tstr = dtb_Received.Text + " " + ttb_Received.Text;
-            m_Sample.s_dtreceived = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat);
+            m_Sample.s_dtreceived = tstr.ToDateTime(Common.QSCommonEnv.DateTimeFormat) ?? DateTime.MinValue;
             if (cbexg_ReceivedBy.SelectedIndex < 1)
                 m_Sample.s_byreceived = null;
             else

@@ -11,7 +11,6 @@ using xWidgets;
 using xWidgets.Types;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Helpers;
 using xLab.Types;
 using xLabShared;
 
@@ -141,7 +140,7 @@ namespace xLab
       fg_Meds.Cols[2].Name = "LastTaken";
       fg_Meds.Rows[0]["medication"] = "Medication";
       fg_Meds.Rows[0]["LastTaken"] = "Last Taken";
-      fg_Meds.Cols[2].Editor = new ageTextBox();
+      fg_Meds.Cols[2].Editor = new ageTextBox.ageTextBox();
       fg_Meds.AutoSizeCols();
     }
 

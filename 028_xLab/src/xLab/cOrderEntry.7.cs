@@ -5,25 +5,18 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CommonLib;
-using ExcelDataReader;
 using numericTextBox;
 using prineTia.Framework;
 using xLab.Common;
-using xLab.Common.Dto;
-using xLab.Common.DtoTypes;
-using xLab.Common.Helpers;
 using xLab.Common.Models;
 using xLab.Enums;
 using xLab.Labels;
 using xLab.Properties;
 using xLab.Types;
-using xLab.Xml.Icd10Cm;
-using xLab.Xml.Icd10Pcs;
-using xLab.XmlHl7.MllpMsgs.Msh;
 using xWidgets;
-using xWidgets.ModelBs;
 using Control = System.Windows.Forms.Control;
 using ExCb = xWidgets.ExCb;
+using PSLookupIntention = xLabShared.PSLookupIntention;
 
 namespace xLab
 {
@@ -459,7 +452,7 @@ namespace xLab
 
 		private void doLabels()
 		{
-			var labels = new Labels(m_Patient, m_Visit, m_Sample);
+			var labels = new Labels.Labels(m_Patient, m_Visit, m_Sample);
 			var temp = new List<CupDto>();
 			foreach (CupDto cup in m_Sample.cuplist)
 			{

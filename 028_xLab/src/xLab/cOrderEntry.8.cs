@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Syncfusion.Shared;
-using Syncfusion.Windows.Forms.Grid;
 
 using xLab.Common;
 using xLabShared;
@@ -13,7 +11,6 @@ using CommonControls;
 using xLab.Enums;
 using prineTia;
 using System.Runtime;
-using Syncfusion.WinForms.DataGrid.Enums;
 using prineTia.Framework;
 
 namespace xLab

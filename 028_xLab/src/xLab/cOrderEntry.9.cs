@@ -405,7 +405,7 @@ namespace xLab
         {
             if (e.KeyCode == Keys.F3)
             {
-                ABList<CommType> types = new ABList<CommType>();
+                xLabShared.ABList<CommType> types = new xLabShared.ABList<CommType>();
                 types.Add(CommType.RL);
                 types.Add(CommType.PA);
                 types.Add(CommType.ALL);
@@ -691,11 +691,7 @@ namespace xLab
                 this.psl = new dPatientSampleLookup(String.Empty, String.Empty, String.Empty, xFindPatientType.every);
                 this.psl.ShowDialog();
                 if (this.psl != null)
-                {
-                    this.m_Patient = psl.thisPatient;
-                    this.m_Visit = psl.thisVisit;
-                    this.m_Sample = psl.thisSample;
-                }
+                    FromLookup(psl);
                 this.processIntention(psl);
             }
             else
@@ -726,11 +722,7 @@ namespace xLab
                 }
                 this.psl.ShowDialog();
                 if (this.psl != null)
-                {
-                    this.m_Patient = psl.thisPatient;
-                    this.m_Visit = psl.thisVisit;
-                    this.m_Sample = psl.thisSample;
-                }
+                    FromLookup(psl);
                 this.processIntention(psl);
             }
         }
@@ -876,7 +868,7 @@ namespace xLab
                 return;
             }
             String colDate = this.dtb_Collected.Text + " " + this.ttb_Collected.Text;
-            DateTime thisdate = colDate.ToDateTime(xLab.Common.QSCommonEnv.DateTimeFormat);
+            DateTime? thisdate = colDate.ToDateTime(xLab.Common.QSCommonEnv.DateTimeFormat);
             if (thisdate != this.m_Sample.s_dtcollected)
             {
                 this.collectedChanged = true;

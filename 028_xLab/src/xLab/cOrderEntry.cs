@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 using Evaluant.Calculator;
-using FastColoredTextBoxNS;
 using xLab.Common;
 using xLab.Enums;
 using xLab.Types;
@@ -17,6 +16,9 @@ using xWidgets;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
+using PatientHelper = xLab.Common.PatientHelper;
+using TestHelper = xLabShared.TestHelper;
+using DateTimeHandler = xLab.Common.DateTimeHandler;
 
 namespace xLab
 {

@@ -495,10 +495,8 @@ namespace xLab
 
             if (tempFENRILIA != null)
             {
-                // The text shown is the bytes from index 89 up to, but not including, the last
-                // byte. For a 200-byte array that is bytes 89 to 198, or 110 bytes. An array
-                // shorter than 89 bytes gives a negative count and GetString throws.
-                string tempData = PacketEncoding.StringEncoding.GetString(tempFENRILIA.fenrilia_data, 89, tempFENRILIA.fenrilia_data.Length - 90); 
+                // The text shown is the text the stored wire message carries.
+                string tempData = wireText(tempFENRILIA.fenrilia_data);
                 rtb_Data.Clear();
                 rtb_Exceptions.Clear();
                 rtb_Data.Text = tempData;
@@ -527,13 +525,11 @@ namespace xLab
                 // empty.
                 if (queTypeTxt == "xPortalOrder")
                 {
-                    // This decodes from index 123, dropping the last byte. For example, 300 bytes
-                    // gives bytes 123 to 298.
-                    tempData = PacketEncoding.StringEncoding.GetString(tempFENRILIA.fenrilia_data, 123, tempFENRILIA.fenrilia_data.Length - 124); 
+                    tempData = wireText(tempFENRILIA.fenrilia_data);
                 }
                 else if (queTypeTxt == "xPortalResults")
                 {
-                    tempData = PacketEncoding.StringEncoding.GetString(tempFENRILIA.fenrilia_data, 125, tempFENRILIA.fenrilia_data.Length - 126);
+                    tempData = wireText(tempFENRILIA.fenrilia_data);
                 }
 
                 rtb_Data.Clear();
@@ -555,7 +551,7 @@ namespace xLab
 
             if (tempFENRILIA != null)
             {
-                string tempData = PacketEncoding.StringEncoding.GetString(tempFENRILIA.fenrilia_data, 125, tempFENRILIA.fenrilia_data.Length - 126); 
+                string tempData = wireText(tempFENRILIA.fenrilia_data);
                 rtb_Data.Clear();
                 rtb_Exceptions.Clear();
                 rtb_Data.Text = tempData;
@@ -566,6 +562,16 @@ namespace xLab
                 gb_Detail.Visible = true;
                 btn_DeleteQue.Focus();
             }
+        }
+
+        /// <summary>
+        /// The text of a stored wire message (xWireFormat: type byte, body length, body): its
+        /// string blob, else its binary blob decoded; empty for a message without a blob.
+        /// </summary>
+        private static string wireText(byte[] data_)
+        {
+            var msg = xWireMessageBase.Deserialize((kvMessageType)data_[0], new PacketBuffer(data_, prineTia.Global.xWireFormat.HeaderSize, false)) as xwmBlobMessage;
+            return msg == null ? string.Empty : msg.StringBlob ?? PacketEncoding.StringEncoding.GetString(msg.BinaryBlob ?? new byte[0]);
         }
 
         private void updateDetail()
@@ -929,11 +935,11 @@ namespace xLab
                     if (queT == "Order Received")
                     {
                         DSQueue tempFENRILIA = dh.readDSQueue(Convert.ToInt32(que.fenrilia_id.Get()));
-                        HL7 = PacketEncoding.StringEncoding.GetString(tempFENRILIA.fenrilia_data, 123, tempFENRILIA.fenrilia_data.Length - 124); 
+                        HL7 = wireText(tempFENRILIA.fenrilia_data);
                     }
                     else if (queT == "xPortalResults")
                     {
-                        HL7 = PacketEncoding.StringEncoding.GetString(que.fenrilia_data, 125, que.fenrilia_data.Length - 126);
+                        HL7 = wireText(que.fenrilia_data);
                     }
 
                     // Line feeds are removed so that splitting on carriage returns leaves bare

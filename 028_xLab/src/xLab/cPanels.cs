@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 
 
 namespace xLab

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Metro;
 
 using CommonControls;
 using CommonLib;
@@ -18,6 +17,7 @@ using prineTia.Framework;
 
 using xLab;
 using xLab.Common;
+using DataRowComparer = xLab.Common.DataRowComparer;
 using xLab.Enums;
 using xLab.Types;
 using xLab.Xml;
@@ -265,7 +265,7 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
 
                     // Levels are added outermost first. Each call scans only data rows and skips
                     // nodes that earlier calls inserted.
-                    GroupBy(fg_History, "Visit ID", 0);
+                    GroupBy(fg_History, "VisitID", 0);
                     GroupBy(fg_History, "Accession", 1);
                     GroupBy(fg_History, "Container", 2);
                     GroupBy(fg_History, "Test", 3);

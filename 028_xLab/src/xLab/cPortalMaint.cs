@@ -257,4 +257,9 @@ WHERE
         }
 
     }
+
+    /// <summary>The detail pane of a client row: its settings are the row's child rows.</summary>
+    internal class RowDetailsEx : C1.Win.C1FlexGrid.C1FlexGridRowDetail
+    {
+    }
 }

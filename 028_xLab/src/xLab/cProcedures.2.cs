@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using xLabShared;
+using xLab.Enums;
 
 #endregion
 

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
 using xWidgets;
+using xLab.Enums;
 
 namespace xLab
 {

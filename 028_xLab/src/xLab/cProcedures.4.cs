@@ -15,6 +15,10 @@ using CommonLib;
 using Evaluant.Calculator;
 using GhostViewer;
 using xLabShared;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
+using PatientHelper = xLabShared.PatientHelper;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -215,7 +219,7 @@ namespace xLab
             Functions dll = new Functions();
             try
             {
-                List<Varg> vargs = dll.getVargList(scriptControl1.Retreve(), ref vfa, tb_ResultCode.Text);
+                List<Varg> vargs = dll.getVargList(scriptControl1.Retreve(), out vfa, tb_ResultCode.Text);
                 if (vfa.ErrorTxt.ToString() != string.Empty)
                 {
                     throw new Exception(vfa.ErrorTxt.ToString());

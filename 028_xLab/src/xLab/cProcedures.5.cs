@@ -8,7 +8,6 @@ using System.IO;
 using prineTia;
 using prineTia.Connector;
 using CommonLib;
-using Allies.Security;
 
 namespace xLab
 {

@@ -10,7 +10,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
-using static xLabShared.Enumitems;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
+using xLab.Enums;
 
 namespace xLab {
 	public partial class cProcedures : UserControl, CommonLib.IControlInit {
@@ -456,9 +458,9 @@ namespace xLab {
 			// Result stays null when the sample-value dialog is cancelled. Any failure sets Result
 			// to 1 and puts the message in ErrorTxt.
 			Args.Result = null;
-			xLabShared.Functions f = new xLabShared.Functions();
+			xLab.Common.Functions f = new xLab.Common.Functions();
 			try {
-				List<Varg> varg = f.getVargList(script, ref Args, tb_ResultCode.Text);
+				List<Varg> varg = f.getVargList(script, out Args, tb_ResultCode.Text);
 				// getVargList reports parse problems through ErrorTxt instead of throwing.
 				// Rethrowing sends them through the same catch as other failures.
 				if (Args.ErrorTxt.ToString() != string.Empty)
@@ -487,9 +489,9 @@ namespace xLab {
 			// caller always receives an object.
 			Args = new vFunctionArgs();
 			Args.Result = null;
-			xLabShared.Functions f = new xLabShared.Functions();
+			xLab.Common.Functions f = new xLab.Common.Functions();
 			try {
-				List<Varg> varg = f.getVargList(script, ref Args, tb_ResultCode.Text);
+				List<Varg> varg = f.getVargList(script, out Args, tb_ResultCode.Text);
 				if (Args.ErrorTxt.ToString() != string.Empty)
 					throw new Exception(Args.ErrorTxt.ToString());
 				dCalcValData dCalcValData = new dCalcValData(varg);
@@ -513,7 +515,7 @@ namespace xLab {
 
 			// An empty ErrorTxt means success, and the popup then shows the evaluated result on
 			// white. Any error text is shown on red.
-			if (string.IsNullOrEmpty(Args.ErrorTxt)) {
+			if (string.IsNullOrEmpty((string)Args.ErrorTxt)) {
 				feedback.msg = $"Validation Complete: Result = {Args.Result}";
 				feedback.backcolor = Color.White;
 				feedback.forecolor = Color.Black;

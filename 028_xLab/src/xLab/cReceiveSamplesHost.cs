@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using prineTia.Framework;
 using System.Linq;
 using xLab.Common;
-using prineTia.Framework.API.External.xLab;
 using System.Globalization;
 using CommonLib;
 using CommonLib.API.xLab;
@@ -266,12 +265,12 @@ GROUP BY c.cup_id";
                 row["Missing"] = false;
                 row["Order"] = r["Order"];
                 row["ContainerId"] = r["ContainerId"];
-                row["CollectedDt"] = r.ToDbDateTime("CollectedDt");
-                row["ByCollected"] = r.ToInt("ByCollected");
-                row["ReceivedDt"] = r.ToDbDateTime("ReceivedDt");
-                row["ByReceived"] = r.ToInt("ByReceived");
-                row["OrderedDt"] = r.ToDbDateTime("OrderedDt");
-                row["byOrdered"] = r.ToInt("byOrdered");
+                row["CollectedDt"] = r.DbToDateTime("CollectedDt");
+                row["ByCollected"] = r.ToInt("ByCollected", true);
+                row["ReceivedDt"] = r.DbToDateTime("ReceivedDt");
+                row["ByReceived"] = r.ToInt("ByReceived", true);
+                row["OrderedDt"] = r.DbToDateTime("OrderedDt");
+                row["byOrdered"] = r.ToInt("byOrdered", true);
                 row["Status"] = string.Empty;
                 dtSamples.Rows.Add(row);
                 // One SampleDto is read per grid row, so a sample with several open containers is
@@ -422,9 +421,9 @@ GROUP BY c.cup_id";
             }
             // The total is the sum of the visible rows across all container types.
             tb_TotalContainers.Text = rowCount.ToString();
-            var hostSelected = (xLabShared.xDevice)cb_xClients.SelectedItem;
-            if (hostSelected.dev_Name == "All") tb_ContainersFor.Text = "All Sites";
-            else tb_ContainersFor.Text = hostSelected.dev_Name ?? "";
+            var hostSelected = (HostDto)cb_xClients.SelectedItem;
+            if (hostSelected.dev_name == "All") tb_ContainersFor.Text = "All Sites";
+            else tb_ContainersFor.Text = hostSelected.dev_name ?? "";
             fg_ContainerList.AutoSizeCols();
         }
 
@@ -523,14 +522,14 @@ GROUP BY c.cup_id";
         private void Cb_xClients_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (m_initialize) return;
-            var host = (xLabShared.xDevice)cb_xClients.SelectedItem;
-            if (host.dev_Name == "All")
+            var host = (HostDto)cb_xClients.SelectedItem;
+            if (host.dev_name == "All")
             {
                 fgFilter = string.Empty;
             }
             else
             {
-                fgFilter = "Site = '" + host.dev_Name + "'";
+                fgFilter = "Site = '" + host.dev_name + "'";
             }
             SetFgCollect();
         }
@@ -921,8 +920,8 @@ GROUP BY c.cup_id";
 
             Reporting.SampleCollection ds = new Reporting.SampleCollection();
 
-            xLabShared.xDevice h = (xLabShared.xDevice)cb_xClients.SelectedItem;
-            if (h.dev_Name == "All")
+            HostDto h = (HostDto)cb_xClients.SelectedItem;
+            if (h.dev_name == "All")
             {
                 // Linkage ties each site's site, container, total and sample rows together in the
                 // report. It starts at 1 and advances once per site that has rows.
@@ -930,21 +929,21 @@ GROUP BY c.cup_id";
                 //Find # of containers missing or containers per site
                 foreach (var item in cb_xClients.Items)
                 {
-                    xLabShared.xDevice device = (xLabShared.xDevice)item;
+                    HostDto device = (HostDto)item;
                     //find out if its there
-                    int searchRow = fg_Collect.FindRow(device.dev_Name, 0, fg_Collect.Cols.IndexOf("Site"), false);
+                    int searchRow = fg_Collect.FindRow(device.dev_name, 0, fg_Collect.Cols.IndexOf("Site"), false);
                     // Sites with no row in the grid are skipped, and their link number is not
                     // used.
                     if (searchRow == -1) continue;
                     //We found it
                     DataRow newSiteRow = ds.Tables["dt_Site"].NewRow();
-                    newSiteRow["Site"] = device.dev_Name;
+                    newSiteRow["Site"] = device.dev_name;
                     newSiteRow["Link"] = linkage;
                     ds.Tables["dt_Site"].Rows.Add(newSiteRow);
                     int totalConPerSite = 0;
                     foreach (ContainerDto con in ContainerModel.Persistent)
                     {
-                        string filter = "Container = '" + con.Name + "' AND Site = '" + device.dev_Name + "'";
+                        string filter = "Container = '" + con.Name + "' AND Site = '" + device.dev_name + "'";
                         DataRow[] rows = dtSamples.Select(filter);
                         if (rows.Length == 0) continue;
 
@@ -968,9 +967,9 @@ GROUP BY c.cup_id";
                     int group = 0;
                     for (int row = 1; row < fg_Collect.Rows.Count; row++)
                     {
-                        if (((string)fg_Collect.Rows[row]["Site"] != device.dev_Name)) continue;
+                        if (((string)fg_Collect.Rows[row]["Site"] != device.dev_name)) continue;
                         DataRow r = ds.Tables["dt_Samples"].NewRow();
-                        r["Site"] = device.dev_Name;
+                        r["Site"] = device.dev_name;
                         r["Link"] = linkage;
                         r["Patient"] = fg_Collect.Rows[row]["Patient"].ToString();
                         r["Sex"] = fg_Collect.Rows[row]["Sex"].ToString();
@@ -989,7 +988,7 @@ GROUP BY c.cup_id";
                 // For a single site everything shares link 1, and the container counts come from
                 // the rows visible in the grid.
                 DataRow newSiteRow = ds.Tables["dt_Site"].NewRow();
-                newSiteRow["Site"] = h.dev_Name;
+                newSiteRow["Site"] = h.dev_name;
                 newSiteRow["Link"] = 1;
                 ds.Tables["dt_Site"].Rows.Add(newSiteRow);
 
@@ -1032,10 +1031,10 @@ GROUP BY c.cup_id";
                 }
             }
 
-            xLab.Common.ReportDataHelper rptHelper = new ReportDataHelper();
+            xLabShared.ReportDataHelper rptHelper = new xLabShared.ReportDataHelper();
             CrystalDecisions.CrystalReports.Engine.ReportDocument doc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
             string strPName = string.Empty;
-            strPName = rptHelper.returnItemPath(ReportDataType.SampleCollection);
+            strPName = rptHelper.returnItemPath(xLabShared.ReportDataType.SampleCollection);
             try
             {
                 // If the report template cannot be loaded, the print silently does nothing.
@@ -1059,17 +1058,17 @@ GROUP BY c.cup_id";
             {
                 Cursor.Current = Cursors.WaitCursor;
                 xLabShared.xDeviceHelper dh = new xLabShared.xDeviceHelper();
-                xLabShared.OutputHelper output;
-                output = new xLabShared.OutputHelper(QSCommonEnv.xLabGUID, null);
+                OutputHelper output;
+                output = new OutputHelper(QSCommonEnv.xLabGUID, null);
                 switch (outputdevice.type)
                 {
                     case kvDeviceType.report:
-                        ReportPrinterDto rpinter = dh.readReportPrinter(outputdevice.devid);
+                        ReportPrinterDto rpinter = ReportPrinterModel.ReadPrinterByDevId(outputdevice.devid);
                         if (rpinter == null) return;
                         output.printStream(stream, rpinter, FENRILIAMessageType.ReportLayout);
                         break;
                     case kvDeviceType.fax:
-                        FaxPrinterDto fpinter = dh.readFaxPrinter(outputdevice.devid);
+                        FaxPrinterDto fpinter = DeviceModel.ReadFaxPrinter(outputdevice.devid);
                         if (fpinter == null) return;
                         break;
                     case kvDeviceType.mess:

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
+using xLogger = xLabShared.xLogger;
 using prineTia.Framework;
 using xLab.Common;
 
@@ -60,7 +61,7 @@ namespace xLab
 										QSCommonEnv.targetFormInfo.arg1);
 			m_Instrument = m_Workstation.Instrument;
 			lbl_WorklistInfo.Text = "Workstation " + m_Workstation.Name + "," +
-									m_Workstation.faclility + ", " +
+									m_Workstation.Facility + ", " +
 									m_Workstation.Instrument.Device.dev_name + " ";
 			lbl_WorklistInfo.Visible = true;
 			MenuColors.SetScreenToolStrip(menuStrip1);
@@ -122,7 +123,7 @@ namespace xLab
 				                 };
 				r.Add(redownload);
 			}
-			var d = new dWorklistLabels(r, m_Workstation);
+			var d = new dWorklistLabels(r, new xLabShared.WorkstationHelper().readWorkstation(m_Workstation.Id.Value));
 			d.ShowDialog();
 		}
 

@@ -183,10 +183,10 @@ namespace xLab
            
         }
 
-        private void scriptControl1_popupFunction(xLabShared.vFunctionArgs Args, out CommonControls.ScriptControl.Feedback feedback)
+        private void scriptControl1_popupFunction(xLab.Common.vFunctionArgs Args, out CommonControls.ScriptControl.Feedback feedback)
         {
             feedback = new CommonControls.ScriptControl.Feedback();
-            if (String.IsNullOrEmpty(Args.ErrorTxt))
+            if (String.IsNullOrEmpty((string)Args.ErrorTxt))
             {
                 feedback.msg = "Validation Complete: Syntax is correct";
                 feedback.backcolor = Color.White;
@@ -206,7 +206,7 @@ namespace xLab
             actionList.Clear();
         }
 
-        private void scriptControl1_validateFunction(string script, out  xLabShared.vFunctionArgs Args)
+        private void scriptControl1_validateFunction(string script, out  xLab.Common.vFunctionArgs Args)
         {
             if (validateScript(script, out  Args))
             {
@@ -219,17 +219,17 @@ namespace xLab
         /// the condition held and the actions evaluated, false when the condition was false or
         /// failed, and 1 on any other exception.
         /// </summary>
-        private bool validateScript(string script, out  xLabShared.vFunctionArgs Args)
+        private bool validateScript(string script, out  xLab.Common.vFunctionArgs Args)
         {
-            Args = new xLabShared.vFunctionArgs();
+            Args = new xLab.Common.vFunctionArgs();
             Args.Result = null;
-            xLabShared.Functions funcs = new xLabShared.Functions();
+            xLab.Common.Functions funcs = new xLab.Common.Functions();
             xLabShared.TestHelper test = new xLabShared.TestHelper();
 
             try
             {
-                string scriptStripped = funcs.RemoveComments(script, ref Args);
-                if (!String.IsNullOrEmpty(Args.ErrorTxt))
+                string scriptStripped = funcs.RemoveComments(script, out Args);
+                if (!String.IsNullOrEmpty((string)Args.ErrorTxt))
                     return false;
                 // Any "THEN" inside the text, such as within a code, is taken as the split point.
                 int thenPos = scriptStripped.ToUpper().IndexOf("THEN");

@@ -4,6 +4,7 @@ namespace xLab
     using System.Data;
     using System.Windows.Forms;
     using xLabShared;
+    using xLab.Enums;
 
     public partial class cReportOrder : UserControl, CommonLib.IControlInit
     {

@@ -8,6 +8,7 @@ using C1.Win.C1FlexGrid;
 using CommonLib;
 using System.Diagnostics;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {

@@ -7,6 +7,7 @@ using prineTia.Framework;
 using xLabShared;
 using xWidgets;
 using DataColumn = System.Data.DataColumn;
+using DataRowExtensions = prineTia.Framework.DataRowExtensions;
 using CommonControls;
 
 namespace xLab

@@ -273,7 +273,7 @@ namespace xLab
             btn_SaveUpdate.Text = "Save";
             btn_SaveUpdate.Visible = true;
             // A fresh DTO is used so the new rep's locations and fields start empty.
-            m_CurrentSalesRep = new SalesRepDto();
+            m_CurrentSalesRep = new SalesRepDto { Status = eStatus.New };
             tb_code.Enabled = true;
             tb_code.Focus();
         }

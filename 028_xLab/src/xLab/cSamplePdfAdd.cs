@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {

@@ -215,13 +215,13 @@ namespace xLab
 
             foreach (var race in races)
             {
-                addItem(dtRace, race.sr_code, race.sr_desc, race.sr_idx.ToString());
+                addItem(dtRace, race.sr_code.Get(), race.sr_desc.Get(), race.sr_idx.ToString());
             }
 
             races = raceHelper.readSpeciesAll();
             foreach (var race in races)
             {
-                addItem(dtSpecies, race.sr_code, race.sr_desc, race.sr_idx.ToString());
+                addItem(dtSpecies, race.sr_code.Get(), race.sr_desc.Get(), race.sr_idx.ToString());
             }
 
             var users = UserModel.ReadUsers(false);

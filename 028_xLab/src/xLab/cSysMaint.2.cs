@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using xLabShared;
+using xLab.Enums;
 using CommonLib;
 
 

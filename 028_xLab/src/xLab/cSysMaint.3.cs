@@ -9,6 +9,7 @@ using static CommonLib.common;
 using static CommonLib.ThreadAffinitized;
 using prineTia.Framework;
 using xLabShared;
+using xLab.Common;
 
 namespace xLab
 {
@@ -632,7 +633,7 @@ namespace xLab
 
             // Report options are written before the logo is touched. A later logo failure leaves
             // all settings saved but the screen still marked dirty.
-            roh.writeReportOptions(parms);
+            roh.writeReportOptions(parms, globalData.Facility);
 
             // The logo is replaced only when a different, non-empty path has been chosen.
             if (old_logo != tb_LogoImport.Text && tb_LogoImport.Text != string.Empty)

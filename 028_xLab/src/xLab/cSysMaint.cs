@@ -1,19 +1,211 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using CommonLib;
-using xControls;
-using prineTia.Controls;
 using prineTia.Framework;
 using System.IO.Ports;
-using xLab.Reporting;
+using xLab.Common;
 using xLabShared;
+using static xLab.ScreenControls.cWebPortalSetUp;
 
 namespace xLab
 {
     public partial class cSysMaint : UserControl, IControlInit
     {
+        private SysParms sysparms = SysParms.Instance;
+        private GlobalData globalData = GlobalData.Instance;
+        private xLogger logger = xLogger.Instance;
+        private Parms thisParms;
+        private ParamSysHelper psh;
+        private xLabShared.TestHelper th;
+        private xClientHelper xch;
+        private ReportOptions roh;
+        private TabPage currentTab;
+        private bool mSysParmsDirty;
+        private bool mFlagsDirty;
+        private bool mWortstationDirty;
+        private bool mReportOptionsDirty;
+        private DataTable dtPrintOrder;
+        private DataTable dtFlags;
+        private List<xClient> xClientList;
+        private List<xLabelPrinter> xLabelPrinterList;
+        private List<xReportPrinter> PrinterList;
+        private int lastSelectedxClient = -1;
+        private C1.Win.C1FlexGrid.CellStyle csSelected;
+        private C1.Win.C1FlexGrid.CellStyle csNotSelected;
+        private string requiredFieldBackColor;
+        private string requiredFieldForeColor;
+        private string selectedFieldBackColor;
+        private string selectedFieldForeColor;
+        private OpenFileDialog fLogo = new OpenFileDialog();
+        private Size imageSize = new Size(192, 96);
+        private string old_logo;
+        private Image old_logo_image;
+
+        public cSysMaint()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Fills every tab from the stored settings: the system parameters (sysparms, lookup and
+        /// queue groups), the result flags and field colours, the workstations with their printers
+        /// and the report options.
+        /// </summary>
+        public void InitControl()
+        {
+            MenuColors.SetScreenToolStrip(menuStrip1);
+            psh = new ParamSysHelper();
+            th = new xLabShared.TestHelper();
+            xch = new xClientHelper();
+            roh = new ReportOptions();
+            sysparms.refreshParms();
+
+            cb_date.Items.Clear();
+            cb_date.Items.AddRange(new object[] { "MM/dd/yyyy", "dd/MM/yyyy" });
+            cb_date.SelectedItem = sysparms.getParms(sysparms.SYSdateformat).sys_string.Get();
+            cb_time.Items.Clear();
+            cb_time.Items.AddRange(new object[] { "AM/PM", "24 hour" });
+            cb_time.SelectedItem = sysparms.getParms(sysparms.SYStimeformat).sys_string.Get();
+            // Row 0 stands for "no default print order"; saveParams skips it.
+            dtPrintOrder = new MySQLHelper().dtQuery("Select 0 As pid, '' As po_name Union All Select po_id, po_name From printorder");
+            cb_DefaultPO.DataSource = dtPrintOrder;
+            cb_DefaultPO.DisplayMember = "po_name";
+            cb_DefaultPO.ValueMember = "pid";
+            cb_DefaultPO.SelectedValue = sysparms.getParms(sysparms.SYSDefaultPO).sys_int.Get() ?? 0;
+            rb_CollectBySample.Checked = sysparms.getParms(sysparms.SYSCollectAll).sys_bool.Get();
+            rb_CollectByContainer.Checked = !rb_CollectBySample.Checked;
+            ckb_Visit.Checked = sysparms.getParms(sysparms.SYSUseVisit).sys_bool.Get();
+            ckb_PainManagement.Checked = sysparms.getParms(sysparms.SYSUsePM).sys_bool.Get();
+            ckb_SummaryAlways.Checked = sysparms.getParms(sysparms.SysPmAlways).sys_bool.Get();
+            ckb_MedCarryForward.Checked = sysparms.getParms(sysparms.SysMedCarryForward).sys_bool.Get();
+            ckb_MedRequired.Checked = sysparms.getParms(sysparms.SysRequireMed).sys_bool.Get();
+            ckb_ScreenConsistency.Checked = sysparms.getParms(sysparms.SysScreenConsistency).sys_bool.Get();
+            ckb_ReportReview.Checked = sysparms.getParms(sysparms.SysReportReview).sys_bool.Get();
+            ckb_PromptResReq.Checked = sysparms.getParms(sysparms.SysResRequired).sys_bool.Get();
+            tb_BackUpDays.Text = Convert.ToString(sysparms.getParms(sysparms.SYSBackupCheck).sys_int.Get() ?? 0);
+            xParamDictionary lookup_params = psh.readParamSys("lookup_params");
+            rb_LocationByCode.Checked = lookup_params.ParamString("locationby", "code") == "code";
+            rb_LocationByName.Checked = !rb_LocationByCode.Checked;
+            rb_PhyByCode.Checked = lookup_params.ParamString("physicianby", "code") == "code";
+            rb_PhyByName.Checked = !rb_PhyByCode.Checked;
+            xParamDictionary que_params = psh.readParamSys("que_params");
+            rb_FaxArchive.Checked = que_params.ParamString("fax_action", "archive") == "archive";
+            rb_FaxCompress.Checked = !rb_FaxArchive.Checked;
+            ntb_FaxQueSize.Text = que_params.ParamString("fax_count", "0");
+            rb_TransArchive.Checked = que_params.ParamString("fenrilia_action", "archive") == "archive";
+            rb_TransCompress.Checked = !rb_TransArchive.Checked;
+            ntb_TransSize.Text = que_params.ParamString("fenrilia_count", "0");
+
+            // Flags and the field colours, stored as "back,fore".
+            setupFlags();
+            string[] colors = sysparms.getParms(sysparms.SYSRequired).sys_string.Get().Split(',');
+            requiredFieldBackColor = colors[0];
+            requiredFieldForeColor = colors[1];
+            tb_RequireColor.BackColor = ColorTranslator.FromHtml(requiredFieldBackColor);
+            tb_RequireColor.ForeColor = ColorTranslator.FromHtml(requiredFieldForeColor);
+            colors = sysparms.getParms(sysparms.SYSSelected).sys_string.Get().Split(',');
+            selectedFieldBackColor = colors[0];
+            selectedFieldForeColor = colors[1];
+            tb_Selected.BackColor = ColorTranslator.FromHtml(selectedFieldBackColor);
+            tb_Selected.ForeColor = ColorTranslator.FromHtml(selectedFieldForeColor);
+            ckb_UseRefForCritical.Checked = sysparms.getParms(sysparms.SYSUseRefRng).sys_bool.Get();
+
+            // Workstations: each client with its label and report printer (index 0 = none).
+            csSelected = fg_Clients.Styles.Add("Selected");
+            csSelected.BackColor = Color.Blue;
+            csSelected.ForeColor = Color.White;
+            csNotSelected = fg_Clients.Styles.Add("NotSelected");
+            csNotSelected.ForeColor = Color.Black;
+            csNotSelected.BackColor = Color.White;
+            xDeviceHelper dh = new xDeviceHelper();
+            xLabelPrinterList = dh.readLabelPrinterAll();
+            PrinterList = dh.readReportPrinterAll(xDeviceHelper.ePrinterLocation.ALL);
+            DataTable dtLabel = new DataTable();
+            dtLabel.Columns.Add("guid");
+            dtLabel.Columns.Add("name");
+            dtLabel.Rows.Add(string.Empty, string.Empty);
+            xLabelPrinterList.ForEach(p => dtLabel.Rows.Add(p.device.dev_guid.Get(), p.device.dev_alias.Get()));
+            cb_LabelPrinters.DataSource = dtLabel;
+            cb_LabelPrinters.DisplayMember = "name";
+            cb_LabelPrinters.ValueMember = "guid";
+            DataTable dtReport = new DataTable();
+            dtReport.Columns.Add("id", typeof(int));
+            dtReport.Columns.Add("name");
+            dtReport.Rows.Add(0, string.Empty);
+            PrinterList.ForEach(p => dtReport.Rows.Add(p.rpd_id.Get(), p.device.dev_alias.Get()));
+            cb_ReportPrinters.DataSource = dtReport;
+            cb_ReportPrinters.DisplayMember = "name";
+            cb_ReportPrinters.ValueMember = "id";
+            xClientList = xch.readxClient();
+            setupFGxClient();
+
+            // Report options, the fonts of the report sections and the range signs.
+            setupReportOptions(roh.readReportOptions(globalData.Facility));
+            xParamDictionary xlReport = psh.readParamSys("xlReport_params");
+            ckb_IncludePracticeName.Checked = xlReport.ParamString("use_practiceName", "no") == "yes";
+            ckb_IncludePracticeAddr.Checked = xlReport.ParamString("use_practiceAddr", "no") == "yes";
+            ckb_IncludeCopyTo.Checked = xlReport.ParamString("use_copyto", "no") == "yes";
+            foreach (var font in new Dictionary<string, ComboBox> {
+                { "test_font_size", cb_TestFontSize }, { "result_font_size", cb_ResultFontSize }, { "comment_font_size", cb_CommentFontSize },
+                { "test_font", cb_TestFont }, { "result_font", cb_ResultFont }, { "comment_font", cb_CommentFont },
+                { "patient_font_size", cb_PatientInfoFontSize }, { "requester_font_size", cb_RequesterInfoFontSize },
+                { "sample_font_size", cb_SampleInfoFontSize }, { "practice_font_size", cb_PracticeInfoFontSize },
+                { "patient_font", cb_PatientInfoFont }, { "requester_font", cb_ResuestorInfoFont }, { "sample_font", cb_SampleInfoFont },
+                { "practice_font", cb_PracticeInfoFont }, { "hf1_fontsize", cb_HF1FontSize }, { "hf2_fontsize", cb_HF2FontSize },
+                { "hf3_fontsize", cb_HF3FontSize }, { "hf1_font", cb_HF1Font }, { "hf2_font", cb_HF2Font }, { "hf3_font", cb_HF3Font } })
+            {
+                font.Value.SelectedItem = xlReport.ParamString(font.Key, string.Empty);
+                if (font.Value.SelectedIndex == -1 && font.Value.Items.Count > 0)
+                    font.Value.SelectedIndex = 0;
+            }
+            xParamDictionary range_params = psh.readParamSys("range_params");
+            rb_CriticalLowLE.Checked = range_params.ParamString("critical_low", "<") == "<=";
+            rb_LowLE.Checked = range_params.ParamString("low", "<") == "<=";
+            rb_HighGE.Checked = range_params.ParamString("high", ">") == ">=";
+            rb_CriticalHighGE.Checked = range_params.ParamString("critical_high", ">") == ">=";
+            // The logo the reports print; saveReportOptions keeps a copy before replacing it.
+            old_logo = Path.Combine(globalData.programDataPath, "Images", "logo.png");
+            old_logo_image = File.Exists(old_logo) ? FromFile(old_logo) : null;
+            if (old_logo_image != null)
+            {
+                tb_LogoImport.Text = old_logo;
+                pb_logo.Image = ScaleImage(old_logo_image, imageSize);
+            }
+
+            tab_Control.SelectedTab = tab_Parms;
+            currentTab = tab_Parms;
+            lbl_Feedback.Visible = false;
+            mSysParmsDirty = false;
+            mFlagsDirty = false;
+            mWortstationDirty = false;
+            mReportOptionsDirty = false;
+        }
+
+        /// <summary>
+        /// True when the user cancels leaving with unsaved changes; Yes saves the current tab.
+        /// </summary>
+        public bool isDirty()
+        {
+            if (!(mSysParmsDirty || mFlagsDirty || mWortstationDirty || mReportOptionsDirty))
+                return false;
+
+            MsgBoxExit m = new MsgBoxExit();
+            m.ShowDialog();
+            switch (m.DialogResult)
+            {
+                case DialogResult.Cancel:
+                    return true;
+                case DialogResult.Yes:
+                    SysSave_Click(this, EventArgs.Empty);
+                    break;
+            }
+            return false;
+        }
+
         /// <summary>
         /// Copies the saved report settings into the Report Options tab. The fixed options come
         /// from parms_; the section layout, headings and colours are read from system parameter

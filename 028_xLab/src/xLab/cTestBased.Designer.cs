@@ -79,7 +79,16 @@ namespace xLab
             this.tb_Downloading = new System.Windows.Forms.TextBox();
             this.ckb_ShowMedications = new System.Windows.Forms.CheckBox();
             this.ckb_SHowScreenResults = new System.Windows.Forms.CheckBox();
-            this.btn_RejectRun = new System.Windows.Forms.Button();
+            this.lb_SelectStatus = new DevComponents.DotNetBar.ListBoxAdv();
+            this.btn_BatchVerify = new System.Windows.Forms.Button();
+            this.gb_BatchProgress = new System.Windows.Forms.GroupBox();
+            this.rtb_BatchProgress = new System.Windows.Forms.RichTextBox();
+            this.btn_BatchOk = new System.Windows.Forms.Button();
+            this.tb_Container = new System.Windows.Forms.TextBox();
+            this.btn_CallCriticals = new System.Windows.Forms.Button();
+            this.ckb_Preliminary = new System.Windows.Forms.CheckBox();
+            this.gb_Tests = new System.Windows.Forms.GroupBox();
+            this.fg_Tests = new C1.Win.C1FlexGrid.C1FlexGrid();
             ((System.ComponentModel.ISupportInitialize)(this.fg_Results)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.fg_SampleList)).BeginInit();
             this.menuStrip1.SuspendLayout();
@@ -196,6 +205,7 @@ namespace xLab
             this.fg_SampleList.Size = new System.Drawing.Size(81, 437);
             this.fg_SampleList.TabIndex = 18;
             this.fg_SampleList.MouseUp += new System.Windows.Forms.MouseEventHandler(this.fg_SampleList_MouseUp);
+            this.fg_SampleList.AfterSort += new C1.Win.C1FlexGrid.SortColEventHandler(this.fg_SampleList_AfterSort);
             // 
             // menuStrip1
             // 
@@ -290,6 +300,8 @@ namespace xLab
             // 
             // Tab_Patient
             // 
+            this.Tab_Patient.Controls.Add(this.gb_BatchProgress);
+            this.Tab_Patient.Controls.Add(this.gb_Tests);
             this.Tab_Patient.Controls.Add(this.gb_Medications);
             this.Tab_Patient.Controls.Add(this.gb_Screens);
             this.Tab_Patient.Controls.Add(this.fg_ReRun);
@@ -491,6 +503,7 @@ namespace xLab
             this.rtb_ResultCmt.TabIndex = 24;
             this.rtb_ResultCmt.Text = "";
             this.rtb_ResultCmt.WordWrap = false;
+            this.rtb_ResultCmt.Leave += new System.EventHandler(this.rtb_ResultCmt_Leave);
             // 
             // gb_PDF
             // 
@@ -548,6 +561,7 @@ namespace xLab
             this.fg_Alpha.Rows.DefaultSize = 19;
             this.fg_Alpha.Size = new System.Drawing.Size(227, 65);
             this.fg_Alpha.TabIndex = 0;
+            this.fg_Alpha.EnterCell += new System.EventHandler(this.fg_Alpha_EnterCell);
             this.fg_Alpha.MouseUp += new System.Windows.Forms.MouseEventHandler(this.fg_Alpha_MouseUp);
             // 
             // tab_QC
@@ -808,21 +822,114 @@ namespace xLab
             this.ckb_SHowScreenResults.UseVisualStyleBackColor = true;
             this.ckb_SHowScreenResults.CheckedChanged += new System.EventHandler(this.ckb_SHowScreenResults_CheckedChanged);
             // 
-            // btn_RejectRun
+            // lb_SelectStatus
             // 
-            this.btn_RejectRun.Location = new System.Drawing.Point(646, 171);
-            this.btn_RejectRun.Name = "btn_RejectRun";
-            this.btn_RejectRun.Size = new System.Drawing.Size(113, 23);
-            this.btn_RejectRun.TabIndex = 64;
-            this.btn_RejectRun.Text = "Reject QC Run";
-            this.btn_RejectRun.UseVisualStyleBackColor = true;
-            this.btn_RejectRun.Click += new System.EventHandler(this.btn_RejectRun_Click);
+            this.lb_SelectStatus.Location = new System.Drawing.Point(348, 74);
+            this.lb_SelectStatus.Name = "lb_SelectStatus";
+            this.lb_SelectStatus.SelectionMode = DevComponents.DotNetBar.eSelectionMode.MultiSimple;
+            this.lb_SelectStatus.Size = new System.Drawing.Size(200, 117);
+            this.lb_SelectStatus.TabIndex = 64;
+            this.lb_SelectStatus.Visible = false;
+            this.lb_SelectStatus.ItemClick += new System.EventHandler(this.lb_SelectStatus_ItemClick);
+            // 
+            // btn_BatchVerify
+            // 
+            this.btn_BatchVerify.Location = new System.Drawing.Point(749, 112);
+            this.btn_BatchVerify.Name = "btn_BatchVerify";
+            this.btn_BatchVerify.Size = new System.Drawing.Size(75, 23);
+            this.btn_BatchVerify.TabIndex = 65;
+            this.btn_BatchVerify.Text = "Batch Verify";
+            this.btn_BatchVerify.UseVisualStyleBackColor = true;
+            this.btn_BatchVerify.Visible = false;
+            this.btn_BatchVerify.Click += new System.EventHandler(this.btn_BatchVerify_Click);
+            // 
+            // gb_BatchProgress
+            // 
+            this.gb_BatchProgress.Controls.Add(this.btn_BatchOk);
+            this.gb_BatchProgress.Controls.Add(this.rtb_BatchProgress);
+            this.gb_BatchProgress.Location = new System.Drawing.Point(141, 6);
+            this.gb_BatchProgress.Name = "gb_BatchProgress";
+            this.gb_BatchProgress.Size = new System.Drawing.Size(526, 292);
+            this.gb_BatchProgress.TabIndex = 66;
+            this.gb_BatchProgress.TabStop = false;
+            this.gb_BatchProgress.Text = "Batch Verify";
+            this.gb_BatchProgress.Visible = false;
+            // 
+            // rtb_BatchProgress
+            // 
+            this.rtb_BatchProgress.Location = new System.Drawing.Point(6, 19);
+            this.rtb_BatchProgress.Name = "rtb_BatchProgress";
+            this.rtb_BatchProgress.ReadOnly = true;
+            this.rtb_BatchProgress.Size = new System.Drawing.Size(514, 238);
+            this.rtb_BatchProgress.TabIndex = 0;
+            this.rtb_BatchProgress.Text = "";
+            // 
+            // btn_BatchOk
+            // 
+            this.btn_BatchOk.Location = new System.Drawing.Point(445, 263);
+            this.btn_BatchOk.Name = "btn_BatchOk";
+            this.btn_BatchOk.Size = new System.Drawing.Size(75, 23);
+            this.btn_BatchOk.TabIndex = 1;
+            this.btn_BatchOk.Text = "OK";
+            this.btn_BatchOk.UseVisualStyleBackColor = true;
+            this.btn_BatchOk.Click += new System.EventHandler(this.btn_BatchOk_Click);
+            // 
+            // tb_Container
+            // 
+            this.tb_Container.Location = new System.Drawing.Point(22, 83);
+            this.tb_Container.Name = "tb_Container";
+            this.tb_Container.Size = new System.Drawing.Size(120, 20);
+            this.tb_Container.TabIndex = 67;
+            this.tb_Container.Enter += new System.EventHandler(this.tb_Container_Enter);
+            this.tb_Container.Leave += new System.EventHandler(this.tb_Container_Leave);
+            this.tb_Container.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_Container_KeyDown);
+            // 
+            // btn_CallCriticals
+            // 
+            this.btn_CallCriticals.Location = new System.Drawing.Point(646, 171);
+            this.btn_CallCriticals.Name = "btn_CallCriticals";
+            this.btn_CallCriticals.Size = new System.Drawing.Size(113, 23);
+            this.btn_CallCriticals.TabIndex = 68;
+            this.btn_CallCriticals.Text = "Call Criticals";
+            this.btn_CallCriticals.UseVisualStyleBackColor = true;
+            this.btn_CallCriticals.Click += new System.EventHandler(this.btn_CallCriticals_Click);
+            // 
+            // ckb_Preliminary
+            // 
+            this.ckb_Preliminary.AutoSize = true;
+            this.ckb_Preliminary.Location = new System.Drawing.Point(465, 114);
+            this.ckb_Preliminary.Name = "ckb_Preliminary";
+            this.ckb_Preliminary.Size = new System.Drawing.Size(80, 17);
+            this.ckb_Preliminary.TabIndex = 69;
+            this.ckb_Preliminary.Text = "Preliminary";
+            this.ckb_Preliminary.UseVisualStyleBackColor = true;
+            // 
+            // gb_Tests
+            // 
+            this.gb_Tests.Controls.Add(this.fg_Tests);
+            this.gb_Tests.Location = new System.Drawing.Point(688, 218);
+            this.gb_Tests.Name = "gb_Tests";
+            this.gb_Tests.Size = new System.Drawing.Size(237, 249);
+            this.gb_Tests.TabIndex = 70;
+            this.gb_Tests.TabStop = false;
+            this.gb_Tests.Text = "Tests";
+            this.gb_Tests.Visible = false;
+            // 
+            // fg_Tests
+            // 
+            this.fg_Tests.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.fg_Tests.Name = "fg_Tests";
+            this.fg_Tests.TabIndex = 0;
             // 
             // cTestBased
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.btn_RejectRun);
+            this.Controls.Add(this.lb_SelectStatus);
+            this.Controls.Add(this.btn_BatchVerify);
+            this.Controls.Add(this.tb_Container);
+            this.Controls.Add(this.btn_CallCriticals);
+            this.Controls.Add(this.ckb_Preliminary);
             this.Controls.Add(this.ckb_SHowScreenResults);
             this.Controls.Add(this.ckb_ShowMedications);
             this.Controls.Add(this.tb_Downloading);

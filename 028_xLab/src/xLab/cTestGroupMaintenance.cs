@@ -97,7 +97,7 @@ ORDER BY ts.ts_code  ;
         {
             GenericComboBoxEx g_ComboBox = new GenericComboBoxEx();
 
-            List<TestGroupDto> testGroups = TestGroupModel.MakeCbOptions();
+            var testGroups = TestGroupModel.MakeCbOptions(null);
             
             ModelBs.SetComboEx(g_ComboBox, testGroups);
             

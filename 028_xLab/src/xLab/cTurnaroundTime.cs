@@ -71,7 +71,7 @@ namespace xLab
 
             gcb_Priority.SelectedIndexChanged -= Gcb_Priority_SelectedIndexChanged;
             PriorityModel.ReadAll();
-            ModelBs.SetComboEx(gcb_Priority, PriorityModel.MakeCbOptions(), AutoCompleteMode.SuggestAppend);
+            ModelBs.SetComboEx(gcb_Priority, PriorityModel.MakeCbOptions(null), AutoCompleteMode.SuggestAppend);
             gcb_Priority.SelectedIndexChanged += Gcb_Priority_SelectedIndexChanged;
 
             m_CurrentSelectedOrder = null;

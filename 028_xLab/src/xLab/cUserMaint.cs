@@ -16,6 +16,8 @@ namespace xLab
 
   using xLab.Common;
 
+  using WebPortalAccess = xLab.Common.WebPortalAccess;
+
   using xWidgets;
 
   public partial class cUserMaint : UserControl, IControlInit
@@ -333,7 +335,7 @@ namespace xLab
       this.ar_Facilities.initializeControl("Facilities", "For this User", "");
       this.ar_Facilities.Clear();
       this.ar_Facilities.EnableAll(true);
-      var dbRows = FacilityModel.Read();
+      var dbRows = FacilityModel.Read(null);
       foreach (var facility in dbRows)
       {
         this.ar_Facilities.AddToSource(facility.fcode + "," + facility.fname, facility);
@@ -1069,7 +1071,7 @@ namespace xLab
         this.gb_WpAcl.Visible = false;
         this.gb_UserList.Visible = true;
         // let's go tell all the portals
-        var facilities = FacilityModel.Read();
+        var facilities = FacilityModel.Read(null);
         foreach (var facility in facilities)
         {
           var client = this.wph.GetFacilityClient(facility);

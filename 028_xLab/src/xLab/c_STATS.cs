@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using static xLabShared.TestDef;
 using xLabShared;
 using xLab;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using xLab;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {

@@ -6,7 +6,9 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
-using xLabShared.Functions;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
+using PatientHelper = xLabShared.PatientHelper;
 
 namespace xLab
 {

@@ -1,6 +1,5 @@
 using C1.Win.C1FlexGrid;
 using Evaluant.Calculator;
-using ExcelDataReader;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -185,7 +184,7 @@ namespace xLab
 		}
 		private void AddRtb(string msg, bool fDatetime = true)
 		{
-			string dFormat = QSCommonEnv.DateTimeFormat;
+			var dFormat = QSCommonEnv.DateTimeFormat;
 			var d = System.DateTime.Now;
 			var s = d.ToDateTime(dFormat);
 			// Continuation lines pass false so they are written without a timestamp.
@@ -361,7 +360,7 @@ namespace xLab
 			m.password = password_;
 			RenderReport r = new RenderReport(QSCommonEnv.ws_log);
 			System.IO.Stream s1 = r.CriticalCallReport(m_Patient, m_CriticalCallDto);
-			xLabShared.OutputHelper oHelper = new xLabShared.OutputHelper(QSCommonEnv.xDSGuid.ToString(), (Logger)null);
+			OutputHelper oHelper = new OutputHelper(QSCommonEnv.xDSGuid.ToString(), (Logger)null);
 			// Each group's PDF is encrypted with that group's password before it is queued.
 			s1 = oHelper.EncryptPdfStream(s1, password_);
 			var FenriliaDto = oHelper.eMailStream(s1, m);

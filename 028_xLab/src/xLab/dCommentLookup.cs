@@ -6,7 +6,6 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using xLabShared;
 using CommonLib;
-using Allies.Security;
 
 
 namespace xLab

@@ -11,6 +11,7 @@ namespace xLab
     using xLab.Types;
     using xLab.Enums;
     using xWidgets;
+    using CommonLib;
 
     /// <summary>
     /// UI to manage delta ranges for a result
@@ -124,9 +125,9 @@ namespace xLab
             this.fg_DeltaRange.Cols[1].Name = "agelow";
             // KeyUpEdit casts the grid editor to these types by column name, so a change of editor
             // here needs the matching cast there.
-            this.fg_DeltaRange.Cols[1].Editor = new ageTextBox();
+            this.fg_DeltaRange.Cols[1].Editor = new ageTextBox.ageTextBox();
             this.fg_DeltaRange.Cols[2].Name = "agehi";
-            this.fg_DeltaRange.Cols[2].Editor = new ageTextBox();
+            this.fg_DeltaRange.Cols[2].Editor = new ageTextBox.ageTextBox();
             this.fg_DeltaRange.Cols[3].Name = "sex";
             this.fg_DeltaRange.Cols[3].Editor = new SexTextBox();
             this.fg_DeltaRange.Cols[4].Name = "species";
@@ -573,19 +574,19 @@ namespace xLab
             {
                 case "agelow":
                 case "agehi":
-                    ageTextBox dtbAge = (ageTextBox)this.fg_DeltaRange.Editor;
+                    ageTextBox.ageTextBox dtbAge = (ageTextBox.ageTextBox)this.fg_DeltaRange.Editor;
                     // The editor's selection and text length are passed along, and Age Lo to Range
                     // B bound the move.
-                    xLabShared.FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbAge.SelectionLength, dtbAge.SelectionStart, dtbAge.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
+                    FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbAge.SelectionLength, dtbAge.SelectionStart, dtbAge.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
                     break;
                 case "sex":
                     SexTextBox dtbSex = (SexTextBox)this.fg_DeltaRange.Editor;
-                    xLabShared.FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbSex.SelectionLength, dtbSex.SelectionStart, dtbSex.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
+                    FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbSex.SelectionLength, dtbSex.SelectionStart, dtbSex.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
                     break;
                 case "rangea":
                 case "rangeb":
                     DecimalTextBoxEx dtbRange = (DecimalTextBoxEx)this.fg_DeltaRange.Editor;
-                    xLabShared.FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbRange.SelectionLength, dtbRange.SelectionStart, dtbRange.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
+                    FlexGridColMoveImpl.TabMoveToCol(this.fg_DeltaRange, e, dtbRange.SelectionLength, dtbRange.SelectionStart, dtbRange.Text.Length, this.fg_DeltaRange.Cols.IndexOf("agelow"), this.fg_DeltaRange.Cols.IndexOf("rangeb"), true);
                     break;
                 default:
                     break;

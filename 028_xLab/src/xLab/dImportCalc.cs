@@ -1,10 +1,13 @@
 using C1.Win.C1FlexGrid;
 using xLabShared;
+using xLab.Common;
+using TestHelper = xLabShared.TestHelper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -115,7 +118,7 @@ namespace xLab
 
             try
             {
-                List<Varg> vargList = funcs.getVargList(evalText, ref args, tb_resultCode.Text);
+                List<Varg> vargList = funcs.getVargList(evalText, out args, tb_resultCode.Text);
 
                 if (args.ErrorTxt.ToString() != string.Empty)
                 {
@@ -149,7 +152,7 @@ namespace xLab
             {
                 // tb_resultCode.Text is passed as the current result code, so it must hold the
                 // selected row's code (set on row click) before validating.
-                List<Varg> vargList = funcs.getVargList(script, ref Args, tb_resultCode.Text);
+                List<Varg> vargList = funcs.getVargList(script, out Args, tb_resultCode.Text);
 
                 // An error reported by getVargList is rethrown so that it ends in the same catch
                 // as any other failure, with Result 1 and the message in ErrorTxt.

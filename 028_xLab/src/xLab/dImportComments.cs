@@ -8,6 +8,7 @@ using xLabShared;
 using C1.Win.C1FlexGrid;
 using CommonLib;
 using System.IO;
+using xLab.Enums;
 
 namespace xLab
 {

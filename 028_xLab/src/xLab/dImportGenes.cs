@@ -75,7 +75,7 @@ namespace xLab
 
             ModelBs.SetComboEx(
                 gcb_DefaultContainer,
-                ContainerModel.MakeCbOptions(),
+                ContainerModel.MakeCbOptions(null),
                 AutoCompleteMode.SuggestAppend);
             gcb_DefaultContainer.SelectedIndexChanged += new EventHandler(Gcb_DefaultContainer_SelectedIndexChanged);
             gcb_DefaultContainer.Set(null, eBsAdditions.eBsAll | eBsAdditions.eBsEnter);
@@ -226,7 +226,7 @@ namespace xLab
             GenericComboBoxEx gcb = new GenericComboBoxEx();
             ModelBs.SetComboEx(
                 gcb,
-                ContainerModel.MakeCbOptions(),
+                ContainerModel.MakeCbOptions(null),
                 AutoCompleteMode.SuggestAppend);
             return gcb;
         }

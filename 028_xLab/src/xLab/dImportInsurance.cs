@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 using System.IO;
 
 namespace xLab
@@ -41,7 +42,7 @@ namespace xLab
 
         C1.Win.C1FlexGrid.CellStyle csExists;
 
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
         public bool success { get; set; }
         public dImportInsurance()
         {

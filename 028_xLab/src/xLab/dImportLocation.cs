@@ -7,6 +7,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -38,7 +39,7 @@ namespace xLab
         List<LOCATIONS> listof;
         CellStyle csExists;
 
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
 
         /// <summary>
         /// Read by the caller after the dialog closes; only Finish sets it true.
@@ -253,7 +254,7 @@ namespace xLab
             foreach (LOCATIONS x in listof)
             {
                 pb_Progress.Value += 1;
-                if (x.status == xLabShared.eStatus.NORMAL)
+                if (x.status == eStatus.NORMAL)
                 {
                     helper.saveLocation(x);
                     rtb_progress.Text = string.Format("{0} - Saved{1}{2}", rtb_progress.Text, x.loc_name.Get(), Environment.NewLine);

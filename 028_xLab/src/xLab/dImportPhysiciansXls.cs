@@ -145,7 +145,7 @@ namespace xLab
 
                 if (rb_UseNpi.Checked)
                     dto["doc_code"] = dto.doc_upin;
-                else
+                else if (rb_CreateCode.Checked)
                 {
                     var doc_code = CreateCode(new string[] {dto.doc_lname, dto.doc_middlename, dto.doc_fname});
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using xLabShared;
 using C1.Win.C1FlexGrid;
 using System.Data;
+using xLab.Enums;
 
 namespace xLab
 {

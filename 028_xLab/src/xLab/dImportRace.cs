@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using xLabShared;
+using xLab.Enums;
 using C1.Win.C1FlexGrid;
 using System.IO;
 
@@ -28,7 +29,7 @@ namespace xLab
         private string ftype = string.Empty;
         private StringReader printReader;
 
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
         public bool success { get; set; }
 
         public dImportRace()

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using xLabShared;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -30,7 +31,7 @@ namespace xLab
         private C1.Win.C1FlexGrid.CellStyle csExists;
         private GlobalData globalData = GlobalData.Instance;
         private string ftype = string.Empty;
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
 
         #region Constructor
 

@@ -29,7 +29,7 @@ namespace xLab {
 
         private UserHelper helper;
 
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
         private string ftype = string.Empty;
         private string grouplist = string.Empty;
         private string startuplist = string.Empty;

@@ -983,7 +983,7 @@ namespace xLab
                 foreach (DataRow dr in dt2.Rows)
                 {
                     updateProgress();
-                    SampleFix.FixSample((int)dr["s_id"]);
+                    xLab.Common.FixSample.SampleFix((int)dr["s_id"], xLab.Common.QSCommonEnv.ws_log);
                 }
             }
             pb_Samples.Visible = false;

@@ -11,6 +11,7 @@ using xLab.Common;
 using xLab.Enums;
 using xLab.Types;
 using xLabShared;
+using CommonLib;
 using xWidgets;
 
 
@@ -366,7 +367,7 @@ namespace xLab {
 			LimitCutoffValuesDto dr=(LimitCutoffValuesDto)fg_LimitCutoff.Rows[e.Row]["object"];
 			switch (fg_LimitCutoff.Cols[e.Col].Name) {
 				case "limit":
-					dr.UpperLimit=ObjectExtensions.OtoDecimal(fg_LimitCutoff.Rows[e.Row][e.Col]);
+					dr.UpperLimit=prineTia.Framework.ObjectExtensions.OtoDecimal(fg_LimitCutoff.Rows[e.Row][e.Col]);
 					if (dr.Status==eStatus.New) {
 						dr.Status=eStatus.Adding;
 					} else if (dr.Status==eStatus.Saved) {
@@ -374,7 +375,7 @@ namespace xLab {
 					}
 					break;
 				case "cutoff":
-					dr.Cutoff=ObjectExtensions.OtoDecimal(fg_LimitCutoff.Rows[e.Row][e.Col]);
+					dr.Cutoff=prineTia.Framework.ObjectExtensions.OtoDecimal(fg_LimitCutoff.Rows[e.Row][e.Col]);
 					if (dr.Status==eStatus.New) {
 						dr.Status=eStatus.Adding;
 					} else if (dr.Status==eStatus.Saved) {

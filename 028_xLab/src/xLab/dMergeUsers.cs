@@ -202,7 +202,7 @@ namespace xLab
             ar_Users.Clear();
             ar_Users.EnableAll(false);
             // Only active users are offered for merging.
-            List<xLab.Common.UserDto> lstUsers = xLab.Common.UserModel.ReadUsers(activeOnly: true);
+            List<xLab.Common.UserDto> lstUsers = xLab.Common.UserModel.ReadUsers(false);
             foreach (var itm in lstUsers)
             {
                 // The destination is excluded both by reference and by UID, so it cannot be merged

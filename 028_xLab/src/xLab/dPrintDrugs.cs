@@ -130,7 +130,7 @@ namespace xLab
             if (ckb_DrugClass.Checked || ckb_Drugs.Checked || ckb_ParentDrugs.Checked || ckb_Relationships.Checked || ckb_SV.Checked)
             {
                 Cursor.Current = Cursors.WaitCursor;
-                RenderReport report = new RenderReport();
+                Common.RenderReport report = new Common.RenderReport();
                 Cursor.Current = Cursors.Default;
                 gViewer1.Visible = true;
 

@@ -11,6 +11,7 @@ using CrystalDecisions.Windows.Forms;
 using Reporting;
 using prineTia.Framework;
 using xLabShared;
+using ResultTypes = xLab.Enums.ResultTypes;
 
 namespace xLab
 {
@@ -253,7 +254,7 @@ namespace xLab
                                 flag = false;
                                 try
                                 {
-                                    new OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
+                                    new Common.OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
                                 }
                                 catch (Exception ex)
                                 {
@@ -281,7 +282,7 @@ namespace xLab
                             if (xreportPrinter != null)
                             {
                                 flag = false;
-                                new OutputHelper(this.globalData.xLabGUID).printCrystal(doc, xreportPrinter, FENRILIAMessageType.TestCompendium);
+                                new Common.OutputHelper(this.globalData.xLabGUID).printCrystal(doc, Common.ReportPrinterModel.FromId(xreportPrinter.rpd_id.Get()), Common.FENRILIAMessageType.xCompendium);
                             }
                             break;
                     }
@@ -375,7 +376,7 @@ namespace xLab
                             row3["Code"] = (object) alphaResults.ars_code;
                             row3["Description"] = (object) alphaResults.ars_desc;
                             // An empty display flag is shown as "-".
-                            row3["Flag"] = (object) this.returnEmptyIndicator(testHelper.returnDispFlag4ID(alphaResults.ars_flag));
+                            row3["Flag"] = (object) this.returnEmptyIndicator(testHelper.returnDispFlag4ID(alphaResults.ars_flag.GetValueOrDefault()));
                             row3["rs_id"] = (object) results.res.rs_id;
                             dsReport.Tables["AlphaResults"].Rows.Add(row3);
                         }
@@ -499,7 +500,7 @@ namespace xLab
                             flag = false;
                             try
                             {
-                                new OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
+                                new Common.OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
                             }
                             catch (Exception ex)
                             {
@@ -517,7 +518,7 @@ namespace xLab
                         if (xreportPrinter != null)
                         {
                             flag = false;
-                            new OutputHelper(this.globalData.xLabGUID).printCrystal(doc, xreportPrinter, FENRILIAMessageType.TestCompendium);
+                            new Common.OutputHelper(this.globalData.xLabGUID).printCrystal(doc, Common.ReportPrinterModel.FromId(xreportPrinter.rpd_id.Get()), Common.FENRILIAMessageType.xCompendium);
                         }
                         break;
                     case dPrintProcedures.OutPutType.File:
@@ -610,7 +611,7 @@ namespace xLab
                             flag = false;
                             try
                             {
-                                new OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
+                                new Common.OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
                             }
                             catch (Exception ex)
                             {
@@ -628,7 +629,7 @@ namespace xLab
                         if (xreportPrinter != null)
                         {
                             flag = false;
-                            new OutputHelper(this.globalData.xLabGUID).printCrystal(doc, xreportPrinter, FENRILIAMessageType.TestCompendium);
+                            new Common.OutputHelper(this.globalData.xLabGUID).printCrystal(doc, Common.ReportPrinterModel.FromId(xreportPrinter.rpd_id.Get()), Common.FENRILIAMessageType.xCompendium);
                         }
                         break;
                     case dPrintProcedures.OutPutType.File:
@@ -717,7 +718,7 @@ namespace xLab
                             flag = false;
                             try
                             {
-                                new OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
+                                new Common.OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
                             }
                             catch (Exception ex)
                             {
@@ -735,7 +736,7 @@ namespace xLab
                         if (xreportPrinter != null)
                         {
                             flag = false;
-                            new OutputHelper(this.globalData.xLabGUID).printCrystal(doc, xreportPrinter, FENRILIAMessageType.TestCompendium);
+                            new Common.OutputHelper(this.globalData.xLabGUID).printCrystal(doc, Common.ReportPrinterModel.FromId(xreportPrinter.rpd_id.Get()), Common.FENRILIAMessageType.xCompendium);
                         }
                         break;
                     case dPrintProcedures.OutPutType.File:
@@ -822,7 +823,7 @@ namespace xLab
                             flag = false;
                             try
                             {
-                                new OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
+                                new Common.OutputHelper(this.globalData.xLabGUID).eMailCrystal(doc, dEmail.email_);
                             }
                             catch (Exception ex)
                             {
@@ -840,7 +841,7 @@ namespace xLab
                         if (xreportPrinter != null)
                         {
                             flag = false;
-                            new OutputHelper(this.globalData.xLabGUID).printCrystal(doc, xreportPrinter, FENRILIAMessageType.TestCompendium);
+                            new Common.OutputHelper(this.globalData.xLabGUID).printCrystal(doc, Common.ReportPrinterModel.FromId(xreportPrinter.rpd_id.Get()), Common.FENRILIAMessageType.xCompendium);
                         }
                         break;
                     case dPrintProcedures.OutPutType.File:

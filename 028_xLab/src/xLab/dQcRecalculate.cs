@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MySqlClient;
 using prineTia.Framework;
 using xWidgets;
-using MsgBoxOneOfMany;
 using System.Linq;
 using CrystalDecisions.CrystalReports.Engine;
 using xLab.Common;
@@ -61,14 +60,14 @@ namespace xLab
             // Every toolbar action except Close counts as output and triggers ResetSd.
             Dictionary<kvGvMenu, Func<object>> gvMenuActions = new Dictionary<kvGvMenu, Func<object>>
             {
-                { kvGvMenu.CLOSE, GvClose },
-                { kvGvMenu.PRINT, GvPrint },
-                { kvGvMenu.EXCEL, GvExcel },
-                { kvGvMenu.WORD,  GvWord },
+                { kvGvMenu.Close, GvClose },
+                { kvGvMenu.Print, GvPrint },
+                { kvGvMenu.Excel, GvExcel },
+                { kvGvMenu.Word,  GvWord },
                 { kvGvMenu.CSV,   GvCSV },
-                { kvGvMenu.FILE,  GvFile },
-                { kvGvMenu.FAX,   GvFax },
-                { kvGvMenu.EMAIL, GvEmail }
+                { kvGvMenu.File,  GvFile },
+                { kvGvMenu.Fax,   GvFax },
+                { kvGvMenu.Email, GvEmail }
             };
 
             qcReport = new CreateQcReport();
@@ -380,7 +379,7 @@ WHERE
         {
             DateTime ExpireTime = DateTime.Now;
 
-            EmailServerModel.Read(QSCommonEnv.Facility);
+            eMailServer = EmailServerModel.Read(QSCommonEnv.Facility);
             if (eMailServer != null)
             {
                 FacilityDto facilityDto = FacilityModel.FromId(QSCommonEnv.Facility);

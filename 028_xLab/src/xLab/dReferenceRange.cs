@@ -9,6 +9,7 @@ using xLab.Common;
 using xLab.Enums;
 using xLab.Types;
 using xLabShared;
+using CommonLib;
 using xWidgets;
 
 namespace xLab
@@ -213,9 +214,9 @@ namespace xLab
 
             fg_Ranges.Cols[0].Name = "object";
             fg_Ranges.Cols[1].Name = "agelow";
-            fg_Ranges.Cols[1].Editor = new ageTextBox();
+            fg_Ranges.Cols[1].Editor = new ageTextBox.ageTextBox();
             fg_Ranges.Cols[2].Name = "agehi";
-            fg_Ranges.Cols[2].Editor = new ageTextBox();
+            fg_Ranges.Cols[2].Editor = new ageTextBox.ageTextBox();
             fg_Ranges.Cols[3].Name = "sex";
             fg_Ranges.Cols[3].Editor = new SexTextBox();
             fg_Ranges.Cols[4].Name = "species";
@@ -600,7 +601,7 @@ namespace xLab
                 case "agelow":
                 case "agehi":
                     {
-                        ageTextBox tb = (ageTextBox)fg_Ranges.Editor;
+                        ageTextBox.ageTextBox tb = (ageTextBox.ageTextBox)fg_Ranges.Editor;
                         // Passes the caret position and text length so the helper can decide
                         // whether Tab leaves the cell. Movement stays between Age Lo and Critical
                         // Hi.

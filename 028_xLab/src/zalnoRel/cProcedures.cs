@@ -10,12 +10,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using FastColoredTextBoxNS;
 using Evaluant.Calculator;
 using System.ComponentModel.Design;
 using System.Data.SqlClient;
 using C1.Win.C1Command; //for popup menu
 using xWidgets;
+using xLab.Enums;
 
 namespace xLab
 {

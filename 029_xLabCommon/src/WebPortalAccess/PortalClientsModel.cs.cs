@@ -34,7 +34,7 @@ namespace xLab.Common.WebPortalAccess
         public List<WebPortalPhysician> physicianList = new List<WebPortalPhysician>();
         public List<WebRequiredFields> required = new List<WebRequiredFields>();
         public List<WebPortalSysTests> systests = new List<WebPortalSysTests>();
-        public List<WebPortalUser> users = new List<WebPortalUser>();
+        public List<WebPortalUserExt> users = new List<WebPortalUserExt>();
 
         public List<WebPortalAoeQ> aoeq = new List<WebPortalAoeQ>();
         public List<WebPortalAoeTestQ> aoetq = new List<WebPortalAoeTestQ>();

@@ -9,4 +9,11 @@ namespace xLab.Dialogs
         public int TestId { get; set; }
         public string IcdCode { get; set; }
     }
+
+    /// <summary>
+    /// What is to be done with the diagnosis code (nothing reads a value yet).
+    /// </summary>
+    public enum IcdActionCode
+    {
+    }
 }

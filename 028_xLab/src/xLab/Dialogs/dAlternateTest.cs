@@ -58,7 +58,7 @@ namespace xLab.Dialogs
         }
         private GenericComboBoxEx GetCb(WorkstationDto workstation)
         {
-            List<TestsDto> tests = new List<TestsDto>();
+            ExCb tests;
             tests = TestModel.MakeCbTests(workstation);
             GenericComboBoxEx cb = new GenericComboBoxEx();
             ModelBs.SetComboEx(cb, tests, AutoCompleteMode.SuggestAppend);

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1SuperTooltip;
 using xLab.Common;
-using xLab.Shared;
-using xLab.BsModel.Models;
 using CommonLib;
 using xLab.Xml;
 

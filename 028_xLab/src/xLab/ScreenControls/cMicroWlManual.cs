@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using MsgBoxOneOfMany;
-using ExcelDataReader;
 
 using MySqlClient;
 using xLabShared;

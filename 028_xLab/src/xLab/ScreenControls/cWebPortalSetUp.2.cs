@@ -1,5 +1,4 @@
 using CommonLib;
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,16 +6,11 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using WebPortal.Types;
-using prineTia.Framework.Configuration;
-using prineTia.Framework.ExtendedTypes;
-using prineTia.Framework.Security;
 using xLab.Common;
 using xLab.Common.WebPortalAccess;
 using xLab.Enums;
-using xLab.Utility.Network;
 using xLabShared;
 using static System.Windows.Forms.CheckedListBox;
-using static WebPortal.Types.WebPortalLandingPage;
 namespace xLab.ScreenControls
 {
 	public partial class cWebPortalSetUp : System.Windows.Forms.UserControl, CommonLib.IControlInit 
@@ -267,7 +261,7 @@ namespace xLab.ScreenControls
 
             tb_LicenseKey.Text = m_currentPortalClient.License;
 			tb_ClientUID.Text = m_currentPortalClient.ClientUid;
-			licenseData = new xPortalLicense(m_currentPortalClient.ClientUid);
+			licenseData = new xPortalLicense(new Guid(m_currentPortalClient.ClientUid));
 			tb_ClientId.Enabled = false;
 			tb_LicenseKey.Enabled = false;
 			btn_PurchaseLicense.Visible = false;

@@ -3,12 +3,8 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using CommonControls;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Metro.ColorTables;
 using ExcelDataReader;
-using EPPlus.Core.Extensions;
 using Newtonsoft.Json;
-using overrides;
-using RegistrationCore.xLab;
 using Reporting;
 using Syncfusion.Windows.Forms.Tools;
 using System;
@@ -19,24 +15,18 @@ using System.Drawing.Drawing2D;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Runtime.Serialization.Json;
-using System.Runtime.Serialization.Json.Xlab;
 using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using prineTia.ConnectionDatabase;
 using prineTia.Framework;
 using xLab;
 using xLab.Common;
 using xLab.Enums;
-using xLab.Mail;
-using xLab.Printing;
 using xLab.ScreenControls;
 using xLab.Types;
 using xLab.Xml;
-using xPort;
 using xWidgets;
 using static System.Collections.Specialized.BitVector32;
-using static xLab.Common.TransmitTransactionDto;
 
 
 namespace xLab.ScreenControls
@@ -309,8 +299,6 @@ namespace xLab.ScreenControls
         // Need to first create post output jobs and then add the ouput ids to the immediate lists!!
         updateOutLists(newDevice.dev_id, this.dtp_Host.Value, this.pb_Host);
 
-        // Reads the column "Field_Name". The update branch reads "Field Name", so only one of the
-        // two will match the table's columns.
         foreach (DataRow row in this.dtDefault.Rows)
         {
           m_currentPortalClient.Defaults.Add(new PortalDefaultsDto
@@ -549,7 +537,7 @@ namespace xLab.ScreenControls
               idx = (int)row["idx"],
               fdto = row["screen"].ToString(),
               clientUid = licenseData.sGuid,
-              field_description = row["Field Name"].ToString(),
+              field_description = row["Field_Name"].ToString(),
               ftag = row["ftag"].ToString(),
               fdefault = row["Default"].ToString(),
               frequired = (bool)row["Required"],

@@ -538,7 +538,7 @@ namespace xLab.ScreenControls
             m_FuncMap.Add("v_BillType", (frm_, lb_) =>
             {
                 BillingHelper helper = new BillingHelper();
-                List<BillingTypeDto> listBillType = helper.readBillTypeAll();
+                var listBillType = helper.readBillTypeAll();
 
                 lb_.Items.Clear();
                 lb_.Items.Add("<None>");
@@ -660,7 +660,7 @@ namespace xLab.ScreenControls
             List<PortalCompendiumDto> compendium = new List<PortalCompendiumDto>();
             foreach (var item in portalClientDto.Compendium)
             {
-                PortalCompendiumDto c = item.Clone<PortalCompendiumDto>(item);
+                PortalCompendiumDto c = item.Clone(item);
                 c.idx = -1;
                 c.clientUid = string.Empty;
                 compendium.Add(c);

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using CommonLib;
 using xLab;
 using xLab.Common;
-using xLab.BsModel.Models;
 using Extensions;
 using System.IO;
 using System.Net.Mail;
@@ -54,6 +53,7 @@ namespace xLab.ScreenControls
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     m_SourceDirectory = sfd.SelectedPath;
+                    tb_SourceDirectory.Text = m_SourceDirectory;
                 }
             }
         }
@@ -66,6 +66,7 @@ namespace xLab.ScreenControls
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     m_TempDirectory = sfd.SelectedPath;
+                    tb_TempDirectory.Text = m_TempDirectory;
                 }
             }
         }
@@ -87,6 +88,45 @@ namespace xLab.ScreenControls
             {
                 err.SetError(tb_TempDirectory, "You must specify a Temorary Directory");
                 hasErrs = true;
+            }
+            if (hasErrs)
+            {
+                return;
+            }
+
+            // The source folder is zipped into the temporary directory and the zip is mailed to
+            // the address given, through the lab's mail server (emailserver).
+            string zipFile = Path.Combine(tb_TempDirectory.Text, new DirectoryInfo(tb_SourceDirectory.Text).Name + ".zip");
+            File.Delete(zipFile);
+            System.IO.Compression.ZipFile.CreateFromDirectory(tb_SourceDirectory.Text, zipFile);
+            xLabShared.eMailServer server = new xLabShared.eMailHelper().readEmailServer();
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                using (MailMessage message = new MailMessage(server.emailaddress.Get(), textBox3.Text))
+                {
+                    message.Subject = Path.GetFileName(zipFile);
+                    message.Body = "Attached: " + message.Subject;
+                    message.Attachments.Add(new Attachment(zipFile));
+                    SmtpClient client = new SmtpClient(server.server.Get(), (int)server.port.Get());
+                    client.Credentials = new System.Net.NetworkCredential(server.username.Get(), server.password.Get());
+                    client.EnableSsl = server.ssl.Get();
+                    client.Send(message);
+                }
+                // Remove When Emailed: the files that went out are taken from the source folder.
+                if (ckb_RemoveAfterEmail.Checked)
+                {
+                    foreach (string file in Directory.GetFiles(tb_SourceDirectory.Text, "*", SearchOption.AllDirectories))
+                    {
+                        File.Delete(file);
+                    }
+                }
+                Cursor.Current = Cursors.Default;
+            }
+            catch (Exception exception)
+            {
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show("Email failed: " + exception.Message);
             }
         }
     }

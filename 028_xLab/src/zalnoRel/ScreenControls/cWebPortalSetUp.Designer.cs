@@ -12,7 +12,7 @@ namespace xLab.ScreenControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(cXportalSetup));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(cWebPortalSetUp));
             this.tctrl_Client = new System.Windows.Forms.TabControl();
             this.tab_ClientInfo = new System.Windows.Forms.TabPage();
             this.btn_DeleteClient = new System.Windows.Forms.Button();

@@ -164,13 +164,13 @@ WHERE
             if (paramDictionary.Count == 0 || paramDictionary["portal_version"] == "V2.1.0")
             {
                 dto.action_name = "/portal/inbox";
-                dto.acl = WebPortalUser.eACL.PRead | WebPortalUser.eACL.VAdd | WebPortalUser.eACL.VRead;
+                dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
                 dto.Permissions = WebPortalUser.PermissionList.FromAcl((int)dto.acl);
             }
             else
             {
                 dto.action_name = "/portal//portal/inbox".ToLower();
-                dto.acl = WebPortalUser.eACL.PRead | WebPortalUser.eACL.VAdd | WebPortalUser.eACL.VRead;
+                dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
                 dto.Permissions = WebPortalUser.PermissionList.FromAcl((int)dto.acl);
             }
             return dto;
@@ -202,13 +202,13 @@ WHERE
             if (paramDictionary.Count == 0 || paramDictionary["portal_version"] != "V2.1.0")
             {
                 dto.action_name = "/portal/inbox";
-                dto.acl = WebPortalUser.eACL.PRead | WebPortalUser.eACL.VAdd | WebPortalUser.eACL.VRead;
+                dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
                 dto.Permissions = WebPortalUser.PermissionList.FromAcl((int)dto.acl);
             }
             else
             {
                 dto.action_name = "/portal/inbox";
-                dto.acl = WebPortalUser.eACL.PRead | WebPortalUser.eACL.VAdd | WebPortalUser.eACL.VRead;
+                dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
                 dto.Permissions = WebPortalUser.PermissionList.FromAcl((int)dto.acl);
             }
             return dto;
@@ -236,7 +236,7 @@ WHERE
             dto.password = PasswordHash.HashPassword(PlainNew);
 
             dto.action_name = "/portal/inbox";
-            dto.acl = WebPortalUser.PermissionList.LocationsFullACL;
+            dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
             dto.Permissions = WebPortalUser.PermissionList.FromAcl((int)dto.acl);
             return dto;
         }

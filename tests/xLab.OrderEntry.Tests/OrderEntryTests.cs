@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using xLab;
+using xLab.Common;
+using xWidgets;
+using Xunit;
+
+/// <summary>
+/// The order entry's jobs from xLab's start: Patients > Order Entry, the label printer chosen,
+/// then the screen's own controls, menu and dialogs.
+/// </summary>
+[Collection("xLab")]
+public class OrderEntryTests
+{
+    private readonly XLabSession m_xLab;
+    private Exception m_Fault;
+
+    public OrderEntryTests(XLabSession xLab_)
+    {
+        m_xLab = xLab_;
+        OeData.Load(m_xLab);
+    }
+
+    [Fact]
+    public void NewPatientWithVisitSampleAndTwoTestsIsSaved()
+    {
+        string accno = NewPatient("OE1001", "OEGLU", "OENA");
+
+        Assert.Equal("Doe|Jane|1970-05-06|F|941", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_lname, pt_fname, DATE(pt_dob), pt_sex, pt_primarylocation) FROM patient WHERE pt_mrn = 'OE1001'"));
+        Assert.Equal("V-OE1001|O", m_xLab.Scalar($"SELECT CONCAT_WS('|', s_visit, s_status) FROM samples JOIN visit ON v_id = s_visit AND v_ptmrn = 'OE1001' WHERE s_accno = '{accno}'"));
+        Assert.Equal("OEGLU:O,OENA:O", Orders(accno));
+        Assert.Equal("Saved Patient MRN: OE1001 Name: Jane Doe Lab No: " + accno, Text<Label>("lbl_UserFeedback"));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void FoundAgainASampleTakesAnotherTest()
+    {
+        string accno = NewPatient("OE1002", "OEGLU");
+
+        FindAgain(accno);
+        Assert.Equal($"EDITING: MRN OE1002, Patient Jane Doe VISIT:V-OE1002, SAMPLE:{accno}", Text<Label>("lbl_UserFeedback"));
+        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OEK");
+        Menu("saveToolStripMenuItem");
+
+        Assert.Equal("OEGLU:O,OEK:O", Orders(accno));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void CancelledOrderKeepsItsReason()
+    {
+        string accno = NewPatient("OE1003", "OEGLU", "OENA");
+        FindAgain(accno);
+
+        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OENA");
+        var cancel = m_xLab.WaitFor<dCanceledOrder>();
+        // A cancel needs a reason.
+        m_xLab.Run(() => ((Button)cancel.Controls.Find("btn_Save", true)[0]).PerformClick());
+        Assert.True(m_xLab.Run(() => cancel.Visible && cancel.Controls.Find("lbl_error", true)[0].Visible));
+        m_xLab.Run(() =>
+        {
+            cancel.Controls.Find("rtb_Reason", true)[0].Text = "Ordered twice";
+            ((Button)cancel.Controls.Find("btn_Save", true)[0]).PerformClick();
+        });
+        Menu("saveToolStripMenuItem");
+
+        Assert.Equal("OEGLU:O,OENA:D", Orders(accno));
+        Assert.Equal("Ordered twice|1", m_xLab.Scalar($"SELECT CONCAT_WS('|', cancel_reason, cancel_by) FROM ordercancelhistory JOIN orders ON o_id = cancel_orderid JOIN samples ON s_id = o_sid WHERE s_accno = '{accno}'"));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void LabelsOfAFoundSampleGoToTheLabelPrinter()
+    {
+        string accno = NewPatient("OE1004", "OEGLU", "OENA");
+        FindAgain(accno);
+        File.Delete(OeData.PrinterFile);
+
+        Post(() => Find<Button>("btn_LabelPrint").PerformClick());
+        m_xLab.Run(() => { });
+
+        // One container (one cup) with the two tests, whose type asks for one label.
+        Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDOERED[OEGLU,OENA]^FS\n^XZ\n",
+            File.ReadAllText(OeData.PrinterFile).Replace("\r", ""));
+        Menu("clearToolStripMenuItem");
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void EmptyRequiredFieldIsRefused()
+    {
+        // The facility's order entry asks for the patient's location (no error text of its own).
+        m_xLab.Scalar("INSERT INTO defaults (def_group, def_field, def_type, def_order, def_required, def_visable, def_facility) VALUES ('PATIENT', 'pt_primarylocation', 'lcb', 1, 1, 1, 1)");
+        m_xLab.Run(() => DefaultsModel.ReadPersistent());
+        try
+        {
+            OpenOrderEntry();
+            m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1005"; Find<TextBox>("tb_Lname").Text = "Doe"; });
+
+            m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
+            File.WriteAllText("/tmp/oe_err.txt", m_xLab.Run(() => { var err = (ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen); return string.Join("\n", Find<GroupBox>("gb_Patient").Controls.Cast<Control>().Select(c => c.Name + "|" + c.GetType().Name + "|" + c.Tag + "|" + err.GetError(c))); }));
+            Assert.Equal("tabPage_Demographics|Please check for Errors|Location Required", m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab.Name
+                + "|" + Text<Label>("lbl_ErrorFeedback") + "|" + ((ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen)).GetError(Find<Control>("lcb_Ploc"))));
+            Menu("saveToolStripMenuItem");
+            Assert.Equal(0L, m_xLab.Scalar("SELECT COUNT(*) FROM patient WHERE pt_mrn = 'OE1005'"));
+        }
+        finally
+        {
+            m_xLab.Scalar("DELETE FROM defaults");
+            m_xLab.Run(() => DefaultsModel.ReadPersistent());
+            Menu("clearToolStripMenuItem");
+        }
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void NewPatientWithAnMrnInUseIsRefusedUnlessEdited()
+    {
+        NewPatient("OE1006", "OEGLU");
+
+        OpenOrderEntry();
+        m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1006"; Find<LocationComboBoxEx>("lcb_Ploc").Set(OeData.LocationId); });
+        Menu("saveToolStripMenuItem", false);
+        Form ask = WaitForBox("Warning");
+        Assert.Contains("Entered MRN exists for another patient.  Do you wish to edit this patient?", m_xLab.Run(() => string.Join("|", ask.Controls.Cast<Control>().Select(c => c.Text))));
+        m_xLab.Run(() => ask.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "No").PerformClick());
+        m_xLab.Run(() => { });
+
+        Assert.Equal(1L, m_xLab.Scalar("SELECT COUNT(*) FROM patient WHERE pt_mrn = 'OE1006'"));
+        Assert.Equal("OE1006", Text<TextBox>("tb_MRN"));
+        Menu("clearToolStripMenuItem");
+        Assert.Null(m_Fault);
+    }
+
+    // ---- driving the screen ----
+
+    private void OpenOrderEntry()
+    {
+        m_xLab.OpenMenu("Order Entry");
+        Assert.IsType<cOrderEntry>(m_xLab.Screen);
+        // Choosing the workstation's label printer builds the screen.
+        m_xLab.Run(() => Find<GenericComboBoxEx>("gcb_CurrentLabelPrinter").Set(OeData.PrinterId));
+    }
+
+    /// <summary>Enters a new patient with a visit and a sample of these tests, saves it, and gives the sample's accession.</summary>
+    private string NewPatient(string mrn_, params string[] tests_)
+    {
+        OpenOrderEntry();
+        m_xLab.Run(() =>
+        {
+            Find<TextBox>("tb_MRN").Text = mrn_;
+            Find<TextBox>("tb_Lname").Text = "Doe";
+            Find<TextBox>("tb_Fname").Text = "Jane";
+            Find<DateTextBox>("dtb_Dob").Text = "05/06/1970";
+            Find<MultiColumnComboBox>("mcb_Sex").SelectedValue = "F";
+            Find<LocationComboBoxEx>("lcb_Ploc").Set(OeData.LocationId);
+        });
+        Post(() => Find<Button>("btn_AddSample").PerformClick());
+        m_xLab.Run(() =>
+        {
+            Find<TextBox>("tb_LabNo").Text = "<AUTO>";
+            Find<TextBox>("tb_VisitId").Text = "V-" + mrn_;
+        });
+        foreach (string test in tests_)
+            ClickCell(Find<C1FlexGrid>("fg_LabRequest"), test);
+        Menu("saveToolStripMenuItem");
+        return (string)m_xLab.Scalar($"SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = '{mrn_}'");
+    }
+
+    /// <summary>LookUp (F3): finds the sample by its accession and ticks it.</summary>
+    private void FindAgain(string accno_)
+    {
+        Menu("lookupF3ToolStripMenuItem", false);
+        var lookup = m_xLab.WaitFor<dPatientSampleLookup>();
+        m_xLab.Run(() =>
+        {
+            Control tb = lookup.Controls.Find("tb_Accession", true).Single();
+            tb.Focus();
+            tb.Text = accno_;
+        });
+        ClickCell((C1FlexGrid)m_xLab.Run(() => lookup.Controls.Find("fg_Patients", true).Single()), 1, 1);
+    }
+
+    /// <summary>The message box of this title (waits up to 30 s).</summary>
+    private Form WaitForBox(string title_)
+    {
+        for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(100))
+        {
+            Form box = m_xLab.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title_));
+            if (box != null) return box;
+        }
+        throw new TimeoutException("No box " + title_);
+    }
+
+    private string Orders(string accno_) => string.Join(",", m_xLab.Rows($"SELECT CONCAT(ts_code, ':', o_status) FROM orders JOIN samples ON s_id = o_sid JOIN teststatic ON ts_id = o_testid WHERE s_accno = '{accno_}' ORDER BY ts_code"));
+
+    private T Find<T>(string name_) where T : Control => m_xLab.Run(() => (T)m_xLab.Screen.Controls.Find(name_, true).Single());
+
+    private string Text<T>(string name_) where T : Control => m_xLab.Run(() => Find<T>(name_).Text);
+
+    /// <summary>Clicks a menu item of the screen's tool strip; waits unless it opens a dialog.</summary>
+    private void Menu(string item_, bool wait_ = true)
+    {
+        var item = m_xLab.Run(() => Find<MenuStrip>("menuStrip1").Items.Find(item_, true).Single());
+        Post(() => item.PerformClick());
+        if (wait_) m_xLab.Run(() => { });
+    }
+
+    /// <summary>Queues a user action; an exception it throws fails the test (Post alone would hide it).</summary>
+    private void Post(Action action_) => m_xLab.Post(() => { try { action_(); } catch (Exception e) { m_Fault = m_Fault ?? e; } });
+
+    private void ClickCell(C1FlexGrid fg_, string text_)
+    {
+        var at = m_xLab.Run(() => Enumerable.Range(0, fg_.Rows.Count).SelectMany(r => Enumerable.Range(0, fg_.Cols.Count).Select(c => new[] { r, c }))
+            .First(rc => Convert.ToString(fg_[rc[0], rc[1]]) == text_));
+        ClickCell(fg_, at[0], at[1]);
+    }
+
+    /// <summary>Moves the mouse over the grid until it is on the cell, and clicks there.</summary>
+    private void ClickCell(C1FlexGrid fg_, int row_, int col_)
+    {
+        Action<string, MouseEventArgs> mouse = (m, a) => typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fg_, new object[] { a });
+        var at = m_xLab.Run(() =>
+        {
+            for (int y = 1; y < fg_.Height; y += 3)
+                for (int x = 1; x < fg_.Width; x += 5)
+                {
+                    mouse("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+                    if (fg_.MouseRow == row_ && fg_.MouseCol == col_) return new[] { x, y };
+                }
+            throw new Exception($"No cell {row_},{col_}");
+        });
+        Post(() =>
+        {
+            mouse("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at[0], at[1], 0));
+            mouse("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at[0], at[1], 0));
+        });
+        m_xLab.Run(() => { });
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using CommonControls;
+using xLab;
+using Xunit;
+
+[Collection("xLab")]
+public class HistoryTests
+{
+    private readonly XLabSession s;
+
+    public HistoryTests(XLabSession s_)
+    {
+        s = s_;
+    }
+
+    [Fact]
+    public void LooksUpAPatientsHistory()
+    {
+        int sid = PatientsData.Sample(s, "HS100", "Heron", "Cal", "HSA1");
+        PatientsData.Container(s, sid, "HSC1");
+        s.OpenMenu("Patient History");
+        var history = (cPatientHistory)s.Screen;
+        s.Post(() => Ui.Field<ToolStripMenuItem>(history, "lookupF3ToolStripMenuItem").PerformClick());
+        var lookup = s.WaitFor<dHistoryLookUp>();
+        s.Run(() =>
+        {
+            var find = Ui.Field<xFindPatient>(lookup, "xFindPatient1");
+            Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "HS100");
+            Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 3);
+        });
+        PatientsData.Until(() => s.Run(() => Ui.Field<GroupBox>(history, "gb_History").Visible));
+
+        // Visit, accession, container and test each head a level of the tree over the data row.
+        var grid = Ui.Field<C1FlexGrid>(history, "fg_History");
+        string[] nodes = s.Run(() => Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed)
+            .Where(r => grid.Rows[r].IsNode).Select(r => Convert.ToString(grid[r, grid.Cols.Fixed])).ToArray());
+        Assert.Equal(new[] { "VHSA1", "HSA1", "HSC1", "GLU" }, nodes);
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using CommonControls;
+using xLab;
+using Xunit;
+
+[Collection("xLab")]
+public class SamplePdfTests
+{
+    private readonly XLabSession s;
+
+    public SamplePdfTests(XLabSession s_)
+    {
+        s = s_;
+    }
+
+    private static Control Find(Control parent_, Func<Control, bool> match_) =>
+        parent_.Controls.Cast<Control>().Select(c => match_(c) ? c : Find(c, match_)).FirstOrDefault(c => c != null);
+
+    [Fact]
+    public void AttachesAPdfToASample()
+    {
+        PatientsData.Sample(s, "PD100", "Pike", "Gus", "PDA1");
+        string pdf = Path.Combine(s.Folder, "lab.pdf");
+        File.WriteAllText(pdf, "%PDF-1.1\n1 0 obj<</Type/Catalog/Pages 2 0 R>>endobj\n2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 200 200]>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
+
+        s.OpenMenu("Sample PDFs");
+        var screen = (cSamplePdfAdd)s.Screen;
+        s.Run(() =>
+        {
+            Ui.Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem").PerformClick();
+            var find = Ui.Field<xFindPatient>(screen, "xFindPatient1");
+            Ui.Type(Ui.Field<TextBox>(find, "tb_Accession"), "PDA1");
+            Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 1);
+        });
+        Assert.True(s.Run(() => Ui.Field<GroupBox>(screen, "gb_Attachments").Visible));
+
+        s.Post(() => Ui.Field<Button>(screen, "btn_Continue").PerformClick());
+        Form open = PatientsData.WaitForCaption(s, "Select the .PDF File");
+        s.Run(() =>
+        {
+            Find(open, c => c is ComboBox && c.Text == "").Text = pdf;
+            ((Button)Find(open, c => c is Button && c.Text == "Open")).PerformClick();
+        });
+        PatientsData.Until(() => s.Run(() => Ui.Field<GroupBox>(screen, "gb_Viewer").Visible));
+        s.Run(() => Ui.Field<Button>(screen, "btn_SaveAttachment").PerformClick());
+
+        // The file is stored under the sample's accession and listed among its attachments.
+        Assert.Equal(pdf, s.Scalar("SELECT file FROM samplepdf WHERE `key` = 'PDA1'"));
+        Assert.Equal(File.ReadAllBytes(pdf), File.ReadAllBytes(Path.Combine(s.Folder, pdf.TrimStart('/'))));
+        var grid = Ui.Field<C1FlexGrid>(screen, "fg_Attachments");
+        Assert.Equal(pdf, s.Run(() => grid[grid.Rows.Count - 1, "FileName"]));
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using xLab;
+using xLab.Common;
+using Xunit;
+
+[Collection("xLab")]
+public class MaintenanceTests
+{
+    private readonly XLabSession s;
+
+    public MaintenanceTests(XLabSession s_)
+    {
+        s = s_;
+    }
+
+    [Fact]
+    public void DatabaseIsBackedUpToAZipAndTheBackupLogged()
+    {
+        string folder = Path.Combine(s.Folder, "backup");
+        Directory.CreateDirectory(folder);
+        s.OpenMenu("Database Backup");
+        xLab.dBackup backup = s.WaitFor<xLab.dBackup>();
+        s.Run(() => backup.Set("tb_Path", folder));
+        s.Post(() => backup.Press("btn_Backup"));
+        for (int i = 0; Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM events WHERE evn_type = 2")) == 0; i++)
+        {
+            Assert.True(i < 600, "no backup event in 60 s");
+            Thread.Sleep(100);
+        }
+        string zip = Directory.GetFiles(folder, s.Name + "-*.zip").Single();
+        Assert.Equal("Backed up to: " + zip, s.Scalar("SELECT evn_info FROM events WHERE evn_type = 2"));
+        using (ZipArchive archive = ZipFile.OpenRead(zip))
+        using (var sql = new StreamReader(archive.Entries.Single().Open()))
+            Assert.Contains("CREATE TABLE `users`", sql.ReadToEnd());
+    }
+
+    [Fact]
+    public void IntegrityCheckSetsOrdersFromTheirResults()
+    {
+        // Test 9001 reports result 9001. Sample 9001 has an order of it whose only result is
+        // deleted, sample 9002 one that is still open while its result is saved.
+        s.Scalar("INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES (9001, 9001, 1)");
+        s.Scalar("INSERT INTO resultstatic (rs_id, rs_code) VALUES (9001, 'GLU')");
+        s.Scalar("INSERT INTO samples (s_id, s_accno, s_status) VALUES (9001, 'A9001', 'V'), (9002, 'A9002', 'S')");
+        s.Scalar("INSERT INTO orders (o_id, o_sid, o_testid, o_status) VALUES (9001, 9001, 9001, 'V'), (9002, 9002, 9001, 'O')");
+        s.Scalar("INSERT INTO results (r_id, r_sid, r_rsid, r_status) VALUES (9001, 9001, 9001, 'D'), (9002, 9002, 9001, 'S')");
+        s.OpenMenu("Integrity Check");
+        dIntegrity integrity = s.WaitFor<dIntegrity>();
+        // The check writes its list of changes into the program's data folder, which an install
+        // makes; here the test's folder stands in for it.
+        string programData = QSCommonEnv.programDataPath;
+        QSCommonEnv.programDataPath = s.Folder;
+        try
+        {
+            s.Run(() => { integrity.Get<CheckBox>("ckb_Consistancy").Checked = true; integrity.Press("btn_Go"); });
+        }
+        finally
+        {
+            QSCommonEnv.programDataPath = programData;
+        }
+        Assert.True(s.Run(() => integrity.Get<Label>("lbl_CheckComplete").Visible));
+        s.Run(() => integrity.Close());
+        Assert.Single(Directory.GetFiles(s.Folder, "20*.txt"));
+        Assert.Equal("D,S", s.Scalar("SELECT GROUP_CONCAT(o_status ORDER BY o_id) FROM orders WHERE o_id IN (9001, 9002)"));
+    }
+}

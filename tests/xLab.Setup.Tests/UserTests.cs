@@ -1,0 +1,126 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using prineTia.Framework;
+using WebPortal.Types;
+using xLab.Common;
+using xLab.Enums;
+using xWidgets;
+using Xunit;
+
+[Collection("xLab")]
+public class UserTests
+{
+    private readonly XLabSession s;
+
+    public UserTests(XLabSession s_)
+    {
+        s = s_;
+    }
+
+    private string[] MenuTexts() => s.Run(() => Texts(((MenuStrip)s.Main.Controls["xMainMenu"].Controls["ts_MainMenu"]).Items).ToArray());
+
+    private static System.Collections.Generic.IEnumerable<string> Texts(ToolStripItemCollection items_) =>
+        items_.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i.Text }.Concat(Texts(i.DropDownItems)));
+
+    private Control NewUser(string code_, string login_)
+    {
+        s.OpenMenu("Users");
+        Control users = s.Screen;
+        s.Run(() =>
+        {
+            users.Press("btn_NewUser");
+            users.Set("tb_code", code_);
+            users.Set("tb_Fname", "Carla");
+            users.Set("tb_Lname", "Clerk");
+            users.Set("tb_Login", login_);
+            users.Set("tb_Password", "pw");
+            users.Get<GenericComboBoxEx>("gcb_StartUp").Set(50607, eBsAdditions.none);
+            users.Get<GenericComboBoxEx>("gcb_Facility").Set(1, eBsAdditions.none);
+        });
+        return users;
+    }
+
+    [Fact]
+    public void UserOfAGroupWithOneScreenSeesOnlyThatScreen()
+    {
+        s.OpenMenu("User Groups");
+        Control groups = s.Screen;
+        s.Run(() =>
+        {
+            groups.Press("Btn_AddNew");
+            groups.Set("tb_grpName", "Clerks");
+            ((ContainerControl)groups).ValidateChildren();
+            TreeView tree = groups.Get<TreeView>("tv_menu");
+            tree.Nodes.Find("50607", true)[0].Checked = true;
+            tree.Nodes.Find("7", true)[0].Checked = true;
+            groups.Press("btn_SaveUpdate");
+        });
+        int group = Convert.ToInt32(s.Scalar("SELECT grp_id FROM groups WHERE grp_name = 'Clerks'"));
+        Assert.Equal("5,7,506,50607", s.Scalar($"SELECT GROUP_CONCAT(x_menu ORDER BY x_menu) FROM xgrptomenu WHERE x_grp = {group}"));
+        // Another station learns of a new group from the sync server's broadcast, which reloads
+        // the cache; the test has no sync server.
+        s.Run(() => BuildPersistent.GetModelFunc(kvPersistent.GROUP)());
+
+        Control users = NewUser("CLK", "clerk");
+        s.Run(() => { users.Get<GenericComboBoxEx>("gcb_UserGroup").Set(group, eBsAdditions.none); users.Press("btn_SaveUpdate"); });
+        Assert.Equal(group, s.Scalar("SELECT ugroup FROM users WHERE ULogin = 'clerk'"));
+
+        s.OpenMenu("Log Out");
+        Assert.True(s.LogIn("clerk", "pw"));
+        Assert.Equal(new[] { "Utilities", "Maintenance", "Race/Species", "Log Out" }, MenuTexts());
+        s.OpenMenu("Log Out");
+        Assert.True(s.LogIn("admin", "admin"));
+    }
+
+    [Fact]
+    public void UserWithoutLoginIsRefused()
+    {
+        Control users = NewUser("NOLOG", "");
+        s.Run(() => { users.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none); users.Press("btn_SaveUpdate"); });
+        Assert.Equal("User's Login is required", s.Run(() => users.Field<ErrorProvider>("err").GetError(users.Get<Control>("tb_Login"))));
+        Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM users WHERE ucode = 'NOLOG'"));
+    }
+
+    [Fact]
+    public void UserOfAFacilityWithAPortalClientGetsAPortalUser()
+    {
+        // Facility 1 gets a web-portal client, whose database is made from the template.
+        string client = "9" + Guid.NewGuid().ToString("N").Substring(0, 8), db = "cl" + client;
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "portal_client.sql")))
+            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+        s.Scalar($"CREATE DATABASE {db}");
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {db} < '{Path.Combine(root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
+            p.WaitForExit();
+        s.Scalar($"INSERT INTO xportalclient (ClientId, ClientUid, Name, facility) VALUES ('{client}', '{client}', 'Portal Client', 1)");
+        try
+        {
+            Control users = NewUser("WPU", "wpuser");
+            s.Run(() =>
+            {
+                users.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none);
+                AddRemoveItems facilities = users.Get<AddRemoveItems>("ar_Facilities");
+                ListBox source = facilities.Controls[0].Controls.OfType<ListBox>().First();
+                FacilityDto facility = FacilityModel.FromId(1);
+                source.SelectedIndex = source.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == facility.fcode + "," + facility.fname);
+                facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
+                users.Set("tb_WpLogin", "wpuser");
+                users.Set("tb_CreateWpPassword", "secret");
+                users.Get<CheckBox>("ckb_InBox").Checked = true;
+                users.Press("btn_SaveUpdate");
+            });
+            Assert.Equal("WPU wpuser 4", s.Scalar($"SELECT CONCAT(user_code, ' ', username, ' ', permissions) FROM {db}.user WHERE user_code = 'WPU'"));
+            Assert.True(PasswordHash.ValidatePassword("secret", (string)s.Scalar($"SELECT password FROM {db}.user WHERE user_code = 'WPU'")));
+            Assert.Equal(1, s.Scalar("SELECT usertofacility.facility FROM usertofacility JOIN users ON UID = userid WHERE ucode = 'WPU'"));
+        }
+        finally
+        {
+            s.Scalar($"DROP DATABASE {db}");
+            s.Scalar($"DELETE FROM xportalclient WHERE ClientId = '{client}'");
+            s.OpenMenu("Users");
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Linq;
+using System.Windows.Forms;
+
+/// <summary>Finds a screen's controls by name (call on the UI thread).</summary>
+static class Ui
+{
+    public static T Get<T>(this Control root_, string name_) where T : Control => (T)root_.Controls.Find(name_, true).Single();
+
+    public static void Press(this Control root_, string name_) => root_.Get<Button>(name_).PerformClick();
+
+    public static void Set(this Control root_, string name_, string text_) => root_.Get<Control>(name_).Text = text_;
+
+    /// <summary>The error the screen's ErrorProvider "err" shows at the control.</summary>
+    public static string Error(this Control screen_, string name_) => ((ErrorProvider)screen_.GetType().GetField("err", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen_)).GetError(screen_.Get<Control>(name_));
+
+    public static void Save(this Control root_) => ((MenuStrip)root_.Get<MenuStrip>("menuStrip1")).Items["saveToolStripMenuItem"].PerformClick();
+}
+
+static class Boxes
+{
+    /// <summary>The texts of the message boxes open now (Mono's MessageBoxForm), which are closed.</summary>
+    public static string[] CloseMessages(XLabSession s_) => s_.Run(() =>
+    {
+        var boxes = Application.OpenForms.OfType<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList();
+        var texts = boxes.Select(f => (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).ToArray();
+        boxes.ForEach(f => f.Close());
+        return texts;
+    });
+}

@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using CommonLib;
+using xLab;
+using Xunit;
+
+[Collection("xLab")]
+public class WorklistTests
+{
+    private readonly XLabSession m_xLab;
+
+    public WorklistTests(XLabSession xLab_)
+    {
+        m_xLab = xLab_;
+        Ui.LoadWorklist(xLab_);
+    }
+
+    /// <summary>Opens the worklist of workstation 1 and the results of the container of sample n.</summary>
+    private C1FlexGrid OpenSample(int n_, out cTestBased screen_)
+    {
+        Ui.Order(m_xLab, n_);
+        m_xLab.OpenMenu("Manual Worklist");
+        var screen = (cTestBased)m_xLab.Screen;
+        var cups = Ui.Field<C1FlexGrid>(screen, "fg_SampleList");
+        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Accession", "880000" + n_), "Accession"));
+        screen_ = screen;
+        return Ui.Field<C1FlexGrid>(screen, "fg_Results");
+    }
+
+    private string Flag(C1FlexGrid results_, string code_) => m_xLab.Run(() => Convert.ToString(results_[Ui.Find(results_, "Code", code_), "Flag"]));
+
+    [Fact]
+    public void EnterFlagAndValidateResults()
+    { try {
+        var results = OpenSample(1, out cTestBased screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "250"));
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "NA"), "Result", "140"));
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "HIV"), "Result", "POS"));
+        Assert.Equal("H", Flag(results, "GLU"));
+        Assert.Equal("", Flag(results, "NA"));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        Assert.Equal("250|H|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9011"));
+        Assert.Equal("140|N|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9012"));
+        Assert.Equal("2|A|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9013"));
+    } finally { Debug("t1"); }
+    }
+
+    [Fact]
+    public void CallCriticalResultIntoAudit()
+    { try {
+        var results = OpenSample(2, out cTestBased screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "450"));
+        Assert.Equal("CH", Flag(results, "GLU"));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
+        m_xLab.Post(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        Ui.Answer(m_xLab, "Warning", "Yes");
+        dCallCriticals call = m_xLab.WaitFor<dCallCriticals>();
+        m_xLab.Run(() =>
+        {
+            Ui.Click(Ui.Field<C1FlexGrid>(call, "fg_PhoneList"), 1, "phonenumber");
+            Ui.Field<RadioButton>(call, "rb_Acked").Checked = true;
+            Ui.Field<TextBox>(call, "tb_AckedPerson").Text = "Dr Who";
+        });
+        m_xLab.Run(() => Ui.Field<Button>(call, "btn_SaveCalled").PerformClick());
+        Assert.Equal("Dr Who|Glucose|450|CH|1", m_xLab.Scalar("SELECT CONCAT(calltoname, '|', r_name, '|', r_value, '|', r_flag, '|', ack) FROM criticalcallaudit JOIN criticalresults ON audit_idx = idx WHERE sid = 9002"));
+
+        m_xLab.OpenMenu("Critical Calls");
+        var calls = (cCriticalCalls)m_xLab.Screen;
+        var audit = Ui.Field<C1FlexGrid>(calls, "fg_Audit");
+        m_xLab.Run(() =>
+        {
+            Ui.Field<xWidgets.GenericComboBoxEx>(calls, "gcb_Facilities").Set(1, xLab.Enums.eBsAdditions.ComboBoxTextSelect);
+            Ui.Field<RadioButton>(calls, "rb_CallAudit").Checked = true;
+            Ui.Field<Control>(calls, "dttb_Starting").Text = DateTime.Today.ToString("MM/dd/yyyy");
+            Ui.Field<Control>(calls, "dttb_Ending").Text = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy");
+            Ui.Field<Button>(calls, "btn_DisplayAudit").PerformClick();
+        });
+        Assert.Equal("Dr Who", m_xLab.Run(() => audit[Ui.Find(audit, "Accession", "8800002"), "Called To"]));
+    } finally { Debug("t2"); }
+    }
+
+    [Fact]
+    public void PrintWorklistAndLabelsToFiles()
+    { try {
+        Ui.Order(m_xLab, 3);
+        m_xLab.OpenMenu("Manual Worklist");
+        var screen = (cTestBased)m_xLab.Screen;
+        m_xLab.Post(() => Ui.Field<Button>(screen, "btn_ChangeOutput").PerformClick());
+        dPrintDialog output = m_xLab.WaitFor<dPrintDialog>();
+        m_xLab.Run(() =>
+        {
+            var devices = Ui.Field<C1FlexGrid>(output, "fg_device");
+            Ui.Click(devices, Ui.Find(devices, "dName", Ui.PrintFile), "dName");
+            Ui.Field<Button>(output, "btn_OK").PerformClick();
+        });
+        var od = Ui.Field<OutPutDevice>(screen, "outputdevice"); File.WriteAllText("/tmp/wldbg/od.txt", od.type + " " + od.devid + " " + xLab.Common.ReportPrinterModel.Persistent.Count + " " + string.Join(",", xLab.Common.ReportPrinterModel.Persistent.Select(p => p.device?.dev_id + ":" + p.device?.dev_name))); //DEBUG
+        m_xLab.Run(() => Ui.Field<ToolStripMenuItem>(screen, "printToolStripMenuItem").PerformClick());
+        Assert.StartsWith("%PDF", File.ReadAllText(Ui.PrintFile));
+
+        m_xLab.Post(() => Ui.Field<ToolStripMenuItem>(screen, "LabelPrint").PerformClick());
+        dWorklistLabels labels = m_xLab.WaitFor<dWorklistLabels>();
+        m_xLab.Run(() =>
+        {
+            Ui.Field<Button>(labels, "btn_SelectAll").PerformClick();
+            Ui.Field<Button>(labels, "btn_PrintLabels").PerformClick();
+        });
+        Assert.Equal(2, File.ReadAllText(Ui.LabelFile).Split(new[] { "WORKLIST LABEL" }, StringSplitOptions.None).Length - 1);
+    } finally { Debug("t3"); }
+    }
+
+    [Fact]
+    public void NonNumericValueOfNumericResultIsRefused()
+    {
+        var values = new System.Collections.Generic.List<xLab.Common.Varg> { new xLab.Common.Varg { vType = xLab.Common.VargType.Results, vName = "GLU", vResType = "N", vDispItem = "Result" } };
+        m_xLab.Post(() => new dCalcValData(values).ShowDialog());
+        dCalcValData dialog = m_xLab.WaitFor<dCalcValData>();
+        var args = Ui.Field<C1FlexGrid>(dialog, "fg_args");
+        try
+        {
+            m_xLab.Post(() => Ui.Type(args, 1, "dispvalue", "abc"));
+            Ui.Answer(m_xLab, "", "OK");
+            Assert.Null(m_xLab.Run(() => args[1, "value"]));
+        }
+        finally
+        {
+            m_xLab.Run(() => dialog.Close());
+        }
+    }
+
+    [Fact]
+    public void RecalculateQcMean()
+    { try {
+        var def = xLab.Common.QcDefModel.FromControlResultInstrument(9001, 1, 1)[0];
+        m_xLab.Post(() => new dQcRecalculate(def).ShowDialog());
+        dQcRecalculate reset = m_xLab.WaitFor<dQcRecalculate>();
+        m_xLab.Run(() =>
+        {
+            Ui.Field<xWidgets.DateTextBox>(reset, "dtb_Start").Datetime = DateTime.Today.AddDays(-2);
+            Ui.Field<TextBox>(reset, "tb_Reason").Text = "New lot";
+            Ui.Enter(Ui.Field<xWidgets.decimalTextBox>(reset, "ntb_NewMean"), "104");
+            Ui.Field<ComboBox>(Ui.Field<SelectQcOutput>(reset, "ctl_SelectOutput"), "cb_OutPut").SelectedIndex = 1;
+            Ui.Field<Button>(reset, "btn_StartReset").PerformClick();
+        });
+        var viewer = Ui.Field<GhostViewer.gViewer>(reset, "gViewer1");
+        Assert.True(m_xLab.Run(() => viewer.Visible));
+        ToolStripButton print = m_xLab.Run(() => Ui.Field<ToolStrip>(viewer, "toolStrip1").Items.OfType<ToolStripButton>().First(b => Equals(b.Tag, "Print")));
+        m_xLab.Post(() => print.PerformClick());
+        var printer = m_xLab.WaitFor<xLab.dSelectPrinter>();
+        m_xLab.Run(() =>
+        {
+            Ui.Field<ListBox>(printer, "lb_Printers").SelectedIndex = 0;
+            Ui.Field<Button>(printer, "btn_OK").PerformClick();
+        });
+        Ui.Until(() => Convert.ToInt32(m_xLab.Scalar("SELECT COUNT(*) FROM qcdef WHERE qcd_qcmid = 9001")) == 2);
+        Assert.Equal("104.00", m_xLab.Scalar("SELECT qcd_mean FROM qcdef WHERE qcd_qcmid = 9001 ORDER BY qcd_id DESC LIMIT 1"));
+        Assert.Equal("New lot", m_xLab.Scalar("SELECT comment FROM qcdcomments WHERE qcm_id = 9001"));
+        Assert.Equal("1|-9", m_xLab.Scalar("SELECT GROUP_CONCAT(qcr_sd ORDER BY qcr_id SEPARATOR '|') FROM qcresults WHERE qcr_qcmid = 9001"));
+    } finally { Debug("t4"); }
+    }
+
+    private void Debug(string name_) //DEBUG
+    {
+        foreach (var f in Directory.GetFiles(m_xLab.Folder)) File.Copy(f, "/tmp/wldbg/" + name_ + "_" + Path.GetFileName(f), true);
+        File.WriteAllText("/tmp/wldbg/" + name_ + "_db.txt", string.Join("\n", m_xLab.Rows("SELECT CONCAT(fenrilia_messagetype, ' ', fenrilia_status, ' ', LENGTH(fenrilia_data)) FROM dsqueue")) + "\n" + string.Join("\n", m_xLab.Rows("SELECT CONCAT(err_name, ' ', err_msg) FROM errorlog")));
+        System.Diagnostics.Process.Start("import", "-window root /tmp/wldbg/" + name_ + ".png").WaitForExit();
+    }
+}
