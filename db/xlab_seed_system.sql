@@ -19,8 +19,9 @@ INSERT IGNORE INTO `xgrptomenu` (`x_id`, `x_grp`, `x_menu`) VALUES
 
 -- The facility's system parameters that the System Parameters screen shows and saves (sysparms,
 -- as SysParms names them): collection by sample, visits, pain management, medications, report
--- review, required results, the backup reminder (days) and the colours ("back,fore") of required
--- and selected fields.
+-- review, required results, the backup reminder (days), the colours ("back,fore") of required
+-- and selected fields, and the report layout (ReportOptions' packed groups: last name first, no
+-- comment lines, no technologist, logo upper left, header centred, sample report).
 INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `sys_int`, `facility`, `lastmodified`) VALUES
 (501, 'CollectAll', NULL, 0, NULL, 1, NOW()),
 (502, 'UseVisit', NULL, 0, NULL, 1, NOW()),
@@ -34,4 +35,5 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (510, 'BackupCheck', NULL, 0, 7, 1, NOW()),
 (511, 'Required', '#00FFFF,#000000', 0, NULL, 1, NOW()),
 (512, 'Selected', '#EAC637,#400040', 0, NULL, 1, NOW()),
-(513, 'UseRefRng', NULL, 0, NULL, 1, NOW());
+(513, 'UseRefRng', NULL, 0, NULL, 1, NOW()),
+(514, 'ReportOption', '0~0|0|0~0~0~0~0|0~UL~CTR|0', 0, NULL, 1, NOW());

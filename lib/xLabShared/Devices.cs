@@ -490,7 +490,8 @@ namespace xLabShared
         /// <summary>Inserts the record when its id is not set, else updates it.</summary>
         private static bool SaveById(MySqlClientProxy dbSQL, string table_, LabRecord record_, NullableInt32Container id_, string key_)
         {
-            if (!id_.Get().HasValue)
+            // No id, or the -1 a screen gives a record it creates, inserts.
+            if (!id_.Get().HasValue || id_.Get() < 1)
                 return DbRecord.Insert(dbSQL, table_, record_, key_) > 0;
             return DbRecord.Update(dbSQL, table_, record_, key_);
         }

@@ -34,7 +34,7 @@ public class WorklistTests
 
     [Fact]
     public void EnterFlagAndValidateResults()
-    { try {
+    {
         var results = OpenSample(1, out cTestBased screen);
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "250"));
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "NA"), "Result", "140"));
@@ -46,12 +46,11 @@ public class WorklistTests
         Assert.Equal("250|H|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9011"));
         Assert.Equal("140|N|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9012"));
         Assert.Equal("2|A|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9013"));
-    } finally { Debug("t1"); }
     }
 
     [Fact]
     public void CallCriticalResultIntoAudit()
-    { try {
+    {
         var results = OpenSample(2, out cTestBased screen);
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "450"));
         Assert.Equal("CH", Flag(results, "GLU"));
@@ -80,12 +79,11 @@ public class WorklistTests
             Ui.Field<Button>(calls, "btn_DisplayAudit").PerformClick();
         });
         Assert.Equal("Dr Who", m_xLab.Run(() => audit[Ui.Find(audit, "Accession", "8800002"), "Called To"]));
-    } finally { Debug("t2"); }
     }
 
     [Fact]
     public void PrintWorklistAndLabelsToFiles()
-    { try {
+    {
         Ui.Order(m_xLab, 3);
         m_xLab.OpenMenu("Manual Worklist");
         var screen = (cTestBased)m_xLab.Screen;
@@ -97,7 +95,6 @@ public class WorklistTests
             Ui.Click(devices, Ui.Find(devices, "dName", Ui.PrintFile), "dName");
             Ui.Field<Button>(output, "btn_OK").PerformClick();
         });
-        var od = Ui.Field<OutPutDevice>(screen, "outputdevice"); File.WriteAllText("/tmp/wldbg/od.txt", od.type + " " + od.devid + " " + xLab.Common.ReportPrinterModel.Persistent.Count + " " + string.Join(",", xLab.Common.ReportPrinterModel.Persistent.Select(p => p.device?.dev_id + ":" + p.device?.dev_name))); //DEBUG
         m_xLab.Run(() => Ui.Field<ToolStripMenuItem>(screen, "printToolStripMenuItem").PerformClick());
         Assert.StartsWith("%PDF", File.ReadAllText(Ui.PrintFile));
 
@@ -109,7 +106,6 @@ public class WorklistTests
             Ui.Field<Button>(labels, "btn_PrintLabels").PerformClick();
         });
         Assert.Equal(2, File.ReadAllText(Ui.LabelFile).Split(new[] { "WORKLIST LABEL" }, StringSplitOptions.None).Length - 1);
-    } finally { Debug("t3"); }
     }
 
     [Fact]
@@ -133,7 +129,7 @@ public class WorklistTests
 
     [Fact]
     public void RecalculateQcMean()
-    { try {
+    {
         var def = xLab.Common.QcDefModel.FromControlResultInstrument(9001, 1, 1)[0];
         m_xLab.Post(() => new dQcRecalculate(def).ShowDialog());
         dQcRecalculate reset = m_xLab.WaitFor<dQcRecalculate>();
@@ -155,17 +151,10 @@ public class WorklistTests
             Ui.Field<ListBox>(printer, "lb_Printers").SelectedIndex = 0;
             Ui.Field<Button>(printer, "btn_OK").PerformClick();
         });
-        Ui.Until(() => Convert.ToInt32(m_xLab.Scalar("SELECT COUNT(*) FROM qcdef WHERE qcd_qcmid = 9001")) == 2);
+        Ui.Until(() => m_xLab.Run(() => Ui.Field<Button>(reset, "btn_Done").Visible));
+        m_xLab.Run(() => Ui.Field<Button>(reset, "btn_Done").PerformClick());
         Assert.Equal("104.00", m_xLab.Scalar("SELECT qcd_mean FROM qcdef WHERE qcd_qcmid = 9001 ORDER BY qcd_id DESC LIMIT 1"));
         Assert.Equal("New lot", m_xLab.Scalar("SELECT comment FROM qcdcomments WHERE qcm_id = 9001"));
         Assert.Equal("1|-9", m_xLab.Scalar("SELECT GROUP_CONCAT(qcr_sd ORDER BY qcr_id SEPARATOR '|') FROM qcresults WHERE qcr_qcmid = 9001"));
-    } finally { Debug("t4"); }
-    }
-
-    private void Debug(string name_) //DEBUG
-    {
-        foreach (var f in Directory.GetFiles(m_xLab.Folder)) File.Copy(f, "/tmp/wldbg/" + name_ + "_" + Path.GetFileName(f), true);
-        File.WriteAllText("/tmp/wldbg/" + name_ + "_db.txt", string.Join("\n", m_xLab.Rows("SELECT CONCAT(fenrilia_messagetype, ' ', fenrilia_status, ' ', LENGTH(fenrilia_data)) FROM dsqueue")) + "\n" + string.Join("\n", m_xLab.Rows("SELECT CONCAT(err_name, ' ', err_msg) FROM errorlog")));
-        System.Diagnostics.Process.Start("import", "-window root /tmp/wldbg/" + name_ + ".png").WaitForExit();
     }
 }

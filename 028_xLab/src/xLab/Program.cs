@@ -36,6 +36,8 @@ namespace xLab
             QSCommonEnv.xLog = xLogger.Instance;
             QSCommonEnv.ws_log = StartUp.gs_log;
             BuildPersistent.ReadAllPersistent();
+            BuildPersistent.ReadPortalPersistent();
+            BuildPersistent.ReadMicroPersistent();
             BuildPersistent.PersistenLoaded.Set();
             // This workstation's client row (InstallWsV20 registers it under the same GUID) holds
             // its flags (labels printed here or not) and its printers.

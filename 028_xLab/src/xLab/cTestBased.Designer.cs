@@ -907,9 +907,9 @@ namespace xLab
             // gb_Tests
             // 
             this.gb_Tests.Controls.Add(this.fg_Tests);
-            this.gb_Tests.Location = new System.Drawing.Point(688, 218);
+            this.gb_Tests.Location = new System.Drawing.Point(688, 6);
             this.gb_Tests.Name = "gb_Tests";
-            this.gb_Tests.Size = new System.Drawing.Size(237, 249);
+            this.gb_Tests.Size = new System.Drawing.Size(237, 206);
             this.gb_Tests.TabIndex = 70;
             this.gb_Tests.TabStop = false;
             this.gb_Tests.Text = "Tests";
