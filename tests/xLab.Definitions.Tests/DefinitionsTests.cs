@@ -70,6 +70,7 @@ public class DefinitionsTests
             Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tab_Medications");
             Field<Button>(screen, "btn_AddNewMed").PerformClick();
             Field<TextBox>(screen, "tb_Medication").Text = "OxyContin";
+            System.IO.File.WriteAllText("/tmp/def/d1.txt", Field<Label>(screen, "lbl_formHeader").Text + " " + Field<TabControl>(screen, "tabControl1").Visible + " " + screen.Visible + " " + Field<TabControl>(screen, "tabControl1").SelectedTab.Name + " " + Field<Button>(screen, "btn_AddMetabolites").Visible + " " + Field<Button>(screen, "btn_AddNewMed").Visible+ " " + Field<GroupBox>(screen, "gb_Medication").Visible + " " + Field<Button>(screen, "btn_SaveMedications").Text);
             Field<Button>(screen, "btn_AddMetabolites").PerformClick();
             xWidgets.AddRemoveItems metabolites = Field<xWidgets.AddRemoveItems>(screen, "ar_MetabolitesItems");
             ListBox source = Field<ListBox>(metabolites, "m_Source");

@@ -10,6 +10,9 @@ public class SmokeTests
     public SmokeTests(XLabSession s_) { s = s_; }
 
     [Theory]
+    [InlineData("Procedures")]
+    [InlineData("Calculations")]
+    [InlineData("Interpretive Comments")]
     [InlineData("Comments")]
     [InlineData("Reflex")]
     [InlineData("Panels")]
