@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using xLab;
 using Xunit;
 using static Ui;
 
@@ -15,6 +16,85 @@ public class DefinitionsTests
     public DefinitionsTests(XLabSession xLab_)
     {
         m_xLab = xLab_;
+    }
+
+    [Fact]
+    public void NewTestWithAReferenceRangeIsSaved()
+    {
+        Control screen = NewTestWithANumericResult("NTEST", "NRES");
+        m_xLab.Run(() =>
+        {
+            AddRange(screen, "0Y", "120Y", "U");
+            Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem").PerformClick();
+        });
+        Assert.Equal("New Test Saved!", m_xLab.Run(() => Field<Label>(screen, "lbl_FeedBack").Text));
+        Assert.Equal("New Test|2.0000|7101|NRES|mg/dL|U|70.0000|110.0000", m_xLab.Scalar("SELECT CONCAT_WS('|', ts_name, ts_volume, ts_primarycontainer, rs_code, rs_units, refrng_sex, refrng_low, refrng_high)"
+            + " FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs JOIN refrngnum ON refrng_rsid = rs_id WHERE ts_code = 'NTEST'"));
+    }
+
+    [Fact]
+    public void ProcedureRefusesMissingFieldsAndAnAmbiguousRange()
+    {
+        Control screen = m_xLab.Open("Procedures");
+        m_xLab.Run(() =>
+        {
+            TextBox code = Field<TextBox>(screen, "tb_TestCode");
+            code.Focus();
+            code.Text = "NTEST2";
+            Field<TextBox>(screen, "tb_TestName").Focus();
+            Field<Button>(screen, "btn_NewResult").Focus();
+        });
+        Assert.Equal(" Test Name Container Missing", m_xLab.Run(() => Field<Label>(screen, "lbl_TestError").Text));
+        m_xLab.Run(() => Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem1").PerformClick());
+
+        // A second range for the same ages, sex and species would make the flag ambiguous.
+        screen = NewTestWithANumericResult("NTEST3", "NRES3");
+        m_xLab.Run(() => AddRange(screen, "0Y", "120Y", "U"));
+        m_xLab.Post(() => AddRange(screen, "0Y", "120Y", "u"));
+        Form refused = m_xLab.WaitForCaption("");
+        m_xLab.Run(() => refused.Close());
+        m_xLab.Run(() => Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem").PerformClick());
+        Assert.Equal(1L, m_xLab.Scalar("SELECT COUNT(*) FROM refrngnum JOIN resultstatic ON rs_id = refrng_rsid WHERE rs_code = 'NRES3'"));
+    }
+
+    /// <summary>The Procedures screen with a new test (code_, "New Test", 2 ml, Green Top) that has a numeric result (rcode_) added.</summary>
+    private Control NewTestWithANumericResult(string code_, string rcode_)
+    {
+        m_xLab.Scalar("INSERT IGNORE INTO resulttypesstatic (rts_id, rts_code, rts_name, rts_enabled) VALUES (1, 'N', 'Numeric', 1)");
+        m_xLab.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name) VALUES (7101, 'GRN', 'Green Top')");
+        Control screen = m_xLab.Open("Procedures");
+        m_xLab.Run(() =>
+        {
+            TextBox code = Field<TextBox>(screen, "tb_TestCode");
+            code.Focus();
+            code.Text = code_;
+            Field<TextBox>(screen, "tb_TestName").Focus();
+            Field<TextBox>(screen, "tb_TestName").Text = "New Test";
+            Field<NumericUpDown>(screen, "nud_Volume").Value = 2;
+            Field<xWidgets.MultiColumnComboBox>(screen, "mcb_containers").SelectedValue = 7101;
+            // Leaving the test's fields for the results.
+            Field<Button>(screen, "btn_NewResult").Focus();
+            Field<Button>(screen, "btn_NewResult").PerformClick();
+            Field<TextBox>(screen, "tb_ResultCode").Text = rcode_;
+            Field<TextBox>(screen, "tb_resultName").Text = "New Result";
+            Field<xWidgets.MultiColumnComboBox>(screen, "mcb_ResultType").SelectedValue = 1;
+            Field<TextBox>(screen, "tb_numeric_Units").Text = "mg/dL";
+            Field<TextBox>(screen, "tb_Numeric_DP").Text = "1";
+            Field<Button>(screen, "btn_AddResult").PerformClick();
+        });
+        return screen;
+    }
+
+    /// <summary>Adds a reference range of 70 to 110 for the ages and sex.</summary>
+    private static void AddRange(Control screen_, string ageLow_, string ageHigh_, string sex_)
+    {
+        Field<Button>(screen_, "btn_AddRefRng").PerformClick();
+        Field<TextBox>(screen_, "tb_AgeLow").Text = ageLow_;
+        Field<TextBox>(screen_, "tb_AgeHigh").Text = ageHigh_;
+        Field<TextBox>(screen_, "tb_sex").Text = sex_;
+        Field<TextBox>(screen_, "tb_low").Text = "70";
+        Field<TextBox>(screen_, "tb_high").Text = "110";
+        Field<Button>(screen_, "btn_refrange").PerformClick();
     }
 
     [Fact]
@@ -57,10 +137,34 @@ public class DefinitionsTests
     }
 
     [Fact]
+    public void ReflexRuleWithoutThenOrOfAKnownNameIsRefused()
+    {
+        m_xLab.Scalar("INSERT INTO reflex (name, script) VALUES ('Low sodium', 'Result(''RNA'') < 130 THEN Order(''RA1C'')')");
+        Control screen = m_xLab.Open("Reflex");
+        CommonControls.ScriptControl script = Field<CommonControls.ScriptControl>(screen, "scriptControl1");
+        Assert.Equal("Low sodium is already used", m_xLab.Run(() =>
+        {
+            Field<Button>(screen, "btn_NewRule").PerformClick();
+            Field<TextBox>(screen, "tb_RuleName").Text = "Low sodium";
+            Field<Button>(screen, "btn_OK").PerformClick();
+            return Field<Label>(screen, "lbl_RuleNameError").Text;
+        }));
+        m_xLab.Run(() =>
+        {
+            Field<TextBox>(screen, "tb_RuleName").Text = "No then";
+            Field<Button>(screen, "btn_OK").PerformClick();
+            script.Fill("Order('RA1C')");
+        });
+        Assert.Equal("Validation Error: Missing 'Then' statement", Validate(script));
+        Assert.False(m_xLab.Run(() => Field<Button>(screen, "btn_Save").Enabled));
+        m_xLab.Run(() => Field<Button>(screen, "btn_Cancel").PerformClick());
+    }
+
+    [Fact]
     public void DrugIsSetUpWithItsMetabolites()
     {
         // Pain management in use (System Parameters), and the analytes the drug screen measures.
-        m_xLab.Scalar("INSERT INTO sysparms (sys_key, sys_bool, facility) VALUES ('UsePM', 1, 1)");
+        m_xLab.Scalar("UPDATE sysparms SET sys_bool = 1 WHERE sys_key = 'UsePM'; INSERT INTO sysparms (sys_key, sys_bool, facility) SELECT 'UsePM', 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT * FROM sysparms WHERE sys_key = 'UsePM')");
         xLabShared.SysParms.Instance.refreshParms();
         m_xLab.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (8801, 'OXYC', 'Oxycodone', 25), (8802, 'OXYM', 'Oxymorphone', 27), (8803, 'MORP', 'Morphine', 27)");
         m_xLab.Scalar("INSERT INTO drugstatic (sdrug_idx, sdrug_rsid, sdrug_order) VALUES (8801, 8801, 1), (8802, 8802, 2), (8803, 8803, 3)");
@@ -70,7 +174,6 @@ public class DefinitionsTests
             Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tab_Medications");
             Field<Button>(screen, "btn_AddNewMed").PerformClick();
             Field<TextBox>(screen, "tb_Medication").Text = "OxyContin";
-            System.IO.File.WriteAllText("/tmp/def/d1.txt", Field<Label>(screen, "lbl_formHeader").Text + " " + Field<TabControl>(screen, "tabControl1").Visible + " " + screen.Visible + " " + Field<TabControl>(screen, "tabControl1").SelectedTab.Name + " " + Field<Button>(screen, "btn_AddMetabolites").Visible + " " + Field<Button>(screen, "btn_AddNewMed").Visible+ " " + Field<GroupBox>(screen, "gb_Medication").Visible + " " + Field<Button>(screen, "btn_SaveMedications").Text);
             Field<Button>(screen, "btn_AddMetabolites").PerformClick();
             xWidgets.AddRemoveItems metabolites = Field<xWidgets.AddRemoveItems>(screen, "ar_MetabolitesItems");
             ListBox source = Field<ListBox>(metabolites, "m_Source");
@@ -84,11 +187,111 @@ public class DefinitionsTests
         Assert.Equal("2", m_xLab.Run(() => Convert.ToString(Field<C1FlexGrid>(screen, "fg_Medication")[Row(Field<C1FlexGrid>(screen, "fg_Medication"), "pmed_name", "OxyContin"), "count"])));
     }
 
+    [Fact]
+    public void InterpretiveCommentIsValidatedAndSaved()
+    {
+        m_xLab.Scalar("INSERT IGNORE INTO resulttypesstatic (rts_id, rts_code, rts_name, rts_enabled) VALUES (1, 'N', 'Numeric', 1)");
+        m_xLab.Scalar("INSERT INTO resultstatic (rs_code, rs_name, rs_type) VALUES ('ICHOL', 'Cholesterol', 1)");
+        xLab.Common.ResultsModel.ReadPersistent();
+        Control screen = m_xLab.Open("Interpretive Comments");
+        CommonControls.ScriptControl script = Field<CommonControls.ScriptControl>(screen, "scriptControl1");
+        m_xLab.Run(() =>
+        {
+            Field<TextBox>(screen, "tb_rCode").Text = "ICHOL";
+            ((UserControl)screen).ValidateChildren();
+            Field<Button>(screen, "btn_CreateNew").PerformClick();
+            script.Fill("Result('ICHOL') > 200 Then" + Environment.NewLine + "High cholesterol");
+        });
+        m_xLab.Post(() => PressValidate(script));
+        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
+        m_xLab.Run(() =>
+        {
+            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
+            Type(args, Row(args, "name", "ICHOL"), "dispvalue", "250");
+            Field<Button>(values, "btn_Done").PerformClick();
+        });
+        Form comment = m_xLab.WaitForCaption("");
+        m_xLab.Run(() => comment.Close());
+        m_xLab.Run(() => Field<Button>(screen, "btn_SaveRule").PerformClick());
+        Assert.Equal("Cholesterol Interpretive comment saved", m_xLab.Run(() => Field<Label>(screen, "lbl_feedback").Text));
+        Assert.Equal("Result('ICHOL') > 200 |High cholesterol", m_xLab.Scalar("SELECT CONCAT(ic_script, '|', ic_text) FROM interpcomments JOIN resultstatic ON rs_id = ic_rsid WHERE rs_code = 'ICHOL'"));
+    }
+
+    [Fact]
+    public void CalculatedTestEvaluatesItsFormulaFromTwoResults()
+    {
+        Control screen = OpenCalculation("HOMA", "Result('CGLU') * Result('CINS') / 405");
+        m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
+        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
+        m_xLab.Run(() =>
+        {
+            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
+            Type(args, Row(args, "name", "CGLU"), "dispvalue", "100");
+            Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
+            Field<Button>(values, "btn_Done").PerformClick();
+        });
+        Assert.Equal("Validation Complete: Result = 2.47", Feedback(screen));
+        m_xLab.Run(() => Field<Button>(screen, "btn_update").PerformClick());
+        Assert.Equal("Result('CGLU') * Result('CINS') / 405", m_xLab.Scalar("SELECT calc_calc FROM calcustatic JOIN resultstatic ON rs_id = calc_rsid WHERE rs_code = 'HOMA'"));
+    }
+
+    [Fact]
+    public void FormulaThatDoesNotParseIsRefused()
+    {
+        Control screen = OpenCalculation("HOMB", "Result('CGLU') * * Result('CINS')");
+        m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
+        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
+        m_xLab.Run(() =>
+        {
+            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
+            Type(args, Row(args, "name", "CGLU"), "dispvalue", "100");
+            Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
+            Field<Button>(values, "btn_Done").PerformClick();
+        });
+        Assert.StartsWith("Validation Error: Error parsing", Feedback(screen));
+
+        // Leaving the screen asks about the unsaved formula; it is not stored.
+        m_xLab.OpenMenu("Panels");
+        CommonLib.MsgBoxExit ask = m_xLab.WaitFor<CommonLib.MsgBoxExit>();
+        m_xLab.Run(() => All<Button>(ask).First(b => b.Text == "Don't Save").PerformClick());
+        Assert.Equal(0L, m_xLab.Scalar("SELECT COUNT(*) FROM calcustatic JOIN resultstatic ON rs_id = calc_rsid WHERE rs_code = 'HOMB'"));
+    }
+
+    /// <summary>Two numeric results and a calculated one (code_), the Calculations screen on it with the formula typed in.</summary>
+    private Control OpenCalculation(string code_, string formula_)
+    {
+        m_xLab.Scalar("INSERT IGNORE INTO resulttypesstatic (rts_id, rts_code, rts_name, rts_enabled) VALUES (1, 'N', 'Numeric', 1), (12, 'C', 'Calculated', 1)");
+        m_xLab.Scalar("INSERT IGNORE INTO resultstatic (rs_code, rs_name, rs_type, rs_dp) VALUES ('CGLU', 'Glucose', 1, 0), ('CINS', 'Insulin', 1, 1)");
+        m_xLab.Scalar($"INSERT INTO resultstatic (rs_code, rs_name, rs_type, rs_dp) VALUES ('{code_}', 'Insulin resistance', 12, 2)");
+        xLab.Common.ResultsModel.ReadPersistent();
+        Control screen = m_xLab.Open("Calculations");
+        m_xLab.Run(() =>
+        {
+            Field<Button>(screen, "btn_WebNext").PerformClick();
+            C1FlexGrid calcs = Field<C1FlexGrid>(screen, "fg_CalcResults");
+            Click(calcs, Row(calcs, "rs_code", code_), "rs_code");
+            Field<CommonControls.ScriptControl>(screen, "scriptControl1").Fill(formula_);
+        });
+        return screen;
+    }
+
+    /// <summary>Closes the "Validation" message box; the feedback the script editor then shows.</summary>
+    private string Feedback(Control screen_)
+    {
+        Form box = m_xLab.WaitForCaption("Validation");
+        m_xLab.Run(() => box.Close());
+        CommonControls.ScriptControl script = Field<CommonControls.ScriptControl>(screen_, "scriptControl1");
+        Until(() => m_xLab.Run(() => script.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Label>()).Single().Text) != "");
+        return m_xLab.Run(() => script.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Label>()).Single().Text);
+    }
+
+    private static void PressValidate(CommonControls.ScriptControl script_) =>
+        script_.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).First(b => b.Text == "Validate").PerformClick();
+
     /// <summary>Presses the script editor's Validate button; the feedback it shows under the script.</summary>
     private string Validate(CommonControls.ScriptControl script_) => m_xLab.Run(() =>
     {
-        Control[] bottom = script_.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).ToArray();
-        bottom.OfType<Button>().First(b => b.Text == "Validate").PerformClick();
-        return bottom.OfType<Label>().Single().Text;
+        PressValidate(script_);
+        return script_.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Label>()).Single().Text;
     });
 }

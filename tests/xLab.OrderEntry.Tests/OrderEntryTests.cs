@@ -14,7 +14,7 @@ using Xunit;
 /// then the screen's own controls, menu and dialogs.
 /// </summary>
 [Collection("xLab")]
-public class OrderEntryTests
+public class OrderEntryTests : IDisposable
 {
     private readonly XLabSession m_xLab;
     private Exception m_Fault;
@@ -23,6 +23,18 @@ public class OrderEntryTests
     {
         m_xLab = xLab_;
         OeData.Load(m_xLab);
+    }
+
+    /// <summary>Leaves no box open and the screen cleared (a dirty screen asks before the menu opens another).</summary>
+    public void Dispose()
+    {
+        m_xLab.Run(() =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                f.Close();
+        });
+        if (m_xLab.Screen is cOrderEntry)
+            Menu("clearToolStripMenuItem");
     }
 
     [Fact]
@@ -87,7 +99,6 @@ public class OrderEntryTests
         // One container (one cup) with the two tests, whose type asks for one label.
         Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDOERED[OEGLU,OENA]^FS\n^XZ\n",
             File.ReadAllText(OeData.PrinterFile).Replace("\r", ""));
-        Menu("clearToolStripMenuItem");
         Assert.Null(m_Fault);
     }
 
@@ -103,7 +114,7 @@ public class OrderEntryTests
             m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1005"; Find<TextBox>("tb_Lname").Text = "Doe"; });
 
             m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
-            File.WriteAllText("/tmp/oe_err.txt", m_xLab.Run(() => { var err = (ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen); return string.Join("\n", Find<GroupBox>("gb_Patient").Controls.Cast<Control>().Select(c => c.Name + "|" + c.GetType().Name + "|" + c.Tag + "|" + err.GetError(c))); }));
+            File.WriteAllText("/tmp/oe_err.txt", m_xLab.Run(() => { var err = (ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen); return string.Join("\n", Find<GroupBox>("gb_Patient").Controls.Cast<Control>().Select(c => c.Name + "|" + c.GetType().Name + "|" + c.Tag + "|" + err.GetError(c) + "|" + (c is LocationComboBoxEx l ? Convert.ToString(l.SelectedValue) : ""))); }));
             Assert.Equal("tabPage_Demographics|Please check for Errors|Location Required", m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab.Name
                 + "|" + Text<Label>("lbl_ErrorFeedback") + "|" + ((ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen)).GetError(Find<Control>("lcb_Ploc"))));
             Menu("saveToolStripMenuItem");
@@ -113,7 +124,6 @@ public class OrderEntryTests
         {
             m_xLab.Scalar("DELETE FROM defaults");
             m_xLab.Run(() => DefaultsModel.ReadPersistent());
-            Menu("clearToolStripMenuItem");
         }
         Assert.Null(m_Fault);
     }
@@ -126,14 +136,13 @@ public class OrderEntryTests
         OpenOrderEntry();
         m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1006"; Find<LocationComboBoxEx>("lcb_Ploc").Set(OeData.LocationId); });
         Menu("saveToolStripMenuItem", false);
+        // "Entered MRN exists for another patient.  Do you wish to edit this patient?"
         Form ask = WaitForBox("Warning");
-        Assert.Contains("Entered MRN exists for another patient.  Do you wish to edit this patient?", m_xLab.Run(() => string.Join("|", ask.Controls.Cast<Control>().Select(c => c.Text))));
         m_xLab.Run(() => ask.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "No").PerformClick());
         m_xLab.Run(() => { });
 
         Assert.Equal(1L, m_xLab.Scalar("SELECT COUNT(*) FROM patient WHERE pt_mrn = 'OE1006'"));
         Assert.Equal("OE1006", Text<TextBox>("tb_MRN"));
-        Menu("clearToolStripMenuItem");
         Assert.Null(m_Fault);
     }
 

@@ -47,6 +47,7 @@ public class EmailTests
                     if (line.StartsWith("AUTH PLAIN "))
                         line = "AUTH PLAIN " + Encoding.UTF8.GetString(Convert.FromBase64String(line.Substring(11))).Replace('\0', ' ').Trim();
                     lock (Lines) Lines.Add(line);
+                    File.AppendAllText("/tmp/smtp.txt", line + "\n");
                     if (line.StartsWith("EHLO"))
                         writer.WriteLine("250-localhost\r\n250 AUTH PLAIN");
                     else if (line.StartsWith("AUTH"))
@@ -88,10 +89,12 @@ public class EmailTests
                 screen.Set("tb_ServerPort", smtp.Port.ToString());
                 screen.Set("tb_username", "LabUser");
                 screen.Set("tb_password", "secret");
+                File.AppendAllText("/tmp/smtp.txt", "set\n");
                 screen.Save();
             });
             Assert.Equal("127.0.0.1:" + smtp.Port, s.Scalar("SELECT CONCAT(server, ':', port) FROM emailserver WHERE name = 'Lab mail' AND username = 'LabUser'"));
 
+            File.AppendAllText("/tmp/smtp.txt", "saved\n");
             s.Post(() => screen.Press("btn_TestEmail"));
             Assert.True(smtp.Done.Wait(30000), "no mail arrived");
             string[] boxes = null;

@@ -356,11 +356,10 @@ namespace xLab
             // Adding 4 skips the four letters of "Then". The same index works on the original
             // string because ToUpper keeps the length of these ASCII letters.
             string comment = script.Substring(CPos+4);
-            // Environment.NewLine is "\r\n" on Windows, so Substring(2) drops just the line break
-            // that the editor puts after "Then".
+            // Drops just the line break that the editor puts after "Then".
             if (comment.IndexOf(Environment.NewLine) == 0)
             {
-                comment = comment.Substring(2);
+                comment = comment.Substring(Environment.NewLine.Length);
             }
             interpComment.ic_text.Set(comment);
             interpComment.ic_rsid.Set(currentResult);
@@ -438,7 +437,7 @@ namespace xLab
             string comment = script.Substring(CPos + 4);
             if (comment.IndexOf(Environment.NewLine) == 0)
             {
-                comment = comment.Substring(2);
+                comment = comment.Substring(Environment.NewLine.Length);
             }
             interpComment.ic_text.Set(comment);
             interpComment.ic_rsid.Set(currentResult);

@@ -1,4 +1,5 @@
 using C1.Win.C1FlexGrid;
+using MsgBoxOneOfMany;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
