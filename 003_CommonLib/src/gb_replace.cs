@@ -149,11 +149,12 @@ namespace CommonLib
     public static class GroupBoxExtensions
     {
         /// <summary>
-        /// Clears every direct child of the group box, whatever its type.
+        /// Clears every direct child of the group box, whatever its type. It walks a copy of the
+        /// children: Mono's ErrorProvider adds its icon window to the group box.
         /// </summary>
         public static void ClearGbErrors(this GroupBox gb, ErrorProvider err)
         {
-            foreach (Control ctrl in gb.Controls)
+            foreach (Control ctrl in new System.Collections.ArrayList(gb.Controls))
             {
                 err.SetError(ctrl, "");
             }

@@ -29,25 +29,9 @@ public class ReceiveTests
         // A click on the row opens its containers (each to receive) with the dates and users.
         s.Run(() => Ui.Click(grid, row, grid.Cols.IndexOf("Patient")));
         Assert.True(s.Run(() => Ui.Field<GroupBox>(receive, "gb_DatesAndBy").Visible));
-        System.IO.File.AppendAllText("/tmp/pt_trace.txt", "before accept\n");
-        s.Run(() => {
-            void T(string m) => System.IO.File.AppendAllText("/tmp/pt_trace.txt", m + "\n");
-            var gb = Ui.Field<GroupBox>(receive, "gb_DatesAndBy"); var err = Ui.Field<ErrorProvider>(receive, "err");
-            foreach (Control c in gb.Controls) { T("clr " + c.Name); err.SetError(c, ""); }
-            T("cleared");
-            var cc = Ui.Field<C1FlexGrid>(receive, "fg_ConCollect");
-            int r = Convert.ToInt32(cc[1, "Rowidx"]);
-            grid.Rows[r]["Receive"] = true; T("a");
-            grid.Rows[r]["Status"] = "Received"; T("b");
-            grid.Rows[r]["Missing"] = false; T("c");
-            grid.Rows[r]["CollectedDt"] = Ui.Field<xWidgets.DateTimeTextBox>(receive, "dt_Collected").Datetime; T("d");
-            Ui.Field<TextBox>(receive, "tb_SiteID").Focus(); T("e");
-            gb.Visible = false; T("f");
-        });
-        System.IO.File.AppendAllText("/tmp/pt_trace.txt", "after accept\n");
+        s.Run(() => Ui.Field<Button>(receive, "btn_Accept").PerformClick());
         Assert.Equal("Received", s.Run(() => grid[row, "Status"]));
         s.Run(() => Ui.Field<ToolStripMenuItem>(receive, "saveToolStripMenuItem").PerformClick());
-        System.IO.File.AppendAllText("/tmp/pt_trace.txt", "after save\n");
 
         Assert.Equal("C", s.Scalar($"SELECT o_status FROM orders WHERE o_sid = {sid}"));
         Assert.Equal("C", s.Scalar($"SELECT s_status FROM samples WHERE s_id = {sid}"));
