@@ -31,8 +31,6 @@ public class HistoryTests
             Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "HS100");
             Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 3);
         });
-        System.Threading.Thread.Sleep(3000);
-        Console.WriteLine("TRACE dlg visible " + s.Run(() => lookup.Visible) + " patient " + s.Run(() => history.m_Patient?.pt_mrn) + " lookup patient " + s.Run(() => lookup.Patient?.pt_mrn) + " type " + s.Run(() => Ui.Field<xFindPatient>(lookup, "xFindPatient1").selectedType) + " fb " + s.Run(() => Ui.Field<Label>(Ui.Field<xFindPatient>(lookup, "xFindPatient1"), "lbl_Feedback").Text) + " rows " + s.Run(() => Ui.Field<C1FlexGrid>(Ui.Field<xFindPatient>(lookup, "xFindPatient1"), "fg_Patients").Rows.Count));
         PatientsData.Until(() => s.Run(() => Ui.Field<GroupBox>(history, "gb_History").Visible));
 
         // Visit, accession, container and test each head a level of the tree over the data row.

@@ -66,4 +66,33 @@ public class MergeTests
         Assert.True(s.Run(() => Ui.Field<xFindPatient>(merge, "xFindPatientDestination").Visible));
         Assert.Equal(1L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM patient WHERE pt_mrn = 'MG300'")));
     }
+
+    [Fact]
+    public void KeepsTheSourcesEmrNumberWhenTheDestinationHasNoneAndAsksWhenBothHaveOne()
+    {
+        PatientsData.Sample(s, "MG400", "Moss", "Ida", "MGD1");
+        PatientsData.Sample(s, "MG500", "Moss", "Ida", "MGE1");
+        PatientsData.Sample(s, "MG600", "Moss", "Ida", "MGF1");
+        s.Scalar("UPDATE patient SET pt_placermrn = CONCAT('EMR-', pt_mrn) WHERE pt_mrn IN ('MG400', 'MG600')");
+        cMergePatients merge = Open();
+        Pick(merge, "xFindPatientSource", "MG400");
+        Pick(merge, "xFindPatientDestination", "MG500");
+        s.Post(() => Ui.Field<Button>(merge, "btn_Merge").PerformClick());
+        s.Run(() => PatientsData.WaitForCaption(s, "").Close());
+        Assert.Equal("EMR-MG400", s.Scalar("SELECT pt_placermrn FROM patient WHERE pt_mrn = 'MG500'"));
+
+        // Both have one now (MG500 and MG600): the user picks the source's.
+        Pick(merge, "xFindPatientSource", "MG600");
+        Pick(merge, "xFindPatientDestination", "MG500");
+        s.Post(() => Ui.Field<Button>(merge, "btn_Merge").PerformClick());
+        Form choice = PatientsData.WaitForCaption(s, "Merge Warning");
+        s.Run(() =>
+        {
+            ((RadioButton)PatientsData.Find(choice, c => c is RadioButton && c.Text == "Source EMR Number EMR-MG600")).Checked = true;
+            ((Button)PatientsData.Find(choice, c => c is Button && c.Text == "OK")).PerformClick();
+        });
+        s.Run(() => PatientsData.WaitForCaption(s, "").Close());
+        Assert.Equal("EMR-MG600", s.Scalar("SELECT pt_placermrn FROM patient WHERE pt_mrn = 'MG500'"));
+        Assert.Equal(3L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM visit WHERE v_ptmrn = 'MG500'")));
+    }
 }

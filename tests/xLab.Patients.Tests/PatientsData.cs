@@ -60,6 +60,10 @@ public static class PatientsData
         throw new TimeoutException("No window " + caption_);
     }
 
+    /// <summary>The first control under parent_ (at any depth) that matches.</summary>
+    public static Control Find(Control parent_, Func<Control, bool> match_) =>
+        parent_.Controls.Cast<Control>().Select(c => match_(c) ? c : Find(c, match_)).FirstOrDefault(c => c != null);
+
     public static void Until(Func<bool> done_)
     {
         for (int i = 0; !done_(); i++)

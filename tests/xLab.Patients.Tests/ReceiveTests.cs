@@ -37,4 +37,23 @@ public class ReceiveTests
         Assert.Equal("C", s.Scalar($"SELECT s_status FROM samples WHERE s_id = {sid}"));
         Assert.Equal(1, Convert.ToInt32(s.Scalar($"SELECT s_byreceived FROM samples WHERE s_id = {sid} AND s_dtreceived IS NOT NULL")));
     }
+
+    [Fact]
+    public void DoesNotAcceptAContainerWithoutItsCollectionDateAndUser()
+    {
+        int sid = PatientsData.Sample(s, "RC200", "Rook", "Gil", "RCB1", "O", "O");
+        PatientsData.Container(s, sid, "RCC2");
+        s.Scalar($"UPDATE container SET cont_dtcollected = NULL, cont_bycollected = NULL WHERE cont_sid = {sid}");
+        PatientsData.Workstation(s);
+        s.OpenMenu("Receive Samples");
+        var receive = (cReceiveSamplesHost)s.Screen;
+        var grid = Ui.Field<C1FlexGrid>(receive, "fg_Collect");
+        int row = s.Run(() => grid.FindRow("RCB1", 1, grid.Cols.IndexOf("Accession"), false));
+        s.Run(() => Ui.Click(grid, row, grid.Cols.IndexOf("Patient")));
+        s.Run(() => Ui.Field<Button>(receive, "btn_Accept").PerformClick());
+
+        Assert.True(s.Run(() => Ui.Field<GroupBox>(receive, "gb_DatesAndBy").Visible));
+        Assert.Equal("Please select a Collected By", s.Run(() => Ui.Field<ErrorProvider>(receive, "err").GetError(Ui.Field<Control>(receive, "mcb_Collected"))));
+        Assert.Equal("", s.Run(() => grid[row, "Status"]));
+    }
 }

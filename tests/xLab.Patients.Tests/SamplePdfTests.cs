@@ -17,9 +17,6 @@ public class SamplePdfTests
         s = s_;
     }
 
-    private static Control Find(Control parent_, Func<Control, bool> match_) =>
-        parent_.Controls.Cast<Control>().Select(c => match_(c) ? c : Find(c, match_)).FirstOrDefault(c => c != null);
-
     [Fact]
     public void AttachesAPdfToASample()
     {
@@ -42,8 +39,8 @@ public class SamplePdfTests
         Form open = PatientsData.WaitForCaption(s, "Select the .PDF File");
         s.Run(() =>
         {
-            Find(open, c => c is ComboBox && c.Text == "").Text = pdf;
-            ((Button)Find(open, c => c is Button && c.Text == "Open")).PerformClick();
+            PatientsData.Find(open, c => c is ComboBox && c.Text == "").Text = pdf;
+            ((Button)PatientsData.Find(open, c => c is Button && c.Text == "Open")).PerformClick();
         });
         PatientsData.Until(() => s.Run(() => Ui.Field<GroupBox>(screen, "gb_Viewer").Visible));
         s.Run(() => Ui.Field<Button>(screen, "btn_SaveAttachment").PerformClick());

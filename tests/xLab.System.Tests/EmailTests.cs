@@ -37,6 +37,18 @@ public class EmailTests
 
         private void Serve()
         {
+            try
+            {
+                Talk();
+            }
+            catch (Exception)
+            {
+                // The listener was stopped before a client came.
+            }
+        }
+
+        private void Talk()
+        {
             using (TcpClient client = m_listener.AcceptTcpClient())
             using (var reader = new StreamReader(client.GetStream()))
             using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
@@ -90,8 +102,9 @@ public class EmailTests
                 screen.Set("tb_username", "LabUser");
                 screen.Set("tb_password", "secret");
                 File.AppendAllText("/tmp/smtp.txt", "set\n");
-                screen.Save();
+                try { screen.Save(); } catch (Exception e) { File.AppendAllText("/tmp/smtp.txt", e.ToString()); }
             });
+            File.AppendAllText("/tmp/smtp.txt", "ran " + s.Run(() => screen.Get<Label>("lbl_feedback").Text + "|" + screen.GetType().GetField("currentTab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen)) + "\n");
             Assert.Equal("127.0.0.1:" + smtp.Port, s.Scalar("SELECT CONCAT(server, ':', port) FROM emailserver WHERE name = 'Lab mail' AND username = 'LabUser'"));
 
             File.AppendAllText("/tmp/smtp.txt", "saved\n");

@@ -44,7 +44,7 @@ public sealed class XLabSession : IDisposable
         // others, whose classes it lacks (the menu would stop on a "Build Menu Fault" box).
         foreach (var item in Rows("SELECT m_item FROM mainmenu WHERE m_item IS NOT NULL"))
             if (typeof(xLabMain).Assembly.GetType("xLab." + item) == null)
-                Scalar($"DELETE FROM mainmenu WHERE m_item = '{item}'");
+                Scalar($"DELETE FROM mainmenu WHERE BINARY m_item = '{item}'");
         prineTia.Framework.Logger.Options.FixedLogFile = Path.Combine(Folder, "xLab.log");
         m_ui = new Thread(() => typeof(xLabMain).Assembly.EntryPoint.Invoke(null, null));
         m_ui.SetApartmentState(ApartmentState.STA);

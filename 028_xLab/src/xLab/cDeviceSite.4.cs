@@ -117,14 +117,13 @@ namespace xLab {
         /// validation also discards the pending-change state.
         /// </summary>
         private void saveEmailServer() {
-            System.IO.File.AppendAllText("/tmp/smtp.txt", "save\n");
             if (this.isValidateEmailServer()) {
                 this.setEmailClass();
                 // A record marked KillMe is brought back to Active before it is saved again.
                 if (this.m_eMailServer.status == eStatus.KillMe) {
                     this.m_eMailServer.status = eStatus.Active;
                 }
-                new eMailHelper().saveEmailServer(this.m_eMailServer); System.IO.File.AppendAllText("/tmp/smtp.txt", "step0\n");
+                new eMailHelper().saveEmailServer(this.m_eMailServer);
                 // The first save for this device creates the auto-mail record here.
                 if (this.m_currentEmail == null) {
                     this.m_currentEmail = new eMail();
@@ -168,7 +167,7 @@ namespace xLab {
                 // The mail record is bound to the server's device id, and the queueing below uses
                 // that id.
                 this.m_currentEmail.email_devid.Set(this.m_eMailServer.device_id.Get());
-                new eMailHelper().saveEmail(this.m_currentEmail); System.IO.File.AppendAllText("/tmp/smtp.txt", "step1\n");
+                new eMailHelper().saveEmail(this.m_currentEmail);
                 this.lbl_feedback.Text = "Email saved";
                 this.lbl_feedback.Visible = true;
                 StatusLineHelper helper2 = new StatusLineHelper();
@@ -180,13 +179,13 @@ namespace xLab {
                     line.sl_name.Set("Email");
                     line.sl_text.Set("Email");
                     line.status = eStatus.New;
-                    helper2.WriteStatusLine(line); System.IO.File.AppendAllText("/tmp/smtp.txt", "step2\n");
-                    this.globalData.dRefreshStatus(); System.IO.File.AppendAllText("/tmp/smtp.txt", "step3\n");
+                    helper2.WriteStatusLine(line);
+                    this.globalData.dRefreshStatus();
                 }
                 // The picker's time of day is dropped, so every sample and order collected after
                 // midnight of the chosen day is queued.
                 string valueString = this.dtp_email.Value.ToString("yyyy-MM-dd 00:00:00");
-                this.updateOutLists(this.m_currentEmail.email_devid.Get(), valueString, this.pb_Email); System.IO.File.AppendAllText("/tmp/smtp.txt", "step4\n");
+                this.updateOutLists(this.m_currentEmail.email_devid.Get(), valueString, this.pb_Email);
             }
             this.m_emailChanged = false;
         }

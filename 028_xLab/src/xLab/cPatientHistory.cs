@@ -247,7 +247,7 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
                         DataRow newRow = orderTable.NewRow();
                         newRow["s_id"] = dataRow.ToInt("s_id");
                         newRow["Test"] = dataRow.ToDbString("Test");
-                        newRow["Canceled"] = dataRow.ToDbDateTime("Canceled").ToDateTime(QSCommonEnv.DateTimeFormat);
+                        newRow["Canceled"] = dataRow.ToDbDateTime("cancel_timestamp").ToDateTime(QSCommonEnv.DateTimeFormat);
 
                     }
                     

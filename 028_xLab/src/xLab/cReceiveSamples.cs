@@ -18,7 +18,6 @@ using prineTia.Framework;
 using xLab;
 using xWidgets;
 using xLabShared;
-using xLab.Enums;
 using static prineTia.Framework.ObjectExtensions;
 using static prineTia.Framework.DateTimeExtensions;
 using static CommonLib.GroupBoxExtensions;
