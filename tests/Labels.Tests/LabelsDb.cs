@@ -27,18 +27,7 @@ public sealed class LabelsDb : IDisposable
 
     public LabelsDb()
     {
-        Directory.CreateDirectory(Folder);
-        string settings = Path.Combine(Folder, "xQueryClient.xml");
-        File.WriteAllText(settings, $"<xQueryClient><db><database>{Name}</database></db></xQueryClient>");
-        Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {Name}") { UseShellExecute = false }))
-        {
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        TestDatabase.Load(Name, Folder);
         Logger.Options.FixedLogFile = Path.Combine(Folder, "xLab.log");
         QSCommonEnv.xLog = xLabShared.xLogger.Instance;
         // The ordering clinic, facility 2, is a client of the laboratory (facility 1).

@@ -15,14 +15,7 @@ public sealed class TallaVikDb : IDisposable
 
     public TallaVikDb()
     {
-        Directory.CreateDirectory(Folder);
-        File.WriteAllText(Path.Combine(Folder, "xQueryClient.xml"), "<xQueryClient><db><database>" + Name + "</database></db></xQueryClient>");
-        Environment.SetEnvironmentVariable("XQUERYCLIENT", Path.Combine(Folder, "xQueryClient.xml"));
-        using (var p = Process.Start(new ProcessStartInfo("bash", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "db", "load.sh") + " --xlab " + Name) { UseShellExecute = false }))
-        {
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        TestDatabase.Load(Name, Folder);
     }
 
     public object Scalar(string sql)

@@ -25,18 +25,7 @@ public sealed class XLabCommonDb : IDisposable
 
     public XLabCommonDb()
     {
-        Directory.CreateDirectory(Folder);
-        string settings = Path.Combine(Folder, "xQueryClient.xml");
-        File.WriteAllText(settings, $"<xQueryClient><db><database>{Name}</database><attachments>{Folder}</attachments></db></xQueryClient>");
-        Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {Name}") { UseShellExecute = false }))
-        {
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        TestDatabase.Load(Name, Folder);
         Logger.Options.FixedLogFile = LogFile;
         QSCommonEnv.xLog = xLogger.Instance;
         Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type, rs_dp) VALUES (501, 'GLU', 'Glucose', 1, 0)");

@@ -18,16 +18,7 @@ public sealed class XLabDb : IDisposable
 
     public XLabDb()
     {
-        Directory.CreateDirectory(m_Folder);
-        string settings = Path.Combine(m_Folder, "xQueryClient.xml");
-        File.WriteAllText(settings, $"<xQueryClient><db><database>{Name}</database><attachments>{m_Folder}</attachments></db></xQueryClient>");
-        Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
-
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {Name}") { UseShellExecute = false }))
-            p.WaitForExit();
+        TestDatabase.Load(Name, m_Folder);
 
         Exec("CREATE TABLE IF NOT EXISTS locking (lockid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, lockrectype INT, lockrecno INT, lockrecid VARCHAR(255),"
             + " lockedby INT, lockdt DATETIME, lockguid VARCHAR(255))");

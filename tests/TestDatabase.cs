@@ -1,0 +1,28 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// A test's own xLab database on the local MariaDB, made by db/load.sh, and the xQueryClient.xml
+/// in the test's folder that points MySqlClient at it (through XQUERYCLIENT, before the first
+/// proxy is made). Linked into the test projects that load the database.
+/// </summary>
+public static class TestDatabase
+{
+    public static void Load(string name_, string folder_)
+    {
+        Directory.CreateDirectory(folder_);
+        string settings = Path.Combine(folder_, "xQueryClient.xml");
+        File.WriteAllText(settings, $"<xQueryClient><db><database>{name_}</database><attachments>{folder_}</attachments></db></xQueryClient>");
+        Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
+            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {name_}") { UseShellExecute = false }))
+        {
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+        }
+    }
+}
