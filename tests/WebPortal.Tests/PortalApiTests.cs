@@ -157,6 +157,29 @@ namespace WebPortal.Tests
         }
 
         [Fact]
+        public void Aoe_question_is_read_by_id_uid_code_and_test()
+        {
+            var code = Unique("Q");
+            using (var client = host.Client())
+                client.Execute("INSERT INTO aoe_questions (aoeq_code, aoeq_uid, aoeq_text) VALUES (@code, 77001, 'Fasting?'); INSERT INTO aoe_test_questions (aoetq_test_id, aoetq_question_uid, aoetq_required) VALUES (3, 77001, 1)", new { code });
+            var byUid = host.Get("api/wp2/aoe/questions/uid/77001").body;
+            Assert.Equal(code, (string)byUid["code"]);
+            Assert.Equal(code, (string)host.Get($"api/wp2/aoe/questions/{(int)byUid["id"]}").body["code"]);
+            Assert.Equal(77001L, (long)host.Post("api/wp2/aoe/questions/code", new { code }).body["uid"]);
+            Assert.True((bool)host.Get("api/wp2/aoe/questions/test/3").body.Single()["required"]);
+        }
+
+        [Fact]
+        public void Insurance_company_is_added_listed_and_copied_to_xLab()
+        {
+            var name = Unique("Ins");
+            Assert.Equal(HttpStatusCode.OK, host.Post("api/wp2/insurance/add", new { name }).status);
+            Assert.Contains(name, host.Get("api/wp2/insurance/list").body.Select(i => (string)i["name"]));
+            using (var xlab = host.XLab())
+                Assert.Equal(1, xlab.ExecuteScalar<int>("SELECT COUNT(*) FROM insurance WHERE ins_name = @name", new { name }));
+        }
+
+        [Fact]
         public void System_settings_are_read()
         {
             var settings = host.Get("api/wp2/settings/system_settings").body;
