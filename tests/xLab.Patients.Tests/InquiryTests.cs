@@ -44,14 +44,16 @@ public class InquiryTests
         cNewPatientInquiry inquiry = Find(f => Ui.Field<TextBox>(f, "tb_Name"), "Quill");
         Assert.Equal("FINAL REPORT", s.Run(() => Label(inquiry)));
         Assert.True(s.Run(() => Ui.Field<GroupBox>(inquiry, "gb_Viewer").Visible));
-        Assert.Equal("Report Printer 1", s.Run(() => Ui.Field<TextBox>(inquiry, "tb_currentPrinter").Text));
+        Assert.Equal(PatientsData.PrinterFile(s), s.Run(() => Ui.Field<TextBox>(inquiry, "tb_currentPrinter").Text));
         s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry, "PrintF2ToolStripMenuItem").PerformClick());
 
         Find(f => Ui.Field<TextBox>(f, "tb_MRN"), "IQ100");
         Assert.Equal("FINAL REPORT", s.Run(() => Label(inquiry)));
         s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry, "PrintF2ToolStripMenuItem").PerformClick());
 
-        // Each print is a completed print job of the sample report on the local printer's queue.
+        // Each print is a completed print job of the sample report on the local printer's queue;
+        // the printer's file holds the report.
+        Assert.StartsWith("%PDF", System.IO.File.ReadAllText(PatientsData.PrinterFile(s)));
         Assert.Equal(2L, Convert.ToInt64(s.Scalar($"SELECT COUNT(*) FROM dsqueue WHERE fenrilia_messagetype = 1 AND fenrilia_status = 6 AND fenrilia_destdevice = '{PatientsData.PrinterGuid}' AND LENGTH(fenrilia_data) > 0")));
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using prineTia.Framework;
@@ -22,11 +23,14 @@ public static class PatientsData
 
     public const string PrinterGuid = "{9f1e2d3c-4b5a-6978-8a9b-0c1d2e3f4a5b}";
 
+    /// <summary>The file the local report printer writes to (off Windows a printer's name is the file it prints into).</summary>
+    public static string PrinterFile(XLabSession s_) => Path.Combine(s_.Folder, "Report Printer 1");
+
     /// <summary>This workstation's client row (as its installer registers it), naming its local report printer.</summary>
     public static void Workstation(XLabSession s_)
     {
         QSCommonEnv.xLabGUID = "{4a8e7c1d-2b3f-4e5a-9c6d-7e8f9a0b1c2d}";
-        s_.Scalar($"INSERT IGNORE INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9501, 'RPT1', 'Report Printer 1', '{PrinterGuid}', 7, 1, 1, 1)");
+        s_.Scalar($"INSERT IGNORE INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9501, 'RPT1', '{PrinterFile(s_)}', '{PrinterGuid}', 7, 1, 1, 1)");
         s_.Scalar("INSERT IGNORE INTO reportprinters (rpd_id, rpd_devid, rpd_online) VALUES (9501, 9501, 1)");
         s_.Scalar($"INSERT IGNORE INTO xclient (xclient_id, xclient_guid, xclient_name, xclient_facility, xclient_printer) VALUES (9501, '{QSCommonEnv.xLabGUID}', 'WS1', 1, 'RPT1')");
         Reload(kvPersistent.DEVICES, kvPersistent.REPORT_PRINTERS);
