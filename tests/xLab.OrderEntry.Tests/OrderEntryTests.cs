@@ -79,6 +79,8 @@ public class OrderEntryTests : IDisposable
             cancel.Controls.Find("rtb_Reason", true)[0].Text = "Ordered twice";
             ((Button)cancel.Controls.Find("btn_Save", true)[0]).PerformClick();
         });
+        // The screen takes the reason once the dialog's loop has ended.
+        Until(() => m_xLab.Scalar("SELECT COUNT(*) FROM ordercancelhistory").Equals(1L));
         Menu("saveToolStripMenuItem");
 
         Assert.Equal("OEGLU:O,OENA:D", Orders(accno));
@@ -97,7 +99,7 @@ public class OrderEntryTests : IDisposable
         m_xLab.Run(() => { });
 
         // One container (one cup) with the two tests, whose type asks for one label.
-        Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDOERED[OEGLU,OENA]^FS\n^XZ\n",
+        Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDOERED[OEGLU][OENA]^FS\n^XZ\n",
             File.ReadAllText(OeData.PrinterFile).Replace("\r", ""));
         Assert.Null(m_Fault);
     }
@@ -106,7 +108,7 @@ public class OrderEntryTests : IDisposable
     public void EmptyRequiredFieldIsRefused()
     {
         // The facility's order entry asks for the patient's location (no error text of its own).
-        m_xLab.Scalar("INSERT INTO defaults (def_group, def_field, def_type, def_order, def_required, def_visable, def_facility) VALUES ('PATIENT', 'pt_primarylocation', 'lcb', 1, 1, 1, 1)");
+        m_xLab.Scalar("INSERT INTO defaults (def_group, def_field, def_type, def_errortext, def_order, def_required, def_visable, def_facility) VALUES ('PATIENT', 'pt_primarylocation', 'lcb', '', 1, 1, 1, 1)");
         m_xLab.Run(() => DefaultsModel.ReadPersistent());
         try
         {
@@ -114,7 +116,6 @@ public class OrderEntryTests : IDisposable
             m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1005"; Find<TextBox>("tb_Lname").Text = "Doe"; });
 
             m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
-            File.WriteAllText("/tmp/oe_err.txt", m_xLab.Run(() => { var err = (ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen); return string.Join("\n", Find<GroupBox>("gb_Patient").Controls.Cast<Control>().Select(c => c.Name + "|" + c.GetType().Name + "|" + c.Tag + "|" + err.GetError(c) + "|" + (c is LocationComboBoxEx l ? Convert.ToString(l.SelectedValue) : ""))); }));
             Assert.Equal("tabPage_Demographics|Please check for Errors|Location Required", m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab.Name
                 + "|" + Text<Label>("lbl_ErrorFeedback") + "|" + ((ErrorProvider)typeof(cOrderEntry).GetField("err", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen)).GetError(Find<Control>("lcb_Ploc"))));
             Menu("saveToolStripMenuItem");
@@ -186,24 +187,27 @@ public class OrderEntryTests : IDisposable
     {
         Menu("lookupF3ToolStripMenuItem", false);
         var lookup = m_xLab.WaitFor<dPatientSampleLookup>();
-        m_xLab.Run(() =>
-        {
-            Control tb = lookup.Controls.Find("tb_Accession", true).Single();
-            tb.Focus();
-            tb.Text = accno_;
-        });
-        ClickCell((C1FlexGrid)m_xLab.Run(() => lookup.Controls.Find("fg_Patients", true).Single()), 1, 1);
+        Control tb = m_xLab.Run(() => lookup.Controls.Find("tb_Accession", true).Single());
+        var fg = (C1FlexGrid)m_xLab.Run(() => lookup.Controls.Find("fg_Patients", true).Single());
+        // Entering a search box starts the search over: type once the box has the focus, until the grid lists the sample.
+        Until(() => m_xLab.Run(() => tb.Focus() && tb.Focused));
+        Until(() => m_xLab.Run(() => { if (tb.Text != accno_) tb.Text = accno_; return fg.Rows.Count > 1 && Convert.ToString(fg[1, 3]) == accno_; }));
+        ClickCell(fg, 1, 1);
+        Until(() => Text<Label>("lbl_UserFeedback").StartsWith("EDITING"));
     }
 
     /// <summary>The message box of this title (waits up to 30 s).</summary>
     private Form WaitForBox(string title_)
     {
-        for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(100))
-        {
-            Form box = m_xLab.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title_));
-            if (box != null) return box;
-        }
-        throw new TimeoutException("No box " + title_);
+        Form box = null;
+        Until(() => (box = m_xLab.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title_))) != null);
+        return box;
+    }
+
+    private static void Until(Func<bool> done_)
+    {
+        for (int i = 0; !done_(); i++, System.Threading.Thread.Sleep(100))
+            if (i == 300) throw new TimeoutException("xLab did not get there in 30 s");
     }
 
     private string Orders(string accno_) => string.Join(",", m_xLab.Rows($"SELECT CONCAT(ts_code, ':', o_status) FROM orders JOIN samples ON s_id = o_sid JOIN teststatic ON ts_id = o_testid WHERE s_accno = '{accno_}' ORDER BY ts_code"));

@@ -10,7 +10,6 @@ using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1Command;
 using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Windows.Forms.Grid;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
@@ -18,7 +17,6 @@ using xLab.Xml;
 using xLabShared;
 using xLab.Enums;
 using xLab.Common;
-using xLab.Admin;
 using prineTia.Framework;
 using xWidgets;
 using System.Management;
@@ -93,9 +91,9 @@ namespace xLab
 
         private List<int> reflexTestList = new List<int>();
 
-        private PatientHelper ph;
-        private TestHelper th;
-        private DateTimeHandler dth;
+        private xLab.Common.PatientHelper ph;
+        private xLabShared.TestHelper th;
+        private xLab.Common.DateTimeHandler dth;
         # region Controls
         private IContainer components;
 
@@ -767,7 +765,7 @@ namespace xLab
                         addICD(action.testid);
                     }
                 }
-                else if (action.action == eActions.Remove)
+                else if (action.action == eActions.Delete)
                 {
                     if (labOrder == null)
                     {

@@ -53,7 +53,7 @@ namespace xLab
 
             gViewer1.SetToolStripItems(new Dictionary<kvGvMenu, Func<object>>()
                 { { kvGvMenu.Print, GvPrint } });
-            m_Patient = PatientModel.Read(m_CurrentAccno, ePatientRead.Samples);
+            m_Patient = PatientModel.Read(m_CurrentAccno, ePatientRead.SampleAccno);
 
             // Get first sample.
             m_Sample = m_Patient.Visits[0].Samples[0];

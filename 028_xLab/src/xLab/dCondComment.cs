@@ -5,7 +5,8 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using xLabShared;
 using CommonLib;
-using Allies.Security;
+using xLab.Common;
+using xLab.Enums;
 
 namespace xLab
 {
@@ -16,7 +17,7 @@ namespace xLab
         private QACommentType Type;
         private DateTime Rundt;
         private int qcr_id;
-        private List<QCCOMMENTS> commentList;
+        private List<QcCommentsDto> commentList;
         public bool exit { get; set; }
 
         public dCondComment(string reason, QACommentType type, DateTime rundt, int id)
@@ -33,14 +34,13 @@ namespace xLab
             lbl_Header.Text = Reason;
             lbl_Header.Visible = true;
 
-            QAHelper qah = new QAHelper();
-            commentList = new List<QCCOMMENTS>();
+            commentList = new List<QcCommentsDto>();
 
             switch (Type)
             {
                 // A row comment looks up history by qcr_id, dated now.
                 case QACommentType.AROW:
-                    commentList = qah.readCommentList(qcr_id, Type, DateTime.Now);
+                    commentList = QcCommentsModel.ReadComments(qcr_id, Type, DateTime.Now);
                     if (commentList.Count > 0)
                     {
                         btn_History.Visible = true;
@@ -53,7 +53,7 @@ namespace xLab
                     break;
                 // A group comment has no row id, so history is looked up by the run date.
                 case QACommentType.GROUP:
-                    commentList = qah.readCommentList(null, Type, Rundt);
+                    commentList = QcCommentsModel.ReadComments(null, Type, Rundt);
                     if (commentList.Count > 0)
                     {
                         btn_History.Visible = true;
@@ -102,7 +102,7 @@ namespace xLab
                 return;
             }
 
-            PatientHelper ph = new PatientHelper();
+            xLabShared.PatientHelper ph = new xLabShared.PatientHelper();
 
             // Resetting to the header row rebuilds the grid, so repeated clicks don't duplicate
             // history rows.
@@ -117,12 +117,12 @@ namespace xLab
             fg_History.Rows[0][2] = "Tech";
             fg_History.Rows[0][3] = "Comment";
 
-            foreach (QCCOMMENTS ce in commentList)
+            foreach (QcCommentsDto ce in commentList)
             {
                 fg_History.Rows.Add();
-                fg_History.Rows[fg_History.Rows.Count - 1]["DT"] = ce.qcc_dt.Get();
-                fg_History.Rows[fg_History.Rows.Count - 1]["Tech"] = ph.returnTechCode(ce.qcc_user.Get());
-                fg_History.Rows[fg_History.Rows.Count - 1]["Comment"] = ce.qcc_comment.Get();
+                fg_History.Rows[fg_History.Rows.Count - 1]["DT"] = ce.qcc_dt;
+                fg_History.Rows[fg_History.Rows.Count - 1]["Tech"] = ph.returnTechCode(ce.qcc_user);
+                fg_History.Rows[fg_History.Rows.Count - 1]["Comment"] = ce.qcc_comment;
             }
 
             fg_History.Visible = true;
@@ -135,7 +135,7 @@ namespace xLab
         {
             if (e.KeyCode == Keys.F3)
             {
-                ABList<CommType> list = new ABList<CommType>();
+                xLabShared.ABList<CommType> list = new xLabShared.ABList<CommType>();
                 list.Add(CommType.TROUBLESHOOT);
 
                 // The lookup opens with its top-left at this hidden label, just below the comment

@@ -219,4 +219,7 @@ namespace xLab
 		}
 		#endregion
 	}
+
+	/// <summary>What dOEselectAction's OK chose for an order-entry test.</summary>
+	public enum eOeSelectAction { RemoveTest, AllowPriority, DisallowPriority }
 }

@@ -34,7 +34,7 @@ namespace xLab
 		{
 			this.lbl_SelectPrompt.Text = "Select Priority for: " + TestCode;
 			PriorityModel.ReadAll();
-			ModelBs.SetComboEx(gcb_Priority, PriorityModel.MakeCbOptions(),
+			ModelBs.SetComboEx(gcb_Priority, PriorityModel.MakeCbOptions(null),
 				AutoCompleteMode.SuggestAppend);
 		}
 

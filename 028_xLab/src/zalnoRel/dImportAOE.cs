@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using ExcelDataReader;
 using xLab.Common;
-using xLab.Common.CommonControls;
 using xLab.Enums;
 using xWidgets;
 
@@ -34,7 +33,7 @@ namespace xLab
             // Detach the handler while the combo is filled, so that filling it does not run the
             // selection handler and enable Start before the form is shown.
             gcb_CompendiumType.SelectedIndexChanged -= gcb_CompendiumType_SelectedIndexChanged;
-            gcb_CompendiumType.SetComboEx(CompendiumImportModel.MakeCbOptions(null,null,null,null,null, CompendiumType.aoe), AutoCompleteMode.SuggestAppend);
+            gcb_CompendiumType.SetComboEx(CompendiumImportModel.MakeCbOptions(null,null,null,null,null, CompendiumType.Aoe), AutoCompleteMode.SuggestAppend);
             lbl_TypeOfCompendium.Visible = true;
             gcb_CompendiumType.Visible = true;
             gcb_CompendiumType.SelectedIndexChanged += gcb_CompendiumType_SelectedIndexChanged;
@@ -314,7 +313,7 @@ namespace xLab
             m_OutboundHost.Status = eStatus.Editing;
 
             HostModel.InsertOrUpdate(m_OutboundHost, false);
-            WebPortalAccess.PortalGlobalAoeUpdateModel.GlobalUpdate();
+            Common.WebPortalAccess.PortalGlobalAoeUpdateModel.GlobalUpdate();
             Close();
 
         }
