@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 sudo=""; [ "$(id -u)" -ne 0 ] && sudo="sudo"
 
-packages="mono-complete xvfb xauth python3-pyftpdlib mariadb-server mariadb-client ghostscript catdoc libsqlite3-0 fontconfig fonts-dejavu-core chromium"
+packages="mono-complete xvfb xauth python3-pyftpdlib mariadb-server mariadb-client ghostscript catdoc libsqlite3-0 fontconfig fonts-dejavu-core chromium cups-daemon cups-client"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -36,3 +36,7 @@ if [ -x db/load.sh ]; then db/load.sh; fi
 # On Windows TORSALOR and TorsaLor are one folder; the code spells it both ways.
 $sudo mkdir -p /usr/share/TorsaLor
 [ -e /usr/share/TORSALOR ] || $sudo ln -s TorsaLor /usr/share/TORSALOR
+# The web portal client database's script, which the portal's install leaves for xLab's Web Portal
+# screen (it makes each new client's database from it).
+$sudo mkdir -p /usr/share/TorsaLor/xPortalWeb
+$sudo cp db/portal_client.sql /usr/share/TorsaLor/xPortalWeb/WpClientDefault.sql

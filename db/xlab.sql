@@ -676,6 +676,7 @@ CREATE TABLE IF NOT EXISTS `hostparameters` (
   `hostparmconnection` INT DEFAULT NULL,
   `hostparmpath` VARCHAR(255) DEFAULT NULL,
   `hostparmnametype` INT DEFAULT NULL,
+  `hostparmfilename` VARCHAR(255) DEFAULT NULL,
   `hostparmexttype` INT DEFAULT NULL,
   `hostparmextname` VARCHAR(255) DEFAULT NULL,
   `hostparmip` VARCHAR(255) DEFAULT NULL,
@@ -1660,14 +1661,13 @@ CREATE TABLE IF NOT EXISTS `requisition` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `resultequate` (
-  `resultequate_id` INT NOT NULL AUTO_INCREMENT,
+  `reid` INT NOT NULL AUTO_INCREMENT,
   `download` TINYINT(1) DEFAULT 0,
   `icode` VARCHAR(255) DEFAULT NULL,
   `instid` INT DEFAULT NULL,
-  `reid` INT DEFAULT NULL,
   `rsid` INT DEFAULT NULL,
   `type` INT DEFAULT NULL,
-  PRIMARY KEY (`resultequate_id`)
+  PRIMARY KEY (`reid`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `resultpdf` (
@@ -1915,14 +1915,13 @@ CREATE TABLE IF NOT EXISTS `sysparms` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `testequate` (
-  `testequate_id` INT NOT NULL AUTO_INCREMENT,
+  `teid` INT NOT NULL AUTO_INCREMENT,
   `download` TINYINT(1) DEFAULT 0,
   `icode` VARCHAR(255) DEFAULT NULL,
   `instid` INT DEFAULT NULL,
-  `teid` INT DEFAULT NULL,
   `tsid` INT DEFAULT NULL,
   `type` INT DEFAULT NULL,
-  PRIMARY KEY (`testequate_id`)
+  PRIMARY KEY (`teid`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `testgroup` (

@@ -6,6 +6,7 @@ INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`,
 (502, 'Device Setup', 'cDeviceSite', 'C', 5, 2, 2, NULL, NOW()),
 (503, 'Web Portal', 'ScreenControls.cWebPortalSetUp', 'C', 5, 3, 3, NULL, NOW()),
 (504, 'Instrument Setup', 'cInstSetup', 'C', 5, 4, 4, NULL, NOW()),
+(505, 'Host Setup', 'cHostSetup', 'C', 5, 5, 5, NULL, NOW()),
 (506, 'Maintenance', NULL, NULL, 5, 6, 6, NULL, NOW()),
 (50626, 'Portal Clients', 'cPortalMaint', 'C', 506, 26, 26, NULL, NOW());
 
@@ -14,6 +15,7 @@ INSERT IGNORE INTO `xgrptomenu` (`x_id`, `x_grp`, `x_menu`) VALUES
 (502, 1, 502),
 (503, 1, 503),
 (504, 1, 504),
+(505, 1, 505),
 (506, 1, 506),
 (50626, 1, 50626);
 

@@ -205,6 +205,15 @@ namespace xLabShared
             }
         }
 
+        public Host readHostByID(int id_)
+        {
+            using (var dbSQL = new MySqlClientProxy())
+            {
+                DataTable dt = dbSQL.DtQuery("Select * From hosts Join devices On dev_id = host_devid Where host_id = " + dbSQL.SetAndAdd("@Id", id_));
+                return dt.Rows.Count == 0 ? null : complete(dbSQL, fromRow(dt.Rows[0]));
+            }
+        }
+
         /// <summary>Writes the host, its device when withDevice_, its settings, defaults, code maps and links.</summary>
         public bool writeHost(Host host_, bool withDevice_)
         {

@@ -52,7 +52,7 @@ namespace xLabShared
     /// <summary>The code an instrument uses for a result (resultequate).</summary>
     public class ResultEquate : LabRecord
     {
-        [Column("resultequate_id")] public NullableInt32Container reid = new NullableInt32Container();
+        public NullableInt32Container reid = new NullableInt32Container();
         public NullableInt32Container rsid = new NullableInt32Container();
         public NullableInt32Container instid = new NullableInt32Container();
         public StringContainer icode = new StringContainer();
@@ -62,7 +62,7 @@ namespace xLabShared
     /// <summary>The code an instrument uses for a test (testequate).</summary>
     public class TestEquate : LabRecord
     {
-        [Column("testequate_id")] public NullableInt32Container teid = new NullableInt32Container();
+        public NullableInt32Container teid = new NullableInt32Container();
         public NullableInt32Container tsid = new NullableInt32Container();
         public NullableInt32Container instid = new NullableInt32Container();
         public StringContainer icode = new StringContainer();
@@ -338,13 +338,13 @@ namespace xLabShared
         public bool writeResultEquate(ResultEquate equate_)
         {
             using (var dbSQL = new MySqlClientProxy())
-                return DbRecord.Save(dbSQL, "resultequate", equate_, "resultequate_id") != -1;
+                return DbRecord.Save(dbSQL, "resultequate", equate_, "reid") != -1;
         }
 
         public bool writeTestEquate(TestEquate equate_)
         {
             using (var dbSQL = new MySqlClientProxy())
-                return DbRecord.Save(dbSQL, "testequate", equate_, "testequate_id") != -1;
+                return DbRecord.Save(dbSQL, "testequate", equate_, "teid") != -1;
         }
 
         /// <summary>Whether every result of the test is on some worklist (xwsres).</summary>

@@ -191,28 +191,4 @@ namespace xLabShared
     public class OoutList
     {
     }
-
-    /// <summary>
-    /// The licence record of a web portal client: its id and, once the licence manager has issued
-    /// one, the key and expiry stored with the client (xportalclient). No key is made here.
-    /// </summary>
-    public class xPortalLicense
-    {
-        public Guid ClientGuid { get; private set; }
-        public string sGuid { get { return ClientGuid.ToString(); } }
-        public string licenseKey { get; private set; } = string.Empty;
-        public DateTime dtExpiration { get; private set; } = DateTime.MinValue;
-
-        public xPortalLicense(Guid clientGuid_)
-        {
-            ClientGuid = clientGuid_;
-            using (var dbSQL = new MySqlClientProxy())
-            {
-                DataTable dt = dbSQL.DtQuery("Select License, LicenseExp From xportalclient Where ClientUid = " + dbSQL.SetAndAdd("@Uid", sGuid));
-                if (dt.Rows.Count == 0) return;
-                licenseKey = dt.Rows[0].ToDbString("License");
-                dtExpiration = dt.Rows[0].DbToDateTime("LicenseExp");
-            }
-        }
-    }
 }

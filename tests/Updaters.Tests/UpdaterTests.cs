@@ -144,12 +144,13 @@ public class UpdaterTests
         string updates = Path.Combine(TorsaLor, "Version20", "DbMigrationScripts", "DbMigrationScripts");
         Write(Path.Combine(updates, "Updates", "C-2099-01-01-1.sql"), $"CREATE TABLE IF NOT EXISTS wp2new_{id} (n INT);");
         Write(Path.Combine(updates, "Updates", "C-2020-01-01-1.sql"), $"CREATE TABLE IF NOT EXISTS wp2old_{id} (n INT);");
-        Write(Path.Combine(updates, "Create", "WpClientDefault.sql"), "-- client template");
-        Directory.CreateDirectory(Path.Combine(TorsaLor, "xPortalWeb"));
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "db", "portal_client.sql")))
             root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
         string template = Path.Combine(root, "db", "portal_client.sql");
+        // The client template the update copies to xPortalWeb, where xLab's start reads it.
+        Write(Path.Combine(updates, "Create", "WpClientDefault.sql"), File.ReadAllText(template));
+        Directory.CreateDirectory(Path.Combine(TorsaLor, "xPortalWeb"));
         Exec($"CREATE DATABASE {db}; USE {db}; " + File.ReadAllText(template));
         Exec($"INSERT INTO portal.clients (client_id, db_name) VALUES ('{client}', '{db}'); INSERT INTO xlab.xportalclient (ClientId, Name) VALUES ('{client}', 'Updater test');" +
              $"INSERT INTO {db}.physicians (Physician_code, Physician_upin, Physician_lname, Physician_fname) VALUES ('{code}', 'N{id}', 'Lister', 'Joseph')");

@@ -20,14 +20,25 @@ public class DeviceTests
 
         public CupsPrinter()
         {
-            if (Run("lpstat", "-r") != 0)
+            if (!Running())
                 Run("cupsd", "");
-            for (int i = 0; Run("lpstat", "-r") != 0; i++)
+            for (int i = 0; !Running(); i++)
                 Assert.True(i < 50, "cupsd did not start");
             Assert.Equal(0, Run("lpadmin", $"-p {Name} -E -v ipp://127.0.0.1:9/printers/{Name}"));
         }
 
         public void Dispose() => Run("lpadmin", "-x " + Name);
+
+        /// <summary>lpstat -r says so (it exits 0 either way).</summary>
+        private static bool Running()
+        {
+            using (var p = Process.Start(new ProcessStartInfo("lpstat", "-r") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+            {
+                string said = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return said.Trim() == "scheduler is running";
+            }
+        }
 
         private static int Run(string file_, string args_)
         {

@@ -59,7 +59,6 @@ public class EmailTests
                     if (line.StartsWith("AUTH PLAIN "))
                         line = "AUTH PLAIN " + Encoding.UTF8.GetString(Convert.FromBase64String(line.Substring(11))).Replace('\0', ' ').Trim();
                     lock (Lines) Lines.Add(line);
-                    File.AppendAllText("/tmp/smtp.txt", line + "\n");
                     if (line.StartsWith("EHLO"))
                         writer.WriteLine("250-localhost\r\n250 AUTH PLAIN");
                     else if (line.StartsWith("AUTH"))
@@ -101,19 +100,13 @@ public class EmailTests
                 screen.Set("tb_ServerPort", smtp.Port.ToString());
                 screen.Set("tb_username", "LabUser");
                 screen.Set("tb_password", "secret");
-                File.AppendAllText("/tmp/smtp.txt", "set\n");
-                try { screen.Save(); } catch (Exception e) { File.AppendAllText("/tmp/smtp.txt", e.ToString()); }
+                screen.Save();
             });
-            File.AppendAllText("/tmp/smtp.txt", "ran " + s.Run(() => screen.Get<Label>("lbl_feedback").Text + "|" + screen.GetType().GetField("currentTab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen)) + "\n");
             Assert.Equal("127.0.0.1:" + smtp.Port, s.Scalar("SELECT CONCAT(server, ':', port) FROM emailserver WHERE name = 'Lab mail' AND username = 'LabUser'"));
 
-            File.AppendAllText("/tmp/smtp.txt", "saved\n");
             s.Post(() => screen.Press("btn_TestEmail"));
             Assert.True(smtp.Done.Wait(30000), "no mail arrived");
-            string[] boxes = null;
-            for (int i = 0; i < 100 && (boxes = Boxes.CloseMessages(s)).Length == 0; i++)
-                Thread.Sleep(100);
-            Assert.StartsWith("E-Mail was successfully sent to lab@example.test", boxes[0]);
+            Assert.StartsWith("E-Mail was successfully sent to lab@example.test", Boxes.WaitMessages(s)[0]);
             lock (smtp.Lines)
             {
                 // The account is the lower-cased user name; the server's own address sends to itself.

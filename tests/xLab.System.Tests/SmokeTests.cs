@@ -11,11 +11,11 @@ public class SmokeTests
     [InlineData("Device Setup")]
     [InlineData("Web Portal")]
     [InlineData("Instrument Setup")]
-    [InlineData("Portal Clients")]
+    [InlineData("Host Setup")]
     public void Opens(string menu_)
     {
         s.OpenMenu(menu_);
         Assert.NotNull(s.Screen);
-        System.IO.File.AppendAllText("/tmp/smoke.txt", menu_ + ": " + string.Join(" || ", Boxes.CloseMessages(s)) + "\n");
+        Assert.Empty(Boxes.CloseMessages(s));
     }
 }

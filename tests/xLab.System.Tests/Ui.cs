@@ -13,6 +13,10 @@ static class Ui
     /// <summary>The error the screen's ErrorProvider "err" shows at the control.</summary>
     public static string Error(this Control screen_, string name_) => ((ErrorProvider)screen_.GetType().GetField("err", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(screen_)).GetError(screen_.Get<Control>(name_));
 
+    /// <summary>The first row of the grid whose cell in the column shows the value.</summary>
+    public static int RowOf(this C1.Win.C1FlexGrid.C1FlexGrid grid_, string col_, string value_) =>
+        Enumerable.Range(grid_.Rows.Fixed, grid_.Rows.Count - grid_.Rows.Fixed).First(r => System.Convert.ToString(grid_[r, col_]) == value_);
+
     public static void Save(this Control root_) => ((MenuStrip)root_.Get<MenuStrip>("menuStrip1")).Items["saveToolStripMenuItem"].PerformClick();
 }
 
@@ -26,4 +30,13 @@ static class Boxes
         boxes.ForEach(f => f.Close());
         return texts;
     });
+
+    /// <summary>The texts of the message boxes that open within 10 s, which are closed.</summary>
+    public static string[] WaitMessages(XLabSession s_)
+    {
+        string[] boxes = null;
+        for (int i = 0; i < 100 && (boxes = CloseMessages(s_)).Length == 0; i++)
+            System.Threading.Thread.Sleep(100);
+        return boxes;
+    }
 }

@@ -38,6 +38,8 @@ namespace xLab
             BuildPersistent.ReadAllPersistent();
             BuildPersistent.ReadPortalPersistent();
             BuildPersistent.ReadMicroPersistent();
+            // The web portal's client database script and client list (the Web Portal screen).
+            xLab.Common.WebPortalAccess.WebStartup.Initialize(StartUp.gs_log);
             BuildPersistent.PersistenLoaded.Set();
             // This workstation's client row (InstallWsV20 registers it under the same GUID) holds
             // its flags (labels printed here or not) and its printers.

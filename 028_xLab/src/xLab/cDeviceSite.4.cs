@@ -207,7 +207,8 @@ namespace xLab {
             bool flag = true;
             // Old error marks on the tab are cleared first, so a field that is now correct shows
             // no stale error.
-            foreach (Control control in this.tab_email.Controls) {
+            // A copy of the list: under Mono, SetError adds an error window to the parent's controls.
+            foreach (Control control in new System.Collections.ArrayList(this.tab_email.Controls)) {
                 this.err.SetError(control, "");
             }
             if (this.tb_eMailName.Text == string.Empty) {

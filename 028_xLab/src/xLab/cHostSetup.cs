@@ -8,6 +8,7 @@ using xLabShared;
 using CommonLib;
 using C1.Win.C1FlexGrid;
 using CommonControls;
+using xLab.Enums;
 
 
 
@@ -171,10 +172,10 @@ namespace xLab
             {
                 foreach (DataRow row in dtChanges.Rows)
                 {
-                    hxResult result = thisHost.x_result.Find(r => r.hxr_rsid.Get() == Convert.ToInt32(row["rs_id"]));
+                    HxResult result = thisHost.x_result.Find(r => r.hxr_rsid.Get() == Convert.ToInt32(row["rs_id"]));
                     if (result == null)
                     {
-                        result = new hxResult();
+                        result = new HxResult();
                         result.hxr_host.Set(hostID);
                         result.hxr_code.Set(row["Host Code"]);
                         if (row["Order"] != null) 

@@ -53,9 +53,9 @@ namespace xLab
             // Created before setupFGInstruments, which reads the instrument list through it.
             wsClass = new WorkstationHelper();
             this.cb_ReferenceBy.Items.Clear();
-            // Items are added in Enum.GetValues order, so an index equals the enum value when the
-            // values are contiguous from 0.
-            foreach (Enum lReferenceBy in Enum.GetValues(typeof(WorkstationRefBy)))
+            // One item per value (the enum spells some values twice), in value order, so an index
+            // equals the enum value when the values are contiguous from 0.
+            foreach (Enum lReferenceBy in Enum.GetValues(typeof(WorkstationRefBy)).Cast<Enum>().Distinct())
             {
                 cb_ReferenceBy.Items.Add(lReferenceBy.ToString());
             }
@@ -922,7 +922,8 @@ namespace xLab
         /// </summary>
         private void clearErr(GroupBox thisGB)
         {
-            foreach (Control c in thisGB.Controls)
+            // A copy of the list: under Mono, SetError adds an error window to the parent's controls.
+            foreach (Control c in new System.Collections.ArrayList(thisGB.Controls))
             {
                 if (c.GetType() != typeof(System.Windows.Forms.Label))
                 {

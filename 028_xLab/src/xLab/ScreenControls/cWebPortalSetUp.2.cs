@@ -10,6 +10,7 @@ using xLab.Common;
 using xLab.Common.WebPortalAccess;
 using xLab.Enums;
 using xLabShared;
+using RegistrationCore.xLab;
 using static System.Windows.Forms.CheckedListBox;
 namespace xLab.ScreenControls
 {
@@ -261,7 +262,7 @@ namespace xLab.ScreenControls
 
             tb_LicenseKey.Text = m_currentPortalClient.License;
 			tb_ClientUID.Text = m_currentPortalClient.ClientUid;
-			licenseData = new xPortalLicense(new Guid(m_currentPortalClient.ClientUid));
+			licenseData = new xPortalLicense(m_currentPortalClient.ClientUid);
 			tb_ClientId.Enabled = false;
 			tb_LicenseKey.Enabled = false;
 			btn_PurchaseLicense.Visible = false;

@@ -5,6 +5,7 @@ using CommonControls;
 using DevComponents.DotNetBar.Controls;
 using ExcelDataReader;
 using Newtonsoft.Json;
+using RegistrationCore.xLab;
 using Reporting;
 using Syncfusion.Windows.Forms.Tools;
 using System;

@@ -14,6 +14,7 @@ using xLab.Common;
 using xLab.Common.WebPortalAccess;
 using WebPortal.Types;
 using xLabShared;
+using RegistrationCore.xLab;
 using xLab.Enums;
 
 namespace xLab.ScreenControls

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using xLab.Common;
+using Xunit;
+
+[Collection("xLab")]
+public class WebPortalTests
+{
+    private readonly XLabSession s;
+
+    public WebPortalTests(XLabSession s_)
+    {
+        s = s_;
+    }
+
+    [Fact]
+    public void AClientIsAddedWithinTheLicenceCountAndNoneBeyondIt()
+    {
+        // The lab is licensed for one web portal client; the client database's script is the one
+        // the portal's install leaves (setup.sh), which the start reads.
+        s.Scalar("UPDATE paramsys SET value = 'true' WHERE type = 'web_portal' AND `key` = 'web_portal'");
+        s.Scalar("UPDATE paramsys SET value = '1' WHERE type = 'web_portal' AND `key` = 'licenses'");
+        ParamSysModel.ReadPersistent();
+        string id = "9" + new Random().Next(10000, 99999);
+        try
+        {
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                Assert.Equal("You have 1 Web Portal Client Licenses remaining", screen.Get<Label>("lbl_NoxPortal").Text);
+                // The administrator chooses the facility first.
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Press("btn_NewClient");
+                Assert.Equal(string.Empty, screen.Get<TextBox>("tb_LicenseKey").Text);
+                screen.Set("tb_ClientId", id);
+                screen.Set("tb_ClientName", "Westside Clinic");
+                screen.Set("tb_ClientAddr1", "1 Main St");
+                screen.Set("tb_ClientCity", "Springfield");
+                screen.Set("tb_ClientState", "IL");
+                screen.Set("mtb_ClientZip", "62701");
+                screen.Press("btn_CLientSave");
+                Assert.False(screen.Get<Button>("btn_NewClient").Enabled);
+            });
+            Assert.Equal("Westside Clinic,", s.Scalar($"SELECT CONCAT(Name, ',', IFNULL(License, '')) FROM xportalclient WHERE ClientId = '{id}'"));
+            Assert.Equal("0", s.Scalar("SELECT value FROM paramsys WHERE type = 'web_portal' AND `key` = 'licenses'"));
+
+            // Opened again, no licence is left: a second client can't be started.
+            s.OpenMenu("System Parameters");
+            s.OpenMenu("Web Portal");
+            s.Run(() =>
+            {
+                Assert.Equal("You have 0 Web Portal Client Licenses remaining", screen.Get<Label>("lbl_NoxPortal").Text);
+                Assert.False(screen.Get<Button>("btn_NewClient").Enabled);
+            });
+        }
+        finally
+        {
+            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
+            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+        }
+    }
+
+    [Fact]
+    public void PortalClientsListEachClientWithItsFacility()
+    {
+        // The seeded portal client 100 (db/portal.sql) is the facility of code 100.
+        s.Scalar("INSERT INTO facilities (fid, fcode, fname, fmnemonic) VALUES (9100, '100', 'North Clinic', 'NC')");
+        FacilityModel.ReadPersistent();
+        s.OpenMenu("Portal Clients");
+        Control screen = s.Screen;
+        Assert.Empty(Boxes.CloseMessages(s));
+        s.Run(() =>
+        {
+            var grid = screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_SysParams");
+            Assert.True(grid.RowOf("Client Name", "North Clinic") > 0);
+        });
+    }
+}
