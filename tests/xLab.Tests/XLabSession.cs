@@ -1,7 +1,7 @@
 // XLabSession: xLab's real start for a test - its own database (db/load.sh --xlab test_xlab_<guid>,
 // MySqlClient pointed at it through XQUERYCLIENT), Program.Main on an STA thread, logged in as
 // admin/admin. Use it in a test project that references 028_xLab/xLab.csproj:
-//   <Compile Include="..\xLab.Tests\XLabSession.cs" />
+//   <Compile Include="..\xLab.Tests\XLabSession.cs" /> <Compile Include="..\TestDatabase.cs" />
 //   [Collection("xLab")] public class MyTests { public MyTests(XLabSession s) { ... } }
 // One session serves the whole test process (MySqlClient reads its settings once, the caches
 // load once), so every class that uses it goes into collection "xLab". Run(...) runs code on
@@ -28,18 +28,7 @@ public sealed class XLabSession : IDisposable
 
     public XLabSession()
     {
-        Directory.CreateDirectory(Folder);
-        string settings = Path.Combine(Folder, "xQueryClient.xml");
-        File.WriteAllText(settings, $"<xQueryClient><db><database>{Name}</database><attachments>{Folder}</attachments></db></xQueryClient>");
-        Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {Name}") { UseShellExecute = false }))
-        {
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-        }
+        TestDatabase.Load(Name, Folder);
         // The seed lists the screens of every area; a build of some areas drops the rows of the
         // others, whose classes it lacks (the menu would stop on a "Build Menu Fault" box).
         foreach (var item in Rows("SELECT m_item FROM mainmenu WHERE m_item IS NOT NULL"))
