@@ -39,9 +39,7 @@ namespace xLab
                 cb.Items.AddRange(new object[] { "None", "Use Host" });
             cb_PatientClass.Items.Add("None");
             cb_PatientLocation.Items.Add("None");
-            using (var dbSQL = new MySqlClientProxy())
-                foreach (DataRow r in dbSQL.DtQuery("Select loc_code From locations Order By loc_code").Rows)
-                    cb_PatientLocation.Items.Add(r[0].ToString());
+            cb_PatientLocation.Items.AddRange(xLab.Common.LocationModel.Persistent.Select(l => l.loc_code).OrderBy(c => c).ToArray<object>());
             cb_SampleLocation.Items.AddRange(cb_PatientLocation.Items.Cast<object>().ToArray());
             currentTab = Tab_Translation;
             fillHostListBox();
