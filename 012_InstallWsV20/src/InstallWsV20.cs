@@ -94,17 +94,21 @@ namespace InstallWsV20
         private void InstallWsV20_Load(object sender, EventArgs e)
         {
 
-            gb_Server.Location = new Point(12, 12);
-            gb_Server.Size = new Size(754, 179);
-            gb_Login.Location = new Point(12, 12);
-            gb_Login.Size = new Size(435, 226);
+            // The form has already been scaled to its font (by AutoScaleDimensions / 6x13), so the
+            // panels' places are scaled the same way.
+            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
+            Point slot = Point.Round(new PointF(12 * f.Width, 12 * f.Height));
+            gb_Server.Location = slot;
+            gb_Server.Size = Size.Round(new SizeF(754 * f.Width, 179 * f.Height));
+            gb_Login.Location = slot;
+            gb_Login.Size = Size.Round(new SizeF(435 * f.Width, 226 * f.Height));
             gb_Login.Visible = false;
-            gb_UserStation.Location = new Point(12, 12);
-            gb_UserStation.Size = new Size(945, 226);
+            gb_UserStation.Location = slot;
+            gb_UserStation.Size = Size.Round(new SizeF(945 * f.Width, 226 * f.Height));
             gb_UserStation.Visible = false;
 
-            rtb_TestConnection.Location = new Point(10, 273);
-            rtb_TestConnection.Size = new Size(987, 403);
+            rtb_TestConnection.Location = Point.Round(new PointF(10 * f.Width, 273 * f.Height));
+            rtb_TestConnection.Size = Size.Round(new SizeF(987 * f.Width, 403 * f.Height));
 
 
             gb_Server.Visible = true;
