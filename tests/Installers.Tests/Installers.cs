@@ -127,7 +127,7 @@ public sealed class FixedFolders : IDisposable
 /// <summary>
 /// Runs a form's program from its Main on the tests' one UI thread (Mono's WinForms posts every
 /// await's continuation to the first thread that had one); the test acts on the form's
-/// controls, found by name, on that thread.
+/// controls, found by name, on that thread, and clicks them where they show.
 /// </summary>
 public sealed class RunningForm : IDisposable
 {
@@ -161,6 +161,9 @@ public sealed class RunningForm : IDisposable
     }
 
     public T Get<T>(string name) where T : Control => (T)Form.Controls.Find(name, true).Single();
+
+    /// <summary>Clicks the control where it shows, as a user does.</summary>
+    public void Click(string name) => On(() => UserClick.Aim(Get<Control>(name))());
 
     public T On<T>(Func<T> act) => (T)Form.Invoke(act);
 

@@ -34,16 +34,14 @@ public sealed class PortalInstallerTests
             m_db.Scalar("UPDATE paramsys SET value = IF(`key` = 'licenses', '0', 'false') WHERE type = 'web_portal'");
             using (var ui = new RunningForm(typeof(xLabPortalInstaller.xLabPortalInstaller)))
             {
-                // The Start panel's buttons lie inside it, after the form was scaled to its font.
-                Assert.True(ui.On(() => ui.Get<GroupBox>("gb_Start").ClientRectangle.Contains(ui.Get<Button>("btn_StartNext").Bounds)));
+                ui.Click("btn_StartNext");
                 ui.On(() =>
                 {
-                    ui.Get<Button>("btn_StartNext").PerformClick();
                     ui.Get<TextBox>("tb_Domain").Text = $"http://127.0.0.1:{web}/";
                     ui.Get<TextBox>("tb_Database").Text = "127.0.0.1";
                     ui.Get<TextBox>("ntb_DataBase").Text = m_db.Port.ToString();
-                    ui.Get<Button>("btn_SetupNext").PerformClick();
                 });
+                ui.Click("btn_SetupNext");
                 ui.Until(() => ui.Get<RichTextBox>("rtb_Progress").Text.Contains("Installation of your xLab Web Portal is complete!"));
             }
             Assert.Equal("true", m_db.Scalar("SELECT value FROM paramsys WHERE type = 'web_portal' AND `key` = 'web_portal'"));

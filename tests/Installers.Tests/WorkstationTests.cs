@@ -42,8 +42,8 @@ public sealed class WorkstationTests : IDisposable
         {
             ui.Get<TextBox>("tb_Url").Text = "127.0.0.1";
             ui.Get<TextBox>("ntb_DbPort").Text = port_.ToString();
-            ui.Get<Button>("btn_ServerNext").PerformClick();
         });
+        ui.Click("btn_ServerNext");
         return ui;
     }
 
@@ -55,17 +55,17 @@ public sealed class WorkstationTests : IDisposable
         {
             ui.Get<TextBox>("tb_LoginUser").Text = "admin";
             ui.Get<TextBox>("tb_LoginPassword").Text = "admin";
-            ui.Get<Button>("btn_Login").PerformClick();
         });
+        ui.Click("btn_Login");
         ui.Until(() => ui.Get<GroupBox>("gb_UserStation").Visible);
         ui.On(() =>
         {
             ui.Get<xWidgets.GenericComboBoxEx>("gcb_Facilities").Set(1);
             ui.Get<TextBox>("tb_WorkstationCode").Text = code_;
             ui.Get<TextBox>("tb_WorkstationName").Text = "Test Draw Station";
-            ui.Get<Button>("btn_WSDone").PerformClick();
-            ui.Get<Button>("btn_Finish").PerformClick();
         });
+        ui.Click("btn_WSDone");
+        ui.Click("btn_Finish");
     }
 
     [Fact]

@@ -227,9 +227,8 @@ public sealed class App<T> : IDisposable where T : Form
 
     public TResult On<TResult>(Func<TResult> f_) => (TResult)Form.Invoke(f_);
 
-    /// <summary>Raises the button's Click as a user's click does (also for a button on a hidden tab).</summary>
-    public void Click(string button_) =>
-        Form.Invoke((Action)(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F<Button>(button_), new object[] { EventArgs.Empty })));
+    /// <summary>Clicks the button where it shows, as a user does.</summary>
+    public void Click(string button_) => Form.Invoke((Action)(() => UserClick.Aim(F<Button>(button_))()));
 
     public string Text(string box_) => On(() => F<Control>(box_).Text);
 

@@ -74,6 +74,7 @@ public class UpdaterTests
             string text = app.Text("rtb_Initialize");
             Assert.True(text.Contains("Unable to read last date/time for: "), text);
             Assert.False(app.On(() => app.F<Button>("btn_InitializeContinue").Enabled));
+            app.On(() => UserClick.Aim(app.F<Button>("btn_InitializeCancel"))); // where the user can cancel
             Assert.Equal(1, app.Exit());
         }
     }

@@ -36,12 +36,14 @@ public class ReportsTests
             Field<DateTimePicker>(screen, "dtp_start").Value = DateTime.Today.AddDays(-1);
             Field<DateTimePicker>(screen, "dtp_End").Value = DateTime.Today;
             newOnly.Checked = true;
-            Field<Button>(screen, "btn_Start").PerformClick();
+            UserClick.Aim(Field<Button>(screen, "btn_Start"))();
         });
         Assert.True(m_xLab.Run(() => Field<ToolStripMenuItem>(screen, "exportToolStripMenuItem").Enabled));
 
+        // Export, then To Excel on its menu, clicked where they show.
         string file = Path.Combine(m_xLab.Folder, "billing.xlsx");
-        m_xLab.Post(() => Field<ToolStripMenuItem>(screen, "toExcelToolStripMenuItem").PerformClick());
+        m_xLab.Run(() => UserClick.Aim(Field<ToolStripMenuItem>(screen, "exportToolStripMenuItem"))());
+        m_xLab.Post(m_xLab.Run(() => UserClick.Aim(Field<ToolStripMenuItem>(screen, "toExcelToolStripMenuItem"))));
         AnswerDialog(file);
         string sheet = XlsxText(file);
         Assert.Contains("Billing Ada Q", sheet);
