@@ -489,7 +489,8 @@ CREATE TABLE IF NOT EXISTS `emaillog` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `emailserver` (
-  `device_id` INT NOT NULL AUTO_INCREMENT,
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `device_id` INT DEFAULT NULL,
   `emailaddress` VARCHAR(255) DEFAULT NULL,
   `lastmodified` DATETIME,
   `name` VARCHAR(255) DEFAULT NULL,
@@ -498,7 +499,7 @@ CREATE TABLE IF NOT EXISTS `emailserver` (
   `server` VARCHAR(255) DEFAULT NULL,
   `ssl` TINYINT(1) DEFAULT 0,
   `username` VARCHAR(255) DEFAULT NULL,
-  PRIMARY KEY (`device_id`)
+  PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `errorlog` (

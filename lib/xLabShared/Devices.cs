@@ -129,6 +129,7 @@ namespace xLabShared
     /// <summary>The mail server the client sends with (emailserver).</summary>
     public class eMailServer : LabRecord
     {
+        public NullableInt32Container idx = new NullableInt32Container();
         public NullableInt32Container device_id = new NullableInt32Container();
         public StringContainer name = new StringContainer();
         public StringContainer server = new StringContainer();
@@ -137,8 +138,6 @@ namespace xLabShared
         public StringContainer username = new StringContainer();
         public StringContainer password = new StringContainer();
         public StringContainer emailaddress = new StringContainer();
-
-        public NullableInt32Container idx { get { return device_id; } }
     }
 
     /// <summary>Reads and writes the e-mail settings.</summary>
@@ -148,15 +147,22 @@ namespace xLabShared
         {
             using (var dbSQL = new MySqlClientProxy())
             {
-                DataTable dt = dbSQL.DtQuery("Select * From emailserver Order By device_id Limit 1");
+                DataTable dt = dbSQL.DtQuery("Select * From emailserver Order By idx Limit 1");
                 return dt.Rows.Count == 0 ? new eMailServer() : DbRecord.Read<eMailServer>(dt.Rows[0]);
             }
         }
 
+        /// <summary>A new server first gets its output device (type email), which device_id names.</summary>
         public bool saveEmailServer(eMailServer server_)
         {
+            if (server_.status == eStatus.New)
+            {
+                xDevice device = new xDevice { dev_type = kvDeviceType.email, dev_status = DeviceStatus.Active, dev_location = DeviceLocation.Local, dev_dir = DeviceDirection.Send };
+                device.dev_name.Set(server_.name.Get());
+                server_.device_id.Set(new xDeviceHelper().writeDevice(device));
+            }
             using (var dbSQL = new MySqlClientProxy())
-                return DbRecord.Save(dbSQL, "emailserver", server_, "device_id") != -1;
+                return DbRecord.Save(dbSQL, "emailserver", server_, "idx") != -1;
         }
 
         public eMail readEmail()

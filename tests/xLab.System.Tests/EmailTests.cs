@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using prineTia.Framework;
+using xLab.Common;
 using Xunit;
 
 [Collection("xLab")]
@@ -103,6 +106,9 @@ public class EmailTests
                 screen.Save();
             });
             Assert.Equal("127.0.0.1:" + smtp.Port, s.Scalar("SELECT CONCAT(server, ':', port) FROM emailserver WHERE name = 'Lab mail' AND username = 'LabUser'"));
+            // A start reads the devices, then the servers with their e-mail devices into the cache.
+            s.Run(() => { BuildPersistent.GetModelFunc(kvPersistent.DEVICES)(); BuildPersistent.GetModelFunc(kvPersistent.EMAILSERVERS)(); });
+            Assert.Equal(new[] { "Lab mail" }, s.Run(() => EmailServerModel.Persistent.Where(e => e.device.dev_type == kvDeviceType.email).Select(e => e.name).ToArray()));
 
             s.Post(() => screen.Press("btn_TestEmail"));
             Assert.True(smtp.Done.Wait(30000), "no mail arrived");
