@@ -3,7 +3,7 @@ using xLab.Common;
 
 /// <summary>
 /// The rows the order-entry jobs need beside the seed, in the test's database: the laboratory
-/// orders for itself (facility 1 is its own client), a container type, three tests on the seed's
+/// orders for itself (facility 1 is its own client), three tests in the seeded Red top on the seed's
 /// manual worklist in the facility's order-entry Lab tab, a label script for its instrument, a
 /// label printer whose device is a file, a location and the sexes. The caches are read again as
 /// the program's refresh does.
@@ -21,8 +21,7 @@ public static class OeData
         s_Loaded = true;
         PrinterFile = Path.Combine(s_.Folder, "labelprinter.zpl");
         s_.Scalar("INSERT INTO facilitytoclient (client, clienttype, facility) VALUES (1, 1, 1)");
-        s_.Scalar("INSERT INTO containerstatic (cs_id, cs_code, cs_name, cs_type, cs_labels, cs_volume) VALUES (941, 'OERED', 'Red top', 1, 1, 1000)");
-        s_.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer, ts_volume) VALUES (9411, 'OEGLU', 'Glucose', 1, 941, 100), (9412, 'OENA', 'Sodium', 1, 941, 100), (9413, 'OEK', 'Potassium', 1, 941, 100)");
+        s_.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer, ts_volume) VALUES (9411, 'OEGLU', 'Glucose', 1, 101, 100), (9412, 'OENA', 'Sodium', 1, 101, 100), (9413, 'OEK', 'Potassium', 1, 101, 100)");
         s_.Scalar("INSERT INTO xref_wstotest (x_wid, x_testid) VALUES (1, 9411), (1, 9412), (1, 9413)");
         s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2)");
         s_.Scalar("INSERT INTO lblscript (lbl_facility, lbl_inst, lbl_name, lbl_script) VALUES (1, 1, 'Specimen', 'PatName(12,''PLNFN'')\nLabNo(8,''RJZF'')\nTube() TestList(3)')");

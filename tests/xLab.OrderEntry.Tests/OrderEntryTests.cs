@@ -98,8 +98,8 @@ public class OrderEntryTests : IDisposable
         Post(() => Find<Button>("btn_LabelPrint").PerformClick());
         m_xLab.Run(() => { });
 
-        // One container (one cup) with the two tests, whose type asks for one label.
-        Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDOERED[OEGLU][OENA]^FS\n^XZ\n",
+        // One container (one cup) of the seeded Red top with the two tests; the type asks for one label.
+        Assert.Equal($"^XA\n^FO10,5^A0,22,22^FDDoe,Jane^FS\n^FO10,27^A0,22,22^FD{accno.PadLeft(8, '0')}^FS\n^FO10,49^A0,22,22^FDRED[OEGLU][OENA]^FS\n^XZ\n",
             File.ReadAllText(OeData.PrinterFile).Replace("\r", ""));
         Assert.Null(m_Fault);
     }

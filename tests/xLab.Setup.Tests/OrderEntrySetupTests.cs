@@ -17,8 +17,6 @@ public class OrderEntrySetupTests
     [Fact]
     public void FacilityGetsItsOrderEntryDefaultsFromTheTemplate()
     {
-        s.Scalar("INSERT INTO defaults (def_name, def_field, def_group, def_ptype, def_labeltext, def_order, def_required, def_visable, def_facility) VALUES " +
-            "('Sex', 'pt_sex', 'PATIENT', 'dtSex', 'Sex', 1, 0, 1, -3), ('Race', 'pt_race', 'PATIENT', 'dtRace', 'Race', 2, 0, 1, -3)");
         s.OpenMenu("Order Entry Setup");
         Control oe = s.Screen;
         s.Run(() =>
@@ -26,11 +24,13 @@ public class OrderEntrySetupTests
             oe.Get<GenericComboBoxEx>("gcb_Facilities").Set(1, eBsAdditions.NoDefault);
             oe.Get<GenericComboBoxEx>("gcb_CopyFrom").Set(-3, eBsAdditions.NoDefault);
             C1FlexGrid fg = oe.Get<C1FlexGrid>("fg_Demographics");
-            fg[1, "Required"] = true;
-            fg[1, "Lable"] = "Gender";
+            fg[fg.FindRow("pt_primarylocation", 1, fg.Cols["Field"].Index), "Required"] = true;
             oe.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"].PerformClick();
         });
-        Assert.Equal("Gender 1,Race 0", s.Scalar("SELECT GROUP_CONCAT(def_labeltext, ' ', def_required ORDER BY def_order) FROM defaults WHERE def_facility = 1"));
-        Assert.Equal(2L, s.Scalar("SELECT COUNT(*) FROM defaults WHERE def_facility = -3 AND def_required = 0"));
+        // The facility has a copy of each row of the seeded template, with the field required
+        // and shown (as order entry checks it); the template stays as it was.
+        Assert.Equal(s.Scalar("SELECT COUNT(*) FROM defaults WHERE def_facility = -3"), s.Scalar("SELECT COUNT(*) FROM defaults WHERE def_facility = 1"));
+        Assert.Equal("PATIENT pt_primarylocation 1", s.Scalar("SELECT GROUP_CONCAT(def_group, ' ', def_field, ' ', def_visable) FROM defaults WHERE def_facility = 1 AND def_required = 1"));
+        Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM defaults WHERE def_facility = -3 AND def_required = 1"));
     }
 }
