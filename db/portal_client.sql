@@ -362,7 +362,8 @@ INSERT INTO `navstrip` (`Idx`, `Title`, `Url`, `Parent`, `Order`, `Permission`) 
   (6, 'Users', '/portal/admin/users', 5, 1, 64),
   (7, 'Physicians', '/portal/admin/physicians', 5, 2, 128),
   (8, 'Settings', '/portal/admin/settings', 5, 3, 256),
-  (9, 'Logout', '/auth/logout', 0, 6, 32);
+  (9, 'Logout', '/auth/logout', 0, 6, 32),
+  (10, 'Patients', '/portal/admin/patients', 5, 4, 16);
 INSERT INTO `races` (`code`, `desc`) VALUES ('W', 'White'), ('B', 'Black'), ('A', 'Asian'), ('O', 'Other');
 INSERT INTO `ethnic_group` (`eg_code`, `eg_name`) VALUES ('H', 'Hispanic'), ('N', 'Not Hispanic'), ('U', 'Unknown');
 INSERT INTO `relationships` (`Code`, `Desc`) VALUES ('S', 'Self'), ('SP', 'Spouse'), ('C', 'Child'), ('O', 'Other');

@@ -141,7 +141,9 @@ namespace WebPortal.Pages.Tests
         {
             var lastName = Unique("Pat");
             SaveOrder(lastName);
-            var page = await Open("portal/admin/patients");
+            var page = await Open("portal/inbox");
+            // Admin > Patients in the menu.
+            await Task.WhenAll(page.WaitForNavigationAsync(), page.ClickAsync("nav .navgroup a[href='/portal/admin/patients']"));
             await WaitText(page, "#patients td", lastName);
             await Shot(page, "patients");
         }
