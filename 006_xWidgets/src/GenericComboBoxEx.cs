@@ -56,11 +56,14 @@ namespace xWidgets
 
         /// <summary>
         /// Chooses the row of id_; when there is none, the placeholder row add_ (nothing if the list
-        /// has no such row either).
+        /// has no such row either). The flags eBsAll and eBsEnter name no row: with them the list's
+        /// first placeholder row (Opts) is chosen.
         /// </summary>
         public void Set(int? id_ = null, eBsAdditions add_ = eBsAdditions.Select)
             {
             int index = IndexOf(id_);
+            if (add_ > 0 && Opts?.Count > 0)
+                add_ = (eBsAdditions)Opts[0];
             SelectedIndex = index >= 0 ? index : IndexOf((int)add_);
             }
 

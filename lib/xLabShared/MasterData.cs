@@ -479,7 +479,6 @@ namespace xLabShared
 
         public bool saveSpecies(RACE species_)
         {
-            species_.sr_type = RaceType.Species;
             return Records.Save("racestatic", species_, "sr_idx");
         }
     }
@@ -572,10 +571,10 @@ namespace xLabShared
             return Records.Save("billingtype", billType_, "bt_id");
         }
 
-        /// <summary>Whether the code is free for a new bill type.</summary>
+        /// <summary>Whether a bill type has the code already.</summary>
         public bool isValidTypeCode(string code_)
         {
-            return Records.All<BillType>("Select * From billingtype Where bt_code = @P", code_).Count == 0;
+            return Records.All<BillType>("Select * From billingtype Where bt_code = @P", code_).Count > 0;
         }
 
         public ABList<FeeSchedule> readFeeSchedule4BillType(int billType_)

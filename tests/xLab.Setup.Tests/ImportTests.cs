@@ -1,8 +1,10 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using OfficeOpenXml;
 using xLab;
+using xLab.Common;
 using Xunit;
 
 [Collection("xLab")]
@@ -51,5 +53,75 @@ public class ImportTests
             physicians.Press("btn_Save");
         });
         Assert.Equal("DRH House 1234567890,DRW Wilson 2345678901", s.Scalar("SELECT GROUP_CONCAT(doc_code, ' ', doc_lname, ' ', doc_upin ORDER BY doc_code) FROM physicians WHERE doc_code LIKE 'DR%'"));
+    }
+
+    /// <summary>Writes a LabPak export folder of one file and clicks Utilities > Import > text_.</summary>
+    private T Import<T>(string text_, string file_, params string[] lines_) where T : Form
+    {
+        string folder = Path.Combine(s.Folder, text_);
+        Directory.CreateDirectory(folder);
+        File.WriteAllLines(Path.Combine(folder, file_), lines_);
+        ToolStripMenuItem Find(ToolStripItemCollection items_) => items_.OfType<ToolStripMenuItem>().Select(i => i.Text == "Import" ? i : Find(i.DropDownItems)).FirstOrDefault(i => i != null);
+        ToolStripItem item = s.Run(() => Find(((MenuStrip)s.Main.Controls["xMainMenu"].Controls["ts_MainMenu"]).Items).DropDownItems.OfType<ToolStripItem>().Single(i => i.Text == text_));
+        s.Post(() => item.PerformClick());
+        T dialog = s.WaitFor<T>();
+        s.Run(() => dialog.Set("tb_path", folder));
+        return dialog;
+    }
+
+    /// <summary>A container, which the procedure and gene imports offer as the default.</summary>
+    private void Container()
+    {
+        s.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name, cs_type) VALUES (9371, 'LAV', 'Lavender top', 1)");
+        ContainerModel.ReadPersistent();
+    }
+
+    [Fact]
+    public void CommentsFromALabPakExport()
+    {
+        dImportComments comments = Import<dImportComments>("Comments", "Comments.exp", "MSH|^~\\&|LABPAK|COMMENTS", "CMT|1|0|HEM|Hemolyzed", "CMT|2|0|LIP|Lipemic");
+        s.Run(() => { comments.Press("btn_Step1Next"); comments.Press("btn_Step2Next"); comments.Press("btn_Finish"); });
+        Assert.Equal("HEM Hemolyzed,LIP Lipemic", s.Scalar("SELECT GROUP_CONCAT(cmt_code, ' ', cmt_cmt ORDER BY cmt_code) FROM comments WHERE cmt_code IN ('HEM', 'LIP')"));
+    }
+
+    [Fact]
+    public void ProceduresFromALabPakExport()
+    {
+        Container();
+        dImportProcedures procedures = Import<dImportProcedures>("Procedures", "Procedures.exp", "MSH|^~\\&|LABPAK|TEST||2",
+            "OBR|1|||ALB|Albumin", "RES|1|1||ALB|Albumin|g/dL|1", "OBR|2|||NA|Sodium", "RES|2|1||NA|Sodium|mmol/L|1");
+        s.Run(() => { procedures.Press("btn_WebNext"); procedures.Press("btn_Step1Next"); procedures.Press("btn_ProgressNext"); procedures.Press("btn_Step2Next"); procedures.Press("btn_Finish"); });
+        Assert.Equal("ALB Albumin g/dL,NA Sodium mmol/L", s.Scalar("SELECT GROUP_CONCAT(rs_code, ' ', rs_name, ' ', rs_units ORDER BY rs_code) FROM resultstatic WHERE rs_code IN ('ALB', 'NA')"));
+    }
+
+    [Fact]
+    public void RacesFromALabPakExportAreSavedAsTheImportGivesThem()
+    {
+        dImportRace races = Import<dImportRace>("Races", "Race.exp", "MSH|^~\\&|LABPAK|RACE", "RAC|1|ASN|Asian", "RAC|2|PAC|Pacific Islander");
+        s.Run(() => { races.Press("btn_Step1Next"); races.Press("btn_Step2Next"); races.Press("btn_Finish"); });
+        Assert.Equal($"ASN Asian {(int)xLab.Enums.RaceType.NoRestriction},PAC Pacific Islander {(int)xLab.Enums.RaceType.NoRestriction}", s.Scalar("SELECT GROUP_CONCAT(sr_code, ' ', sr_desc, ' ', sr_type ORDER BY sr_code) FROM racestatic WHERE sr_code IN ('ASN', 'PAC')"));
+    }
+
+    [Fact]
+    public void GenesFromACsvBecomeTestsInTheChosenContainer()
+    {
+        Container();
+        s.Scalar("INSERT INTO testgroup (gcode, gname) VALUES ('Genetics', 'Genetics')");
+        TestGroupModel.ReadPersistent();
+        string csv = Path.Combine(s.Folder, "genes.csv");
+        File.WriteAllLines(csv, new[] { "BRCA1,NM_007294,81162", "BRCA2,NM_000059,81163" });
+        s.OpenMenu("Genes");
+        dImportGenes genes = s.WaitFor<dImportGenes>();
+        s.Run(() =>
+        {
+            // What Browse does once the file is picked.
+            genes.Set("tb_CsvFile", csv);
+            genes.Get<Button>("btn_Import").Enabled = true;
+            genes.Press("btn_Import");
+        });
+        // No container chosen yet: the new tests wait for one.
+        Assert.Equal(new[] { "-1", "-1" }, s.Run(() => genes.Column("fg_Tests", "containerid")));
+        s.Run(() => { genes.Get<xWidgets.GenericComboBoxEx>("gcb_DefaultContainer").Set(9371); genes.Press("btn_Save"); });
+        Assert.Equal("BRCA1 9371 NM_007294,BRCA2 9371 NM_000059", s.Scalar("SELECT GROUP_CONCAT(ts_code, ' ', ts_primarycontainer, ' ', rs_code ORDER BY ts_code) FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs WHERE ts_code LIKE 'BRCA%'"));
     }
 }

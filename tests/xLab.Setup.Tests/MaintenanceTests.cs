@@ -68,4 +68,23 @@ public class MaintenanceTests
         Assert.Single(Directory.GetFiles(s.Folder, "20*.txt"));
         Assert.Equal("D,S", s.Scalar("SELECT GROUP_CONCAT(o_status ORDER BY o_id) FROM orders WHERE o_id IN (9001, 9002)"));
     }
+
+    [Fact]
+    public void BillTypesAreAddedAndACodeInUseRefused()
+    {
+        s.OpenMenu("Billing");
+        Control billing = s.Screen;
+        // Typing a code and leaving its box validates it.
+        bool Code(string code_) => s.Run(() => { billing.Set("tb_BTCode", code_); return ((ContainerControl)billing).ValidateChildren(); });
+        void Save(string description_) => s.Run(() => { billing.Set("tb_BTDescription", description_); billing.Press("btn_SaveUpdate"); });
+        s.Run(() => billing.Press("btn_AddNew"));
+        Assert.True(Code("CASH"));
+        Save("Cash");
+        s.Run(() => billing.Press("btn_AddNew"));
+        Assert.False(Code("CASH"));
+        Assert.Equal("Billing Code CASH already exists", s.Run(() => billing.Get<Label>("lbl_FeedBack").Text));
+        Assert.True(Code("INS"));
+        Save("Insurance");
+        Assert.Equal("CASH Cash,INS Insurance", s.Scalar("SELECT GROUP_CONCAT(bt_code, ' ', bt_description ORDER BY bt_code) FROM billingtype WHERE bt_code IN ('CASH', 'INS')"));
+    }
 }

@@ -26,7 +26,7 @@ namespace xLab
 
         private const string IMPORT_FILENAME = "Comments.exp";
 
-        public string FileType { get; set; }
+        public string FileType { get; set; } = "LabPak";
         public bool success { get; set; }
 
         // Use Helper Class

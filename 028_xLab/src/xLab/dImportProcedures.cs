@@ -15,9 +15,9 @@ namespace xLab
     {
         #region Public Properties
        /// <summary>
-       /// Set by the caller before showing: "LabPak", "CSV" or "Excel".
+       /// Set by the caller before showing: "LabPak" (the default), "CSV" or "Excel".
        /// </summary>
-       public String FileType { get; set; }
+       public String FileType { get; set; } = "LabPak";
        /// <summary>
        /// Set true only by Finish and false by Cancel.
        /// </summary>
