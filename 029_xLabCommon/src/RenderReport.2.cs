@@ -101,7 +101,7 @@ namespace xLab.Common
             foreach (OrderDto order in m_Sample.SampleOrders)
             {
                 TestsDto test = TestModel.FromTid(order.o_testid);
-                foreach (DResultDto r in m_Sample.resultList.Where(r => order.Results.Count == 0 || order.Results.Contains(r)))
+                foreach (DResultDto r in m_Sample.resultList.Where(r => order.Results.Count == 0 || order.Results.Any(o => o.r_id == r.r_id)))
                 {
                     if (useFinalOnly && r.r_status != "V") continue;
                     if (test != null && !test.resultsList.Any(t => t.rs_id == r.r_rsid)) continue;

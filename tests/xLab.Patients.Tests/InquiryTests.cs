@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonControls;
@@ -36,24 +37,43 @@ public class InquiryTests
 
     private static string Label(cNewPatientInquiry inquiry_) => Ui.Field<Label>(inquiry_, "lbl_Type").Text;
 
+    /// <summary>Output (F2) to the local report printer; the text of the PDF it wrote.</summary>
+    private string Print(cNewPatientInquiry inquiry_)
+    {
+        s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry_, "PrintF2ToolStripMenuItem").PerformClick());
+        using (var p = Process.Start(new ProcessStartInfo("pdftotext", $"\"{PatientsData.PrinterFile(s)}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            return p.StandardOutput.ReadToEnd();
+    }
+
     [Fact]
     public void FindsAPatientByNameAndByMrnAndPrintsTheReport()
     {
-        PatientsData.Sample(s, "IQ100", "Quill", "Amy", "IQA1");
+        int a = PatientsData.Sample(s, "IQ100", "Quill", "Amy", "IQA1");
+        int b = PatientsData.Sample(s, "IQ101", "Quince", "Bob", "IQA2");
+        s.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9501, 'GLUR', 'Glucose', 1), (9502, 'INSR', 'Insulin', 1)");
+        s.Scalar("INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES (9501, 9501, 1), (9501, 9502, 2)");
+        s.Scalar($"INSERT INTO results (r_sid, r_rsid, r_status, r_raw, r_units, r_range, r_refflag) VALUES ({a}, 9501, 'V', '142', 'mg/dL', '70-99', 'H'), ({a}, 9502, 'V', '8.5', 'uIU/mL', '2-25', 'N'),"
+            + $" ({b}, 9501, 'V', '61', 'mg/dL', '70-99', 'L'), ({b}, 9502, 'V', '30.2', 'uIU/mL', '2-25', 'H')");
+        ResultsModel.ReadPersistent();
+        PatientsData.Reload(kvPersistent.TEST);
         PatientsData.Workstation(s);
         cNewPatientInquiry inquiry = Find(f => Ui.Field<TextBox>(f, "tb_Name"), "Quill");
         Assert.Equal("FINAL REPORT", s.Run(() => Label(inquiry)));
         Assert.True(s.Run(() => Ui.Field<GroupBox>(inquiry, "gb_Viewer").Visible));
         Assert.Equal(PatientsData.PrinterFile(s), s.Run(() => Ui.Field<TextBox>(inquiry, "tb_currentPrinter").Text));
-        s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry, "PrintF2ToolStripMenuItem").PerformClick());
+        string text = Print(inquiry);
+        Assert.Contains("Glucose | 142 | mg/dL | 70-99 | H | V", text);
+        Assert.Contains("Insulin | 8.5 | uIU/mL | 2-25 | N | V", text);
+        Assert.DoesNotContain("30.2", text);
 
-        Find(f => Ui.Field<TextBox>(f, "tb_MRN"), "IQ100");
+        Find(f => Ui.Field<TextBox>(f, "tb_MRN"), "IQ101");
         Assert.Equal("FINAL REPORT", s.Run(() => Label(inquiry)));
-        s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry, "PrintF2ToolStripMenuItem").PerformClick());
+        text = Print(inquiry);
+        Assert.Contains("Glucose | 61 | mg/dL | 70-99 | L | V", text);
+        Assert.Contains("Insulin | 30.2 | uIU/mL | 2-25 | H | V", text);
+        Assert.DoesNotContain("142", text);
 
-        // Each print is a completed print job of the sample report on the local printer's queue;
-        // the printer's file holds the report.
-        Assert.StartsWith("%PDF", System.IO.File.ReadAllText(PatientsData.PrinterFile(s)));
+        // Each print is a completed print job of the sample report on the local printer's queue.
         Assert.Equal(2L, Convert.ToInt64(s.Scalar($"SELECT COUNT(*) FROM dsqueue WHERE fenrilia_messagetype = 1 AND fenrilia_status = 6 AND fenrilia_destdevice = '{PatientsData.PrinterGuid}' AND LENGTH(fenrilia_data) > 0")));
     }
 
