@@ -619,14 +619,9 @@ namespace xLabShared
             using (var dbSQL = new MySqlClientProxy())
             {
                 dbSQL.AddWithValue("@Rs", results_.res.rs_id);
-                results_.dtreferenceRangeList = dbSQL.DtQuery("Select * From refrngnum Where refrng_rsid = @Rs Order By refrng_sex, refrng_agelow");
+                // The readers name the critical bounds refrng_critlow/refrng_crithigh.
+                results_.dtreferenceRangeList = dbSQL.DtQuery("Select *, refrng_criticallow As refrng_critlow, refrng_criticalhigh As refrng_crithigh From refrngnum Where refrng_rsid = @Rs Order By refrng_sex, refrng_agelow");
                 results_.referenceRangeList = results_.dtreferenceRangeList.ConvertToList<ReferenceRanges>();
-                DataTable crit = results_.dtreferenceRangeList;
-                for (int i = 0; i < crit.Rows.Count; i++)
-                {
-                    results_.referenceRangeList[i].refrng_critlow = crit.Rows[i]["refrng_criticallow"] as decimal?;
-                    results_.referenceRangeList[i].refrng_crithigh = crit.Rows[i]["refrng_criticalhigh"] as decimal?;
-                }
                 results_.deltaRangeList = dbSQL.DtQuery("Select * From deltarng Where delta_rsid = @Rs Order By delta_sex, delta_agelow").ConvertToList<DeltaRanges>();
                 DataTable calc = dbSQL.DtQuery("Select calc_calc From calcustatic Where calc_rsid = @Rs");
                 if (calc.Rows.Count > 0)

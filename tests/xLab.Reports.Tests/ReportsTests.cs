@@ -214,6 +214,65 @@ public class ReportsTests
         Assert.Equal("MSH|^~\\&|XLAB", m_xLab.Run(() => Field<RichTextBox>(screen, "rtb_Data").Text));
     }
 
+    [Fact]
+    public void ReportOrderIsSavedWithItsResultOrderAndOpensAgain()
+    {
+        SeedProcedure(7801, "ROT");
+        Control screen = Open("Report Order");
+        ComboBox names = Field<ComboBox>(screen, "cb_ReportOrderName");
+        C1FlexGrid tests = Field<C1FlexGrid>(screen, "fg_Tests"), results = Field<C1FlexGrid>(screen, "fg_Results");
+        m_xLab.Run(() =>
+        {
+            names.SelectedIndex = 0;
+            Field<TextBox>(screen, "tb_Name").Text = "Chemistry";
+            Click(tests, tests.FindRow("ROT", 1, 1, false));
+            // The second result goes first.
+            foreach (var order in new[] { ("ROTB", '1'), ("ROTA", '2') })
+            {
+                results.Select(results.FindRow(order.Item1, 1, 1, false), 3);
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { new KeyPressEventArgs(order.Item2) });
+                results.FinishEditing();
+            }
+            Field<ToolStripMenuItem>(screen, "saveToolStripMenuItem").PerformClick();
+        });
+        Assert.Equal("ROTB:1,ROTA:2", m_xLab.Scalar("SELECT GROUP_CONCAT(rs_code, ':', x_rsord ORDER BY x_rsord) FROM xrspr JOIN printorder ON po_id = x_poid JOIN resultstatic ON rs_id = x_rs WHERE po_name = 'Chemistry' AND x_tspid = 7801"));
+
+        // Chosen again, the order shows the test's results in the saved order.
+        m_xLab.Run(() =>
+        {
+            names.SelectedIndex = names.FindStringExact("Chemistry");
+            Click(tests, tests.FindRow("ROT", 1, 1, false));
+        });
+        Assert.Equal(new object[] { "ROTB", "ROTA" }, m_xLab.Run(() => new[] { results[1, "Code"], results[2, "Code"] }));
+    }
+
+    [Fact]
+    public void PrintProceduresPrintsEveryTestWithItsReferenceRanges()
+    {
+        SeedProcedure(7901, "PPT");
+        m_xLab.Scalar("INSERT INTO refrngnum (refrng_rsid, refrng_sex, refrng_low, refrng_high, refrng_criticallow, refrng_criticalhigh) VALUES (7901, 'F', 70, 99, 40, 400)");
+        string file = Path.Combine(m_xLab.Folder, "Procedures Printer");
+        m_xLab.Scalar($"INSERT INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (7901, 'PP1', '{file}', '{Guid.NewGuid():B}', 7, 1, 1, 1)");
+        m_xLab.Scalar("INSERT INTO reportprinters (rpd_id, rpd_devid, rpd_online) VALUES (7901, 7901, 1)");
+        m_xLab.Run(() => new[] { prineTia.Framework.kvPersistent.DEVICES, prineTia.Framework.kvPersistent.REPORT_PRINTERS }.ToList().ForEach(t => xLab.Common.BuildPersistent.GetModelFunc(t)()));
+
+        m_xLab.OpenMenu("Print Procedures");
+        xLab.dPrintProcedures dialog = m_xLab.WaitFor<xLab.dPrintProcedures>();
+        m_xLab.Run(() =>
+        {
+            ComboBox output = Field<ComboBox>(dialog, "cb_OutPut");
+            output.SelectedIndex = output.FindStringExact(file);
+            Assert.True(Field<CheckBox>(dialog, "ckb_IncludeRefRng").Checked);
+            Field<Button>(dialog, "btn_OutputTests").PerformClick();
+            dialog.Close();
+        });
+        string text = PdfText(file);
+        Assert.Contains("PPT | Chemistry panel", text);
+        Assert.Contains("PPTA | First", text);
+        // Age, sex, species, critical low, low, high, critical high of the range.
+        Assert.Contains("F | - | 40 | 70 | 99 | 400 | 7901", text);
+    }
+
     // ---- helpers ----
 
     /// <summary>A patient with a visit of bill type 71 and a sample collected now with one verified
@@ -222,7 +281,8 @@ public class ReportsTests
     {
         string acc = new string(mrn_.Where(char.IsLetter).ToArray()) + id_ + "0";
         m_xLab.Scalar("INSERT IGNORE INTO billingtype (bt_id, bt_code, bt_description) VALUES (71, 'INS', 'Insurance')");
-        m_xLab.Scalar("INSERT IGNORE INTO teststatic (ts_id, ts_code, ts_name, ts_cpt, ts_noreport) VALUES (71, 'GLU', 'Glucose', '82947', 0)");
+        SeedTube();
+        m_xLab.Scalar("INSERT IGNORE INTO teststatic (ts_id, ts_code, ts_name, ts_cpt, ts_noreport, ts_primarycontainer) VALUES (71, 'GLU', 'Glucose', '82947', 0, 71)");
         m_xLab.Scalar("INSERT IGNORE INTO billschedule (bs_id, bs_billtype, bs_item, bs_itemtype, bs_price) VALUES (71, 71, 71, 0, 12.50)");
         m_xLab.Scalar($"INSERT INTO patient (pt_mrn, pt_fname, pt_lname, pt_mi, pt_dob) VALUES ('{mrn_}', 'Ada', '{last_}', 'Q', '1971-01-02')");
         m_xLab.Scalar($"INSERT INTO visit (v_id, v_ptmrn, v_billtype) VALUES ('V{id_}', '{mrn_}', 71)");
@@ -238,6 +298,35 @@ public class ReportsTests
             + "'SELECT pt_mrn, pt_lname, pt_dob, o_id, ts_code AS rs_code FROM samples JOIN visit ON v_id = s_visit JOIN patient ON pt_mrn = v_ptmrn JOIN orders ON o_sid = s_id JOIN teststatic ON ts_id = o_testid', "
             + "'WHERE s_dtcollected BETWEEN @Vstart AND @Vend', 'ORDER BY pt_mrn')");
         m_xLab.Scalar($"INSERT INTO xlsxtoxlab (map_idx, `key`, `value`) VALUES ({id_}, 'MRN', 'pt_mrn'), ({id_}, 'Last', 'pt_lname'), ({id_}, 'Age', 'ConvertAge(pt_dob)'), ({id_}, 'Source', 'DefaultString(xLab)')");
+    }
+
+    /// <summary>Test id_ with a Red Top tube of serum and two numeric results code_ + "A" and + "B" (ids id_, id_ + 1).</summary>
+    private void SeedProcedure(int id_, string code_)
+    {
+        SeedTube();
+        m_xLab.Scalar($"INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_primarycontainer) VALUES ({id_}, '{code_}', 'Chemistry panel', 71)");
+        m_xLab.Scalar($"INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type, rs_dp) VALUES ({id_}, '{code_}A', 'First', 1, 0), ({id_ + 1}, '{code_}B', 'Second', 1, 0)");
+        m_xLab.Scalar($"INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES ({id_}, {id_}, 1), ({id_}, {id_ + 1}, 2)");
+    }
+
+    private void SeedTube()
+    {
+        m_xLab.Scalar("INSERT IGNORE INTO sampletype (st_idx, st_code, st_desc) VALUES (71, 'SER', 'Serum')");
+        m_xLab.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name, cs_type) VALUES (71, 'RT', 'Red Top', 71)");
+    }
+
+    /// <summary>A mouse click on the row's first cell.</summary>
+    private static void Click(C1FlexGrid grid_, int row_)
+    {
+        var e = new MouseEventArgs(MouseButtons.Left, 1, grid_.Cols[1].Left + 3, grid_.Rows[row_].Top + 3, 0);
+        foreach (string on in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid_, new object[] { e });
+    }
+
+    private static string PdfText(string file_)
+    {
+        using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"\"{file_}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            return p.StandardOutput.ReadToEnd();
     }
 
     private Control Open(string menu_)
