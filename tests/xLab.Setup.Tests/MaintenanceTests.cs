@@ -68,4 +68,33 @@ public class MaintenanceTests
         Assert.Single(Directory.GetFiles(s.Folder, "20*.txt"));
         Assert.Equal("D,S", s.Scalar("SELECT GROUP_CONCAT(o_status ORDER BY o_id) FROM orders WHERE o_id IN (9001, 9002)"));
     }
+
+    [Fact]
+    public void NewCptStoresItsListedIcdsTrimmed()
+    {
+        // ICDs and rules are in the server's commonxlab database (the code names it): codes of this run's own.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), cpt = "T" + run, a = "E" + run, b = "I" + run;
+        s.Scalar($"INSERT INTO commonxlab.icd (icd_code, icd_desc) VALUES ('{a}', 'Diabetes'), ('{b}', 'Hypertension')");
+        try
+        {
+            s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
+                screen.Press("btn_AddNew");
+                screen.Set("tb_CPT", cpt);
+                screen.Set("tb_Icd", a + ", " + b);
+                screen.Press("btn_SaveUpdate");
+            });
+            // Texas (FIPS 48), each code as listed, without the space after the comma.
+            Assert.Equal($"48 {a}|48 {b}", s.Scalar($"SELECT GROUP_CONCAT(state, ' ', icd ORDER BY icd SEPARATOR '|') FROM commonxlab.medicalnecessity WHERE cpt = '{cpt}'"));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{cpt}'");
+            s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}')");
+        }
+    }
 }

@@ -492,7 +492,7 @@ namespace xLab
                     MedicalNecessityMapDto map = new MedicalNecessityMapDto();
                     map.state = m_State;
                     map.cpt = tb_CPT.Text;
-                    map.icd = icd;
+                    map.icd = icd.Trim();
                     MedicalNecessityModel.InsertOrUpdate(map);
                 }
             }
