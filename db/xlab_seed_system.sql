@@ -39,3 +39,11 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (512, 'Selected', '#EAC637,#400040', 0, NULL, 1, NOW()),
 (513, 'UseRefRng', NULL, 0, NULL, 1, NOW()),
 (514, 'ReportOption', '0~0|0|0~0~0~0~0|0~UL~CTR|0', 0, NULL, 1, NOW());
+
+-- The web portal's seeded client 100 (db/portal.sql, database cl100) as the Web Portal screen
+-- saves a client: its xportalclient row under its facility, the facility of the client's code
+-- (FacilityTypes.WebPortal = 3) by which Portal Clients names it.
+INSERT IGNORE INTO `facilities` (`fid`, `fcode`, `fname`, `fmnemonic`, `ftype`, `fobs`, `lastmodified`) VALUES
+(100, '100', 'Client 100', '100', 3, 0, NOW());
+INSERT IGNORE INTO `xportalclient` (`location_id`, `ClientId`, `ClientUid`, `Name`, `Attributes`, `facility`, `lastmodified`) VALUES
+(100, '100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'Client 100', 1, 100, NOW());

@@ -24,7 +24,7 @@ public class ReferenceTableTests
         Control facility = s.Screen;
         s.Run(() => { facility.Press("button1"); facility.Set("tb_code", "NORTH"); facility.Set("tb_name", "North Lab"); facility.Get<ComboBox>("cb_FacilityType").SelectedIndex = 1; facility.Press("btn_Save_Update"); });
         Assert.Contains("North Lab", s.Run(() => facility.Column("fg_Facilities", "Name")));
-        Assert.Equal("RemoteLab", s.Run(() => facility.Column("fg_Facilities", "Type")[1]));
+        Assert.Equal("RemoteLab", s.Run(() => facility.Column("fg_Facilities", "Type")[System.Array.IndexOf(facility.Column("fg_Facilities", "Name"), "North Lab")]));
         Assert.Equal(1, s.Scalar("SELECT ftype FROM facilities WHERE fcode = 'NORTH'"));
 
         s.OpenMenu("Priorities");

@@ -65,16 +65,17 @@ public class WebPortalTests
     [Fact]
     public void PortalClientsListEachClientWithItsFacility()
     {
-        // The seeded portal client 100 (db/portal.sql) is the facility of code 100.
-        s.Scalar("INSERT INTO facilities (fid, fcode, fname, fmnemonic) VALUES (9100, '100', 'North Clinic', 'NC')");
-        FacilityModel.ReadPersistent();
+        // The seeded portal client 100 (db/portal.sql) is the seed's facility of code 100.
         s.OpenMenu("Portal Clients");
         Control screen = s.Screen;
         Assert.Empty(Boxes.CloseMessages(s));
         s.Run(() =>
         {
             var grid = screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_SysParams");
-            Assert.True(grid.RowOf("Client Name", "North Clinic") > 0);
+            Assert.True(grid.RowOf("Client Name", "Client 100") > 0);
+            // Its settings, from its database cl100, are the row's details.
+            var settings = ((System.Data.DataSet)grid.DataSource).Tables["params"].Select("ClientId = '100'");
+            Assert.Contains(settings, r => (string)r["Parameter"] == "Enable usage of Encounters/Visits" && (string)r["VALUE"] == "Y");
         });
     }
 }
