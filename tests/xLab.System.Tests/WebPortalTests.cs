@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using xLab.Common;
 using Xunit;
@@ -72,10 +73,12 @@ public class WebPortalTests
         s.Run(() =>
         {
             var grid = screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_SysParams");
-            Assert.True(grid.RowOf("Client Name", "Client 100") > 0);
-            // Its settings, from its database cl100, are the row's details.
-            var settings = ((System.Data.DataSet)grid.DataSource).Tables["params"].Select("ClientId = '100'");
-            Assert.Contains(settings, r => (string)r["Parameter"] == "Enable usage of Encounters/Visits" && (string)r["VALUE"] == "Y");
+            grid.Row = grid.RowOf("Client Name", "Client 100");
+            grid.Refresh();
+            // Its settings, from its database cl100, show in the selected row's detail grid.
+            var detail = grid.Controls.OfType<C1.Win.C1FlexGrid.C1FlexGridRowDetail>().Single();
+            Assert.Equal("Y", detail[detail.RowOf("Parameter", "Enable usage of Encounters/Visits"), "VALUE"]);
+            Assert.Equal(((System.Data.DataSet)grid.DataSource).Tables["params"].Select("ClientId = '100'").Length, detail.Rows.Count - detail.Rows.Fixed);
         });
     }
 }

@@ -23,6 +23,8 @@ namespace C1.Win.C1FlexGrid
         bool _sortDescending;
         TextBox _textBox;
         ComboBox _comboBox;
+        C1FlexGridRowDetail _detail;
+        GridRow _detailOf;
 
         public event RowColEventHandler BeforeEdit, StartEdit, SetupEditor, AfterEdit, CellChanged, CellChecked;
         public event RowColEventHandler MouseEnterCell, RowValidating, BeforeDeleteRow;
@@ -160,7 +162,7 @@ namespace C1.Win.C1FlexGrid
             for (int i = _top; i < _scroll.Count && y < h; i++)
             {
                 list.Add(new Cell(_scroll[i]._index, y, RowHeight(_scroll[i])));
-                y += RowHeight(_scroll[i]);
+                y += RowHeight(_scroll[i]) + (_scroll[i] == _detailOf ? _detail.Height : 0);
             }
             return list;
         }
@@ -240,6 +242,8 @@ namespace C1.Win.C1FlexGrid
             base.OnPaint(e);
             if (!_redraw)
                 return;
+            if (RowDetailProvider != null)
+                ShowDetail();
             UpdateLayout();
             List<Cell> rows = ViewRows(), cols = ViewCols();
             int fw = FixedWidth;
@@ -248,6 +252,13 @@ namespace C1.Win.C1FlexGrid
             e.Graphics.SetClip(new Rectangle(0, 0, fw, View.Height));
             DrawCells(e.Graphics, rows, cols.Where(c => c.Index < _cols.Fixed).ToList(), true);
             e.Graphics.ResetClip();
+            if (_detail != null)
+            {
+                int i = rows.FindIndex(c => _rows[c.Index] == _detailOf);
+                _detail.Visible = i >= 0;
+                if (i >= 0)
+                    _detail.SetBounds(fw, rows[i].Pos + rows[i].Size, View.Width - fw, _detail.Height);
+            }
             if (Focused && FocusRect != FocusRectEnum.None && _editor == null && _row >= _rows.Fixed && _col >= _cols.Fixed)
             {
                 Rectangle rc = CellRect(_row, _col);
@@ -413,6 +424,18 @@ namespace C1.Win.C1FlexGrid
             Invalidate();
             RowColChange?.Invoke(this, EventArgs.Empty);
             EnterCell?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Puts the detail that RowDetailProvider gives for the cursor's data row under that row.</summary>
+        void ShowDetail()
+        {
+            if (_row < _rows.Fixed || _rows[_row] == _detailOf)
+                return;
+            _detail?.Dispose();
+            _detailOf = _rows[_row];
+            _detail = RowDetailProvider(this, _row);
+            _detail.Setup(this, _row);
+            Controls.Add(_detail);
         }
 
         void ShowCell(int row, int col)

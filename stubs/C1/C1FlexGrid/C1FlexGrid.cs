@@ -279,7 +279,8 @@ namespace C1.Win.C1FlexGrid
             return source == null ? null : ListBindingHelper.GetList(source, member) as IList;
         }
 
-        /// <summary>Makes one column per field after the fixed columns and one row per item.</summary>
+        /// <summary>Makes one column per field (a relation's child rows are a row's detail, not a
+        /// column) after the fixed columns and one row per item.</summary>
         void Bind()
         {
             if (_initializing)
@@ -295,7 +296,7 @@ namespace C1.Win.C1FlexGrid
             }
             PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(_list);
             _cols.Count = _cols.Fixed;
-            foreach (PropertyDescriptor p in props)
+            foreach (PropertyDescriptor p in props.Cast<PropertyDescriptor>().Where(x => x.PropertyType != typeof(IBindingList)))
             {
                 Column c = _cols.Add();
                 c.Name = p.Name;

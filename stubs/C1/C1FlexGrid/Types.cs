@@ -176,9 +176,17 @@ namespace C1.Win.C1FlexGrid
         public PrintPreviewDialog PrintPreviewDialog => _preview ?? (_preview = new PrintPreviewDialog { Document = PrintDocument });
     }
 
-    /// <summary>A detail pane a row can carry; the callers' panes are empty.</summary>
-    public class C1FlexGridRowDetail
+    /// <summary>A row's detail: a grid of the row's child rows through its table's relation.</summary>
+    public class C1FlexGridRowDetail : C1FlexGrid
     {
+        /// <summary>Binds to the child rows of the parent grid's row and is as tall as they are.</summary>
+        internal void Setup(C1FlexGridBase parent, int row)
+        {
+            System.Data.DataRowView item = (System.Data.DataRowView)parent.Rows[row]._item;
+            DataSource = item.CreateChildView(item.Row.Table.ChildRelations[0]);
+            AutoSizeCols();
+            Height = Rows.Count * Rows.DefaultSize + 2;
+        }
     }
 
     /// <summary>Outline settings: the column that shows the tree and the level shown open.</summary>
