@@ -513,13 +513,13 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Unsaved orders (Undefined status) find their container by GUID, others by container
+        /// Unsaved orders (New or Undefined status) find their container by GUID, others by container
         /// index. A found container is linked back to the order; otherwise null is returned.
         /// </summary>
         public static SampleContainerDto GetSampeContainerFromOrder(OrderDto order_, SampleDto sampleDto_)
         {
             SampleContainerDto dContainer = null;
-            if (order_.Status == eStatus.Undefined)
+            if (order_.Status == eStatus.Undefined || order_.Status == eStatus.New)
             {
                 dContainer = sampleDto_.containerList.Find(c => c.guid == order_.containerGUID);
                 if (dContainer != null)

@@ -82,6 +82,8 @@ namespace xLab.Enums
         Replace = Modified,
         Draft = Modified,
         eRDown = Modified,
+        // BusinessRules: a record whose cup rows changed, which the save writes again.
+        loaded = Modified,
 
         /// <summary>
         /// A stored record marked for removal: the save deletes it.
@@ -134,7 +136,6 @@ namespace xLab.Enums
         ReadFromDb = Unchanged,
         fromdb = Unchanged,
         Loaded = Unchanged,
-        loaded = Unchanged,
         LoadedFromDb = Unchanged,
         Retrieved = Unchanged,
         FETCHED = Unchanged,
@@ -186,6 +187,8 @@ namespace xLab.Enums
         neutral = None,
         notUse = None,
         NotUsed = None,
+        // BusinessRules: a cup (or its rows) as CupModel read or last wrote it.
+        complete = None,
 
         /// <summary>
         /// Not set yet.
@@ -208,7 +211,6 @@ namespace xLab.Enums
         InProgress = 14,
         Inprocess = 15,
         Complete = 16,
-        complete = Complete,
         Stale = 17,
         NeedsProcessing = 18,
         ModifiedStep1 = 19,

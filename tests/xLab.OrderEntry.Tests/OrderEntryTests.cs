@@ -50,25 +50,13 @@ public class OrderEntryTests : IDisposable
     }
 
     [Fact]
-    public void FoundAgainASampleTakesAnotherTest()
-    {
-        string accno = NewPatient("OE1002", "OEGLU");
-
-        FindAgain(accno);
-        Assert.Equal($"EDITING: MRN OE1002, Patient Jane Doe VISIT:V-OE1002, SAMPLE:{accno}", Text<Label>("lbl_UserFeedback"));
-        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OEK");
-        Menu("saveToolStripMenuItem");
-
-        Assert.Equal("OEGLU:O,OEK:O", Orders(accno));
-        Assert.Null(m_Fault);
-    }
-
-    [Fact]
-    public void CancelledOrderKeepsItsReason()
+    public void FoundAgainASampleTakesATestAndCancelsOneWithItsReason()
     {
         string accno = NewPatient("OE1003", "OEGLU", "OENA");
         FindAgain(accno);
+        Assert.Equal($"EDITING: MRN OE1003, Patient Jane Doe VISIT:V-OE1003, SAMPLE:{accno}", Text<Label>("lbl_UserFeedback"));
 
+        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OEK");
         ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OENA");
         var cancel = m_xLab.WaitFor<dCanceledOrder>();
         // A cancel needs a reason.
@@ -83,8 +71,15 @@ public class OrderEntryTests : IDisposable
         Until(() => m_xLab.Scalar("SELECT COUNT(*) FROM ordercancelhistory").Equals(1L));
         Menu("saveToolStripMenuItem");
 
-        Assert.Equal("OEGLU:O,OENA:D", Orders(accno));
+        Assert.Equal("OEGLU:O,OEK:O,OENA:D", Orders(accno));
         Assert.Equal("Ordered twice|1", m_xLab.Scalar($"SELECT CONCAT_WS('|', cancel_reason, cancel_by) FROM ordercancelhistory JOIN orders ON o_id = cancel_orderid JOIN samples ON s_id = o_sid WHERE s_accno = '{accno}'"));
+        // The sample's one cup (the worklist's and the label's) holds the tests the orders hold.
+        Assert.Equal("OEGLU:O,OEK:O", string.Join(",", m_xLab.Rows($"SELECT CONCAT(ts_code, ':', ct_status) FROM ctests JOIN cups ON cup_idx = ct_cup JOIN samples ON s_id = cup_sid JOIN teststatic ON ts_id = ct_tsid WHERE s_accno = '{accno}' ORDER BY ts_code")));
+        FindAgain(accno);
+        File.Delete(OeData.PrinterFile);
+        Post(() => Find<Button>("btn_LabelPrint").PerformClick());
+        m_xLab.Run(() => { });
+        Assert.Contains("^FDOERED[OEGLU][OEK]^FS", File.ReadAllText(OeData.PrinterFile));
         Assert.Null(m_Fault);
     }
 

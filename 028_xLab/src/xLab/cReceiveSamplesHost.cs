@@ -784,6 +784,21 @@ GROUP BY c.cup_id";
             sample.s_byreceived = QSCommonEnv.mUID;
             sample.s_status = "C";
             sample.Status = eStatus.modified;
+            // The container takes the sample's receipt, and its cups their open results as
+            // collected; the save rolls these up to the cups' tests and the orders.
+            SampleContainerDto container = sample.containerList.Find(c => c.cont_idx == containerId);
+            container.cont_dtreceived = sample.s_dtreceived;
+            container.cont_receivedby = sample.s_byreceived;
+            foreach (CupDto cup in sample.cuplist.FindAll(c => c.cup_containerid == containerId))
+            {
+                cup.Status = eStatus.loaded;
+                cup.ctlist.ForEach(ct => ct.Status = eStatus.loaded);
+                foreach (CresultsDto cr in cup.crlist.FindAll(cr => cr.cr_rstatus == "O"))
+                {
+                    cr.cr_rstatus = cr.resultdata.r_status = "C";
+                    cr.Status = cr.resultdata.Status = eStatus.loaded;
+                }
+            }
         }
 
         /// <summary>
