@@ -328,7 +328,7 @@ namespace xLab.Common
                         List<CresultsDto> crs = cup.crlist.FindAll(cr => cr.cr_rsid == itm.ResultId);
                         foreach (CresultsDto cr in crs)
                         {
-                            DResultDto dr = order_.Results.Find(or => or.r_id == itm.ResultId);
+                            DResultDto dr = order_.Results.Find(or => or.r_rsid == itm.ResultId);
                             if (dr != null)
                             {
                                 if (dr.r_status == "D")

@@ -4,9 +4,9 @@ using xLab.Common;
 /// <summary>
 /// The rows the order-entry jobs need beside the seed, in the test's database: the laboratory
 /// orders for itself (facility 1 is its own client), three tests in the seeded Red top on the seed's
-/// manual worklist in the facility's order-entry Lab tab, a label script for its instrument, a
-/// label printer whose device is a file, a location and the sexes. The caches are read again as
-/// the program's refresh does.
+/// manual worklist (a result each) in the facility's order-entry Lab tab, a label script for its
+/// instrument, a label printer whose device is a file, a location and the sexes. The caches are read
+/// again as the program's refresh does.
 /// </summary>
 public static class OeData
 {
@@ -23,6 +23,9 @@ public static class OeData
         s_.Scalar("INSERT INTO facilitytoclient (client, clienttype, facility) VALUES (1, 1, 1)");
         s_.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer, ts_volume) VALUES (9411, 'OEGLU', 'Glucose', 1, 101, 100), (9412, 'OENA', 'Sodium', 1, 101, 100), (9413, 'OEK', 'Potassium', 1, 101, 100)");
         s_.Scalar("INSERT INTO xref_wstotest (x_wid, x_testid) VALUES (1, 9411), (1, 9412), (1, 9413)");
+        s_.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9411, 'OEGLU', 'Glucose', 1), (9412, 'OENA', 'Sodium', 1), (9413, 'OEK', 'Potassium', 1)");
+        s_.Scalar("INSERT INTO xtsrs (x_ts, x_rs) VALUES (9411, 9411), (9412, 9412), (9413, 9413)");
+        s_.Scalar("INSERT INTO xwsres (x_wid, x_rsid) VALUES (1, 9411), (1, 9412), (1, 9413)");
         s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2)");
         s_.Scalar("INSERT INTO lblscript (lbl_facility, lbl_inst, lbl_name, lbl_script) VALUES (1, 1, 'Specimen', 'PatName(12,''PLNFN'')\nLabNo(8,''RJZF'')\nTube() TestList(3)')");
         s_.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_type, dev_status, dev_location, dev_dir, dev_facility) VALUES (941, 'OELBL', '" + PrinterFile + "', 8, 1, 1, 2, 1)");
@@ -31,6 +34,7 @@ public static class OeData
         s_.Scalar("INSERT INTO sexstatic (sex_code, sex_desc) VALUES ('F', 'Female'), ('M', 'Male')");
         s_.Run(() =>
         {
+            ResultsModel.ReadPersistent();
             foreach (var read in BuildPersistent.ModelDict.Values)
                 read();
             QSCommonEnv.xClientFlags = QSCommonEnv.XLABELS;

@@ -75,11 +75,14 @@ public class OrderEntryTests : IDisposable
         Assert.Equal("Ordered twice|1", m_xLab.Scalar($"SELECT CONCAT_WS('|', cancel_reason, cancel_by) FROM ordercancelhistory JOIN orders ON o_id = cancel_orderid JOIN samples ON s_id = o_sid WHERE s_accno = '{accno}'"));
         // The sample's one cup (the worklist's and the label's) holds the tests the orders hold.
         Assert.Equal("OEGLU:O,OEK:O", string.Join(",", m_xLab.Rows($"SELECT CONCAT(ts_code, ':', ct_status) FROM ctests JOIN cups ON cup_idx = ct_cup JOIN samples ON s_id = cup_sid JOIN teststatic ON ts_id = ct_tsid WHERE s_accno = '{accno}' ORDER BY ts_code")));
+        // Each test's result is on the sample once; the cancelled test's leaves the cup.
+        Assert.Equal("OEGLU:O,OEK:O,OENA:D", string.Join(",", m_xLab.Rows($"SELECT CONCAT(rs_code, ':', r_status) FROM results JOIN samples ON s_id = r_sid JOIN resultstatic ON rs_id = r_rsid WHERE s_accno = '{accno}' ORDER BY rs_code")));
+        Assert.Equal("OEGLU:O,OEK:O", string.Join(",", m_xLab.Rows($"SELECT CONCAT(rs_code, ':', cr_rstatus) FROM cresults JOIN cups ON cup_idx = cr_cup JOIN samples ON s_id = cup_sid JOIN resultstatic ON rs_id = cr_rsid WHERE s_accno = '{accno}' ORDER BY rs_code")));
         FindAgain(accno);
         File.Delete(OeData.PrinterFile);
         Post(() => Find<Button>("btn_LabelPrint").PerformClick());
         m_xLab.Run(() => { });
-        Assert.Contains("^FDOERED[OEGLU][OEK]^FS", File.ReadAllText(OeData.PrinterFile));
+        Assert.Contains("^FDRED[OEGLU][OEK]^FS", File.ReadAllText(OeData.PrinterFile));
         Assert.Null(m_Fault);
     }
 

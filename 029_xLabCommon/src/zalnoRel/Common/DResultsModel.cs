@@ -201,7 +201,7 @@ namespace xLab.Common
                     r_limit = r.ToDecimal("r_limit"),
                     r_deviceid = r.ToInt("r_deviceid", true),
 
-                    Status = eStatus.NEW,
+                    Status = eStatus.NoChange,
 
                     dtoResult = dtoRes,
                     rs_code = dtoRes.rs_code,
