@@ -45,7 +45,8 @@ public class MergeTests
         Assert.True(s.Run(() => Ui.Field<GroupBox>(merge, "gb_Merge").Visible));
 
         s.Post(() => Ui.Field<Button>(merge, "btn_Merge").PerformClick());
-        s.Run(() => PatientsData.WaitForCaption(s, "").Close());
+        Form done = PatientsData.WaitForCaption(s, "");
+        s.Run(() => done.Close());
 
         Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM patient WHERE pt_mrn = 'MG100'")));
         Assert.Equal("MG200", s.Scalar("SELECT v_ptmrn FROM visit WHERE v_id = 'VMGA1'"));
@@ -78,7 +79,8 @@ public class MergeTests
         Pick(merge, "xFindPatientSource", "MG400");
         Pick(merge, "xFindPatientDestination", "MG500");
         s.Post(() => Ui.Field<Button>(merge, "btn_Merge").PerformClick());
-        s.Run(() => PatientsData.WaitForCaption(s, "").Close());
+        Form done = PatientsData.WaitForCaption(s, "");
+        s.Run(() => done.Close());
         Assert.Equal("EMR-MG400", s.Scalar("SELECT pt_placermrn FROM patient WHERE pt_mrn = 'MG500'"));
 
         // Both have one now (MG500 and MG600): the user picks the source's.
@@ -91,7 +93,8 @@ public class MergeTests
             ((RadioButton)PatientsData.Find(choice, c => c is RadioButton && c.Text == "Source EMR Number EMR-MG600")).Checked = true;
             ((Button)PatientsData.Find(choice, c => c is Button && c.Text == "OK")).PerformClick();
         });
-        s.Run(() => PatientsData.WaitForCaption(s, "").Close());
+        done = PatientsData.WaitForCaption(s, "");
+        s.Run(() => done.Close());
         Assert.Equal("EMR-MG600", s.Scalar("SELECT pt_placermrn FROM patient WHERE pt_mrn = 'MG500'"));
         Assert.Equal(3L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM visit WHERE v_ptmrn = 'MG500'")));
     }

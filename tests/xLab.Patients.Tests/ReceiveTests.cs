@@ -21,11 +21,11 @@ public class ReceiveTests
     private void Container(int sid_, string contId_)
     {
         PatientsData.Container(s, sid_, contId_);
-        s.Scalar("INSERT IGNORE INTO teststatic (ts_id, ts_code, ts_name, ts_primarycontainer) VALUES (9502, 'RCGLU', 'Glucose', 9501)");
-        s.Scalar("INSERT IGNORE INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9502, 'RCGLU', 'Glucose', 1)");
-        s.Scalar("INSERT IGNORE INTO xtsrs (xtsrs_id, x_ts, x_rs) VALUES (9502, 9502, 9502)");
-        s.Scalar($"UPDATE orders JOIN ctests ON ct_oid = o_id SET o_testid = 9502, ct_tsid = 9502, ct_status = 'O' WHERE o_sid = {sid_}");
-        s.Scalar($"INSERT INTO results (r_sid, r_rsid, r_status) VALUES ({sid_}, 9502, 'O'); INSERT INTO cresults (cr_cup, cr_rid, cr_rsid, cr_ctest, cr_rstatus) SELECT cup_idx, LAST_INSERT_ID(), 9502, 9502, 'O' FROM cups WHERE cup_sid = {sid_}");
+        s.Scalar("INSERT IGNORE INTO teststatic (ts_id, ts_code, ts_name, ts_primarycontainer) VALUES (9512, 'RCGLU', 'Glucose', 9501)");
+        s.Scalar("INSERT IGNORE INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9512, 'RCGLU', 'Glucose', 1)");
+        s.Scalar("INSERT IGNORE INTO xtsrs (xtsrs_id, x_ts, x_rs) VALUES (9512, 9512, 9512)");
+        s.Scalar($"UPDATE orders JOIN ctests ON ct_oid = o_id SET o_testid = 9512, ct_tsid = 9512, ct_status = 'O' WHERE o_sid = {sid_}");
+        s.Scalar($"INSERT INTO results (r_sid, r_rsid, r_status) VALUES ({sid_}, 9512, 'O'); INSERT INTO cresults (cr_cup, cr_rid, cr_rsid, cr_ctest, cr_rstatus) SELECT cup_idx, LAST_INSERT_ID(), 9512, 9512, 'O' FROM cups WHERE cup_sid = {sid_}");
         PatientsData.Reload(kvPersistent.TEST);
         s.Run(() => ResultsModel.ReadPersistent());
     }
