@@ -99,13 +99,14 @@ INSERT IGNORE INTO `xdataserver` (`xds_id`, `xds_guid`, `xds_ip`, `xds_port`, `x
 (1, '{0b7d4e2a-5c61-4f8e-b3a9-7e2d1c6f9a04}', '127.0.0.1', '10020', 'DBSYNC', 0, NOW());
 
 -- The result types a test definition offers (cProcedures picks its editor by rts_name, the
--- worklist by rts_code); rts_id is the number of xLab.Enums.ResultTypes.
+-- worklist by rts_code); rts_id is the number of xLab.Enums.ResultTypes, 12 the gene results
+-- dImportGenes writes.
 INSERT IGNORE INTO `resulttypesstatic` (`rts_id`, `rts_code`, `rts_name`, `rts_enabled`) VALUES
 (1, 'N', 'Numeric', 1),
 (2, 'A', 'Alpha', 1),
-(3, 'A', 'Alpha Numeric', 1),
+(3, 'C', 'Calculated', 1),
 (4, 'T', 'Text', 1),
-(12, 'C', 'Calculated', 1),
-(24, 'TH', 'Threshold', 1),
-(25, 'D', 'Drug', 1),
+(10, 'D', 'Drug', 1),
+(11, 'TH', 'Threshold', 1),
+(12, 'G', 'Gene', 1),
 (31, 'P', 'PDF', 1);

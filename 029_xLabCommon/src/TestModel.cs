@@ -19,9 +19,10 @@ namespace xLab.Common
             Numeric = 1,
             Alpha = 2,
             Comment = 5,
-            Calculated = 12,
-            Image = 15,
-            ImageRef = 16,
+            Calculated = 3,
+            // The drug types (ResultTypes.Threshold, Drug), whose cut-offs and limits are read.
+            Image = 11,
+            ImageRef = 10,
         }
 
         public static List<TestsDto> Persistent = new List<TestsDto>();

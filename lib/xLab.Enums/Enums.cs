@@ -4,22 +4,26 @@ namespace xLab.Enums
 {
     /// <summary>
     /// Kind of a result; the number is stored as rs_type / r_type and is the rts_id of table
-    /// resulttypesstatic.
+    /// resulttypesstatic. The numbers the first commit writes: 1 numeric and 2 alpha
+    /// (dImportProcedures), 3 calculated (dImportProcedures, BusinessRules), 10 and 11 the drug
+    /// screen's types (cDsetup), 11 the qualitative one with a cut-off only (dLimitCutoff), 12 a
+    /// gene (dImportGenes).
     /// </summary>
     public enum ResultTypes
     {
         Numeric = 1,
         Alpha = 2,
-        AlphaNumeric = 3,
+        // The worklists take an alpha result's code as Codes (cTestBased) or AlphaNumeric (cNewTestBased).
+        AlphaNumeric = Alpha,
         Text = 4,
         Note = 5,
         Date = 6,
         Time = 7,
         Age = 8,
         YesNo = 9,
-        Codes = 10,
-        Selection = 11,
-        Calculation = 12,
+        Codes = Alpha,
+        Selection = 13,
+        Calculation = 3,
         Calculated = Calculation,
         // The range model spells the numeric kind Decimal, the worklist Numeric: one kind.
         Decimal = Numeric,
@@ -31,12 +35,13 @@ namespace xLab.Enums
         SevenResults = 19,
         EightResults = 20,
         NineResults = 21,
-        qCutoff = 22,
-        qLimit = 23,
-        Threshold = 24,
-        Drug = 25,
-        DrugPanel = 26,
-        NumericDrugPanel = 27,
+        qCutoff = Threshold,
+        qLimit = Drug,
+        // A drug with a cut-off only (the screen) and one with a cut-off and an upper limit.
+        Threshold = 11,
+        Drug = 10,
+        DrugPanel = Threshold,
+        NumericDrugPanel = Drug,
         Culture = 28,
         CultureAndSensitivity = 29,
         Microscopic = 30,
@@ -97,12 +102,13 @@ namespace xLab.Enums
     }
 
     /// <summary>
-    /// Which list a race/species row belongs to; stored as sr_type.
+    /// Which list a race/species row belongs to; stored as sr_type. Races are 0 (dCalcValData
+    /// lists them with "sr_type = 0").
     /// </summary>
     public enum RaceType
     {
         None = 0,
-        Race = 1,
+        Race = None,
         Human = Race,
         Species = 2,
         SPECIES = Species,

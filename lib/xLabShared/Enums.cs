@@ -162,11 +162,11 @@ namespace xLabShared
 
     public static class resultstatic
     {
-        /// <summary>Result types (rs_type) of the drug screen: a drug analyte is a Drug result, a
-        /// metabolite a numeric drug panel result.</summary>
+        /// <summary>Result types (rs_type) of the drug screen, the 10 and 11 of cDsetup's
+        /// drugCodeExists: a metabolite is a Drug result, a drug analyte a Threshold (screen) one.</summary>
         public enum enmResultType
         {
-            DRUG_DOUBLE = (int)xLab.Enums.ResultTypes.Drug, METABOLITE_DOUBLE = (int)xLab.Enums.ResultTypes.NumericDrugPanel
+            DRUG_DOUBLE = (int)xLab.Enums.ResultTypes.Threshold, METABOLITE_DOUBLE = (int)xLab.Enums.ResultTypes.Drug
         }
     }
 }

@@ -160,10 +160,11 @@ namespace xLabShared
         UNKNOWN = 0, ACTIVE = 1
     }
 
-    /// <summary>Kinds of a test (teststatic.ts_type); NORMAL_TEST is an ordinary orderable test.</summary>
+    /// <summary>Kinds of a test (teststatic.ts_type); NORMAL_TEST is an ordinary orderable test (2, as
+    /// cProcedures and dImportProcedures write it), PANEL dImportProcedures' panel (99).</summary>
     public enum TestType
     {
-        NORMAL_TEST = 1, PANEL = 2
+        NORMAL_TEST = 2, PANEL = 99
     }
 
     /// <summary>Who performs a test (teststatic.ts_type): the lab itself or a send-out lab.</summary>

@@ -163,12 +163,23 @@ public class DefinitionsTests
     [Fact]
     public void DrugIsSetUpWithItsMetabolites()
     {
-        // Pain management in use (System Parameters), and the analytes the drug screen measures.
+        // Pain management in use (System Parameters), and a drug analyte and a metabolite of the types the screen's look-up lists.
         m_xLab.Scalar("UPDATE sysparms SET sys_bool = 1 WHERE sys_key = 'UsePM'; INSERT INTO sysparms (sys_key, sys_bool, facility) SELECT 'UsePM', 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT * FROM sysparms WHERE sys_key = 'UsePM')");
         xLabShared.SysParms.Instance.refreshParms();
-        m_xLab.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (8801, 'OXYC', 'Oxycodone', 25), (8802, 'OXYM', 'Oxymorphone', 27), (8803, 'MORP', 'Morphine', 27)");
-        m_xLab.Scalar("INSERT INTO drugstatic (sdrug_idx, sdrug_rsid, sdrug_order) VALUES (8801, 8801, 1), (8802, 8802, 2), (8803, 8803, 3)");
+        m_xLab.Scalar($"INSERT INTO resultstatic (rs_code, rs_name, rs_type) VALUES ('OXYC', 'Oxycodone', {(int)xLabShared.resultstatic.enmResultType.DRUG_DOUBLE}), ('OXYM', 'Oxymorphone', {(int)xLabShared.resultstatic.enmResultType.METABOLITE_DOUBLE})");
         Control screen = m_xLab.Open("Drug Setup");
+        m_xLab.Run(() =>
+        {
+            // Metabolites: each analyte's code entered and saved.
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tab_Drugs");
+            foreach (string code in new[] { "OXYC", "OXYM" })
+            {
+                Field<Button>(screen, "btn_AddNewDrug").PerformClick();
+                Field<TextBox>(screen, "tb_Code").Text = code;
+                Field<Button>(screen, "btn_DrugSaveUpdate").PerformClick();
+            }
+        });
+        Assert.Equal("OXYC,OXYM", m_xLab.Scalar("SELECT GROUP_CONCAT(rs_code ORDER BY rs_code) FROM drugstatic JOIN resultstatic ON rs_id = sdrug_rsid"));
         m_xLab.Run(() =>
         {
             Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tab_Medications");
@@ -183,7 +194,7 @@ public class DefinitionsTests
             Field<Button>(metabolites, "m_Add").PerformClick();
             Field<Button>(screen, "btn_SaveMedications").PerformClick();
         });
-        Assert.Equal("8801,8802", m_xLab.Scalar("SELECT GROUP_CONCAT(met ORDER BY met) FROM medication JOIN xmedtomet ON med = pmed_idx WHERE pmed_name = 'OxyContin'"));
+        Assert.Equal("OXYC,OXYM", m_xLab.Scalar("SELECT GROUP_CONCAT(rs_code ORDER BY rs_code) FROM medication JOIN xmedtomet ON med = pmed_idx JOIN drugstatic ON sdrug_idx = met JOIN resultstatic ON rs_id = sdrug_rsid WHERE pmed_name = 'OxyContin'"));
         Assert.Equal("2", m_xLab.Run(() => Convert.ToString(Field<C1FlexGrid>(screen, "fg_Medication")[Row(Field<C1FlexGrid>(screen, "fg_Medication"), "pmed_name", "OxyContin"), "count"])));
     }
 
@@ -260,9 +271,8 @@ public class DefinitionsTests
     /// <summary>Two numeric results and a calculated one (code_), the Calculations screen on it with the formula typed in.</summary>
     private Control OpenCalculation(string code_, string formula_)
     {
-        m_xLab.Scalar("INSERT IGNORE INTO resulttypesstatic (rts_id, rts_code, rts_name, rts_enabled) VALUES (1, 'N', 'Numeric', 1), (12, 'C', 'Calculated', 1)");
         m_xLab.Scalar("INSERT IGNORE INTO resultstatic (rs_code, rs_name, rs_type, rs_dp) VALUES ('CGLU', 'Glucose', 1, 0), ('CINS', 'Insulin', 1, 1)");
-        m_xLab.Scalar($"INSERT INTO resultstatic (rs_code, rs_name, rs_type, rs_dp) VALUES ('{code_}', 'Insulin resistance', 12, 2)");
+        m_xLab.Scalar($"INSERT INTO resultstatic (rs_code, rs_name, rs_type, rs_dp) VALUES ('{code_}', 'Insulin resistance', 3, 2)");
         xLab.Common.ResultsModel.ReadPersistent();
         Control screen = m_xLab.Open("Calculations");
         m_xLab.Run(() =>

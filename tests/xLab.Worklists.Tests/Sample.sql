@@ -12,7 +12,7 @@ INSERT IGNORE INTO `cups` (`cup_idx`, `cup_id`, `cup_sid`, `cup_wid`, `cup_instr
 INSERT IGNORE INTO `ctests` (`ct_idx`, `ct_cup`, `ct_tsid`, `ct_wid`, `ct_oid`, `ct_status`, `ct_dtdwn`) VALUES
 (90@N1, 900@N, 1, 1, 90@N1, 'O', '0001-01-01'), (90@N2, 900@N, 2, 1, 90@N2, 'O', '0001-01-01');
 INSERT IGNORE INTO `results` (`r_id`, `r_sid`, `r_rsid`, `r_status`, `r_raw`, `r_type`) VALUES
-(90@N1, 900@N, 1, 'O', '', 1), (90@N2, 900@N, 2, 'O', '', 1), (90@N3, 900@N, 3, 'O', '', 3);
+(90@N1, 900@N, 1, 'O', '', 1), (90@N2, 900@N, 2, 'O', '', 1), (90@N3, 900@N, 3, 'O', '', 2);
 INSERT IGNORE INTO `cresults` (`cr_idx`, `cr_cup`, `cr_ctest`, `cr_rsid`, `cr_rid`, `cr_wid`, `cr_status`, `cr_rstatus`, `cr_raw`, `cr_dtdwn`) VALUES
 (90@N1, 900@N, 1, 1, 90@N1, 1, 'O', 'O', '', '0001-01-01'), (90@N2, 900@N, 1, 2, 90@N2, 1, 'O', 'O', '', '0001-01-01'),
 (90@N3, 900@N, 2, 3, 90@N3, 1, 'O', 'O', '', '0001-01-01');

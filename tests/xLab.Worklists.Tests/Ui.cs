@@ -31,6 +31,7 @@ static class Ui
         SampleTypeModel.ReadPersistent();
         ContainerModel.ReadPersistent();
         ResultFlagModel.ReadPersistent();
+        CalculatedModel.ReadPersistent();
         ResultsModel.ReadPersistent();
         TestModel.ReadPersistent();
         WorkstationModel.ReadPersistent();
@@ -39,6 +40,9 @@ static class Ui
         LabelPrinterModel.ReadPersistent();
         QcMaterialModel.ReadPersistent();
         QcDefModel.ReadPersistent();
+        LocationModel.ReadPersistent();
+        OETestModel.ReadPersistent();
+        FacilityModel.ReadPersistent();
         s_Loaded = true;
     }
 
@@ -86,7 +90,9 @@ static class Ui
     }
 
     /// <summary>A left click on the cell: the mouse moves there, goes down and up.</summary>
-    public static void Click(C1FlexGrid grid_, int row_, string col_)
+    public static void Click(C1FlexGrid grid_, int row_, string col_) => Click(grid_, row_, grid_.Cols[col_].Index);
+
+    public static void Click(C1FlexGrid grid_, int row_, int col_)
     {
         var e = new MouseEventArgs(MouseButtons.Left, 1, grid_.Cols[col_].Left + 3, grid_.Rows[row_].Top + 3, 0);
         Raise(grid_, "OnMouseMove", e);

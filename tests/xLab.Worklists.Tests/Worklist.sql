@@ -1,10 +1,11 @@
 -- The definitions and the ordered sample the worklist tests run on, for the seeded facility 1 and
 -- its manual workstation 1 (device 1, instrument 1): a chemistry test with glucose and sodium
 -- (numeric, default reference and critical ranges for either sex), an HIV test with an alpha
--- result (codes NEG and POS), the flags, the range comparisons, the call list of location 1, this client's report printer, the label printer and
+-- result (codes NEG and POS), a ratio test of the two with a calculated result (in the order
+-- entry's Lab tab of the laboratory, its own client), the flags, the range comparisons, the call list of location 1, this client's report printer, the label printer and
 -- script of the workstation.
 INSERT IGNORE INTO `resulttypesstatic` (`rts_id`, `rts_code`, `rts_name`, `rts_enabled`) VALUES
-(1, 'N', 'Numeric', 1), (3, 'A', 'Alpha Numeric', 1);
+(1, 'N', 'Numeric', 1), (2, 'A', 'Alpha', 1), (3, 'C', 'Calculated', 1);
 INSERT IGNORE INTO `sampletype` (`st_idx`, `st_code`, `st_desc`) VALUES (1, 'SER', 'Serum');
 INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_type`, `cs_labels`) VALUES (1, 'RED', 'Red Top', 1, 1);
 INSERT IGNORE INTO `flagstatic` (`rfs_id`, `facility`, `rfs_code`, `rfs_disp`, `rfs_description`) VALUES
@@ -15,11 +16,20 @@ INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `facility`) VALUES
 (9101, 'range_params', 'low', '<', NULL), (9102, 'range_params', 'high', '>', NULL),
 (9103, 'range_params', 'critical_low', '<', NULL), (9104, 'range_params', 'critical_high', '>', NULL);
 INSERT IGNORE INTO `resultstatic` (`rs_id`, `rs_code`, `rs_name`, `rs_type`, `rs_dp`, `rs_units`, `rs_alpharange`) VALUES
-(1, 'GLU', 'Glucose', 1, 0, 'mg/dL', NULL), (2, 'NA', 'Sodium', 1, 0, 'mmol/L', NULL), (3, 'HIV', 'HIV Screen', 3, 0, NULL, 'NEG');
+(1, 'GLU', 'Glucose', 1, 0, 'mg/dL', NULL), (2, 'NA', 'Sodium', 1, 0, 'mmol/L', NULL), (3, 'HIV', 'HIV Screen', 2, 0, NULL, 'NEG'),
+(4, 'GNR', 'Glucose/sodium ratio', 3, 2, NULL, NULL);
+INSERT IGNORE INTO `calcustatic` (`calc_idx`, `calc_rsid`, `calc_calc`) VALUES (1, 4, 'Result(''GLU'') / Result(''NA'')');
 INSERT IGNORE INTO `teststatic` (`ts_id`, `ts_code`, `ts_name`, `ts_type`, `ts_primarycontainer`, `ts_noreport`) VALUES
-(1, 'CHEM', 'Chemistry', 1, 1, 0), (2, 'HIV', 'HIV Screen', 1, 1, 0);
-INSERT IGNORE INTO `xtsrs` (`xtsrs_id`, `x_ts`, `x_rs`, `x_order`) VALUES (1, 1, 1, 1), (2, 1, 2, 2), (3, 2, 3, 1);
-INSERT IGNORE INTO `xref_wstotest` (`x_wstotestid`, `x_wid`, `x_testid`) VALUES (1, 1, 1), (2, 1, 2);
+(1, 'CHEM', 'Chemistry', 1, 1, 0), (2, 'HIV', 'HIV Screen', 1, 1, 0), (3, 'GNR', 'Glucose ratio', 2, 1, 0);
+INSERT IGNORE INTO `xtsrs` (`xtsrs_id`, `x_ts`, `x_rs`, `x_order`) VALUES (1, 1, 1, 1), (2, 1, 2, 2), (3, 2, 3, 1), (4, 3, 1, 1), (5, 3, 2, 2), (6, 3, 4, 3);
+INSERT IGNORE INTO `xref_wstotest` (`x_wstotestid`, `x_wid`, `x_testid`) VALUES (1, 1, 1), (2, 1, 2), (3, 1, 3);
+INSERT IGNORE INTO `xwsres` (`x_id`, `x_wid`, `x_rsid`) VALUES (1, 1, 1), (2, 1, 2);
+INSERT IGNORE INTO `facilitytoclient` (`idx`, `client`, `clienttype`, `facility`) VALUES (1, 1, 1, 1);
+-- The rows order entry adds for the ratio test are numbered past the fixed ones of Sample.sql.
+ALTER TABLE `patient` AUTO_INCREMENT = 100000; ALTER TABLE `visit` AUTO_INCREMENT = 100000; ALTER TABLE `samples` AUTO_INCREMENT = 100000;
+ALTER TABLE `orders` AUTO_INCREMENT = 100000; ALTER TABLE `container` AUTO_INCREMENT = 100000; ALTER TABLE `cups` AUTO_INCREMENT = 100000;
+ALTER TABLE `ctests` AUTO_INCREMENT = 100000; ALTER TABLE `results` AUTO_INCREMENT = 100000; ALTER TABLE `cresults` AUTO_INCREMENT = 100000;
+INSERT IGNORE INTO `xoets` (`xoe_idx`, `xoe_facility`, `xoe_tab`, `xoe_tscode`, `xoe_tsname`, `xoe_order`) VALUES (1, 1, 1, 'GNR', 'Glucose ratio', 0);
 INSERT IGNORE INTO `refrngnum` (`refrng_id`, `refrng_dev`, `refrng_rsid`, `refrng_sex`, `refrng_agelow`, `refrng_agehigh`, `refrng_low`, `refrng_high`, `refrng_criticallow`, `refrng_criticalhigh`) VALUES
 (1, -3, 1, 'U', 0, 1314000, 70, 110, 40, 400), (2, -3, 2, 'U', 0, 1314000, 135, 145, 120, 160);
 INSERT IGNORE INTO `alpharesultstatic` (`ars_id`, `ars_code`, `ars_desc`, `ars_flag`) VALUES (1, 'NEG', 'NEG', 1), (2, 'POS', 'POS', 6);
@@ -34,7 +44,8 @@ INSERT IGNORE INTO `devices` (`dev_id`, `dev_alias`, `dev_name`, `dev_guid`, `de
 (9001, 'WLPRN', '@PRINTFILE@', '{6b1d2f30-8c4e-4d9f-a071-2e3f4a5b6c7d}', 7, 1, 1, 2, 1);
 INSERT IGNORE INTO `reportprinters` (`rpd_id`, `rpd_devid`, `rpd_flags`, `rpd_auto`) VALUES (9001, 9001, 0, 0);
 
--- Location 1's call list for critical results: one phone number.
+-- Location 1 (where the ordered patient is) and its call list for critical results: one phone number.
+INSERT IGNORE INTO `locations` (`loc_id`, `loc_code`, `loc_name`, `loc_facility`) VALUES (1, 'WARD1', 'Ward 1', 1);
 INSERT IGNORE INTO `criticalnotification` (`cn_idx`, `name`, `enabled`, `allowconfirm`, `locationref`, `facility`) VALUES (9001, 'Ward 1', 1, 1, 1, 1);
 INSERT IGNORE INTO `criticalnotifyphone` (`np_idx`, `np_cnidx`, `priority`, `phone`, `enabled`) VALUES (9001, 9001, 1, '555-0101', 1);
 

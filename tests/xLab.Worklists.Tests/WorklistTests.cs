@@ -49,6 +49,54 @@ public class WorklistTests
     }
 
     [Fact]
+    public void CalculatedResultOfAnOrderedTestIsComputedAndSaved()
+    {
+        // Patients > Order Entry: a collected and received sample of the ratio test (glucose, sodium and their calculated ratio).
+        m_xLab.OpenMenu("Order Entry");
+        Control oe = m_xLab.Screen;
+        m_xLab.Run(() => Ui.Field<xWidgets.GenericComboBoxEx>(oe, "gcb_CurrentLabelPrinter").Set(9002));
+        m_xLab.Run(() =>
+        {
+            Ui.Field<TextBox>(oe, "tb_MRN").Text = "CALC1";
+            Ui.Field<TextBox>(oe, "tb_Lname").Text = "Doe";
+            Ui.Field<xWidgets.LocationComboBoxEx>(oe, "lcb_Ploc").Set(1);
+        });
+        m_xLab.Post(() => Ui.Field<Button>(oe, "btn_AddSample").PerformClick());
+        m_xLab.Run(() =>
+        {
+            Ui.Field<TextBox>(oe, "tb_LabNo").Text = "<AUTO>";
+            Ui.Field<TextBox>(oe, "tb_VisitId").Text = "V-CALC1";
+            foreach (string step in new[] { "Collected", "Received" })
+            {
+                Ui.Field<xWidgets.DateTextBox>(oe, "dtb_" + step).Text = DateTime.Today.ToString("MM/dd/yyyy");
+                Ui.Field<Control>(oe, "ttb_" + step).Text = "08:00";
+                Ui.Field<xWidgets.GenericComboBoxEx>(oe, "cbexg_" + step + "By").SelectedIndex = 1;
+            }
+            Ui.Field<CheckBox>(oe, "ckb_Collected").Checked = true;
+            Ui.Field<xWidgets.LocationComboBoxEx>(oe, "lcb_Oloc").Set(1);
+            var tests = Ui.Field<C1FlexGrid>(oe, "fg_LabRequest");
+            int at = Enumerable.Range(0, tests.Rows.Count * tests.Cols.Count).First(i => Convert.ToString(tests[i / tests.Cols.Count, i % tests.Cols.Count]) == "GNR");
+            Ui.Click(tests, at / tests.Cols.Count, at % tests.Cols.Count);
+        });
+        m_xLab.Post(() => Ui.Field<ToolStripMenuItem>(oe, "saveToolStripMenuItem").PerformClick());
+        Ui.Until(() => m_xLab.Run(() => Ui.Field<Label>(oe, "lbl_UserFeedback").Text).StartsWith("Saved"));
+        string accno = (string)m_xLab.Scalar("SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = 'CALC1'");
+
+        // Worklists > Manual Worklist: glucose and sodium entered, the ratio computed, the cup validated and saved.
+        m_xLab.OpenMenu("Manual Worklist");
+        var screen = (cTestBased)m_xLab.Screen;
+        var cups = Ui.Field<C1FlexGrid>(screen, "fg_SampleList");
+        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Accession", accno), "Accession"));
+        var results = Ui.Field<C1FlexGrid>(screen, "fg_Results");
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "250"));
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "NA"), "Result", "125"));
+        Assert.Equal("2.00", m_xLab.Run(() => Convert.ToString(results[Ui.Find(results, "Code", "GNR"), "Result"])));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        Assert.Equal(1L, m_xLab.Scalar($"SELECT COUNT(*) FROM results JOIN samples ON s_id = r_sid WHERE s_accno = '{accno}' AND r_rsid = 4 AND r_raw = '2.00'"));
+    }
+
+    [Fact]
     public void CallCriticalResultIntoAudit()
     {
         var results = OpenSample(2, out cTestBased screen);
