@@ -103,7 +103,8 @@ namespace xLab.Enums
 
     /// <summary>
     /// Which list a race/species row belongs to; stored as sr_type. Races are 0 (dCalcValData
-    /// lists them with "sr_type = 0").
+    /// lists them with "sr_type = 0"); the race screen writes a race as EveryThing, its import as
+    /// NoRestriction.
     /// </summary>
     public enum RaceType
     {
@@ -112,7 +113,7 @@ namespace xLab.Enums
         Human = Race,
         Species = 2,
         SPECIES = Species,
-        EveryThing = 3,
+        EveryThing = Race,
         NoRestriction = EveryThing
     }
 

@@ -95,11 +95,11 @@ public class ImportTests
     }
 
     [Fact]
-    public void RacesFromALabPakExportAreSavedAsTheImportGivesThem()
+    public void RacesFromALabPakExportAreSavedAsRaces()
     {
         dImportRace races = Import<dImportRace>("Races", "Race.exp", "MSH|^~\\&|LABPAK|RACE", "RAC|1|ASN|Asian", "RAC|2|PAC|Pacific Islander");
         s.Run(() => { races.Press("btn_Step1Next"); races.Press("btn_Step2Next"); races.Press("btn_Finish"); });
-        Assert.Equal($"ASN Asian {(int)xLab.Enums.RaceType.NoRestriction},PAC Pacific Islander {(int)xLab.Enums.RaceType.NoRestriction}", s.Scalar("SELECT GROUP_CONCAT(sr_code, ' ', sr_desc, ' ', sr_type ORDER BY sr_code) FROM racestatic WHERE sr_code IN ('ASN', 'PAC')"));
+        Assert.Equal($"ASN Asian {(int)xLab.Enums.RaceType.Race},PAC Pacific Islander {(int)xLab.Enums.RaceType.Race}", s.Scalar("SELECT GROUP_CONCAT(sr_code, ' ', sr_desc, ' ', sr_type ORDER BY sr_code) FROM racestatic WHERE sr_code IN ('ASN', 'PAC')"));
     }
 
     [Fact]
