@@ -29,7 +29,7 @@ public class ReportsTests
     {
         SeedSample(7101, "BR-1", "Billing", "0001-01-01");
         SeedSample(7102, "BR-2", "Billed", "2020-05-05");
-        Control screen = Open("Billing Report");
+        Control screen = m_xLab.Open("Billing Report");
         RadioButton newOnly = Field<RadioButton>(screen, "rb_New");
         m_xLab.Run(() =>
         {
@@ -55,7 +55,7 @@ public class ReportsTests
     [Fact]
     public void BillingReportWithNothingInTheRangeSaysSoAndOffersNoOutput()
     {
-        Control screen = Open("Billing Report");
+        Control screen = m_xLab.Open("Billing Report");
         m_xLab.Run(() =>
         {
             Field<DateTimePicker>(screen, "dtp_start").Value = new DateTime(2001, 1, 1);
@@ -75,7 +75,7 @@ public class ReportsTests
         // An interim of the same sample and device is not listed beside the final.
         m_xLab.Scalar("INSERT INTO ooutlist (oo_oid, oo_devid, oo_dt) SELECT o_id, 7201, NOW() FROM orders WHERE o_sid = 7201");
 
-        Control screen = Open("Report Log");
+        Control screen = m_xLab.Open("Report Log");
         C1FlexGrid grid = Field<C1FlexGrid>(screen, "fg_ReportLog");
         int row = m_xLab.Run(() => Enumerable.Range(1, grid.Rows.Count - 1).Single(r => (string)grid[r, "Accession"] == "RL72010"));
         Assert.Equal("Final", m_xLab.Run(() => grid[row, "Type"]));
@@ -98,7 +98,7 @@ public class ReportsTests
     {
         SeedSample(7301, "EX-1", "Export", "0001-01-01");
         SeedMap(7301);
-        Control screen = Open("Export");
+        Control screen = m_xLab.Open("Export");
         m_xLab.Run(() =>
         {
             Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Facilities").Set(1);
@@ -113,7 +113,7 @@ public class ReportsTests
         m_xLab.Post(() => Field<ToolStripMenuItem>(screen, "commaSeparatedFileToolStripMenuItem").PerformClick());
         AnswerDialog(folder);
         string file = Path.Combine(folder, "Main Laboratory__" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
-        Until(() => m_xLab.Run(() => Field<Label>(screen, "lbl_ExportDone").Visible));
+        Ui.Until(() => m_xLab.Run(() => Field<Label>(screen, "lbl_ExportDone").Visible));
         string[] lines = File.ReadAllLines(file);
         Assert.Equal("MRN,Last,Age,Source", lines[0]);
         Assert.Contains("EX-1,Export," + (DateTime.Today.Year - 1971 + (DateTime.Today.DayOfYear >= 2 ? 0 : -1)) + ",xLab", lines);
@@ -123,7 +123,7 @@ public class ReportsTests
     public void ExportRefusesADateRangeThatEndsBeforeItStarts()
     {
         SeedMap(7401);
-        Control screen = Open("Export");
+        Control screen = m_xLab.Open("Export");
         ErrorProvider err = Field<ErrorProvider>(screen, "err");
         DateTimePicker end = Field<DateTimePicker>(screen, "dp_EndDate");
         m_xLab.Run(() =>
@@ -142,7 +142,7 @@ public class ReportsTests
     public void SavedCustomQueryRunsOnTheOutputTab()
     {
         m_xLab.Scalar("INSERT INTO queries (idx, qname, qquery) VALUES (7501, 'Facilities', 'SELECT fid, fname FROM facilities')");
-        Control screen = Open("Custom Query");
+        Control screen = m_xLab.Open("Custom Query");
         C1FlexGrid results = Field<C1FlexGrid>(screen, "fg_QueryResults");
         m_xLab.Run(() =>
         {
@@ -162,7 +162,7 @@ public class ReportsTests
         using (var smtp = new SmtpSink())
         {
             m_xLab.Scalar($"INSERT INTO emailserver (device_id, name, server, port, `ssl`, username, password, emailaddress) VALUES (7601, 'Local', '127.0.0.1', {smtp.Port}, 0, 'lab', 'secret', 'lab@localhost')");
-            Control screen = Open("Zip and Email");
+            Control screen = m_xLab.Open("Zip and Email");
             m_xLab.Run(() =>
             {
                 Field<TextBox>(screen, "tb_SourceDirectory").Text = source;
@@ -178,13 +178,13 @@ public class ReportsTests
         }
         using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(temp, "outbox.zip")))
             Assert.Equal("results.txt", zip.Entries.Single().FullName);
-        Until(() => Directory.GetFiles(source).Length == 0);
+        Ui.Until(() => Directory.GetFiles(source).Length == 0);
     }
 
     [Fact]
     public void ZipAndEmailWithoutItsFoldersMarksThemAndSendsNothing()
     {
-        Control screen = Open("Zip and Email");
+        Control screen = m_xLab.Open("Zip and Email");
         ErrorProvider err = Field<ErrorProvider>(screen, "err");
         m_xLab.Run(() =>
         {
@@ -210,7 +210,7 @@ public class ReportsTests
             cn.Open();
             cmd.ExecuteNonQuery();
         }
-        Control screen = Open("Output Log");
+        Control screen = m_xLab.Open("Output Log");
         C1FlexGrid grid = Field<C1FlexGrid>(screen, "fg_queue");
         m_xLab.Run(() => grid.Select(Enumerable.Range(1, grid.Rows.Count - 1).Single(r => (string)grid[r, "Device"] == "Billing Host"), 1));
         Assert.Equal("MSH|^~\\&|XLAB", m_xLab.Run(() => Field<RichTextBox>(screen, "rtb_Data").Text));
@@ -220,21 +220,17 @@ public class ReportsTests
     public void ReportOrderIsSavedWithItsResultOrderAndOpensAgain()
     {
         SeedProcedure(7801, "ROT");
-        Control screen = Open("Report Order");
+        Control screen = m_xLab.Open("Report Order");
         ComboBox names = Field<ComboBox>(screen, "cb_ReportOrderName");
         C1FlexGrid tests = Field<C1FlexGrid>(screen, "fg_Tests"), results = Field<C1FlexGrid>(screen, "fg_Results");
         m_xLab.Run(() =>
         {
             names.SelectedIndex = 0;
             Field<TextBox>(screen, "tb_Name").Text = "Chemistry";
-            Click(tests, tests.FindRow("ROT", 1, 1, false));
+            Ui.Click(tests, Ui.Row(tests, "Code", "ROT"), "Code");
             // The second result goes first.
-            foreach (var order in new[] { ("ROTB", '1'), ("ROTA", '2') })
-            {
-                results.Select(results.FindRow(order.Item1, 1, 1, false), 3);
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { new KeyPressEventArgs(order.Item2) });
-                results.FinishEditing();
-            }
+            Ui.Type(results, Ui.Row(results, "Code", "ROTB"), "Order", "1");
+            Ui.Type(results, Ui.Row(results, "Code", "ROTA"), "Order", "2");
             Field<ToolStripMenuItem>(screen, "saveToolStripMenuItem").PerformClick();
         });
         Assert.Equal("ROTB:1,ROTA:2", m_xLab.Scalar("SELECT GROUP_CONCAT(rs_code, ':', x_rsord ORDER BY x_rsord) FROM xrspr JOIN printorder ON po_id = x_poid JOIN resultstatic ON rs_id = x_rs WHERE po_name = 'Chemistry' AND x_tspid = 7801"));
@@ -243,7 +239,7 @@ public class ReportsTests
         m_xLab.Run(() =>
         {
             names.SelectedIndex = names.FindStringExact("Chemistry");
-            Click(tests, tests.FindRow("ROT", 1, 1, false));
+            Ui.Click(tests, Ui.Row(tests, "Code", "ROT"), "Code");
         });
         Assert.Equal(new object[] { "ROTB", "ROTA" }, m_xLab.Run(() => new[] { results[1, "Code"], results[2, "Code"] }));
     }
@@ -317,24 +313,10 @@ public class ReportsTests
         m_xLab.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name, cs_type) VALUES (71, 'RT', 'Red Top', 71)");
     }
 
-    /// <summary>A mouse click on the row's first cell.</summary>
-    private static void Click(C1FlexGrid grid_, int row_)
-    {
-        var e = new MouseEventArgs(MouseButtons.Left, 1, grid_.Cols[1].Left + 3, grid_.Rows[row_].Top + 3, 0);
-        foreach (string on in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid_, new object[] { e });
-    }
-
     private static string PdfText(string file_)
     {
         using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"\"{file_}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
             return p.StandardOutput.ReadToEnd();
-    }
-
-    private Control Open(string menu_)
-    {
-        m_xLab.OpenMenu(menu_);
-        return m_xLab.Screen;
     }
 
     private static T Field<T>(object owner_, string name_)
@@ -352,7 +334,7 @@ public class ReportsTests
     private void AnswerDialog(string path_)
     {
         Form form = null;
-        Until(() => (form = m_xLab.Run(() => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm"))) != null);
+        Ui.Until(() => (form = m_xLab.Run(() => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm"))) != null);
         m_xLab.Run(() =>
         {
             object dialog = Field<object>(form, "owner");
@@ -369,19 +351,10 @@ public class ReportsTests
 
     private string XlsxText(string file_)
     {
-        Until(() => File.Exists(file_) && new FileInfo(file_).Length > 0);
+        Ui.Until(() => File.Exists(file_) && new FileInfo(file_).Length > 0);
         Thread.Sleep(500);
         using (ZipArchive zip = ZipFile.OpenRead(file_))
             return string.Concat(zip.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
-    }
-
-    private static void Until(Func<bool> done_)
-    {
-        for (int i = 0; !done_(); i++)
-        {
-            Assert.True(i < 300, "not there in 30 s");
-            Thread.Sleep(100);
-        }
     }
 
     /// <summary>A mail server on 127.0.0.1 that takes one message and gives its whole dialogue.</summary>

@@ -69,13 +69,6 @@ public class ImportTests
         return dialog;
     }
 
-    /// <summary>A container, which the procedure and gene imports offer as the default.</summary>
-    private void Container()
-    {
-        s.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name, cs_type) VALUES (9371, 'LAV', 'Lavender top', 1)");
-        ContainerModel.ReadPersistent();
-    }
-
     [Fact]
     public void CommentsFromALabPakExport()
     {
@@ -87,7 +80,6 @@ public class ImportTests
     [Fact]
     public void ProceduresFromALabPakExport()
     {
-        Container();
         dImportProcedures procedures = Import<dImportProcedures>("Procedures", "Procedures.exp", "MSH|^~\\&|LABPAK|TEST||2",
             "OBR|1|||ALB|Albumin", "RES|1|1||ALB|Albumin|g/dL|1", "OBR|2|||NA|Sodium", "RES|2|1||NA|Sodium|mmol/L|1");
         s.Run(() => { procedures.Press("btn_WebNext"); procedures.Press("btn_Step1Next"); procedures.Press("btn_ProgressNext"); procedures.Press("btn_Step2Next"); procedures.Press("btn_Finish"); });
@@ -105,7 +97,6 @@ public class ImportTests
     [Fact]
     public void GenesFromACsvBecomeTestsInTheChosenContainer()
     {
-        Container();
         s.Scalar("INSERT INTO testgroup (gcode, gname) VALUES ('Genetics', 'Genetics')");
         TestGroupModel.ReadPersistent();
         string csv = Path.Combine(s.Folder, "genes.csv");
@@ -121,7 +112,7 @@ public class ImportTests
         });
         // No container chosen yet: the new tests wait for one.
         Assert.Equal(new[] { "-1", "-1" }, s.Run(() => genes.Column("fg_Tests", "containerid")));
-        s.Run(() => { genes.Get<xWidgets.GenericComboBoxEx>("gcb_DefaultContainer").Set(9371); genes.Press("btn_Save"); });
-        Assert.Equal("BRCA1 9371 NM_007294,BRCA2 9371 NM_000059", s.Scalar("SELECT GROUP_CONCAT(ts_code, ' ', ts_primarycontainer, ' ', rs_code ORDER BY ts_code) FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs WHERE ts_code LIKE 'BRCA%'"));
+        s.Run(() => { genes.Get<xWidgets.GenericComboBoxEx>("gcb_DefaultContainer").Set(103); genes.Press("btn_Save"); });
+        Assert.Equal("BRCA1 103 NM_007294,BRCA2 103 NM_000059", s.Scalar("SELECT GROUP_CONCAT(ts_code, ' ', ts_primarycontainer, ' ', rs_code ORDER BY ts_code) FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs WHERE ts_code LIKE 'BRCA%'"));
     }
 }
