@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 sudo=""; [ "$(id -u)" -ne 0 ] && sudo="sudo"
 
-packages="mono-complete xvfb xauth python3-pyftpdlib mariadb-server mariadb-client ghostscript catdoc libsqlite3-0 fontconfig fonts-dejavu-core chromium cups-daemon cups-client"
+packages="mono-complete xvfb xauth python3-pyftpdlib mariadb-server mariadb-client ghostscript catdoc libsqlite3-0 fontconfig fonts-dejavu-core chromium cups-daemon cups-client poppler-utils"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
