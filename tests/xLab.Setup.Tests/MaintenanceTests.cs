@@ -2,8 +2,10 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using xLab;
 using xLab.Common;
 using Xunit;
@@ -86,6 +88,34 @@ public class MaintenanceTests
         Assert.True(Code("INS"));
         Save("Insurance");
         Assert.Equal("CASH Cash,INS Insurance", s.Scalar("SELECT GROUP_CONCAT(bt_code, ' ', bt_description ORDER BY bt_code) FROM billingtype WHERE bt_code IN ('CASH', 'INS')"));
+    }
+
+    [Fact]
+    public void NewIcd9TypedIntoTheNewRowLineIsSaved()
+    {
+        s.Scalar("INSERT INTO icd (icd_code, icd_desc) VALUES ('A00', 'Cholera')");
+        s.OpenMenu("ICD-9");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            var grid = screen.Get<C1FlexGrid>("fg_icd");
+            // The blank last row; Enter moves across to the new row's description.
+            grid.Select(grid.Rows.Count - 1, grid.Cols["Code"].Index);
+            Type(grid, "Z99.1");
+            Type(grid, "Respirator dependence");
+            // The strip's only item, Save, is not drawn under Mono yet (issue 42).
+            screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"].PerformClick();
+        });
+        Assert.Equal("A00 Cholera|Z99.1 Respirator dependence", s.Scalar("SELECT GROUP_CONCAT(icd_code, ' ', icd_desc ORDER BY icd_code SEPARATOR '|') FROM icd"));
+    }
+
+    /// <summary>Types the text into the grid's cursor cell: its first key opens the editor, Enter closes it.</summary>
+    private static void Type(C1FlexGrid grid_, string text_)
+    {
+        const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+        typeof(Control).GetMethod("OnKeyPress", hidden).Invoke(grid_, new object[] { new KeyPressEventArgs(text_[0]) });
+        grid_.Editor.Text = text_;
+        typeof(Control).GetMethod("ProcessDialogKey", hidden).Invoke(grid_, new object[] { Keys.Enter });
     }
 
     [Fact]

@@ -567,7 +567,7 @@ namespace C1.Win.C1FlexGrid
                     e.SuppressKeyPress = true;
                     break;
                 case Keys.Delete:
-                    if (AllowDelete && r >= _rows.Fixed)
+                    if (AllowDelete && r >= _rows.Fixed && _rows[r] != _newRow)
                     {
                         RowColEventArgs d = new RowColEventArgs(r, c);
                         BeforeDeleteRow?.Invoke(this, d);

@@ -28,7 +28,8 @@ namespace C1.Win.C1FlexGrid
         object _dataSource;
         string _dataMember, _columnInfo;
         IList _list;
-        bool _initializing, _redraw = true;
+        bool _initializing, _redraw = true, _allowEditing = true, _allowAddNew;
+        GridRow _newRow;
         GridTree _tree;
 
         public C1FlexGridBase()
@@ -47,8 +48,8 @@ namespace C1.Win.C1FlexGrid
         public CellStyleCollection Styles => _styles;
         public GridTree Tree => _tree ?? (_tree = new GridTree(this));
 
-        public bool AllowEditing { get; set; } = true;
-        public bool AllowAddNew { get; set; }
+        public bool AllowEditing { get { return _allowEditing; } set { _allowEditing = value; if (_allowAddNew) ShowNewRow(); } }
+        public bool AllowAddNew { get { return _allowAddNew; } set { _allowAddNew = value; if (value || _newRow != null) ShowNewRow(); } }
         public bool AllowDelete { get; set; }
         public bool AllowFiltering { get; set; }
         public AllowDraggingEnum AllowDragging { get; set; }
@@ -89,9 +90,15 @@ namespace C1.Win.C1FlexGrid
         }
 
         /// <summary>Stores a value, converted to the column's data type where it can be, and raises
-        /// CellChanged when the value differs from the one held.</summary>
+        /// CellChanged when the value differs from the one held; a value for the new-row line adds a row.</summary>
         internal void SetData(int row, int col, object value)
         {
+            if (_rows[row] == _newRow)
+            {
+                if (string.IsNullOrEmpty(Convert.ToString(value)))
+                    return;
+                row = AddNewRow();
+            }
             Column c = _cols[col];
             Type t = c._prop != null ? Nullable.GetUnderlyingType(c._prop.PropertyType) ?? c._prop.PropertyType : c.DataType;
             if (t != null && value != null && !(value is DBNull) && !t.IsInstanceOfType(value) && typeof(IConvertible).IsAssignableFrom(t))
@@ -221,12 +228,12 @@ namespace C1.Win.C1FlexGrid
         public void Sort(SortFlags order, int col)
         {
             Column c = _cols[col];
-            List<GridRow> data = _rows._list.Skip(_rows.Fixed).ToList();
+            List<GridRow> data = _rows._list.Skip(_rows.Fixed).Where(r => r != _newRow).ToList();
             int sign = (order & SortFlags.Descending) != 0 ? -1 : 1;
             Comparer<GridRow> cmp = Comparer<GridRow>.Create((a, b) => sign * Compare(a.Get(c), b.Get(c)));
             List<GridRow> sorted = data.Select((r, i) => new { r, i }).OrderBy(x => x.r, cmp).ThenBy(x => x.i).Select(x => x.r).ToList();
             _rows._list.RemoveRange(_rows.Fixed, data.Count);
-            _rows._list.AddRange(sorted);
+            _rows._list.InsertRange(_rows.Fixed, sorted);
             _rows.Renumber();
         }
 
@@ -317,8 +324,30 @@ namespace C1.Win.C1FlexGrid
             _rows._list.RemoveRange(_rows.Fixed, _rows._list.Count - _rows.Fixed);
             foreach (object item in _list)
                 _rows._list.Add(new GridRow(this, item));
+            ShowNewRow();
+        }
+
+        /// <summary>The new-row line: a blank last row while AllowAddNew and AllowEditing are on.</summary>
+        void ShowNewRow()
+        {
+            _rows._list.Remove(_newRow);
+            _newRow = _allowAddNew && _allowEditing ? new GridRow(this, null) : null;
+            if (_newRow != null)
+                _rows._list.Add(_newRow);
             _rows.Renumber();
             ClampCursor();
+        }
+
+        /// <summary>Makes the new-row line a row (a new item of a bound list) under a new line; returns its index.</summary>
+        int AddNewRow()
+        {
+            object item = AddItemToList();
+            if (item != null)
+                return _rows._list.FindIndex(r => r._item == item);
+            GridRow row = _newRow;
+            _newRow = null;
+            ShowNewRow();
+            return row._index;
         }
 
         void OnListChanged(object sender, ListChangedEventArgs e)
@@ -347,14 +376,15 @@ namespace C1.Win.C1FlexGrid
 
         internal int ItemIndex(object item) => _list?.IndexOf(item) ?? -1;
 
-        internal bool AddItemToList()
+        /// <summary>Adds a new item to a bound list that allows it and returns it, else null.</summary>
+        internal object AddItemToList()
         {
             if (!(_list is IBindingList bl) || !bl.AllowNew)
-                return false;
+                return null;
             object item = bl.AddNew();
             (bl as ICancelAddNew)?.EndNew(bl.IndexOf(item));
             (item as IEditableObject)?.EndEdit();
-            return true;
+            return item;
         }
 
         internal bool RemoveItemFromList(GridRow r)

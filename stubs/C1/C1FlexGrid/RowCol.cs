@@ -167,8 +167,8 @@ namespace C1.Win.C1FlexGrid
         /// <summary>Adds a row at the end: a new item of a bound list, else an empty row.</summary>
         public Row Add()
         {
-            if (_grid.AddItemToList())
-                return _list[_list.Count - 1];
+            if (_grid.AddItemToList() is object item)
+                return _list.Find(r => r._item == item);
             return Insert(_list.Count);
         }
 
