@@ -253,12 +253,19 @@ namespace xLabShared
                 return dbSQL.GetScalarInt("Select ts_id From teststatic Where ts_code = " + dbSQL.SetAndAdd("@Code", code_));
         }
 
-        /// <summary>Deletes the test and its links to results: empty, or the message why it was not deleted.</summary>
+        /// <summary>Deletes the test and its links to results unless it is ordered, in a panel or
+        /// orderable (xoets): empty, or the message why it was not deleted.</summary>
         public string deleteTest(int? tsid_)
         {
             using (var dbSQL = new MySqlClientProxy())
             {
                 dbSQL.AddWithValue("@Id", tsid_);
+                if (dbSQL.GetScalarInt("Select Count(*) From orders Where o_testid = @Id") > 0)
+                    return "The test is ordered on samples and cannot be deleted";
+                if (dbSQL.GetScalarInt("Select Count(*) From xpantotest Where x_testid = @Id") > 0)
+                    return "The test is in a panel and cannot be deleted";
+                if (dbSQL.GetScalarInt("Select Count(*) From xoets Join teststatic On ts_code = xoe_tscode Where ts_id = @Id") > 0)
+                    return "The test is in the list of orderable tests and cannot be deleted";
                 return dbSQL.Delete("Delete From xtsrs Where x_ts = @Id") && dbSQL.Delete("Delete From teststatic Where ts_id = @Id") ? string.Empty : "The test could not be deleted";
             }
         }

@@ -98,6 +98,47 @@ public class DefinitionsTests
     }
 
     [Fact]
+    public void DeleteTestRefusesATestInUseWithTheReason()
+    {
+        m_xLab.Scalar("INSERT IGNORE INTO containerstatic (cs_id, cs_code, cs_name) VALUES (7101, 'GRN', 'Green Top')");
+        m_xLab.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_primarycontainer) VALUES (9101, 'DORD', 'Ordered', 7101), (9102, 'DPAN', 'In a panel', 7101), (9103, 'DOE', 'Orderable', 7101), (9104, 'DFREE', 'Unused', 7101)");
+        m_xLab.Scalar("INSERT INTO orders (o_sid, o_testid) VALUES (9101, 9101)");
+        m_xLab.Scalar("INSERT INTO xpantotest (x_panid, x_testid) VALUES (9101, 9102)");
+        m_xLab.Scalar("INSERT INTO xoets (xoe_tscode) VALUES ('DOE')");
+        Control screen = m_xLab.Open("Procedures");
+        // Loads the test by its code, then clicks Delete Test (not drawn under Mono yet, issue 42).
+        void Delete(string code_)
+        {
+            m_xLab.Run(() =>
+            {
+                TextBox code = Field<TextBox>(screen, "tb_TestCode");
+                code.Focus();
+                code.Text = code_;
+                Field<TextBox>(screen, "tb_TestName").Focus();
+            });
+            m_xLab.Post(() => Field<ToolStripMenuItem>(screen, "deleteTestToolStripMenuItem").PerformClick());
+        }
+        // The screen is cleared once the click is done, after its warning closes.
+        void Cleared() => Until(() => m_xLab.Run(() => Field<object>(screen, "thistestdata") == null));
+        string Warning()
+        {
+            Form box = m_xLab.WaitForCaption("WARNING");
+            string text = m_xLab.Run(() => { box.Close(); return Field<string>(box, "msgbox_text"); });
+            Cleared();
+            return text;
+        }
+        Delete("DORD");
+        Assert.Equal("The test is ordered on samples and cannot be deleted", Warning());
+        Delete("DPAN");
+        Assert.Equal("The test is in a panel and cannot be deleted", Warning());
+        Delete("DOE");
+        Assert.Equal("The test is in the list of orderable tests and cannot be deleted", Warning());
+        Delete("DFREE");
+        Cleared();
+        Assert.Equal("DOE,DORD,DPAN", m_xLab.Scalar("SELECT GROUP_CONCAT(ts_code ORDER BY ts_code) FROM teststatic WHERE ts_id BETWEEN 9101 AND 9104"));
+    }
+
+    [Fact]
     public void PanelOfTwoTestsIsBuiltAndSaved()
     {
         m_xLab.Scalar("INSERT INTO teststatic (ts_code, ts_name) VALUES ('PGLU', 'Glucose'), ('PNA', 'Sodium'), ('PK', 'Potassium')");
