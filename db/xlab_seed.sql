@@ -71,9 +71,11 @@ INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `fa
 (1, 'web_portal', 'web_portal', 'false', 'Web portal licensed', NULL, NOW()),
 (2, 'web_portal', 'licenses', '0', 'Web portal client licences', NULL, NOW());
 
--- The layout the sample report is rendered with (RenderReport reads it by key).
+-- The layouts the sample report and the critical results of a call (Call Criticals' e-mail) are
+-- rendered with (RenderReport reads them by key).
 INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `report`, `facility`, `lastmodified`) VALUES
-(3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW());
+(3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW()),
+(4, 'reports', 'critical_report', 'crCriticalCall.rpt', NULL, NOW());
 
 -- Status line lights of the facility; a click opens DataServerLog or ErrorLog(name, facility).
 INSERT IGNORE INTO `statusline` (`sl_idx`, `sl_name`, `sl_text`, `sl_dialog`, `sl_dialogtype`, `facility`, `lastmodified`) VALUES

@@ -24,7 +24,8 @@ public static class UserClick
         return Aim(item_.Owner, at);
     }
 
-    static Action Aim(Control control_, Point at_)
+    /// <summary>A click at this point of the control (a grid's cell).</summary>
+    public static Action Aim(Control control_, Point at_)
     {
         Point screen = control_.PointToScreen(at_);
         Control hit = control_.TopLevelControl ?? control_;

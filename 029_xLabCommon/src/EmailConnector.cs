@@ -36,7 +36,7 @@ namespace xLab.Common
 
     /// <summary>
     /// Sends queued FENRILIA e-mails one at a time. vmMutex holds the item in flight and is cleared by
-    /// the send callbacks.
+    /// the send callbacks, which write the outcome into the item's queue row (status Changed).
     /// </summary>
     public class eMailConnector
     {
@@ -121,7 +121,7 @@ namespace xLab.Common
                     {
                         que.fenrilia_exceptions = que.fenrilia_exceptions + "\n" + err;
                     }
-                    que.Status = Enums.eStatus.Active;
+                    que.Status = Enums.eStatus.Changed;
                     FenriliaModel.InsertOrUpdate(que);
 
                     // The item is marked Error, but the send below still runs.
@@ -220,7 +220,7 @@ namespace xLab.Common
             {
                 que.fenrilia_exceptions = que.fenrilia_exceptions + "\nEmail(s) Sent";
                 que.fenrilia_status = FENRILIAStatus.Complete;
-                que.Status = eStatus.Active;
+                que.Status = eStatus.Changed;
                 FenriliaModel.InsertOrUpdate(que);
                 emailQue.Remove(que);
                 vmMutex.Value = null;
@@ -248,7 +248,7 @@ namespace xLab.Common
                 }
                 que.fenrilia_exceptions = to;
                 que.fenrilia_status = FENRILIAStatus.Error;
-                que.Status = eStatus.Active;
+                que.Status = eStatus.Changed;
                 FenriliaModel.InsertOrUpdate(que);
                 emailQue.Remove(que);
                 vmMutex.Value = null;

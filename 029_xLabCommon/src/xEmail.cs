@@ -16,7 +16,8 @@ namespace prineTia.Framework
     /// <summary>
     /// An e-mail with one attachment as it travels in an xwmEmail's blob: the client queues it,
     /// the e-mail sender turns it into a MailMessage. The Server address is the sender, CC
-    /// addresses are copies, STAQC blind copies, every other address a recipient.
+    /// addresses are copies, STAQC (the lab's own address) a blind copy and, without a Server
+    /// address, the sender; every other address is a recipient.
     /// </summary>
     public class xEmail
     {
@@ -69,7 +70,11 @@ namespace prineTia.Framework
                     var address = new MailAddress(a.EmailAddress);
                     if (a.EmailType == kvKey.Server) msg.From = address;
                     else if (a.EmailType == kvKey.EMAILATTRIB_CC) msg.CC.Add(address);
-                    else if (a.EmailType == kvKey.EMAILATTRIB_STAQC) msg.Bcc.Add(address);
+                    else if (a.EmailType == kvKey.EMAILATTRIB_STAQC)
+                    {
+                        msg.Bcc.Add(address);
+                        msg.From = msg.From ?? address;
+                    }
                     else msg.To.Add(address);
                 }
                 catch (FormatException ex)

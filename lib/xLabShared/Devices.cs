@@ -17,6 +17,7 @@ namespace xLabShared
         public StringContainer dev_alias = new StringContainer();
         public StringContainer dev_guid = new StringContainer();
         public StringContainer dev_parent = new StringContainer();
+        public NullableInt32Container dev_facility = new NullableInt32Container();
         [Column("dev_type")] public Int32Container dev_type_ = new Int32Container();
         [Column("dev_location")] public Int32Container dev_location_ = new Int32Container();
         [Column("dev_status")] public Int32Container dev_status_ = new Int32Container();
@@ -152,17 +153,21 @@ namespace xLabShared
             }
         }
 
-        /// <summary>A new server first gets its output device (type email), which device_id names.</summary>
+        /// <summary>
+        /// A new server first gets its output device (type email, with its own GUID, in the facility
+        /// the client works in), which device_id names; a read server is updated.
+        /// </summary>
         public bool saveEmailServer(eMailServer server_)
         {
             if (server_.status == eStatus.New)
             {
                 xDevice device = new xDevice { dev_type = kvDeviceType.email, dev_status = DeviceStatus.Active, dev_location = DeviceLocation.Local, dev_dir = DeviceDirection.Send };
                 device.dev_name.Set(server_.name.Get());
+                device.dev_guid.Set(Guid.NewGuid());
+                device.dev_facility.Set(GlobalData.Instance.Facility);
                 server_.device_id.Set(new xDeviceHelper().writeDevice(device));
             }
-            using (var dbSQL = new MySqlClientProxy())
-                return DbRecord.Save(dbSQL, "emailserver", server_, "idx") != -1;
+            return Records.Save("emailserver", server_, "idx");
         }
 
         public eMail readEmail()
@@ -176,8 +181,7 @@ namespace xLabShared
 
         public bool saveEmail(eMail email_)
         {
-            using (var dbSQL = new MySqlClientProxy())
-                return DbRecord.Save(dbSQL, "email", email_, "email_id") != -1;
+            return Records.Save("email", email_, "email_id");
         }
     }
 
@@ -269,6 +273,7 @@ namespace xLabShared
             }
         }
 
+        /// <summary>Deletes the printer, its links, its device and the reports it was sent (the Report Log's soutlist and ooutlist rows).</summary>
         public bool deleteReportPrinter(xReportPrinter printer_)
         {
             using (var dbSQL = new MySqlClientProxy())
@@ -276,6 +281,7 @@ namespace xLabShared
                 dbSQL.AddWithValue("@Id", printer_.rpd_id.Get());
                 dbSQL.AddWithValue("@Dev", printer_.rpd_devid.Get());
                 return dbSQL.Delete("Delete From xrptodocloc Where xdl_rpid = @Id") && dbSQL.Delete("Delete From reportprinters Where rpd_id = @Id")
+                    && dbSQL.Delete("Delete From soutlist Where so_devid = @Dev") && dbSQL.Delete("Delete From ooutlist Where oo_devid = @Dev")
                     && dbSQL.Delete("Delete From devices Where dev_id = @Dev");
             }
         }

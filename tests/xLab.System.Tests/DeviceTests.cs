@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using Xunit;
 
 [Collection("xLab")]
@@ -98,6 +99,53 @@ public class DeviceTests
                 Assert.Equal("Alias already exists, please choose another", screen.Error("tb_Alias"));
             });
             Assert.Equal(0L, s.Scalar($"SELECT COUNT(*) FROM devices WHERE dev_name IN ('no-such-printer', '{printer.Name}')"));
+            // The user leaves the screen, not saving the refused entry.
+            s.OpenMenu("Device Setup");
+            Boxes.Answer(s, "WARNING!", "Don't Save");
         }
+    }
+
+    [Fact]
+    public void RemovingAReportPrinterTakesItsReportLogRows()
+    {
+        int dev = Convert.ToInt32(s.Scalar("INSERT INTO devices (dev_name, dev_alias, dev_type, dev_status, dev_location) VALUES ('Old printer', 'OLD1', 7, 1, 1); SELECT LAST_INSERT_ID()"));
+        s.Scalar($"INSERT INTO reportprinters (rpd_devid) VALUES ({dev}); INSERT INTO soutlist (so_devid, so_sid, so_dt) VALUES ({dev}, 1, NOW()); INSERT INTO ooutlist (oo_devid, oo_oid, oo_dt) VALUES ({dev}, 1, NOW())");
+        s.OpenMenu("Device Setup");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            var printers = screen.Get<C1FlexGrid>("fg_ReportOutput");
+            printers.AimCell(printers.RowOf("dev_name", "Old printer"), 2)();
+        });
+        s.Post(s.Run(() => screen.Aim("btn_printerRemove")));
+        Boxes.Answer(s, "Warning", "OK");
+        Assert.Equal(0L, Convert.ToInt64(s.Scalar($"SELECT (SELECT COUNT(*) FROM soutlist WHERE so_devid = {dev}) + (SELECT COUNT(*) FROM ooutlist WHERE oo_devid = {dev}) + (SELECT COUNT(*) FROM devices WHERE dev_id = {dev})")));
+    }
+
+    [Fact]
+    public void AFileDeviceKeepsTheSettingsSavedAfterItsCreate()
+    {
+        s.OpenMenu("Device Setup");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            // Under Mono's font scaling the tab's Create and Save lie past xLab's first size: the user
+            // makes the window fill the screen.
+            s.Main.Bounds = Screen.PrimaryScreen.WorkingArea;
+            screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_FileIO");
+            screen.Aim("btn_CreateFileDevice")();
+            screen.Set("tb_FileIoDeviceName", "Results folder");
+            screen.Set("tb_FileIoAlias", "FILES1");
+            screen.Aim("btn_FileIoCreate")();
+            screen.Set("tb_FileIoPath", "/srv/results");
+            screen.Get<CheckBox>("ckb_FileIoAll").Checked = true;
+            screen.Get<CheckBox>("ckb_FileIoFinal").Checked = true;
+            screen.Get<RadioButton>("rb_FileIoSample").Checked = true;
+            screen.Aim("btn_FileIoSaveAll")();
+            s.Main.ClientSize = new System.Drawing.Size(1024, 768);
+        });
+        // All (1), final (4) and per sample (8), on the file device (FileIo, 35); no other device was made.
+        Assert.Equal("/srv/results||| 13", s.Scalar("SELECT CONCAT(rpd_regvalue, ' ', rpd_flags) FROM reportprinters JOIN devices ON dev_id = rpd_devid WHERE dev_name = 'Results folder' AND dev_type = 35"));
+        Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM devices WHERE dev_name IS NULL")));
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -18,6 +19,16 @@ static class Ui
         Enumerable.Range(grid_.Rows.Fixed, grid_.Rows.Count - grid_.Rows.Fixed).First(r => System.Convert.ToString(grid_[r, col_]) == value_);
 
     public static void Save(this Control root_) => ((MenuStrip)root_.Get<MenuStrip>("menuStrip1")).Items["saveToolStripMenuItem"].PerformClick();
+
+    /// <summary>A user's click on the named control where it shows (Post it when it opens a modal dialog).</summary>
+    public static Action Aim(this Control root_, string name_) => UserClick.Aim(root_.Get<Control>(name_));
+
+    /// <summary>A user's click on the item of the screen's menu strip (menuStrip1).</summary>
+    public static Action AimMenu(this Control root_, string item_) => UserClick.Aim(root_.Get<MenuStrip>("menuStrip1").Items[item_]);
+
+    /// <summary>A user's click on the grid's cell.</summary>
+    public static Action AimCell(this C1.Win.C1FlexGrid.C1FlexGrid grid_, int row_, int col_) =>
+        UserClick.Aim(grid_, new System.Drawing.Point(grid_.Cols[col_].Left + 3, grid_.Rows[row_].Top + 3));
 }
 
 static class Boxes
@@ -30,6 +41,15 @@ static class Boxes
         boxes.ForEach(f => f.Close());
         return texts;
     });
+
+    /// <summary>Clicks the button of the message box with this caption (waits for it up to 30 s) and waits for what follows.</summary>
+    public static void Answer(XLabSession s_, string caption_, string button_)
+    {
+        Form box = PatientsData.WaitForCaption(s_, caption_);
+        s_.Run(() => UserClick.Aim(PatientsData.Find(box, b => b is Button && b.Text.Replace("&", "") == button_))());
+        PatientsData.Until(() => !s_.Run(() => box.Visible));
+        s_.Run(() => { }); // what the answer goes on to do
+    }
 
     /// <summary>The texts of the message boxes that open within 10 s, which are closed.</summary>
     public static string[] WaitMessages(XLabSession s_)

@@ -17,12 +17,13 @@ namespace xLab
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new xLabMain());
+            QSCommonEnv.emailHandler?.Stop();
         }
 
         /// <summary>
         /// The environment every screen reads: the data folder (%ProgramData%\TorsaLor\xLab), this
         /// client's identity (its Application.id, as UpdateGuid writes it), the loggers, the cached
-        /// tables, whose readers wait on PersistenLoaded, and this client's label flags and printers.
+        /// tables, whose readers wait on PersistenLoaded, the e-mail queue, and this client's label flags and printers.
         /// Runs once per process.
         /// </summary>
         public static void SetEnvironment()
@@ -41,6 +42,8 @@ namespace xLab
             // The web portal's client database script and client list (the Web Portal screen).
             xLab.Common.WebPortalAccess.WebStartup.Initialize(StartUp.gs_log);
             BuildPersistent.PersistenLoaded.Set();
+            // The e-mail queue (Inquiry's and Call Criticals' e-mails) sends through the first server read.
+            QSCommonEnv.emailHandler = new eMailConnector(StartUp.gs_log);
             // This workstation's client row (InstallWsV20 registers it under the same GUID) holds
             // its flags (labels printed here or not) and its printers.
             var client = ClientModel.FromGuid(QSCommonEnv.xLabGUID);

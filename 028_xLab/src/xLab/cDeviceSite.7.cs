@@ -570,6 +570,7 @@ namespace xLab
             // A fresh xFileIO is made so nothing from an earlier device carries over into the one
             // tied to the new device id.
             m_CurrentFileIoPrinter = new xFileIO();
+            m_CurrentFileIoPrinter.device = newDev;
             m_CurrentFileIoPrinter.rpd_devid.Set(dh.writeDevice(newDev));
             // writeDevice returns -1 when it fails; the new file device must not be set up without
             // a real device id.

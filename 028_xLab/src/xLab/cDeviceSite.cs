@@ -88,15 +88,19 @@ namespace xLab
 
             // The File IO group boxes are placed in code. The device and schedule panels share the
             // same top-left point at 19,23, so only one of them is meant to show at a time. The
-            // details and physician/location panels stack below at 133 and 261.
-            gb_FileIoDevice.Size = new Size(954, 72);
-            gb_FileIoDevice.Location = new Point(19, 23);
-            gb_FileIoSchedule.Size = new Size(954, 104);
-            gb_FileIoSchedule.Location = new Point(19, 23);
-            gb_FileIoDetails.Size = new Size(954, 161);
-            gb_FileIoDetails.Location = new Point(19, 133);
-            gb_PhysiciansAndLocations.Size = new Size(954, 275);
-            gb_PhysiciansAndLocations.Location = new Point(19, 261);
+            // details and physician/location panels stack below at 133 and 261. The control has
+            // already been scaled to its font (by AutoScaleDimensions / 6x13), so these places and
+            // the sizes set below are scaled the same way and the boxes' contents show inside them.
+            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
+            Func<float, float, Size> scaled = (w_, h_) => Size.Round(new SizeF(w_ * f.Width, h_ * f.Height));
+            gb_FileIoDevice.Size = scaled(954, 72);
+            gb_FileIoDevice.Location = (Point)scaled(19, 23);
+            gb_FileIoSchedule.Size = scaled(954, 104);
+            gb_FileIoSchedule.Location = (Point)scaled(19, 23);
+            gb_FileIoDetails.Size = scaled(954, 161);
+            gb_FileIoDetails.Location = (Point)scaled(19, 133);
+            gb_PhysiciansAndLocations.Size = scaled(954, 275);
+            gb_PhysiciansAndLocations.Location = (Point)scaled(19, 261);
 
             // The File IO grid is built before the patient report grid. Only setupFGPatientReports
             // creates the Selected and NotSelected cell styles, so styles used by later grids
@@ -177,10 +181,10 @@ namespace xLab
             setupEmailServer();
             // These sizes are set after the grids are built and override the designer values for
             // the physician and location panels.
-            gb_Docs.Size = new Size(300, 383);
-            gb_Locs.Size = new Size(324, 383);
-            gb_FaxPhysicians.Size = new Size(223, 344);
-            gb_FaxLocations.Size = new Size(324, 383);
+            gb_Docs.Size = scaled(300, 383);
+            gb_Locs.Size = scaled(324, 383);
+            gb_FaxPhysicians.Size = scaled(223, 344);
+            gb_FaxLocations.Size = scaled(324, 383);
 
 
             // The schedule pickers start at the current time so a new schedule does not show a
