@@ -116,9 +116,6 @@ namespace xLab
             // 
             // menuStrip1
             // 
-            // Mono sizes a strip with a grip 2 px short of its items, which leaves the last one
-            // (Export) out: the strip keeps the designer's width, which holds them.
-            this.menuStrip1.AutoSize = false;
             this.menuStrip1.Dock = System.Windows.Forms.DockStyle.None;
             this.menuStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Visible;
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {

@@ -178,8 +178,11 @@ namespace xLab
 
         private void step2ON()
         {
-            gb_Step2.Location = new System.Drawing.Point(21, 174);
-            gb_Step2.Size = new System.Drawing.Size(824, 461);
+            // The form has been scaled to its font (by AutoScaleDimensions / 6x13), so the box's
+            // place is scaled the same way and holds Next.
+            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
+            gb_Step2.Location = Point.Round(new PointF(21 * f.Width, 174 * f.Height));
+            gb_Step2.Size = Size.Round(new SizeF(824 * f.Width, 461 * f.Height));
             gb_Step2.Visible = true;
             // Step 2 shares its location with the other group boxes, so it is brought forward to
             // stay visible.

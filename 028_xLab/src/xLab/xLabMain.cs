@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CommonLib;
 using xLab.Common;
@@ -97,6 +98,17 @@ namespace xLab
                 return;
             e.Control.Dock = DockStyle.Fill;
             e.Control.BringToFront();
+            // Mono sizes a strip with a grip (the screens' strips, Dock None) Padding.Left - 4 px short
+            // of its items (its display area takes Padding.Left off twice), which leaves the last
+            // item out (Placement None): its left padding is cut by what the items lack (nothing on
+            // Windows), so it holds them as they come and go.
+            foreach (ToolStrip strip in e.Control.Controls.OfType<ToolStrip>().Where(s => s.Dock == DockStyle.None))
+            {
+                Padding padding = strip.Padding;
+                padding.Left -= strip.Items.Cast<ToolStripItem>().Where(i => i.Available).Sum(i => i.GetPreferredSize(Size.Empty).Width + i.Margin.Horizontal) - strip.DisplayRectangle.Width;
+                if (padding.Left < strip.Padding.Left)
+                    strip.Padding = padding;
+            }
             (e.Control as IControlInit)?.InitControl();
         }
     }
