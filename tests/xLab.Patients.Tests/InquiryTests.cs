@@ -1,8 +1,8 @@
 using System;
-using System.Diagnostics;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonControls;
+using CommonLib;
 using prineTia.Framework;
 using xLab;
 using xLab.Common;
@@ -37,12 +37,11 @@ public class InquiryTests
 
     private static string Label(cNewPatientInquiry inquiry_) => Ui.Field<Label>(inquiry_, "lbl_Type").Text;
 
-    /// <summary>Output (F2) to the local report printer; the text of the PDF it wrote.</summary>
-    private string Print(cNewPatientInquiry inquiry_)
+    /// <summary>Output (F2), clicked where it shows; the text of the PDF that report printer n_ wrote.</summary>
+    private string Print(cNewPatientInquiry inquiry_, int n_ = 1)
     {
-        s.Run(() => Ui.Field<ToolStripMenuItem>(inquiry_, "PrintF2ToolStripMenuItem").PerformClick());
-        using (var p = Process.Start(new ProcessStartInfo("pdftotext", $"\"{PatientsData.PrinterFile(s)}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
-            return p.StandardOutput.ReadToEnd();
+        s.Run(() => UserClick.Aim(Ui.Field<ToolStripMenuItem>(inquiry_, "PrintF2ToolStripMenuItem"))());
+        return PatientsData.PrinterText(s, n_);
     }
 
     [Fact]
@@ -75,6 +74,31 @@ public class InquiryTests
 
         // Each print is a completed print job of the sample report on the local printer's queue.
         Assert.Equal(2L, Convert.ToInt64(s.Scalar($"SELECT COUNT(*) FROM dsqueue WHERE fenrilia_messagetype = 1 AND fenrilia_status = 6 AND fenrilia_destdevice = '{PatientsData.PrinterGuid}' AND LENGTH(fenrilia_data) > 0")));
+    }
+
+    [Fact]
+    public void PrintsToThePrinterChosenInChangeOutput()
+    {
+        PatientsData.Sample(s, "IQ300", "Quay", "Cy", "IQC1");
+        PatientsData.Workstation(s);
+        s.Scalar($"INSERT IGNORE INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9503, 'RPT2', '{PatientsData.PrinterFile(s, 2)}', '{{0a1b2c3d-4e5f-4a6b-8c7d-9e0f1a2b3c4d}}', 7, 1, 1, 1)");
+        s.Scalar("INSERT IGNORE INTO reportprinters (rpd_id, rpd_devid, rpd_online) VALUES (9503, 9503, 1)");
+        PatientsData.Reload(kvPersistent.DEVICES, kvPersistent.REPORT_PRINTERS);
+        cNewPatientInquiry inquiry = Find(f => Ui.Field<TextBox>(f, "tb_MRN"), "IQ300");
+
+        // Change Output (under Mono's larger font it lies past the right edge of xLab's first window size, so
+        // the window is widened): printer B is clicked in the list and chosen with OK.
+        s.Run(() => s.Main.Width += 200);
+        PatientsData.Until(() => s.Run(() => inquiry.Width > 1200));
+        s.Post(s.Run(() => UserClick.Aim(Ui.Field<Button>(inquiry, "btn_ChangeOutput"))));
+        var devices = Ui.Field<C1FlexGrid>(s.WaitFor<dPrintDialog>(), "fg_device");
+        int row = 0;
+        PatientsData.Until(() => (row = s.Run(() => devices.FindRow(PatientsData.PrinterFile(s, 2), 1, devices.Cols.IndexOf("dName"), false))) > 0);
+        s.Run(() => Ui.Click(devices, row, devices.Cols.IndexOf("dName")));
+        s.Run(() => UserClick.Aim(Ui.Field<Button>(devices.FindForm(), "btn_OK"))());
+        PatientsData.Until(() => s.Run(() => Ui.Field<TextBox>(inquiry, "tb_currentPrinter").Text) == PatientsData.PrinterFile(s, 2));
+        Assert.Contains("IQC1", Print(inquiry, 2));
+        s.Run(() => s.Main.Width -= 200);
     }
 
     [Fact]

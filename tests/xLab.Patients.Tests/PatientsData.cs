@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,8 +24,15 @@ public static class PatientsData
 
     public const string PrinterGuid = "{9f1e2d3c-4b5a-6978-8a9b-0c1d2e3f4a5b}";
 
-    /// <summary>The file the local report printer writes to (off Windows a printer's name is the file it prints into).</summary>
-    public static string PrinterFile(XLabSession s_) => Path.Combine(s_.Folder, "Report Printer 1");
+    /// <summary>The file local report printer n_ writes to (off Windows a printer's name is the file it prints into).</summary>
+    public static string PrinterFile(XLabSession s_, int n_ = 1) => Path.Combine(s_.Folder, "Report Printer " + n_);
+
+    /// <summary>The text of the PDF that report printer n_ wrote last.</summary>
+    public static string PrinterText(XLabSession s_, int n_ = 1)
+    {
+        using (var p = Process.Start(new ProcessStartInfo("pdftotext", $"\"{PrinterFile(s_, n_)}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            return p.StandardOutput.ReadToEnd();
+    }
 
     /// <summary>This workstation's client row (as its installer registers it), naming its local report printer.</summary>
     public static void Workstation(XLabSession s_)

@@ -42,6 +42,13 @@ public class ReceiveTests
         var receive = (cReceiveSamplesHost)s.Screen;
         var grid = Ui.Field<C1FlexGrid>(receive, "fg_Collect");
 
+        // Print (Mono leaves it off the strip, issue 42): the collection list (site, containers and counts, accessions) on the workstation's printer.
+        s.Run(() => Ui.Field<ToolStripMenuItem>(receive, "PrintToolStripMenuItem1").PerformClick());
+        string list = PatientsData.PrinterText(s);
+        Assert.Matches(@"1 \| Red Top \| [1-9]", list);
+        Assert.Contains("xLab | 1 | Reed,Fay | F | RCA1 | | Red Top", list);
+        Assert.Contains("xLab | 1 | Reed,Ivy | F | RCA2 | | Red Top", list);
+
         // A click on a row opens its containers (each to receive) with the dates and users.
         foreach (string accno in new[] { "RCA1", "RCA2" })
         {

@@ -3,8 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using CommonLib;
 using xLab;
+using xLab.Common;
 using Xunit;
 
 [Collection("xLab")]
@@ -135,15 +135,9 @@ public class WorklistTests
         Ui.Order(m_xLab, 3);
         m_xLab.OpenMenu("Manual Worklist");
         var screen = (cTestBased)m_xLab.Screen;
-        m_xLab.Post(() => Ui.Field<Button>(screen, "btn_ChangeOutput").PerformClick());
-        dPrintDialog output = m_xLab.WaitFor<dPrintDialog>();
-        m_xLab.Run(() =>
-        {
-            var devices = Ui.Field<C1FlexGrid>(output, "fg_device");
-            Ui.Click(devices, Ui.Find(devices, "dName", Ui.PrintFile), "dName");
-            Ui.Field<Button>(output, "btn_OK").PerformClick();
-        });
-        m_xLab.Run(() => Ui.Field<ToolStripMenuItem>(screen, "printToolStripMenuItem").PerformClick());
+        // Print, without Change Output: the sample list goes to this workstation's own printer (QC's print may have written it before).
+        File.Delete(Ui.PrintFile);
+        m_xLab.Run(() => UserClick.Aim(Ui.Field<ToolStripMenuItem>(screen, "printToolStripMenuItem"))());
         Assert.StartsWith("%PDF", File.ReadAllText(Ui.PrintFile));
 
         m_xLab.Post(() => Ui.Field<ToolStripMenuItem>(screen, "LabelPrint").PerformClick());
@@ -154,6 +148,42 @@ public class WorklistTests
             Ui.Field<Button>(labels, "btn_PrintLabels").PerformClick();
         });
         Assert.Equal(2, File.ReadAllText(Ui.LabelFile).Split(new[] { "WORKLIST LABEL" }, StringSplitOptions.None).Length - 1);
+    }
+
+    [Fact]
+    public void UploadToTheReferenceLabSendsTheCollectionTimeOnA24HourClock()
+    {
+        // Instrument 1 sends to reference lab 9001 (xLab wire messages; its device and instrument 9003); sample 4, collected at 14:20, is verified.
+        m_xLab.Scalar("INSERT IGNORE INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9003, 'REFLAB', 'Reference Lab', '{8d3f4152-ae60-4fb1-c293-4a5b6c7d8e9f}', 16, 1, 1, 1)");
+        m_xLab.Scalar("INSERT IGNORE INTO instruments (inst_id, inst_devid, inst_type, inst_referenceby) VALUES (9003, 9003, 1, 1)");
+        m_xLab.Scalar("INSERT IGNORE INTO referencelabs (ref_idx, code, name, facility, ref_devid, ref_outboundinst, ref_type, ref_referenceby, ref_datatype, ref_indatatype, ref_outdatatype) VALUES (9001, 'REF', 'Reference Lab', 1, 9003, 9003, 0, 1, 6, 6, 6)");
+        Ui.Order(m_xLab, 4);
+        m_xLab.Scalar("UPDATE samples SET s_dtcollected = '2025-06-02 14:20:00' WHERE s_id = 9004; UPDATE cups SET cup_status = 'V' WHERE cup_idx = 9004");
+        try
+        {
+            ReferenceLab(9001);
+            m_xLab.OpenMenu("Manual Worklist");
+            var screen = (cTestBased)m_xLab.Screen;
+            // Upload > To Reference Lab (Mono leaves Upload off the strip, issue 42).
+            m_xLab.Run(() => Ui.Field<ToolStripMenuItem>(screen, "ToReferenceLab").PerformClick());
+            // The queued order message (its HL7 text): OBR-7 of the sample is its collection time, 14:20.
+            FenriliaDto sent = FenriliaModel.FromQuery("SELECT * FROM dsqueue WHERE fenrilia_destdevice = '{8d3f4152-ae60-4fb1-c293-4a5b6c7d8e9f}'", true);
+            Assert.Matches(@"\|8800004\|CHEM\^Chemistry\|\|[^|]*\|20250602142000\.", System.Text.Encoding.UTF8.GetString(sent.fenrilia_data));
+        }
+        finally
+        {
+            ReferenceLab(null);
+        }
+    }
+
+    /// <summary>Names the reference lab of instrument 1 (null: none) and reads the instruments and workstations again.</summary>
+    private void ReferenceLab(int? id_)
+    {
+        m_xLab.Scalar($"UPDATE instruments SET inst_reflab = {(id_?.ToString() ?? "NULL")} WHERE inst_id = 1");
+        DeviceModel.ReadPersistent();
+        InstrumentModel.ReadPersistent();
+        ReferenceLabModel.ReadPersistent();
+        WorkstationModel.ReadPersistent();
     }
 
     [Fact]

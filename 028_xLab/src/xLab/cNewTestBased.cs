@@ -544,7 +544,7 @@ namespace xLab {
                 fenrilia_facility = m_ReferenceLab.Device.dev_facility
             };
             PacketBuffer buffer = new prineTia.Framework.PacketBuffer();
-            outMessage.DateTimeFormat = "yyyyMMddhhmmss.ffffzzzz";
+            outMessage.DateTimeFormat = "yyyyMMddHHmmss.ffffzzzz";
             // The message must be serialized into the buffer before the packet is built, because
             // BinaryBlob copies the buffer's current contents.
             outMessage.Serialize(buffer);
