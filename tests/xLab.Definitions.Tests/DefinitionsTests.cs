@@ -106,7 +106,7 @@ public class DefinitionsTests
         m_xLab.Scalar("INSERT INTO xpantotest (x_panid, x_testid) VALUES (9101, 9102)");
         m_xLab.Scalar("INSERT INTO xoets (xoe_tscode) VALUES ('DOE')");
         Control screen = m_xLab.Open("Procedures");
-        // Loads the test by its code, then clicks Delete Test (not drawn under Mono yet, issue 42).
+        // Loads the test by its code, then clicks Delete Test on the strip.
         void Delete(string code_)
         {
             m_xLab.Run(() =>
@@ -116,7 +116,7 @@ public class DefinitionsTests
                 code.Text = code_;
                 Field<TextBox>(screen, "tb_TestName").Focus();
             });
-            m_xLab.Post(() => Field<ToolStripMenuItem>(screen, "deleteTestToolStripMenuItem").PerformClick());
+            m_xLab.Post(m_xLab.Run(() => UserClick.Aim(Field<ToolStripMenuItem>(screen, "deleteTestToolStripMenuItem"))));
         }
         // The screen is cleared once the click is done, after its warning closes.
         void Cleared() => Until(() => m_xLab.Run(() => Field<object>(screen, "thistestdata") == null));

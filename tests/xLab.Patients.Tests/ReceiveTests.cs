@@ -42,8 +42,8 @@ public class ReceiveTests
         var receive = (cReceiveSamplesHost)s.Screen;
         var grid = Ui.Field<C1FlexGrid>(receive, "fg_Collect");
 
-        // Print (Mono leaves it off the strip, issue 42): the collection list (site, containers and counts, accessions) on the workstation's printer.
-        s.Run(() => Ui.Field<ToolStripMenuItem>(receive, "PrintToolStripMenuItem1").PerformClick());
+        // Print: the collection list (site, containers and counts, accessions) on the workstation's printer.
+        s.Run(() => UserClick.Aim(Ui.Field<ToolStripMenuItem>(receive, "PrintToolStripMenuItem1"))());
         string list = PatientsData.PrinterText(s);
         Assert.Matches(@"1 \| Red Top \| [1-9]", list);
         Assert.Contains("xLab | 1 | Reed,Fay | F | RCA1 | | Red Top", list);

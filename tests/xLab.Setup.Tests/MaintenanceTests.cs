@@ -103,8 +103,7 @@ public class MaintenanceTests
             grid.Select(grid.Rows.Count - 1, grid.Cols["Code"].Index);
             Type(grid, "Z99.1");
             Type(grid, "Respirator dependence");
-            // The strip's only item, Save, is not drawn under Mono yet (issue 42).
-            screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"].PerformClick();
+            UserClick.Aim(screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"])();
         });
         Assert.Equal("A00 Cholera|Z99.1 Respirator dependence", s.Scalar("SELECT GROUP_CONCAT(icd_code, ' ', icd_desc ORDER BY icd_code SEPARATOR '|') FROM icd"));
     }

@@ -164,8 +164,9 @@ public class WorklistTests
             ReferenceLab(9001);
             m_xLab.OpenMenu("Manual Worklist");
             var screen = (cTestBased)m_xLab.Screen;
-            // Upload > To Reference Lab (Mono leaves Upload off the strip, issue 42).
-            m_xLab.Run(() => Ui.Field<ToolStripMenuItem>(screen, "ToReferenceLab").PerformClick());
+            // Upload > To Reference Lab.
+            m_xLab.Run(() => UserClick.Aim(Ui.Field<ToolStripMenuItem>(screen, "Upload"))());
+            m_xLab.Run(() => UserClick.Aim(Ui.Field<ToolStripMenuItem>(screen, "ToReferenceLab"))());
             // The queued order message (its HL7 text): OBR-7 of the sample is its collection time, 14:20.
             FenriliaDto sent = FenriliaModel.FromQuery("SELECT * FROM dsqueue WHERE fenrilia_destdevice = '{8d3f4152-ae60-4fb1-c293-4a5b6c7d8e9f}'", true);
             Assert.Matches(@"\|8800004\|CHEM\^Chemistry\|\|[^|]*\|20250602142000\.", System.Text.Encoding.UTF8.GetString(sent.fenrilia_data));
