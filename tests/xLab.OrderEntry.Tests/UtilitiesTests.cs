@@ -130,14 +130,15 @@ public class UtilitiesTests
 
     /// <summary>
     /// Opens Order Entry (the label printer chosen builds the screen) and clicks Utilities > item_
-    /// (by PerformClick: the strip item is not drawn under Mono yet, issue 42); gives the dialog.
+    /// where they show; gives the dialog.
     /// </summary>
     private T Open<T>(string item_) where T : Form
     {
         m_xLab.OpenMenu("Order Entry");
         m_xLab.Run(() => ((xWidgets.GenericComboBoxEx)Find(m_xLab.Screen, "gcb_CurrentLabelPrinter")).Set(OeData.PrinterId));
-        ToolStripItem item = m_xLab.Run(() => ((ToolStripMenuItem)((MenuStrip)Find(m_xLab.Screen, "menuStrip1")).Items["importToolStripMenuItem"]).DropDownItems[item_]);
-        m_xLab.Post(() => item.PerformClick());
+        var utilities = m_xLab.Run(() => (ToolStripMenuItem)((MenuStrip)Find(m_xLab.Screen, "menuStrip1")).Items["importToolStripMenuItem"]);
+        m_xLab.Run(() => UserClick.Aim(utilities)());
+        m_xLab.Post(m_xLab.Run(() => UserClick.Aim(utilities.DropDownItems[item_])));
         return m_xLab.WaitFor<T>();
     }
 
