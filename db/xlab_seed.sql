@@ -71,9 +71,22 @@ INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `fa
 (1, 'web_portal', 'web_portal', 'false', 'Web portal licensed', NULL, NOW()),
 (2, 'web_portal', 'licenses', '0', 'Web portal client licences', NULL, NOW());
 
--- The layout the sample report is rendered with (RenderReport reads it by key).
+-- The layouts the sample report and the rejected-sample report are rendered with (RenderReport
+-- reads them by key).
 INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `report`, `facility`, `lastmodified`) VALUES
-(3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW());
+(3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW()),
+(4, 'reports', 'sample_reject', 'crSampleReject.rpt', NULL, NOW());
+
+-- The test a rejected sample is given (Order Entry > Reject Sample): SampReject, in the Red top,
+-- with its text result _reject that holds the reason.
+INSERT IGNORE INTO `resultstatic` (`rs_id`, `rs_code`, `rs_name`, `rs_type`, `lastmodified`) VALUES
+(100, '_reject', 'Sample Rejected', 4, NOW());
+
+INSERT IGNORE INTO `teststatic` (`ts_id`, `ts_code`, `ts_name`, `ts_type`, `ts_primarycontainer`, `ts_lastmodified`) VALUES
+(100, 'SampReject', 'Sample Rejected', 2, 101, NOW());
+
+INSERT IGNORE INTO `xtsrs` (`xtsrs_id`, `x_ts`, `x_rs`, `x_order`) VALUES
+(100, 100, 100, 1);
 
 -- Status line lights of the facility; a click opens DataServerLog or ErrorLog(name, facility).
 INSERT IGNORE INTO `statusline` (`sl_idx`, `sl_name`, `sl_text`, `sl_dialog`, `sl_dialogtype`, `facility`, `lastmodified`) VALUES

@@ -145,6 +145,91 @@ public class OrderEntryTests : IDisposable
         Assert.Null(m_Fault);
     }
 
+    [Fact]
+    public void RejectedSampleKeepsItsReasonAndReportAndTheEditedOne()
+    {
+        string accno = NewPatient("OE1007", "OEGLU", "OENA");
+        FindAgain(accno);
+        Assert.Equal("Reject Sample", Reject("OK"));
+        Reason("Hemolyzed");
+
+        Assert.Equal("V", m_xLab.Scalar($"SELECT s_status FROM samples WHERE s_accno = '{accno}'"));
+        Assert.Equal("OEGLU:D,OENA:D,SampReject:V", Orders(accno));
+        Assert.Equal("OEGLU:D:,OENA:D:,_reject:V:Hemolyzed", string.Join(",", m_xLab.Rows($"SELECT CONCAT_WS(':', rs_code, r_status, IFNULL(r_comment, '')) FROM results JOIN samples ON s_id = r_sid JOIN resultstatic ON rs_id = r_rsid WHERE s_accno = '{accno}' ORDER BY rs_code")));
+        Assert.Equal(0L, m_xLab.Scalar($"SELECT COUNT(*) FROM cups JOIN samples ON s_id = cup_sid WHERE s_accno = '{accno}'"));
+        Assert.Contains("Hemolyzed", Attachment(accno));
+
+        FindAgain(accno);
+        Assert.Equal("Edit Reject Message", Reject(null));
+        Reason("Clotted", "Hemolyzed");
+        Assert.Contains("Clotted", Attachment(accno));
+        FindAgain(accno);
+        Reject(null);
+        Reason(null, "Clotted");
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void IcdRemovedFromAFoundSampleStaysRemoved()
+    {
+        // The ICD list is in the server's commonxlab database (the code names it): codes of this run's own.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), a = "E" + run, b = "I" + run, c = "Z" + run;
+        m_xLab.Scalar($"INSERT INTO commonxlab.icd (icd_code, icd_desc) VALUES ('{a}', 'Diabetes'), ('{b}', 'Hypertension'), ('{c}', 'Examination')");
+        try
+        {
+            m_xLab.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
+            string accno = NewPatient("OE1008", "OEGLU");
+            FindAgain(accno);
+            Icds(a, b);
+            Menu("saveToolStripMenuItem");
+            FindAgain(accno);
+            Icds(b, c);
+            Assert.Equal($"{a},{c}", SampleIcds());
+            Menu("saveToolStripMenuItem");
+
+            Assert.Equal($"{a},{c}", string.Join(",", m_xLab.Rows($"SELECT x_icd FROM xsamptoicd JOIN samples ON s_id = x_sid WHERE s_accno = '{accno}' ORDER BY x_icd")));
+            FindAgain(accno);
+            Assert.Equal($"{a},{c}", SampleIcds());
+        }
+        finally
+        {
+            m_xLab.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}', '{c}')");
+        }
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
+    public void FoundSampleMedicationIsRemovedAndAnotherReinstated()
+    {
+        // Pain management on: the sample tab shows the Medications box.
+        m_xLab.Scalar("UPDATE sysparms SET sys_bool = 1 WHERE sys_key = 'UsePM' AND facility = 1");
+        m_xLab.Run(() => SysParamsModel.ReadPersistent());
+        try
+        {
+            string accno = NewPatient("OE1009", "OEGLU");
+            m_xLab.Scalar("INSERT INTO medication (pmed_idx, pmed_name) VALUES (9411, 'Oxycodone'), (9412, 'Ibuprofen')");
+            m_xLab.Scalar($"INSERT INTO sampledrug (sd_mid, sd_hrs, sd_sid) SELECT pmed_idx, 12, s_id FROM medication, samples WHERE pmed_idx IN (9411, 9412) AND s_accno = '{accno}'");
+            FindAgain(accno);
+            var meds = Find<C1FlexGrid>("fg_Meds");
+            // The ICD box lies over it until Medications is clicked.
+            m_xLab.Run(() => UserClick.Aim(Find<Control>("link_Medications"))());
+            foreach (var (med, button) in new[] { ("Oxycodone", "btn_RemoveMedication"), ("Ibuprofen", "btn_RemoveMedication"), ("Ibuprofen", "btn_ResinstateMedication") })
+            {
+                ClickCell(meds, med);
+                m_xLab.Run(() => UserClick.Aim(Find<Button>(button))());
+            }
+            Menu("saveToolStripMenuItem");
+
+            Assert.Equal("Ibuprofen", string.Join(",", m_xLab.Rows($"SELECT pmed_name FROM sampledrug JOIN medication ON pmed_idx = sd_mid JOIN samples ON s_id = sd_sid WHERE s_accno = '{accno}'")));
+        }
+        finally
+        {
+            m_xLab.Scalar("UPDATE sysparms SET sys_bool = 0 WHERE sys_key = 'UsePM' AND facility = 1");
+            m_xLab.Run(() => SysParamsModel.ReadPersistent());
+        }
+        Assert.Null(m_Fault);
+    }
+
     // ---- driving the screen ----
 
     private void OpenOrderEntry()
@@ -193,6 +278,67 @@ public class OrderEntryTests : IDisposable
         ClickCell(fg, 1, 1);
         Until(() => Text<Label>("lbl_UserFeedback").StartsWith("EDITING"));
     }
+
+    /// <summary>Clicks Reject Sample where it shows (its text before the click); "OK" answers the warning a first rejection gives.</summary>
+    private string Reject(string warning_)
+    {
+        m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
+        string text = Text<Button>("btn_RejectSample");
+        Post(m_xLab.Run(() => UserClick.Aim(Find<Button>("btn_RejectSample"))));
+        if (warning_ != null)
+        {
+            Form box = WaitForBox("WARNING");
+            m_xLab.Run(() => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == warning_).PerformClick());
+        }
+        return text;
+    }
+
+    /// <summary>In the reason's editor: checks the reason it shows, then enters a new one with OK, which saves and clears the screen (null: cancels).</summary>
+    private void Reason(string reason_, string shown_ = "")
+    {
+        var editor = m_xLab.WaitFor<dTextEditor>();
+        TextBox tb = m_xLab.Run(() => (TextBox)editor.Controls.Find("tb_Text", true).Single());
+        Assert.Equal(shown_, m_xLab.Run(() => tb.Text));
+        Post(() =>
+        {
+            if (reason_ != null) tb.Text = reason_;
+            ((Button)editor.Controls.Find(reason_ != null ? "btn_OK" : "btn_Cancel", true).Single()).PerformClick();
+        });
+        if (reason_ != null)
+            Until(() => Text<Label>("lbl_UserFeedback") == "");
+    }
+
+    /// <summary>The sample's attached rejection report (its PDF's bytes as text).</summary>
+    private string Attachment(string accno_) => System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(m_xLab.Folder,
+        ((string)m_xLab.Scalar($"SELECT file FROM samplepdf WHERE `key` = '{accno_}' AND file LIKE '%RejectedSample.pdf'")).TrimStart('/'))));
+
+    /// <summary>Add/Remove ICD, clicked where it shows: ticks or unticks these codes, then OK.</summary>
+    private void Icds(params string[] codes_)
+    {
+        m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
+        string shown = SampleIcds();
+        Post(m_xLab.Run(() => UserClick.Aim(Find<Button>("btn_AddRemoveIcd"))));
+        var pick = m_xLab.WaitFor<SelectDeselectIcdCode>();
+        m_xLab.Run(() =>
+        {
+            var clb = (CheckedListBox)pick.Controls.Find("clb_Icd", true).Single();
+            foreach (string code in codes_)
+            {
+                int i = clb.Items.Cast<IcdDto>().ToList().FindIndex(d => d.icd_code == code);
+                clb.SetItemChecked(i, !clb.GetItemChecked(i));
+            }
+        });
+        Post(m_xLab.Run(() => UserClick.Aim(pick.Controls.Find("btn_OK", true).Single())));
+        // The box shows the change once the dialog's loop has ended.
+        Until(() => SampleIcds() != shown);
+    }
+
+    /// <summary>The codes the sample's ICD box shows.</summary>
+    private string SampleIcds() => m_xLab.Run(() =>
+    {
+        var fg = Find<C1FlexGrid>("fg_SampleIcd");
+        return string.Join(",", Enumerable.Range(1, fg.Rows.Count - 1).SelectMany(r => new[] { fg[r, 1], fg[r, 2] }).Select(Convert.ToString).Where(t => t != ""));
+    });
 
     /// <summary>The message box of this title (waits up to 30 s).</summary>
     private Form WaitForBox(string title_)

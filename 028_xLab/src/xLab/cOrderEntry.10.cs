@@ -154,9 +154,9 @@ namespace xLab
             foreach(SampleIcdDto itm in m_Sample.sampleIcds)
             {
                 // Only ICD codes present in the persistent list can be preselected; unknown codes
-                // are skipped.
+                // and codes flagged for deletion are skipped.
                 IcdDto newitm = IcdModel.Persistent.Find(p => p.icd_code == itm.x_icd);
-                if (newitm != null)
+                if (newitm != null && itm.Status != Enums.eStatus.Deleted)
                 {
                     newitm.Status = itm.Status;
                     preSelected.Add(newitm);
@@ -181,14 +181,17 @@ namespace xLab
                             SampleIcdDto newsii = new SampleIcdDto(){x_icd = itm.icd_code, x_seq = 0};
                             m_Sample.sampleIcds.Add(newsii);
                         }
+                        // A stored code flagged for deletion is kept again.
+                        else if (tmpsii.Status == Enums.eStatus.Deleted)
+                            tmpsii.Status = Enums.eStatus.Edit;
                         break;
                     case Enums.eStatus.Deleted:
                         SampleIcdDto tmpsiid = m_Sample.sampleIcds.Find(i => i.x_icd == itm.icd_code);
                         if (tmpsiid!= null)
                         {
-                            // Unchanged entries exist in storage, so they are flagged Deleted for
-                            // the save; entries never saved are simply dropped from the list.
-                            if (tmpsiid.Status == Enums.eStatus.Unchanged)
+                            // Stored entries (read as Edit) are flagged Deleted for the save;
+                            // entries never saved (New) are simply dropped from the list.
+                            if (tmpsiid.Status != Enums.eStatus.New)
                                 tmpsiid.Status = Enums.eStatus.Deleted;
                             else
                                 m_Sample.sampleIcds.Remove(tmpsiid);
@@ -229,6 +232,11 @@ namespace xLab
                 dialog.ShowDialog();
                 if (dialog.EditorDialogResult == DialogResult.Cancel)
                     return;
+
+                // The reason is the sample's copy of the order's result, which the save writes.
+                DResultDto reason = m_Sample.resultList.Find(r => r.r_id == thisOrder.Results[0].r_id);
+                reason.r_comment = dialog.ReasonText.Trunicate(4096);
+                reason.Status = Enums.eStatus.Update;
 
                 rejStream = reportengine.RenderSampleRejectReport(m_Patient, m_facility, dialog.ReasonText,false);
                 // Rewind the freshly rendered stream so ToPdf writes the report from its first

@@ -473,8 +473,8 @@ namespace xLab {
             int col = 1;
             // Sample ICD codes fill two per row, columns 1 and 2, left to right; a new row starts
             // whenever col returns to 1. Five codes give rows 1–3, with the last row's column 2
-            // empty.
-            foreach (SampleIcdDto icd in sample.sampleIcds) {
+            // empty. Codes flagged for deletion are not shown.
+            foreach (SampleIcdDto icd in sample.sampleIcds.FindAll(i => i.Status != Enums.eStatus.Deleted)) {
                 if (col == 1)
                     this.fg_SampleIcd.Rows.Add();
 

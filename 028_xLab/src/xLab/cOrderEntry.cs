@@ -264,12 +264,16 @@ namespace xLab
                 TTD.SetToolTip(dtb_Collected, "Ctrl-D to insert today's date");
 
                 // Both group boxes sit at the same position and size, so they overlap. Which one
-                // shows depends on the PM parameter below.
-                gb_icdTest.Location = new Point(735, 257);
-                gb_icdTest.Size = new Size(235, 283);
+                // shows depends on the PM parameter below. The screen has already been scaled to
+                // its font (by AutoScaleDimensions / 6x13), so their place is scaled the same way.
+                SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
+                Point at = Point.Round(new PointF(735 * f.Width, 257 * f.Height));
+                Size size = Size.Round(new SizeF(235 * f.Width, 283 * f.Height));
+                gb_icdTest.Location = at;
+                gb_icdTest.Size = size;
                 gb_icdTest.Visible = true;
-                gb_Meds.Location = new Point(735, 257);
-                gb_Meds.Size = new Size(235, 283);
+                gb_Meds.Location = at;
+                gb_Meds.Size = size;
                 gb_Meds.Visible = false;
                 SysParamDto pm = SysParamsModel.GetParam(SysParamsModel.SYSUsePM, m_facility)
                 ;
