@@ -222,10 +222,14 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (90, 's_referencelab', 's_referencelab', 'SAMPLE', 'Reference Lab', 132, 1, -3);
 
 -- Container types (containerstatic), which a test definition names as its primary container and
--- order entry puts the test's orders in; each takes one label.
-INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_labels`, `lastmodified`) VALUES
-(101, 'RED', 'Red top', 1, NOW()),
-(102, 'GOLD', 'Gold top', 1, NOW()),
-(103, 'LAV', 'Lavender top', 1, NOW()),
-(104, 'GRAY', 'Gray top', 1, NOW()),
-(105, 'URINE', 'Urine cup', 1, NOW());
+-- order entry puts the test's orders in; each takes one label. The Red top holds serum, the
+-- sample type Print Procedures names with the tube of its tests (SampReject's among them).
+INSERT IGNORE INTO `sampletype` (`st_idx`, `st_code`, `st_desc`, `lastmodified`) VALUES
+(101, 'SER', 'Serum', NOW());
+
+INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_type`, `cs_labels`, `lastmodified`) VALUES
+(101, 'RED', 'Red top', 101, 1, NOW()),
+(102, 'GOLD', 'Gold top', NULL, 1, NOW()),
+(103, 'LAV', 'Lavender top', NULL, 1, NOW()),
+(104, 'GRAY', 'Gray top', NULL, 1, NOW()),
+(105, 'URINE', 'Urine cup', NULL, 1, NOW());
