@@ -71,11 +71,23 @@ INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `fa
 (1, 'web_portal', 'web_portal', 'false', 'Web portal licensed', NULL, NOW()),
 (2, 'web_portal', 'licenses', '0', 'Web portal client licences', NULL, NOW());
 
--- The layouts the sample report and the critical results of a call (Call Criticals' e-mail) are
--- rendered with (RenderReport reads them by key).
+-- The layouts the sample report, the critical results of a call (Call Criticals' e-mail) and the
+-- rejected-sample report are rendered with (RenderReport reads them by key).
 INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `report`, `facility`, `lastmodified`) VALUES
 (3, 'reports', 'sample_report', 'crSampleReport.rpt', NULL, NOW()),
-(4, 'reports', 'critical_report', 'crCriticalCall.rpt', NULL, NOW());
+(4, 'reports', 'critical_report', 'crCriticalCall.rpt', NULL, NOW()),
+(5, 'reports', 'sample_reject', 'crSampleReject.rpt', NULL, NOW());
+
+-- The test a rejected sample is given (Order Entry > Reject Sample): SampReject, in the Red top,
+-- with its text result _reject that holds the reason.
+INSERT IGNORE INTO `resultstatic` (`rs_id`, `rs_code`, `rs_name`, `rs_type`, `lastmodified`) VALUES
+(100, '_reject', 'Sample Rejected', 4, NOW());
+
+INSERT IGNORE INTO `teststatic` (`ts_id`, `ts_code`, `ts_name`, `ts_type`, `ts_primarycontainer`, `ts_lastmodified`) VALUES
+(100, 'SampReject', 'Sample Rejected', 2, 101, NOW());
+
+INSERT IGNORE INTO `xtsrs` (`xtsrs_id`, `x_ts`, `x_rs`, `x_order`) VALUES
+(100, 100, 100, 1);
 
 -- Status line lights of the facility; a click opens DataServerLog or ErrorLog(name, facility).
 INSERT IGNORE INTO `statusline` (`sl_idx`, `sl_name`, `sl_text`, `sl_dialog`, `sl_dialogtype`, `facility`, `lastmodified`) VALUES
@@ -211,10 +223,14 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (90, 's_referencelab', 's_referencelab', 'SAMPLE', 'Reference Lab', 132, 1, -3);
 
 -- Container types (containerstatic), which a test definition names as its primary container and
--- order entry puts the test's orders in; each takes one label.
-INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_labels`, `lastmodified`) VALUES
-(101, 'RED', 'Red top', 1, NOW()),
-(102, 'GOLD', 'Gold top', 1, NOW()),
-(103, 'LAV', 'Lavender top', 1, NOW()),
-(104, 'GRAY', 'Gray top', 1, NOW()),
-(105, 'URINE', 'Urine cup', 1, NOW());
+-- order entry puts the test's orders in; each takes one label. The Red top holds serum, the
+-- sample type Print Procedures names with the tube of its tests (SampReject's among them).
+INSERT IGNORE INTO `sampletype` (`st_idx`, `st_code`, `st_desc`, `lastmodified`) VALUES
+(101, 'SER', 'Serum', NOW());
+
+INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_type`, `cs_labels`, `lastmodified`) VALUES
+(101, 'RED', 'Red top', 101, 1, NOW()),
+(102, 'GOLD', 'Gold top', NULL, 1, NOW()),
+(103, 'LAV', 'Lavender top', NULL, 1, NOW()),
+(104, 'GRAY', 'Gray top', NULL, 1, NOW()),
+(105, 'URINE', 'Urine cup', NULL, 1, NOW());
