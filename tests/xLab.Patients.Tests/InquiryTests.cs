@@ -86,10 +86,7 @@ public class InquiryTests
         PatientsData.Reload(kvPersistent.DEVICES, kvPersistent.REPORT_PRINTERS);
         cNewPatientInquiry inquiry = Find(f => Ui.Field<TextBox>(f, "tb_MRN"), "IQ300");
 
-        // Change Output (under Mono's larger font it lies past the right edge of xLab's first window size, so
-        // the window is widened): printer B is clicked in the list and chosen with OK.
-        s.Run(() => s.Main.Width += 200);
-        PatientsData.Until(() => s.Run(() => inquiry.Width > 1200));
+        // Change Output: printer B is clicked in the list and chosen with OK.
         s.Post(s.Run(() => UserClick.Aim(Ui.Field<Button>(inquiry, "btn_ChangeOutput"))));
         var devices = Ui.Field<C1FlexGrid>(s.WaitFor<dPrintDialog>(), "fg_device");
         int row = 0;
@@ -98,7 +95,6 @@ public class InquiryTests
         s.Run(() => UserClick.Aim(Ui.Field<Button>(devices.FindForm(), "btn_OK"))());
         PatientsData.Until(() => s.Run(() => Ui.Field<TextBox>(inquiry, "tb_currentPrinter").Text) == PatientsData.PrinterFile(s, 2));
         Assert.Contains("IQC1", Print(inquiry, 2));
-        s.Run(() => s.Main.Width -= 200);
     }
 
     [Fact]

@@ -129,9 +129,6 @@ public class DeviceTests
         Control screen = s.Screen;
         s.Run(() =>
         {
-            // Under Mono's font scaling the tab's Create and Save lie past xLab's first size: the user
-            // makes the window fill the screen.
-            s.Main.Bounds = Screen.PrimaryScreen.WorkingArea;
             screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_FileIO");
             screen.Aim("btn_CreateFileDevice")();
             screen.Set("tb_FileIoDeviceName", "Results folder");
@@ -142,7 +139,6 @@ public class DeviceTests
             screen.Get<CheckBox>("ckb_FileIoFinal").Checked = true;
             screen.Get<RadioButton>("rb_FileIoSample").Checked = true;
             screen.Aim("btn_FileIoSaveAll")();
-            s.Main.ClientSize = new System.Drawing.Size(1024, 768);
         });
         // All (1), final (4) and per sample (8), on the file device (FileIo, 35); no other device was made.
         Assert.Equal("/srv/results||| 13", s.Scalar("SELECT CONCAT(rpd_regvalue, ' ', rpd_flags) FROM reportprinters JOIN devices ON dev_id = rpd_devid WHERE dev_name = 'Results folder' AND dev_type = 35"));

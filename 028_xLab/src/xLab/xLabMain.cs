@@ -21,8 +21,10 @@ namespace xLab
 
         public xLabMain()
         {
-            AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1024, 768);
+            // Sized for the screens' 6x13 font, and scaled with them to the font it runs with.
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
             Name = "xLabMain";
             Text = "xLab";
             StartPosition = FormStartPosition.CenterScreen;
