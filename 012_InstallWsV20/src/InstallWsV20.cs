@@ -96,19 +96,18 @@ namespace InstallWsV20
 
             // The form has already been scaled to its font (by AutoScaleDimensions / 6x13), so the
             // panels' places are scaled the same way.
-            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
-            Point slot = Point.Round(new PointF(12 * f.Width, 12 * f.Height));
+            Point slot = (Point)this.Scaled(12, 12);
             gb_Server.Location = slot;
-            gb_Server.Size = Size.Round(new SizeF(754 * f.Width, 179 * f.Height));
+            gb_Server.Size = this.Scaled(754, 179);
             gb_Login.Location = slot;
-            gb_Login.Size = Size.Round(new SizeF(435 * f.Width, 226 * f.Height));
+            gb_Login.Size = this.Scaled(435, 226);
             gb_Login.Visible = false;
             gb_UserStation.Location = slot;
-            gb_UserStation.Size = Size.Round(new SizeF(945 * f.Width, 226 * f.Height));
+            gb_UserStation.Size = this.Scaled(945, 226);
             gb_UserStation.Visible = false;
 
-            rtb_TestConnection.Location = Point.Round(new PointF(10 * f.Width, 273 * f.Height));
-            rtb_TestConnection.Size = Size.Round(new SizeF(987 * f.Width, 403 * f.Height));
+            rtb_TestConnection.Location = (Point)this.Scaled(10, 273);
+            rtb_TestConnection.Size = this.Scaled(987, 403);
 
 
             gb_Server.Visible = true;

@@ -65,19 +65,18 @@ namespace Update20
         {
             // The form has already been scaled to its font (by AutoScaleDimensions / 6x13), so the
             // group boxes' places are scaled the same way.
-            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
             gb_Update.Visible = false;
-            gb_Update.Location = Point.Round(new PointF(12 * f.Width, 84 * f.Height));
-            gb_Update.Size = Size.Round(new SizeF(934 * f.Width, 461 * f.Height));
+            gb_Update.Location = (Point)this.Scaled(12, 84);
+            gb_Update.Size = this.Scaled(934, 461);
             
             lbl_Instructions.Visible = false;
 
             btn_InitializeContinue.Enabled = false;
-            gb_Initialize.Location = Point.Round(new PointF(19 * f.Width, 85 * f.Height));
-            gb_Initialize.Size = Size.Round(new SizeF(707 * f.Width, 463 * f.Height));
+            gb_Initialize.Location = (Point)this.Scaled(19, 85);
+            gb_Initialize.Size = this.Scaled(707, 463);
             gb_Initialize.Visible = false;
-            gb_Start.Size = Size.Round(new SizeF(915 * f.Width, 378 * f.Height));
-            gb_Start.Location = Point.Round(new PointF(16 * f.Width, 103 * f.Height));
+            gb_Start.Size = this.Scaled(915, 378);
+            gb_Start.Location = (Point)this.Scaled(16, 103);
 
             m_ProgramData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorsaLor");
             m_Redistributables = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorsaLor", "redistributables");

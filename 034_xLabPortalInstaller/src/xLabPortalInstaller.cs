@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using prineTia.Framework;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.Linq;
@@ -30,9 +31,8 @@ namespace xLabPortalInstaller
             // The designer leaves the three panels small and scattered, so they are stacked on one
             // shared slot here; only one is visible at a time. The form has already been scaled
             // to its font (by AutoScaleDimensions / 6x13), so the slot is scaled the same way.
-            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
-            Point slot = Point.Round(new PointF(9 * f.Width, 173 * f.Height));
-            Size slotSize = Size.Round(new SizeF(790 * f.Width, 408 * f.Height));
+            Point slot = (Point)this.Scaled(9, 173);
+            Size slotSize = this.Scaled(790, 408);
             gb_Start.Location = slot;
             gb_Start.Size = slotSize;
             gb_Start.Visible = false;

@@ -6,9 +6,19 @@ using AsyncTypes;
 
 namespace prineTia.Framework
 {
-    /// <summary>Progress bars and log boxes of the updaters; each call may come from any thread.</summary>
+    /// <summary>Progress bars and log boxes of the updaters, each call from any thread; sizes of controls placed in code.</summary>
     public static class WinFormsExtensions
     {
+        /// <summary>
+        /// A size (cast to Point, a place) in the units the forms are laid out in (a 6x13 font),
+        /// scaled as this container was scaled to its font: for controls placed after that scaling.
+        /// </summary>
+        public static Size Scaled(this ContainerControl container_, float width_, float height_)
+        {
+            SizeF f = new SizeF(container_.AutoScaleDimensions.Width / 6F, container_.AutoScaleDimensions.Height / 13F);
+            return Size.Round(new SizeF(width_ * f.Width, height_ * f.Height));
+        }
+
         /// <summary>Starts over at 0 of max_ steps.</summary>
         public static void Reset(this ProgressBar pb_, int max_)
         {

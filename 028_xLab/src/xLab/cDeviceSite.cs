@@ -91,16 +91,14 @@ namespace xLab
             // details and physician/location panels stack below at 133 and 261. The control has
             // already been scaled to its font (by AutoScaleDimensions / 6x13), so these places and
             // the sizes set below are scaled the same way and the boxes' contents show inside them.
-            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
-            Func<float, float, Size> scaled = (w_, h_) => Size.Round(new SizeF(w_ * f.Width, h_ * f.Height));
-            gb_FileIoDevice.Size = scaled(954, 72);
-            gb_FileIoDevice.Location = (Point)scaled(19, 23);
-            gb_FileIoSchedule.Size = scaled(954, 104);
-            gb_FileIoSchedule.Location = (Point)scaled(19, 23);
-            gb_FileIoDetails.Size = scaled(954, 161);
-            gb_FileIoDetails.Location = (Point)scaled(19, 133);
-            gb_PhysiciansAndLocations.Size = scaled(954, 275);
-            gb_PhysiciansAndLocations.Location = (Point)scaled(19, 261);
+            gb_FileIoDevice.Size = this.Scaled(954, 72);
+            gb_FileIoDevice.Location = (Point)this.Scaled(19, 23);
+            gb_FileIoSchedule.Size = this.Scaled(954, 104);
+            gb_FileIoSchedule.Location = (Point)this.Scaled(19, 23);
+            gb_FileIoDetails.Size = this.Scaled(954, 161);
+            gb_FileIoDetails.Location = (Point)this.Scaled(19, 133);
+            gb_PhysiciansAndLocations.Size = this.Scaled(954, 275);
+            gb_PhysiciansAndLocations.Location = (Point)this.Scaled(19, 261);
 
             // The File IO grid is built before the patient report grid. Only setupFGPatientReports
             // creates the Selected and NotSelected cell styles, so styles used by later grids
@@ -181,10 +179,10 @@ namespace xLab
             setupEmailServer();
             // These sizes are set after the grids are built and override the designer values for
             // the physician and location panels.
-            gb_Docs.Size = scaled(300, 383);
-            gb_Locs.Size = scaled(324, 383);
-            gb_FaxPhysicians.Size = scaled(223, 344);
-            gb_FaxLocations.Size = scaled(324, 383);
+            gb_Docs.Size = this.Scaled(300, 383);
+            gb_Locs.Size = this.Scaled(324, 383);
+            gb_FaxPhysicians.Size = this.Scaled(223, 344);
+            gb_FaxLocations.Size = this.Scaled(324, 383);
 
 
             // The schedule pickers start at the current time so a new schedule does not show a

@@ -266,9 +266,8 @@ namespace xLab
                 // Both group boxes sit at the same position and size, so they overlap. Which one
                 // shows depends on the PM parameter below. The screen has already been scaled to
                 // its font (by AutoScaleDimensions / 6x13), so their place is scaled the same way.
-                SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
-                Point at = Point.Round(new PointF(735 * f.Width, 257 * f.Height));
-                Size size = Size.Round(new SizeF(235 * f.Width, 283 * f.Height));
+                Point at = (Point)this.Scaled(735, 257);
+                Size size = this.Scaled(235, 283);
                 gb_icdTest.Location = at;
                 gb_icdTest.Size = size;
                 gb_icdTest.Visible = true;

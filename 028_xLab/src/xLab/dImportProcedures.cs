@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using prineTia.Framework;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -180,9 +181,8 @@ namespace xLab
         {
             // The form has been scaled to its font (by AutoScaleDimensions / 6x13), so the box's
             // place is scaled the same way and holds Next.
-            SizeF f = new SizeF(AutoScaleDimensions.Width / 6F, AutoScaleDimensions.Height / 13F);
-            gb_Step2.Location = Point.Round(new PointF(21 * f.Width, 174 * f.Height));
-            gb_Step2.Size = Size.Round(new SizeF(824 * f.Width, 461 * f.Height));
+            gb_Step2.Location = (Point)this.Scaled(21, 174);
+            gb_Step2.Size = this.Scaled(824, 461);
             gb_Step2.Visible = true;
             // Step 2 shares its location with the other group boxes, so it is brought forward to
             // stay visible.
