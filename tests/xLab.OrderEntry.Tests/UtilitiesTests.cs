@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using xLab;
@@ -117,12 +116,7 @@ public class UtilitiesTests
         var samples = (C1FlexGrid)m_xLab.Run(() => Find(lookup, "fg_Patients"));
         Ui.Until(() => m_xLab.Run(() => accession.Focus() && accession.Focused));
         Ui.Until(() => m_xLab.Run(() => { if (accession.Text != "HL70002") accession.Text = "HL70002"; return samples.Rows.Count > 1; }));
-        m_xLab.Run(() =>
-        {
-            var at = new MouseEventArgs(MouseButtons.Left, 1, samples.Cols[1].Left + 3, samples.Rows[1].Top + 3, 0);
-            foreach (string on in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(MouseEventArgs) }, null).Invoke(samples, new object[] { at });
-        });
+        m_xLab.Run(() => UserClick.Aim(samples, new System.Drawing.Point(samples.Cols[1].Left + 3, samples.Rows[1].Top + 3))());
         Ui.Until(() => m_xLab.Run(() => Find(m_xLab.Screen, "lbl_UserFeedback").Text).EndsWith("SAMPLE:HL70002"));
         Assert.StartsWith("EDITING: MRN HL1002, Patient Vera Vale", m_xLab.Run(() => Find(m_xLab.Screen, "lbl_UserFeedback").Text));
         m_xLab.Run(() => ((ToolStripMenuItem)((MenuStrip)Find(m_xLab.Screen, "menuStrip1")).Items["clearToolStripMenuItem"]).PerformClick());
