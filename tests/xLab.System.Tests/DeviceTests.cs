@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Xunit;
@@ -123,7 +124,7 @@ public class DeviceTests
     }
 
     [Fact]
-    public void AFileDeviceKeepsTheSettingsSavedAfterItsCreate()
+    public void AFileDeviceReopensWithTheSettingsSaved()
     {
         s.OpenMenu("Device Setup");
         Control screen = s.Screen;
@@ -135,13 +136,36 @@ public class DeviceTests
             screen.Set("tb_FileIoAlias", "FILES1");
             screen.Aim("btn_FileIoCreate")();
             screen.Set("tb_FileIoPath", "/srv/results");
-            screen.Get<CheckBox>("ckb_FileIoAll").Checked = true;
-            screen.Get<CheckBox>("ckb_FileIoFinal").Checked = true;
-            screen.Get<RadioButton>("rb_FileIoSample").Checked = true;
+            foreach (string box in new[] { "ckb_FileIOAuto", "ckb_IncludeMRN", "ckb_FileIoAll", "ckb_FileIoFinal", "rb_FileIoSample", "ckb_FileIoRequireCreds" })
+                screen.Aim(box)();
+            foreach (var typed in new[] { ("tb_FileIoUser", "filer"), ("tb_FileIoPassword", "secret") })
+            {
+                screen.Aim(typed.Item1)(); // shown, not under the physicians and locations
+                screen.Set(typed.Item1, typed.Item2);
+            }
             screen.Aim("btn_FileIoSaveAll")();
         });
-        // All (1), final (4) and per sample (8), on the file device (FileIo, 35); no other device was made.
-        Assert.Equal("/srv/results||| 13", s.Scalar("SELECT CONCAT(rpd_regvalue, ' ', rpd_flags) FROM reportprinters JOIN devices ON dev_id = rpd_devid WHERE dev_name = 'Results folder' AND dev_type = 35"));
+        // All (1), final (4), per sample (8), MRN (256) and auto (1024), on the file device (FileIo, 35); no other device was made.
+        const string sql = "SELECT CONCAT(rpd_regvalue, ' ', rpd_flags) FROM reportprinters JOIN devices ON dev_id = rpd_devid WHERE dev_name = 'Results folder' AND dev_type = 35";
+        Assert.Equal("/srv/results||filer|secret 1293", s.Scalar(sql));
         Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM devices WHERE dev_name IS NULL")));
+
+        // Opened again, the screen loads the device from the database.
+        s.OpenMenu("Device Setup");
+        screen = s.Screen;
+        s.Run(() =>
+        {
+            string[] email = { screen.Get<TextBox>("tb_username").Text, screen.Get<TextBox>("tb_password").Text };
+            screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_FileIO");
+            var devices = screen.Get<C1FlexGrid>("fg_FileIoOutput");
+            devices.AimCell(devices.RowOf("dev_name", "Results folder"), 2)();
+            Assert.All(new[] { "ckb_FileIOAuto", "ckb_IncludeMRN", "ckb_FileIoAll", "ckb_FileIoFinal", "ckb_FileIoRequireCreds" }, b => Assert.True(screen.Get<CheckBox>(b).Checked, b));
+            Assert.True(screen.Get<RadioButton>("rb_FileIoSample").Checked);
+            Assert.Equal(new[] { "/srv/results", "filer", "secret" }, new[] { "tb_FileIoPath", "tb_FileIoUser", "tb_FileIoPassword" }.Select(t => screen.Get<TextBox>(t).Text));
+            Assert.Equal(email, new[] { screen.Get<TextBox>("tb_username").Text, screen.Get<TextBox>("tb_password").Text });
+            screen.Aim("btn_FileIoSaveAll")();
+            Assert.True(devices.Visible, "Save All was refused"); // a refused save keeps the device shown
+        });
+        Assert.Equal("/srv/results||filer|secret 1293", s.Scalar(sql));
     }
 }

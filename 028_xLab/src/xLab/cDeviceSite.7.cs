@@ -459,9 +459,7 @@ namespace xLab
             // checked and never clears one left over from the last device.
             initGb(gb_FileIoSchedule);
             initGb(gb_FileIoDetails);
-            // The auto flag is shown on ckb_FaxAuto, a checkbox in the Fax tab, not on a FileIo
-            // control.
-            if (m_CurrentFileIoPrinter.rpd_auto.Get()) ckb_FaxAuto.Checked = true;
+            if ((m_CurrentFileIoPrinter.rpd_flags.Get() & (int)xLabShared.eFileIo.Auto) != 0) ckb_FileIOAuto.Checked = true;
             if ((m_CurrentFileIoPrinter.rpd_flags.Get() & (int)xLabShared.eFileIo.AllTests) != 0) ckb_FileIoAll.Checked = true;
             if ((m_CurrentFileIoPrinter.rpd_flags.Get() & (int)xLabShared.eFileIo.Interim) != 0) ckb_FileIoInterim.Checked = true;
             if ((m_CurrentFileIoPrinter.rpd_flags.Get() & (int)xLabShared.eFileIo.Final) != 0) ckb_FileIoFinal.Checked = true;
@@ -479,8 +477,8 @@ namespace xLab
             if (m_CurrentFileIoPrinter.rpd_dt.Get() >= dtp_FileIo.MinDate) dtp_FileIo.Value = m_CurrentFileIoPrinter.rpd_dt.Get();
             else dtp_FileIo.Value = DateTime.Now;
             tb_FileIoPath.Text = m_CurrentFileIoPrinter.filepath.Get();
-            tb_username.Text = m_CurrentFileIoPrinter.username.Get();
-            tb_password.Text = m_CurrentFileIoPrinter.password.Get();
+            tb_FileIoUser.Text = m_CurrentFileIoPrinter.username.Get();
+            tb_FileIoPassword.Text = m_CurrentFileIoPrinter.password.Get();
             tb_FileIoDomain.Text = m_CurrentFileIoPrinter.domain.Get();
             // Credentials count as required whenever a username is stored; the password and domain
             // are not looked at.

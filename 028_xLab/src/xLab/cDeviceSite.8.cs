@@ -79,6 +79,9 @@ namespace xLab
             if (ckb_IncludeAccession.Checked)
                 flags |= (int)xDeviceHelper.ftFlags.Accession;
 
+            if (ckb_IncludeMRN.Checked)
+                flags |= (int)xLabShared.eFileIo.IncludeMRN;
+
             if (ckb_FileIOAuto.Checked)
                 flags |= (int)xDeviceHelper.ftFlags.Auto;
 

@@ -88,7 +88,7 @@ namespace xLab
 
             // The File IO group boxes are placed in code. The device and schedule panels share the
             // same top-left point at 19,23, so only one of them is meant to show at a time. The
-            // details and physician/location panels stack below at 133 and 261. The control has
+            // details and physician/location panels stack below at 133 and 300. The control has
             // already been scaled to its font (by AutoScaleDimensions / 6x13), so these places and
             // the sizes set below are scaled the same way and the boxes' contents show inside them.
             gb_FileIoDevice.Size = this.Scaled(954, 72);
@@ -98,7 +98,7 @@ namespace xLab
             gb_FileIoDetails.Size = this.Scaled(954, 161);
             gb_FileIoDetails.Location = (Point)this.Scaled(19, 133);
             gb_PhysiciansAndLocations.Size = this.Scaled(954, 275);
-            gb_PhysiciansAndLocations.Location = (Point)this.Scaled(19, 261);
+            gb_PhysiciansAndLocations.Location = (Point)this.Scaled(19, 300);
 
             // The File IO grid is built before the patient report grid. Only setupFGPatientReports
             // creates the Selected and NotSelected cell styles, so styles used by later grids
