@@ -824,7 +824,8 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
                     {
                         param_host = host_.host_id,
                         param_key = itm.Key,
-                        param_Value = itm.Value
+                        param_Value = itm.Value,
+                        Status = xEnums.eStatus.Insert
                     };
                     host_.host_Params.Add(hp);
                 }

@@ -15,14 +15,30 @@ public class WebPortalTests
         s = s_;
     }
 
+    /// <summary>The lab is licensed for one web portal client.</summary>
+    private void LicenseOneClient()
+    {
+        s.Scalar("UPDATE paramsys SET value = 'true' WHERE type = 'web_portal' AND `key` = 'web_portal'");
+        s.Scalar("UPDATE paramsys SET value = '1' WHERE type = 'web_portal' AND `key` = 'licenses'");
+        ParamSysModel.ReadPersistent();
+    }
+
+    private static void FillClient(Control screen_, string id_, string name_)
+    {
+        screen_.Set("tb_ClientId", id_);
+        screen_.Set("tb_ClientName", name_);
+        screen_.Set("tb_ClientAddr1", "1 Main St");
+        screen_.Set("tb_ClientCity", "Springfield");
+        screen_.Set("tb_ClientState", "IL");
+        screen_.Set("mtb_ClientZip", "62701");
+    }
+
     [Fact]
     public void AClientIsAddedWithinTheLicenceCountAndNoneBeyondIt()
     {
         // The lab is licensed for one web portal client; the client database's script is the one
         // the portal's install leaves (setup.sh), which the start reads.
-        s.Scalar("UPDATE paramsys SET value = 'true' WHERE type = 'web_portal' AND `key` = 'web_portal'");
-        s.Scalar("UPDATE paramsys SET value = '1' WHERE type = 'web_portal' AND `key` = 'licenses'");
-        ParamSysModel.ReadPersistent();
+        LicenseOneClient();
         string id = "9" + new Random().Next(10000, 99999);
         try
         {
@@ -35,12 +51,7 @@ public class WebPortalTests
                 screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
                 screen.Press("btn_NewClient");
                 Assert.Equal(string.Empty, screen.Get<TextBox>("tb_LicenseKey").Text);
-                screen.Set("tb_ClientId", id);
-                screen.Set("tb_ClientName", "Westside Clinic");
-                screen.Set("tb_ClientAddr1", "1 Main St");
-                screen.Set("tb_ClientCity", "Springfield");
-                screen.Set("tb_ClientState", "IL");
-                screen.Set("mtb_ClientZip", "62701");
+                FillClient(screen, id, "Westside Clinic");
                 screen.Press("btn_CLientSave");
                 Assert.False(screen.Get<Button>("btn_NewClient").Enabled);
             });
@@ -55,6 +66,45 @@ public class WebPortalTests
                 Assert.Equal("You have 0 Web Portal Client Licenses remaining", screen.Get<Label>("lbl_NoxPortal").Text);
                 Assert.False(screen.Get<Button>("btn_NewClient").Enabled);
             });
+        }
+        finally
+        {
+            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
+            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+        }
+    }
+
+    [Fact]
+    public void ASavedClientsRowOpensWithItsHostAndAChangeIsSaved()
+    {
+        LicenseOneClient();
+        string id = "8" + new Random().Next(10000, 99999);
+        try
+        {
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            var grid = s.Run(() => screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_xPortalClient"));
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Aim("btn_NewClient")();
+                FillClient(screen, id, "Eastside Clinic");
+                screen.Aim("btn_CLientSave")();
+            });
+            // The client's host is written with its parameters (the order/receive/collect defaults).
+            string host = $"SELECT CONCAT(host_auto, ',', host_attributes & 3, ',', (SELECT COUNT(*) FROM hostparam WHERE param_host = host_id)) FROM hosts JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{id}'";
+            Assert.Equal("1,2,6", Convert.ToString(s.Scalar(host)));
+
+            // The client's row opens its site properties with the host's settings; Interim is added.
+            s.Run(() =>
+            {
+                grid.AimCell(grid.RowOf("Name", "Eastside Clinic"), grid.Cols["Name"].Index)();
+                Assert.True(screen.Get<CheckBox>("ckb_HostAuto").Checked && screen.Get<CheckBox>("ckb_HostFinal").Checked);
+                Assert.False(screen.Get<CheckBox>("ckb_HostInterim").Checked);
+                screen.Aim("ckb_HostInterim")();
+                screen.Aim("btn_CLientSave")();
+            });
+            Assert.Equal("1,3,6", Convert.ToString(s.Scalar(host)));
         }
         finally
         {

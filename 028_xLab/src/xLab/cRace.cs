@@ -178,6 +178,7 @@ namespace xLab
             // The selection is dropped even when the delete fails, because the grid is reloaded
             // below.
             lastSelected = -1;
+            gb_editor.Visible = false;
             setupRace();
         }
 

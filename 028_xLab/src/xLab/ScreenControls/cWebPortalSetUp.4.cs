@@ -129,6 +129,7 @@ namespace xLab.ScreenControls
           host_auto = true,
           host_dt = DateTime.Now,
           host_attributes = 0,
+          Status = eStatus.New,
         };
 
         // The attribute bits come from the screen options. The bits ORed after the checkboxes are
