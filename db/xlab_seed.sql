@@ -223,14 +223,18 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (90, 's_referencelab', 's_referencelab', 'SAMPLE', 'Reference Lab', 132, 1, -3);
 
 -- Container types (containerstatic), which a test definition names as its primary container and
--- order entry puts the test's orders in; each takes one label. The Red top holds serum, the
--- sample type Print Procedures names with the tube of its tests (SampReject's among them).
+-- order entry puts the test's orders in; each takes one label. Each holds a sample type, which
+-- Print Procedures names with the tube of its tests (SampReject's among them): the Red and Gold
+-- (serum separator) tops serum, the Lavender top whole blood, the Gray top plasma, the cup urine.
 INSERT IGNORE INTO `sampletype` (`st_idx`, `st_code`, `st_desc`, `lastmodified`) VALUES
-(101, 'SER', 'Serum', NOW());
+(101, 'SER', 'Serum', NOW()),
+(102, 'WB', 'Whole blood', NOW()),
+(103, 'PLAS', 'Plasma', NOW()),
+(104, 'UR', 'Urine', NOW());
 
 INSERT IGNORE INTO `containerstatic` (`cs_id`, `cs_code`, `cs_name`, `cs_type`, `cs_labels`, `lastmodified`) VALUES
 (101, 'RED', 'Red top', 101, 1, NOW()),
-(102, 'GOLD', 'Gold top', NULL, 1, NOW()),
-(103, 'LAV', 'Lavender top', NULL, 1, NOW()),
-(104, 'GRAY', 'Gray top', NULL, 1, NOW()),
-(105, 'URINE', 'Urine cup', NULL, 1, NOW());
+(102, 'GOLD', 'Gold top', 101, 1, NOW()),
+(103, 'LAV', 'Lavender top', 102, 1, NOW()),
+(104, 'GRAY', 'Gray top', 103, 1, NOW()),
+(105, 'URINE', 'Urine cup', 104, 1, NOW());

@@ -86,9 +86,9 @@ namespace xLab.Common
                 // Stored as "low to high", for example "3.5 to 5.1".
                 dresult.r_range = rrv.rlow + " to " + rrv.rhigh;
 
-                if (dresult.Status == xLab.Enums.eStatus.Unsaved) dresult.Status = xLab.Enums.eStatus.Pending;
+                if (dresult.Status == xLab.Enums.eStatus.NoChange) dresult.Status = xLab.Enums.eStatus.Modified;
             }
-            SampleModel.UpdateSample(thisSampleDto, Facility_, false, false);
+            SampleModel.UpdateSample(thisSampleDto, Facility_, true, false);
             if (resetOutput)
                 resetAllOutput(thisSampleDto);
             return result;

@@ -73,6 +73,8 @@ namespace xLabShared
         public decimal? refrng_high { get; set; }
         public decimal? refrng_critlow { get; set; }
         public decimal? refrng_crithigh { get; set; }
+        /// <summary>The instrument the range is for; -3 (a new range) is any instrument, which flagging falls back to.</summary>
+        public int? refrng_dev { get; set; } = -3;
         public eStatus status { get; set; }
 
         /// <summary>The ages as shown ("2y").</summary>
@@ -272,7 +274,7 @@ namespace xLabShared
 
         /// <summary>
         /// Writes the test (inserted when it has no id) and each of its results (saveResults); a
-        /// result that is New or Existing is linked to the test at its x_order.
+        /// result not linked to the test yet is linked at its x_order, a removed one (Deleted) is unlinked.
         /// </summary>
         public bool saveTestData(TestData test_)
         {
@@ -303,16 +305,16 @@ namespace xLabShared
                     }
                     foreach (Results r in test_.resultsList)
                     {
-                        bool link = r.status == eStatus.New || r.status == eStatus.Existing || r.res.status == eStatus.New;
+                        bool removed = r.status == eStatus.Deleted;
                         if (!saveResults(r, true)) return false;
-                        if (link)
-                        {
-                            dbSQL.ClearParameters();
-                            dbSQL.AddWithValue("@Ts", test_.ts_id);
-                            dbSQL.AddWithValue("@Rs", r.res.rs_id);
-                            dbSQL.AddWithValue("@Order", r.res.x_order);
-                            dbSQL.Insert("Insert Into xtsrs (x_ts, x_rs, x_order) Values (@Ts, @Rs, @Order)");
-                        }
+                        dbSQL.ClearParameters();
+                        dbSQL.AddWithValue("@Ts", test_.ts_id);
+                        dbSQL.AddWithValue("@Rs", r.res.rs_id);
+                        dbSQL.AddWithValue("@Order", r.res.x_order);
+                        if (removed)
+                            dbSQL.Delete("Delete From xtsrs Where x_ts = @Ts And x_rs = @Rs");
+                        else
+                            dbSQL.Insert("Insert Into xtsrs (x_ts, x_rs, x_order) Select @Ts, @Rs, @Order From Dual Where Not Exists (Select * From xtsrs Where x_ts = @Ts And x_rs = @Rs)");
                     }
                     test_.status = eStatus.Valid;
                     return true;
@@ -436,9 +438,9 @@ namespace xLabShared
                     foreach (ReferenceRanges rr in results_.referenceRangeList)
                     {
                         Bind(dbSQL, ("@Rs", r.rs_id), ("@Id", rr.refrng_id), ("@AgeLow", rr.refrng_agelow), ("@AgeHigh", rr.refrng_agehigh), ("@Sex", rr.refrng_sex), ("@Species", rr.refrng_species),
-                            ("@Low", rr.refrng_low), ("@High", rr.refrng_high), ("@CLow", rr.refrng_critlow), ("@CHigh", rr.refrng_crithigh));
+                            ("@Low", rr.refrng_low), ("@High", rr.refrng_high), ("@CLow", rr.refrng_critlow), ("@CHigh", rr.refrng_crithigh), ("@Dev", rr.refrng_dev));
                         rr.refrng_id = Write(dbSQL, rr.status, rr.refrng_id, "refrngnum", "refrng_id",
-                            " refrng_rsid = @Rs, refrng_agelow = @AgeLow, refrng_agehigh = @AgeHigh, refrng_sex = @Sex, refrng_species = @Species, refrng_low = @Low,"
+                            " refrng_rsid = @Rs, refrng_dev = @Dev, refrng_agelow = @AgeLow, refrng_agehigh = @AgeHigh, refrng_sex = @Sex, refrng_species = @Species, refrng_low = @Low,"
                             + " refrng_high = @High, refrng_criticallow = @CLow, refrng_criticalhigh = @CHigh");
                         rr.status = eStatus.Valid;
                     }

@@ -28,7 +28,8 @@ public class DefinitionsTests
             Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem").PerformClick();
         });
         Assert.Equal("New Test Saved!", m_xLab.Run(() => Field<Label>(screen, "lbl_FeedBack").Text));
-        Assert.Equal("New Test|2.0000|7101|NRES|mg/dL|U|70.0000|110.0000", m_xLab.Scalar("SELECT CONCAT_WS('|', ts_name, ts_volume, ts_primarycontainer, rs_code, rs_units, refrng_sex, refrng_low, refrng_high)"
+        // The range is for any instrument (-3), which flagging falls back to.
+        Assert.Equal("New Test|2.0000|7101|NRES|mg/dL|U|70.0000|110.0000|-3", m_xLab.Scalar("SELECT CONCAT_WS('|', ts_name, ts_volume, ts_primarycontainer, rs_code, rs_units, refrng_sex, refrng_low, refrng_high, refrng_dev)"
             + " FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs JOIN refrngnum ON refrng_rsid = rs_id WHERE ts_code = 'NTEST'"));
     }
 

@@ -9,6 +9,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using prineTia.Framework;
 using xLabShared;
 using xLab.Common;
 using TestHelper = xLabShared.TestHelper;
@@ -318,34 +319,34 @@ namespace xLab {
 				// Several group boxes are placed at the same spot. At most one of the result-type
 				// panels is meant to be visible at a time, and the calculation box is brought to
 				// the front over the lower area.
-				gb_DGVAlpha.Location = new System.Drawing.Point(23, 332);
-				gb_DGVAlpha.Height = 375;
-				gb_AlphaResult.Location = new System.Drawing.Point(355, 344);
-				gb_DGVDelta.Location = new System.Drawing.Point(23, 484);
-				gb_Deltarange.Location = new System.Drawing.Point(355, 484);
-				gb_DGVRefRng.Location = new System.Drawing.Point(23, 341);
-				gb_refrange.Location = new System.Drawing.Point(355, 344);
-				gb_DGVResult.Location = new System.Drawing.Point(23, 162);
+				gb_DGVAlpha.Location = (Point)this.Scaled(23, 332);
+				gb_DGVAlpha.Height = this.Scaled(0, 375).Height;
+				gb_AlphaResult.Location = (Point)this.Scaled(355, 344);
+				gb_DGVDelta.Location = (Point)this.Scaled(23, 484);
+				gb_Deltarange.Location = (Point)this.Scaled(355, 484);
+				gb_DGVRefRng.Location = (Point)this.Scaled(23, 341);
+				gb_refrange.Location = (Point)this.Scaled(355, 344);
+				gb_DGVResult.Location = (Point)this.Scaled(23, 162);
 
-				gb_result.Location = new System.Drawing.Point(468, 169);
-				gb_numeric.Location = new System.Drawing.Point(705, 178);
-				gb_Drugs.Location = new System.Drawing.Point(705, 178);
-				gb_Drugs.Size = new Size(291, 105);
+				gb_result.Location = (Point)this.Scaled(468, 169);
+				gb_numeric.Location = (Point)this.Scaled(705, 178);
+				gb_Drugs.Location = (Point)this.Scaled(705, 178);
+				gb_Drugs.Size = this.Scaled(291, 105);
 				gb_Drugs.Visible = false;
-				gb_Threshold.Location = new System.Drawing.Point(705, 178);
-				gb_Threshold.Size = new Size(291, 105);
+				gb_Threshold.Location = (Point)this.Scaled(705, 178);
+				gb_Threshold.Size = this.Scaled(291, 105);
 				gb_Threshold.Visible = false;
-				gb_Alpha.Location = new System.Drawing.Point(705, 178);
-				gb_Alpha.Size = new Size(291, 105);
+				gb_Alpha.Location = (Point)this.Scaled(705, 178);
+				gb_Alpha.Size = this.Scaled(291, 105);
 				gb_Alpha.Visible = false;
-				gb_Calculated.Location = new System.Drawing.Point(719, 168);
-				gb_Calculation.Location = new System.Drawing.Point(23, 329);
+				gb_Calculated.Location = (Point)this.Scaled(719, 168);
+				gb_Calculation.Location = (Point)this.Scaled(23, 329);
 				gb_Calculation.BringToFront();
-				gb_Calculation.Size = new Size(927, 342);
+				gb_Calculation.Size = this.Scaled(927, 342);
 				gb_Calculation.Visible = false;
 
-				gb_NoResult.Location = new System.Drawing.Point(712, 169);
-				gb_NoResult.Size = new Size(291, 105);
+				gb_NoResult.Location = (Point)this.Scaled(712, 169);
+				gb_NoResult.Size = this.Scaled(291, 105);
 				gb_NoResult.Visible = false;
 
 				btn_AddResult.Visible = false;

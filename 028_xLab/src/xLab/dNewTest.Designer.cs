@@ -250,6 +250,8 @@ namespace xLab
             this.menuStrip1.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
+            // No left padding: Mono's strip takes it off its room twice, which left Cancel out.
+            this.menuStrip1.Padding = new System.Windows.Forms.Padding(0, 2, 0, 2);
             this.menuStrip1.Size = new System.Drawing.Size(110, 24);
             this.menuStrip1.TabIndex = 19;
             this.menuStrip1.Text = "menuStrip1";

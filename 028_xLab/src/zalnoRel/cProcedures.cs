@@ -350,10 +350,10 @@ namespace xLab
         private void RemoveResult_Click(object sender, EventArgs e)
         {
             mTestDirty = true;
-            // The first test reads the inner result's status and the second reads the wrapper's
-            // status. Either one means the result was never saved, so it is removed from the list
-            // outright.
-            if(thistestdata.resultsList[currentResult].res.status == eStatus.New || thistestdata.resultsList[currentResult].status == eStatus.Uninitialized)
+            // A new result (New) was never saved, so it is removed from the list outright; any
+            // other (a loaded one, whose inner result's status is New too, or an existing one
+            // added) is marked Removed, and the save unlinks it.
+            if(thistestdata.resultsList[currentResult].status == eStatus.New || thistestdata.resultsList[currentResult].status == eStatus.Uninitialized)
             {
                 thistestdata.resultsList.RemoveAt(currentResult);
                 // get rid of extra controls
@@ -364,7 +364,7 @@ namespace xLab
                 currentResult = -1;
             }
 
-            else if(thistestdata.resultsList[currentResult].status == eStatus.Updated || thistestdata.resultsList[currentResult].status == eStatus.Changed)
+            else
             {
                 // currently in testresult table
                 if(UsedByCup(thistestdata.ts_id))
