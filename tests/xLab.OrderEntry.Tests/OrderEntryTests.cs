@@ -230,6 +230,49 @@ public class OrderEntryTests : IDisposable
         Assert.Null(m_Fault);
     }
 
+    [Fact]
+    public void PatientsWithNullZipSsnAndPhonesLoadAndTheFilledOnesAreReadable()
+    {
+        // As the imports and the portal write them: one patient without zip, SSN and phones, one
+        // with them and a sample whose visit has no visitins row.
+        m_xLab.Scalar("INSERT INTO patient (pt_mrn, pt_lname, pt_fname, pt_dob, pt_sex, pt_facility, pt_primarylocation) VALUES ('OE5001', 'Null', 'Nora', '1980-02-03', 'F', 1, 941)");
+        m_xLab.Scalar("INSERT INTO patient (pt_mrn, pt_lname, pt_fname, pt_dob, pt_sex, pt_facility, pt_primarylocation, pt_zip, pt_ssn, pt_hphone, pt_wphone, pt_cell) VALUES ('OE5002', 'Full', 'Fred', '1975-07-08', 'M', 1, 941, '62701', '123456789', '2175550101', '2175550102', '2175550103')");
+        m_xLab.Scalar("INSERT INTO visit (v_id, v_ptmrn) VALUES ('V-OE5002', 'OE5002')");
+        m_xLab.Scalar("INSERT INTO samples (s_accno, s_visit, s_status) VALUES ('OE5002S', 'V-OE5002', 'O')");
+        m_xLab.Scalar("INSERT INTO orders (o_sid, o_testid, o_status, o_vid) SELECT s_id, 9411, 'O', s_visit FROM samples WHERE s_accno = 'OE5002S'");
+        OpenOrderEntry();
+
+        FindAgain("OE5002S");
+        Assert.Equal("EDITING: MRN OE5002, Patient Fred Full VISIT:V-OE5002, SAMPLE:OE5002S", Text<Label>("lbl_UserFeedback"));
+        Assert.Equal("OE5002S|OEGLU", m_xLab.Run(() => Find<TextBox>("tb_LabNo").Text + "|" + Find<C1FlexGrid>("fg_TestICD")[1, "Test"]));
+        Assert.Equal("62701-,123-45-6789,(217) 555-0101,(217) 555-0102,(217) 555-0103", m_xLab.Run(() => string.Join(",", new[] { "mtb_zip", "mtb_ssn", "mtb_hphone", "mtb_wphone", "mtb_cell" }.Select(Find<MaskedTextBox>)
+            .Select(b => b.Text + (b.ForeColor.ToArgb() == b.BackColor.ToArgb() ? " unseen" : "")))));
+        Menu("clearToolStripMenuItem");
+
+        FindAgain("OE5001", "tb_MRN", 2);
+        // A patient without visits gets a new one; the sample is added when asked: Yes, clicked
+        // until the box closes (a whole run once left it open after one click).
+        Form ask = WaitForBox("Warning");
+        Until(() => m_xLab.Run(() => { if (ask.Visible) ask.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick(); return !ask.Visible; }));
+        Post(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
+        m_xLab.Run(() =>
+        {
+            Find<TextBox>("tb_LabNo").Text = "<AUTO>";
+            Find<TextBox>("tb_VisitId").Text = "V-OE5001";
+            Find<DateTextBox>("dtb_Collected").Text = "03/15/2024";
+            Find<TimeTextBox>("ttb_Collected").Text = "09:30";
+            Find<GenericComboBoxEx>("cbexg_CollectedBy").Set(1);
+            Find<CheckBox>("ckb_Collected").Checked = true;
+        });
+        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OEGLU");
+        Menu("saveToolStripMenuItem");
+        // The cleared screen keeps Collected ticked for the next new sample; the other jobs enter theirs uncollected.
+        m_xLab.Run(() => Find<CheckBox>("ckb_Collected").Checked = false);
+
+        Assert.Equal("1|2024-03-15 09:30:00", m_xLab.Scalar("SELECT CONCAT_WS('|', s_collected, s_dtcollected) FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = 'OE5001'"));
+        Assert.Null(m_Fault);
+    }
+
     // ---- driving the screen ----
 
     private void OpenOrderEntry()
@@ -265,16 +308,16 @@ public class OrderEntryTests : IDisposable
         return (string)m_xLab.Scalar($"SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = '{mrn_}'");
     }
 
-    /// <summary>LookUp (F3): finds the sample by its accession and ticks it.</summary>
-    private void FindAgain(string accno_)
+    /// <summary>LookUp (F3): finds the sample by its accession (or the patient by another box, its column col_) and ticks it.</summary>
+    private void FindAgain(string accno_, string box_ = "tb_Accession", int col_ = 3)
     {
         Menu("lookupF3ToolStripMenuItem", false);
         var lookup = m_xLab.WaitFor<dPatientSampleLookup>();
-        Control tb = m_xLab.Run(() => lookup.Controls.Find("tb_Accession", true).Single());
+        Control tb = m_xLab.Run(() => lookup.Controls.Find(box_, true).Single());
         var fg = (C1FlexGrid)m_xLab.Run(() => lookup.Controls.Find("fg_Patients", true).Single());
         // Entering a search box starts the search over: type once the box has the focus, until the grid lists the sample.
         Until(() => m_xLab.Run(() => tb.Focus() && tb.Focused));
-        Until(() => m_xLab.Run(() => { if (tb.Text != accno_) tb.Text = accno_; return fg.Rows.Count > 1 && Convert.ToString(fg[1, 3]) == accno_; }));
+        Until(() => m_xLab.Run(() => { if (tb.Text != accno_) tb.Text = accno_; return fg.Rows.Count > 1 && Convert.ToString(fg[1, col_]) == accno_; }));
         ClickCell(fg, 1, 1);
         Until(() => Text<Label>("lbl_UserFeedback").StartsWith("EDITING"));
     }

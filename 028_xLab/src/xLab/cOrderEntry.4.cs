@@ -342,7 +342,7 @@ namespace xLab
                 tb_gcity2.Text = visitInsurance.vins_gcity2;
                 tb_gState.Text = visitInsurance.vins_gstate;
                 tb_gCountry.Text = visitInsurance.vins_gcountry;
-                mtb_gZip.Text = visitInsurance.vins_gzip;
+                mtb_gZip.Text = visitInsurance.vins_gzip ?? string.Empty;
                 cbx_GuarRelationship.Set(visitInsurance.vins_grelationship, eBsAdditions.none);
 
                 ckb_WorkmansComp.Checked = visitInsurance.vins_workmanscomp;
