@@ -207,6 +207,16 @@ CREATE TABLE IF NOT EXISTS `container` (
   PRIMARY KEY (`cont_idx`)
 ) DEFAULT CHARSET=utf8;
 
+CREATE TABLE IF NOT EXISTS `containerevents` (
+  `idx` INT NOT NULL AUTO_INCREMENT,
+  `contidx` INT DEFAULT NULL,
+  `timestamp` DATETIME DEFAULT NULL,
+  `by` INT DEFAULT NULL,
+  `item_event` INT DEFAULT NULL,
+  `notes` TEXT,
+  PRIMARY KEY (`idx`)
+) DEFAULT CHARSET=utf8;
+
 CREATE TABLE IF NOT EXISTS `containersite` (
   `idx` INT NOT NULL AUTO_INCREMENT,
   `code` VARCHAR(255) DEFAULT NULL,
@@ -1597,7 +1607,7 @@ CREATE TABLE IF NOT EXISTS `reflex` (
 
 CREATE TABLE IF NOT EXISTS `refrngnum` (
   `refrng_id` INT NOT NULL AUTO_INCREMENT,
-  `refrng_dev` INT DEFAULT NULL,
+  `refrng_dev` INT DEFAULT -3,
   `refrng_rsid` INT DEFAULT NULL,
   `refrng_species` INT DEFAULT NULL,
   `refrng_agehigh` INT DEFAULT NULL,

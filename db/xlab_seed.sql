@@ -71,6 +71,23 @@ INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `fa
 (1, 'web_portal', 'web_portal', 'false', 'Web portal licensed', NULL, NOW()),
 (2, 'web_portal', 'licenses', '0', 'Web portal client licences', NULL, NOW());
 
+-- How a numeric result is compared with its limits (System Parameters, range_params): below the
+-- (critical) low, above the (critical) high.
+INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `value`, `description`, `facility`, `lastmodified`) VALUES
+(6, 'range_params', 'critical_low', '<', 'Critical low comparison', NULL, NOW()),
+(7, 'range_params', 'low', '<', 'Low comparison', NULL, NOW()),
+(8, 'range_params', 'high', '>', 'High comparison', NULL, NOW()),
+(9, 'range_params', 'critical_high', '>', 'Critical high comparison', NULL, NOW());
+
+-- The result flags of the facility that a numeric result is given (DResultsModel by code), each
+-- displayed as its code, a normal one blank.
+INSERT IGNORE INTO `flagstatic` (`rfs_id`, `facility`, `rfs_code`, `rfs_disp`, `rfs_description`, `lastmodified`) VALUES
+(1, 1, 'N', '', 'Normal', NOW()),
+(2, 1, 'L', 'L', 'Low', NOW()),
+(3, 1, 'H', 'H', 'High', NOW()),
+(4, 1, 'CL', 'CL', 'Critical Low', NOW()),
+(5, 1, 'CH', 'CH', 'Critical High', NOW());
+
 -- The layouts the sample report, the critical results of a call (Call Criticals' e-mail) and the
 -- rejected-sample report are rendered with (RenderReport reads them by key).
 INSERT IGNORE INTO `paramsys` (`idx`, `type`, `key`, `report`, `facility`, `lastmodified`) VALUES

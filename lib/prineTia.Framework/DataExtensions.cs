@@ -27,10 +27,10 @@ namespace prineTia.Framework
             return v == null || v == DBNull.Value ? string.Empty : Convert.ToString(v);
         }
 
-        /// <summary>DBNull gives null, or 0 when zeroIfNull_ is set.</summary>
+        /// <summary>DBNull gives null, or 0 when zeroIfNull_ is set. The column may be named as in SQL, in backticks.</summary>
         public static int? ToInt(this DataRow row_, string column_, bool zeroIfNull_ = false)
         {
-            object v = row_[column_];
+            object v = row_[column_.Trim('`')];
             if (v == DBNull.Value) return zeroIfNull_ ? 0 : (int?)null;
             return Convert.ToInt32(v);
         }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using prineTia.Framework;
 using WebPortal.Types;
 using xLab.Common;
@@ -31,7 +32,7 @@ public class UserTests
         Control users = s.Screen;
         s.Run(() =>
         {
-            users.Press("btn_NewUser");
+            UserClick.Aim(users.Get<Button>("btn_NewUser"))();
             users.Set("tb_code", code_);
             users.Set("tb_Fname", "Carla");
             users.Set("tb_Lname", "Clerk");
@@ -73,6 +74,34 @@ public class UserTests
         Assert.Equal(new[] { "Utilities", "Maintenance", "Race/Species", "Log Out" }, MenuTexts());
         s.OpenMenu("Log Out");
         Assert.True(s.LogIn("admin", "admin"));
+    }
+
+    [Fact]
+    public void DeletedUserIsReplacedInTheSampleOrderAndResultTheyEntered()
+    {
+        Control users = NewUser("DEL", "deluser");
+        s.Run(() => { users.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none); users.Press("btn_SaveUpdate"); });
+        object uid = s.Scalar("SELECT UID FROM users WHERE ucode = 'DEL'");
+        s.Scalar($"INSERT INTO samples (s_id, s_accno, s_bycreated) VALUES (9501, '9509501', {uid}); INSERT INTO orders (o_id, o_sid, o_verifiedby) VALUES (9501, 9501, {uid});"
+            + $" INSERT INTO results (r_id, r_sid, r_verifiedby) VALUES (9501, 9501, {uid})");
+        s.Run(() =>
+        {
+            C1FlexGrid list = users.Get<C1FlexGrid>("fg_Users");
+            int row = list.FindRow("DEL", 1, list.Cols["Code"].Index);
+            UserClick.Aim(list, new System.Drawing.Point(list.Cols["Code"].Left + 3, list.Rows[row].Top + 3))();
+        });
+        s.Post(s.Run(() => UserClick.Aim(users.Get<Button>("btn_DeleteUser"))));
+        xLab.dDeleteUser delete = s.WaitFor<xLab.dDeleteUser>();
+        s.Run(() => delete.Get<GenericComboBoxEx>("gcb_Users").Set(1, eBsAdditions.none));
+        s.Run(() => UserClick.Aim(delete.Get<Button>("btn_Proceed"))());
+
+        // The screen goes on once the dialog's loop has ended.
+        for (int i = 0; i < 300 && s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text) != "Carla Clerk Deleted"; i++)
+            System.Threading.Thread.Sleep(100);
+        Assert.False(s.Run(() => delete.Visible));
+        Assert.DoesNotContain("DEL", s.Run(() => users.Column("fg_Users", "Code")));
+        Assert.Equal("Carla Clerk Deleted", s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text));
+        Assert.Equal("1 1 1", s.Scalar("SELECT CONCAT_WS(' ', s_bycreated, o_verifiedby, r_verifiedby) FROM samples JOIN orders ON o_sid = s_id JOIN results ON r_sid = s_id WHERE s_id = 9501"));
     }
 
     [Fact]

@@ -22,10 +22,16 @@ public class WorklistTests
     private C1FlexGrid OpenSample(int n_, out cTestBased screen_)
     {
         Ui.Order(m_xLab, n_);
+        return OpenCup("880000" + n_, out screen_);
+    }
+
+    /// <summary>Worklists > Manual Worklist: the results of the cup of this accession.</summary>
+    private C1FlexGrid OpenCup(string accno_, out cTestBased screen_)
+    {
         m_xLab.OpenMenu("Manual Worklist");
         var screen = (cTestBased)m_xLab.Screen;
         var cups = Ui.Field<C1FlexGrid>(screen, "fg_SampleList");
-        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Accession", "880000" + n_), "Accession"));
+        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Accession", accno_), "Accession"));
         screen_ = screen;
         return Ui.Field<C1FlexGrid>(screen, "fg_Results");
     }
@@ -48,24 +54,24 @@ public class WorklistTests
         Assert.Equal("2|A|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9013"));
     }
 
-    [Fact]
-    public void CalculatedResultOfAnOrderedTestIsComputedAndSaved()
+    /// <summary>Patients > Order Entry: a collected and received sample of a new patient with the test of this code; its accession.</summary>
+    private string OrderByScreen(string mrn_, string test_)
     {
-        // Patients > Order Entry: a collected and received sample of the ratio test (glucose, sodium and their calculated ratio).
         m_xLab.OpenMenu("Order Entry");
         Control oe = m_xLab.Screen;
         m_xLab.Run(() => Ui.Field<xWidgets.GenericComboBoxEx>(oe, "gcb_CurrentLabelPrinter").Set(9002));
         m_xLab.Run(() =>
         {
-            Ui.Field<TextBox>(oe, "tb_MRN").Text = "CALC1";
+            Ui.Field<TextBox>(oe, "tb_MRN").Text = mrn_;
             Ui.Field<TextBox>(oe, "tb_Lname").Text = "Doe";
+            Ui.Field<xWidgets.DateTextBox>(oe, "dtb_Dob").Text = "05/06/1970";
             Ui.Field<xWidgets.LocationComboBoxEx>(oe, "lcb_Ploc").Set(1);
         });
         m_xLab.Post(() => Ui.Field<Button>(oe, "btn_AddSample").PerformClick());
         m_xLab.Run(() =>
         {
             Ui.Field<TextBox>(oe, "tb_LabNo").Text = "<AUTO>";
-            Ui.Field<TextBox>(oe, "tb_VisitId").Text = "V-CALC1";
+            Ui.Field<TextBox>(oe, "tb_VisitId").Text = "V-" + mrn_;
             foreach (string step in new[] { "Collected", "Received" })
             {
                 Ui.Field<xWidgets.DateTextBox>(oe, "dtb_" + step).Text = DateTime.Today.ToString("MM/dd/yyyy");
@@ -75,25 +81,55 @@ public class WorklistTests
             Ui.Field<CheckBox>(oe, "ckb_Collected").Checked = true;
             Ui.Field<xWidgets.LocationComboBoxEx>(oe, "lcb_Oloc").Set(1);
             var tests = Ui.Field<C1FlexGrid>(oe, "fg_LabRequest");
-            int at = Enumerable.Range(0, tests.Rows.Count * tests.Cols.Count).First(i => Convert.ToString(tests[i / tests.Cols.Count, i % tests.Cols.Count]) == "GNR");
+            int at = Enumerable.Range(0, tests.Rows.Count * tests.Cols.Count).First(i => Convert.ToString(tests[i / tests.Cols.Count, i % tests.Cols.Count]) == test_);
             Ui.Click(tests, at / tests.Cols.Count, at % tests.Cols.Count);
         });
         m_xLab.Post(() => Ui.Field<ToolStripMenuItem>(oe, "saveToolStripMenuItem").PerformClick());
         Ui.Until(() => m_xLab.Run(() => Ui.Field<Label>(oe, "lbl_UserFeedback").Text).StartsWith("Saved"));
-        string accno = (string)m_xLab.Scalar("SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = 'CALC1'");
+        return (string)m_xLab.Scalar($"SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = '{mrn_}'");
+    }
+
+    [Fact]
+    public void CalculatedResultOfAnOrderedTestIsComputedAndSaved()
+    {
+        // Patients > Order Entry: the ratio test (glucose, sodium and their calculated ratio).
+        string accno = OrderByScreen("CALC1", "GNR");
 
         // Worklists > Manual Worklist: glucose and sodium entered, the ratio computed, the cup validated and saved.
-        m_xLab.OpenMenu("Manual Worklist");
-        var screen = (cTestBased)m_xLab.Screen;
-        var cups = Ui.Field<C1FlexGrid>(screen, "fg_SampleList");
-        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Accession", accno), "Accession"));
-        var results = Ui.Field<C1FlexGrid>(screen, "fg_Results");
+        var results = OpenCup(accno, out cTestBased screen);
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "250"));
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "NA"), "Result", "125"));
         Assert.Equal("2.00", m_xLab.Run(() => Convert.ToString(results[Ui.Find(results, "Code", "GNR"), "Result"])));
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
         Assert.Equal(1L, m_xLab.Scalar($"SELECT COUNT(*) FROM results JOIN samples ON s_id = r_sid WHERE s_accno = '{accno}' AND r_rsid = 4 AND r_raw = '2.00'"));
+    }
+
+    [Fact]
+    public void HighAndCriticalResultsTakeTheSeededFlags()
+    {
+        // Two samples of fasting glucose (70 to 99, critical 40 and 450) from Order Entry; the
+        // flags and the comparisons are the seed's.
+        string[] accno = { OrderByScreen("FLAG1", "FGLU"), OrderByScreen("FLAG2", "FGLU") };
+        var results = OpenCup(accno[0], out cTestBased screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "FGLU"), "Result", "130"));
+        Assert.Equal("H", Flag(results, "FGLU"));
+        m_xLab.Run(() => UserClick.Aim(Ui.Field<Button>(screen, "btn_ValidateAll"))());
+        m_xLab.Run(() => UserClick.Aim(Ui.Field<Button>(screen, "btn_SaveCupResults"))());
+
+        results = OpenCup(accno[1], out screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "FGLU"), "Result", "500"));
+        Assert.Equal("CH", Flag(results, "FGLU"));
+        m_xLab.Run(() => UserClick.Aim(Ui.Field<Button>(screen, "btn_ValidateAll"))());
+        m_xLab.Post(m_xLab.Run(() => UserClick.Aim(Ui.Field<Button>(screen, "btn_SaveCupResults"))));
+        Ui.Answer(m_xLab, "Warning", "Yes");
+        dCallCriticals call = m_xLab.WaitFor<dCallCriticals>();
+        m_xLab.Run(() => UserClick.Aim(Ui.Field<Button>(call, "btn_Cancel"))());
+        // The cup is saved once the dialog's loop has ended.
+        string saved() => string.Join(" ", m_xLab.Rows("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results JOIN samples ON s_id = r_sid"
+            + $" WHERE s_accno IN ('{accno[0]}', '{accno[1]}') ORDER BY s_accno"));
+        Ui.Until(() => saved() != "130|H|V ||C");
+        Assert.Equal("130|H|V 500|CH|V", saved());
     }
 
     [Fact]

@@ -8,8 +8,8 @@ using xLabShared;
 using Xunit;
 
 /// <summary>
-/// The test's own xLab database (db/load.sh), with one test definition (GLUT: result GLU and its
-/// reference range) and the flags, and the xQueryClient.xml that points MySqlClient at it.
+/// The test's own xLab database (db/load.sh, which seeds the flags), with one test definition (GLUT:
+/// result GLU and its reference range), and the xQueryClient.xml that points MySqlClient at it.
 /// </summary>
 public sealed class XLabDb : IDisposable
 {
@@ -27,7 +27,6 @@ public sealed class XLabDb : IDisposable
         Exec("INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES (601, 501, 1)");
         Exec("INSERT INTO refrngnum (refrng_rsid, refrng_sex, refrng_agelow, refrng_agehigh, refrng_low, refrng_high, refrng_criticallow, refrng_criticalhigh)"
             + " VALUES (501, 'U', 0, 2000000, 70, 110, 40, 400)");
-        Exec("INSERT INTO flagstatic (rfs_code, rfs_disp) VALUES ('L', 'Low'), ('H', 'High'), ('CL', 'Crit Low'), ('CH', 'Crit High')");
         GlobalData.Instance.mUID = 7;
         GlobalData.Instance.xLabGUID = Guid.NewGuid().ToString();
     }
@@ -130,7 +129,7 @@ public class XLabSharedTests : IClassFixture<XLabDb>
     {
         var dob = new DateTime(1980, 5, 6);
         var drawn = new DateTime(2024, 3, 1);
-        foreach (var c in new[] { ("35", "Crit Low"), ("65", "Low"), ("90", ""), ("120", "High"), ("450", "Crit High") })
+        foreach (var c in new[] { ("35", "CL"), ("65", "L"), ("90", ""), ("120", "H"), ("450", "CH") })
         {
             m_Ph.calcRefRange(dob, drawn, "F", null, 501, c.Item1, "N");
             Assert.Equal(c.Item2, m_Ph.rflag);

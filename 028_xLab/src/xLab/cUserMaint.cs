@@ -59,20 +59,20 @@ namespace xLab
 
       try
       {
-        this.gb_Users.Location = new System.Drawing.Point(15, 70);
-        this.gb_Users.Size = new System.Drawing.Size(986, 130);
+        this.gb_Users.Location = (System.Drawing.Point)this.Scaled(15, 70);
+        this.gb_Users.Size = this.Scaled(986, 130);
         this.gb_Users.Visible = false;
 
-        this.gb_WpAcl.Location = new System.Drawing.Point(15, 209);
-        this.gb_WpAcl.Size = new System.Drawing.Size(288, 346);
+        this.gb_WpAcl.Location = (System.Drawing.Point)this.Scaled(15, 209);
+        this.gb_WpAcl.Size = this.Scaled(288, 346);
         this.gb_WpAcl.Visible = false;
 
-        this.gb_Locations.Location = new System.Drawing.Point(316, 209);
-        this.gb_Locations.Size = new System.Drawing.Size(683, 358);
+        this.gb_Locations.Location = (System.Drawing.Point)this.Scaled(316, 209);
+        this.gb_Locations.Size = this.Scaled(683, 358);
         this.gb_Locations.Visible = false;
 
-        this.gb_UserList.Location = new System.Drawing.Point(36, 75);
-        this.gb_UserList.Size = new System.Drawing.Size(960, 626);
+        this.gb_UserList.Location = (System.Drawing.Point)this.Scaled(36, 75);
+        this.gb_UserList.Size = this.Scaled(960, 626);
         this.gb_UserList.Visible = true;
 
         // update user's group cebonex

@@ -98,7 +98,7 @@ namespace xLab
 			if (m_CriticalNotificationDto == null) return;
 			SetUpFgPhone(m_CriticalNotificationDto.phonenumbers);
 			tb_Patient.Text = m_Patient.FullName ?? "";
-			tb_Physician.Text = m_Physician.PhysicianName + ", " + m_Physician.doc_phone;
+			tb_Physician.Text = m_Physician == null ? "" : m_Physician.PhysicianName + ", " + m_Physician.doc_phone;
 			tb_Room.Text = m_Patient.Visits[0].v_room;
 			tb_Ward.Text = m_Patient.Visits[0].v_ward;
 			gb_Calling.Visible = false;
