@@ -73,8 +73,6 @@ namespace xLabShared
         public decimal? refrng_high { get; set; }
         public decimal? refrng_critlow { get; set; }
         public decimal? refrng_crithigh { get; set; }
-        /// <summary>The instrument the range is for; -3 (a new range) is any instrument, which flagging falls back to.</summary>
-        public int? refrng_dev { get; set; } = -3;
         public eStatus status { get; set; }
 
         /// <summary>The ages as shown ("2y").</summary>
@@ -438,9 +436,9 @@ namespace xLabShared
                     foreach (ReferenceRanges rr in results_.referenceRangeList)
                     {
                         Bind(dbSQL, ("@Rs", r.rs_id), ("@Id", rr.refrng_id), ("@AgeLow", rr.refrng_agelow), ("@AgeHigh", rr.refrng_agehigh), ("@Sex", rr.refrng_sex), ("@Species", rr.refrng_species),
-                            ("@Low", rr.refrng_low), ("@High", rr.refrng_high), ("@CLow", rr.refrng_critlow), ("@CHigh", rr.refrng_crithigh), ("@Dev", rr.refrng_dev));
+                            ("@Low", rr.refrng_low), ("@High", rr.refrng_high), ("@CLow", rr.refrng_critlow), ("@CHigh", rr.refrng_crithigh));
                         rr.refrng_id = Write(dbSQL, rr.status, rr.refrng_id, "refrngnum", "refrng_id",
-                            " refrng_rsid = @Rs, refrng_dev = @Dev, refrng_agelow = @AgeLow, refrng_agehigh = @AgeHigh, refrng_sex = @Sex, refrng_species = @Species, refrng_low = @Low,"
+                            " refrng_rsid = @Rs, refrng_agelow = @AgeLow, refrng_agehigh = @AgeHigh, refrng_sex = @Sex, refrng_species = @Species, refrng_low = @Low,"
                             + " refrng_high = @High, refrng_criticallow = @CLow, refrng_criticalhigh = @CHigh");
                         rr.status = eStatus.Valid;
                     }

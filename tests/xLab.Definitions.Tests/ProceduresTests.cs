@@ -66,10 +66,6 @@ public class ProceduresTests
     [Fact]
     public void ReflagStoresTheFlagOfTheChangedRange()
     {
-        // The result flags and range settings of the seed (issue 53), where this database lacks them.
-        m_xLab.Scalar("INSERT INTO flagstatic (facility, rfs_code, rfs_disp, rfs_description) SELECT 1, 'H', 'H', 'High' FROM DUAL WHERE NOT EXISTS (SELECT * FROM flagstatic WHERE rfs_code = 'H');"
-            + " INSERT INTO paramsys (`type`, `key`, `value`, facility) SELECT 'range_params', k, v, 1 FROM (SELECT 'critical_low' k, '<' v UNION SELECT 'low', '<' UNION SELECT 'high', '>' UNION SELECT 'critical_high', '>') p"
-            + " WHERE NOT EXISTS (SELECT * FROM paramsys WHERE `type` = 'range_params')");
         // A result of 150 stored flagged N under 70 to 199; its range (for any instrument, as Procedures stores it) is now 70 to 99.
         Seed(9221, "RFGLU", 101, "RFG");
         m_xLab.Scalar("INSERT INTO patient (pt_mrn, pt_lname, pt_fname, pt_dob, pt_sex, pt_facility) VALUES ('RF1', 'Flag', 'Re', '1980-02-03', 'F', 1);"
@@ -78,7 +74,7 @@ public class ProceduresTests
             + " INSERT INTO orders (o_sid, o_testid, o_status) VALUES (9221, 9221, 'V');"
             + " INSERT INTO results (r_sid, r_rsid, r_status, r_raw, r_refflag, r_range) VALUES (9221, 9221, 'V', '150', '', '70 to 199');"
             + " INSERT INTO refrngnum (refrng_rsid, refrng_dev, refrng_agelow, refrng_agehigh, refrng_sex, refrng_low, refrng_high) VALUES (9221, -3, 0, 2000000, 'U', 70, 99)");
-        m_xLab.Run(() => { xLab.Common.ResultsModel.ReadPersistent(); xLab.Common.TestModel.ReadPersistent(); xLab.Common.ResultFlagModel.ReadPersistent(); xLab.Common.ParamSysModel.ReadPersistent(); });
+        m_xLab.Run(() => { xLab.Common.ResultsModel.ReadPersistent(); xLab.Common.TestModel.ReadPersistent(); });
 
         Control screen = m_xLab.Open("Procedures");
         var utilities = Field<ToolStripMenuItem>(screen, "reflagRangesToolStripMenuItem");
