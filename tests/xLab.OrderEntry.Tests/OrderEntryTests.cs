@@ -254,6 +254,8 @@ public class OrderEntryTests : IDisposable
         // until the box closes (a whole run once left it open after one click).
         Form ask = WaitForBox("Warning");
         Until(() => m_xLab.Run(() => { if (ask.Visible) ask.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick(); return !ask.Visible; }));
+        // Under load the closed box's loop runs queued calls before the sample is added: wait for it.
+        Until(() => Text<Label>("lbl_sampaction") == "New Sample");
         Post(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
         m_xLab.Run(() =>
         {
