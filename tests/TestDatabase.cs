@@ -16,6 +16,9 @@ public static class TestDatabase
         string settings = Path.Combine(folder_, "xQueryClient.xml");
         File.WriteAllText(settings, $"<xQueryClient><db><database>{name_}</database><attachments>{folder_}</attachments></db></xQueryClient>");
         Environment.SetEnvironmentVariable("XQUERYCLIENT", settings);
+        // Mono's file dialogs open on the Desktop when the folder they last showed (~/.mono/mwf_config)
+        // is gone, and refuse every file while that folder is missing too: the test's folder stands for it.
+        Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", folder_);
         string root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "db", "load.sh")))
             root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
