@@ -96,8 +96,7 @@ public class UserTests
         s.Run(() => UserClick.Aim(delete.Get<Button>("btn_Proceed"))());
 
         // The screen goes on once the dialog's loop has ended.
-        for (int i = 0; i < 300 && s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text) != "Carla Clerk Deleted"; i++)
-            System.Threading.Thread.Sleep(100);
+        XLabSession.Until(() => s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text) == "Carla Clerk Deleted");
         Assert.False(s.Run(() => delete.Visible));
         Assert.DoesNotContain("DEL", s.Run(() => users.Column("fg_Users", "Code")));
         Assert.Equal("Carla Clerk Deleted", s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text));

@@ -109,7 +109,7 @@ public sealed class XLabSession : IDisposable
         return rows;
     }
 
-    private static void Until(Func<bool> done_)
+    public static void Until(Func<bool> done_)
     {
         for (int i = 0; !done_(); i++)
         {
