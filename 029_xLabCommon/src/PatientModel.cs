@@ -121,6 +121,10 @@ Order By vs.v_id,s.s_accno,o.o_testid,rsl.r_rsid");
         {
             try
             {
+                // "<AUTO>", in any letter case, is replaced by the next MRN before a new patient is
+                // inserted; its visits below take that MRN.
+                if (dto_.status == eStatus.New && string.Equals(dto_.pt_mrn, "<AUTO>", StringComparison.OrdinalIgnoreCase))
+                    dto_.pt_mrn = AutoNumberModel.GetNextMRN();
                 using (var dbSQL = new MySqlClientProxy())
                 {
                     dbSQL.ClearParameters();

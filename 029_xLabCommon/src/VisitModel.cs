@@ -35,6 +35,13 @@ namespace xLab.Common
         {
             try
             {
+                // "<AUTO>", in any letter case, is replaced by the next visit number before the
+                // insert, and the visit's samples take that number.
+                if (string.Equals(dto_.v_id, "<AUTO>", StringComparison.OrdinalIgnoreCase))
+                {
+                    dto_.v_id = AutoNumberModel.GetNextVisit();
+                    dto_.Samples.ForEach(s => s.s_visit = dto_.v_id);
+                }
                 using (var dbSQL = new MySqlClientProxy())
                 {
                     dbSQL.ClearParameters();

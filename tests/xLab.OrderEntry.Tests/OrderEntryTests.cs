@@ -50,6 +50,25 @@ public class OrderEntryTests : IDisposable
     }
 
     [Fact]
+    public void NewPatientsWithAutoMrnAndBlankVisitTakeTheCountersNumbers()
+    {
+        var saved = new System.Collections.Generic.List<string[]>();
+        for (int i = 0; i < 2; i++)
+        {
+            NewPatient("<AUTO>", "OEGLU");
+            // The MRN and visit counters' last numbers are the patient's and its visit's, which holds the sample.
+            string[] row = ((string)m_xLab.Scalar("SELECT CONCAT_WS('|', pt_mrn, v_id, s_accno) FROM patient JOIN visit ON v_ptmrn = pt_mrn JOIN samples ON s_visit = v_id"
+                + " JOIN autonum m ON m.an_id = 'MRN' AND m.an_num = pt_mrn JOIN autonum v ON v.an_id = 'VISIT' AND v.an_num = v_id")).Split('|');
+            Assert.Equal($"Saved Patient MRN: {row[0]} Name: Jane Doe Lab No: {row[2]}", Text<Label>("lbl_UserFeedback"));
+            saved.Add(row);
+        }
+        Assert.True(saved[0][0] != saved[1][0] && saved[0][1] != saved[1][1]);
+        // The first patient keeps its visit and sample.
+        Assert.Equal(string.Join("|", saved[0]), m_xLab.Scalar($"SELECT CONCAT_WS('|', v_ptmrn, v_id, s_accno) FROM visit JOIN samples ON s_visit = v_id WHERE s_accno = '{saved[0][2]}'"));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
     public void FoundAgainASampleTakesATestAndCancelsOneWithItsReason()
     {
         string accno = NewPatient("OE1003", "OEGLU", "OENA");
@@ -302,7 +321,8 @@ public class OrderEntryTests : IDisposable
         m_xLab.Run(() =>
         {
             Find<TextBox>("tb_LabNo").Text = "<AUTO>";
-            Find<TextBox>("tb_VisitId").Text = "V-" + mrn_;
+            // An <AUTO> patient's Visit ID is left blank.
+            Find<TextBox>("tb_VisitId").Text = mrn_ == "<AUTO>" ? "" : "V-" + mrn_;
         });
         foreach (string test in tests_)
             ClickCell(Find<C1FlexGrid>("fg_LabRequest"), test);

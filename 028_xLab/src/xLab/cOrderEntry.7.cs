@@ -261,11 +261,9 @@ namespace xLab
 
 			if (m_Visit != null && m_SampleState == eOeState.Changed)
 			{
-				// A new visit takes the patient's MRN, which may have just been changed.
-				if (m_Visit.Status == eStatus.New)
-				{
-					m_Visit.v_ptmrn = m_Patient.pt_mrn;
-				}
+				// The visit takes the patient's MRN, which may have just been changed or given for
+				// "<AUTO>" (a new patient's visit starts Unchanged, not New).
+				m_Visit.v_ptmrn = m_Patient.pt_mrn;
 				if (!VisitModel.InsertOrUpdate(m_Visit))
 				{
 					clearLocks();
