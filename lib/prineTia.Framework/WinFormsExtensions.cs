@@ -6,7 +6,7 @@ using AsyncTypes;
 
 namespace prineTia.Framework
 {
-    /// <summary>Progress bars and log boxes of the updaters, each call from any thread; sizes of controls placed in code.</summary>
+    /// <summary>Progress bars and log boxes of the updaters, each call from any thread; sizes and colours of controls set in code.</summary>
     public static class WinFormsExtensions
     {
         /// <summary>
@@ -17,6 +17,19 @@ namespace prineTia.Framework
         {
             SizeF f = new SizeF(container_.AutoScaleDimensions.Width / 6F, container_.AutoScaleDimensions.Height / 13F);
             return Size.Round(new SizeF(width_ * f.Width, height_ * f.Height));
+        }
+
+        /// <summary>
+        /// The designer's ActiveCaptionText is dark on Windows but white under Mono, on white boxes
+        /// and a light screen: each control inside parent_ drawn in it is drawn in WindowText.
+        /// </summary>
+        public static void Readable(this Control parent_)
+        {
+            foreach (Control c in parent_.Controls)
+            {
+                if (c.ForeColor == SystemColors.ActiveCaptionText) c.ForeColor = SystemColors.WindowText;
+                Readable(c);
+            }
         }
 
         /// <summary>Starts over at 0 of max_ steps.</summary>

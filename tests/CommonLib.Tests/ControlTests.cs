@@ -69,10 +69,12 @@ public class ControlTests : IDisposable
     }
 
     [Fact]
-    public void xFindPatient_by_MRN_reports_a_patient_only_when_it_has_samples()
+    public void xFindPatient_labels_are_dark_on_the_light_panel_and_by_MRN_it_reports_a_patient_only_when_it_has_samples()
     {
         var made = new List<xFindPatientType>();
         xFindPatient find = Panel(xFindPatientType.History, made);
+        Assert.All(new[] { "label1", "label2", "label3", "label4", "lbl_Location" }.Select(n => Ui.Field<Label>(find, n)),
+            l => Assert.True(l.BackColor.GetBrightness() - l.ForeColor.GetBrightness() > 0.5, l.Text));
         var grid = Ui.Field<C1FlexGrid>(find, "fg_Patients");
 
         Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "XF200");

@@ -121,6 +121,7 @@ namespace CommonControls
         public xFindPatient()
         {
             InitializeComponent();
+            this.Readable();
             returnType = xFindPatientType.PatientHasSamples;
             Clear();
             setFeedBack(string.Empty);

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using CommonLib;
+using prineTia.Framework;
 using xLabShared;
 using xLab.Enums;
 using C1.Win.C1FlexGrid;
@@ -38,6 +39,7 @@ namespace xLab
         public cFacilities()
         {
             InitializeComponent();
+            this.Readable();
         }
 
         public void InitControl()

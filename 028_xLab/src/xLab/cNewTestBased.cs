@@ -210,6 +210,7 @@ namespace xLab {
         #region Constructor
         public cTestBased() {
             InitializeComponent();
+            this.Readable();
         }
         #endregion
         #region Form Methods

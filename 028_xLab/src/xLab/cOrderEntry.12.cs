@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CommonLib;
+using prineTia.Framework;
 using xLab.Common;
 using xLabShared;
 using xWidgets;
@@ -117,18 +117,7 @@ namespace xLab
         public cOrderEntry()
         {
             InitializeComponent();
-            // The designer's ActiveCaptionText (groups, labels, buttons, and the boxes the groups
-            // hold) is dark on Windows but white under Mono, on white boxes and a light screen:
-            // that text is drawn in WindowText.
-            void Readable(Control parent_)
-            {
-                foreach (Control c in parent_.Controls)
-                {
-                    if (c.ForeColor == SystemColors.ActiveCaptionText) c.ForeColor = SystemColors.WindowText;
-                    Readable(c);
-                }
-            }
-            Readable(this);
+            this.Readable();
         }
 
         /// <summary>

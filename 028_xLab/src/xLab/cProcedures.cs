@@ -226,6 +226,7 @@ namespace xLab {
 
 		public cProcedures() {
 			InitializeComponent();
+			this.Readable();
 		}
 
 		public void InitControl() {

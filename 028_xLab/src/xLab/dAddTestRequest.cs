@@ -157,6 +157,7 @@ namespace xLab
             // every order added.
             m_facility = m_Workstation.WsFacility;
             InitializeComponent();
+            this.Readable();
         }
 
         private void dAddTestRequest_Load(object sender, EventArgs e)
