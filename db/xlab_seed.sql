@@ -8,6 +8,12 @@
 INSERT IGNORE INTO `facilities` (`fid`, `fcode`, `fname`, `fmnemonic`, `ftype`, `faddr1`, `fcity`, `fstate`, `fzip`, `fphone`, `fobs`, `lastmodified`) VALUES
 (1, 'MAIN', 'Main Laboratory', 'MAIN', 0, '', '', '', '', '', 0, NOW());
 
+-- The laboratory orders for itself: it is its own client (clienttype None), so Order Entry finds
+-- the worklists of a test ordered under facility 1 (SampleModel.AddOrderToSample, FacilityModel
+-- .FromClient); no screen writes facilitytoclient.
+INSERT IGNORE INTO `facilitytoclient` (`idx`, `client`, `clienttype`, `facility`) VALUES
+(1, 1, 0, 1);
+
 -- The administrator: login admin, password admin. UPassword is kept as typed: UserModel only
 -- decrypts a 48-character UPassword (AES), any other value is compared as it stands.
 -- UPermission '0' is ePermission.Administrator.
@@ -142,6 +148,14 @@ INSERT IGNORE INTO `resulttypesstatic` (`rts_id`, `rts_code`, `rts_name`, `rts_e
 (12, 'G', 'Gene', 1),
 (31, 'P', 'PDF', 1);
 
+-- The sexes (sexstatic) that Order Entry and Order Entry Setup list and no screen writes: F and M,
+-- and U, which the reference-range screens store for a range of either sex (ResultsModel
+-- .ReadReferenceRanges takes a patient's ranges of the patient's sex and of U).
+INSERT IGNORE INTO `sexstatic` (`sexstatic_id`, `sex_code`, `sex_desc`, `sex_exclude`) VALUES
+(1, 'F', 'Female', 0),
+(2, 'M', 'Male', 0),
+(3, 'U', 'Unknown', 0);
+
 -- The order-entry template of facility -3, which Order Entry Setup copies to a facility (Copy
 -- From "Default"): one row for each tagged control that order entry gives its defaults to
 -- (cOrderEntry.setAttributes, validatRequired): group PATIENT the patient box, VISIT the visit,
@@ -150,7 +164,6 @@ INSERT IGNORE INTO `resulttypesstatic` (`rts_id`, `rts_code`, `rts_name`, `rts_e
 INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `def_labeltext`, `def_order`, `def_visable`, `def_facility`) VALUES
 (1, 'pt_mrn', 'pt_mrn', 'PATIENT', 'Patient MRN:', 0, 1, -3),
 (2, 'pt_emrmrn', 'pt_emrmrn', 'PATIENT', 'EMR MRN', 2, 1, -3),
-(3, 'pt_sex', 'pt_sex', 'PATIENT', 'Sex:', 4, 1, -3),
 (4, 'pt_ssn', 'pt_ssn', 'PATIENT', 'SSN:', 5, 1, -3),
 (5, 'pt_lname', 'pt_lname', 'PATIENT', 'Name, Last', 6, 1, -3),
 (6, 'pt_fname', 'pt_fname', 'PATIENT', 'First', 7, 1, -3),
@@ -238,6 +251,11 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (88, 's_treceived', 's_treceived', 'SAMPLE', NULL, 129, 1, -3),
 (89, 's_tcollected', 's_tcollected', 'SAMPLE', NULL, 130, 1, -3),
 (90, 's_referencelab', 's_referencelab', 'SAMPLE', 'Reference Lab', 132, 1, -3);
+
+-- The sex takes its default from the sexes (def_ptype Sex: Order Entry Setup lists sexstatic for it
+-- and shows the chosen def_value, none yet).
+INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `def_labeltext`, `def_order`, `def_visable`, `def_facility`, `def_ptype`, `def_value`) VALUES
+(3, 'pt_sex', 'pt_sex', 'PATIENT', 'Sex:', 4, 1, -3, 'Sex', '');
 
 -- Container types (containerstatic), which a test definition names as its primary container and
 -- order entry puts the test's orders in; each takes one label. Each holds a sample type, which

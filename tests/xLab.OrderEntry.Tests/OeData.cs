@@ -1,11 +1,13 @@
+using System;
 using System.IO;
+using System.Linq;
 using xLab.Common;
 
 /// <summary>
-/// The rows the order-entry jobs need beside the seed, in the test's database: the laboratory
-/// orders for itself (facility 1 is its own client), three tests in the seeded Red top on the seed's
-/// manual worklist (a result each) in the facility's order-entry Lab tab, a label script for its
-/// instrument, a label printer whose device is a file, a location and the sexes. The caches are read
+/// The rows the order-entry jobs need beside the seed, in the test's database: three tests in the
+/// seeded Red top (a result each, linked as Procedures links them) put on the seed's manual
+/// worklist by the README's two statements, in the facility's order-entry Lab tab, a label script
+/// for its instrument, a label printer whose device is a file and a location. The caches are read
 /// again as the program's refresh does.
 /// </summary>
 public static class OeData
@@ -20,18 +22,21 @@ public static class OeData
         if (s_Loaded) return;
         s_Loaded = true;
         PrinterFile = Path.Combine(s_.Folder, "labelprinter.zpl");
-        s_.Scalar("INSERT INTO facilitytoclient (client, clienttype, facility) VALUES (1, 1, 1)");
         s_.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer, ts_volume) VALUES (9411, 'OEGLU', 'Glucose', 1, 101, 100), (9412, 'OENA', 'Sodium', 1, 101, 100), (9413, 'OEK', 'Potassium', 1, 101, 100)");
-        s_.Scalar("INSERT INTO xref_wstotest (x_wid, x_testid) VALUES (1, 9411), (1, 9412), (1, 9413)");
         s_.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9411, 'OEGLU', 'Glucose', 1), (9412, 'OENA', 'Sodium', 1), (9413, 'OEK', 'Potassium', 1)");
         s_.Scalar("INSERT INTO xtsrs (x_ts, x_rs) VALUES (9411, 9411), (9412, 9412), (9413, 9413)");
-        s_.Scalar("INSERT INTO xwsres (x_wid, x_rsid) VALUES (1, 9411), (1, 9412), (1, 9413)");
+        // The README's two statements (Database), taken as they stand, with each test's code for GLU.
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "README.md")))
+            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+        string worklist = string.Concat(File.ReadAllLines(Path.Combine(root, "README.md")).Select(l => l.Trim()).Where(l => l.StartsWith("INSERT INTO xref_wstotest") || l.StartsWith("INSERT INTO xwsres")));
+        foreach (string code in new[] { "OEGLU", "OENA", "OEK" })
+            s_.Scalar(worklist.Replace("'GLU'", $"'{code}'"));
         s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2)");
         s_.Scalar("INSERT INTO lblscript (lbl_facility, lbl_inst, lbl_name, lbl_script) VALUES (1, 1, 'Specimen', 'PatName(12,''PLNFN'')\nLabNo(8,''RJZF'')\nTube() TestList(3)')");
         s_.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_type, dev_status, dev_location, dev_dir, dev_facility) VALUES (941, 'OELBL', '" + PrinterFile + "', 8, 1, 1, 2, 1)");
         s_.Scalar("INSERT INTO labels (lpd_id, lpd_devid, lpd_model) VALUES (941, 941, 'ZPL')");
         s_.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_facility) VALUES (941, 'OECLIN', 'Order Clinic', 1)");
-        s_.Scalar("INSERT INTO sexstatic (sex_code, sex_desc) VALUES ('F', 'Female'), ('M', 'Male')");
         s_.Run(() =>
         {
             ResultsModel.ReadPersistent();
