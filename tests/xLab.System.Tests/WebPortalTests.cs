@@ -79,6 +79,12 @@ public class WebPortalTests
     {
         LicenseOneClient();
         string id = "8" + new Random().Next(10000, 99999);
+        // Three tests with a result each; the facility's order entry holds the first two.
+        for (int i = 0; i < 3; i++)
+            s.Scalar($"INSERT IGNORE INTO teststatic (ts_id, ts_code, ts_name, ts_primarycontainer) VALUES ({9831 + i}, 'WP{i}', 'Portal {i}', 101);"
+                + $" INSERT IGNORE INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES ({9831 + i}, 'WPR{i}', 'Portal {i}', 1);"
+                + $" INSERT IGNORE INTO xtsrs (xtsrs_id, x_ts, x_rs, x_order) VALUES ({9831 + i}, {9831 + i}, {9831 + i}, 1)");
+        s.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_order) VALUES (1, 1, 'WP0', 1), (1, 1, 'WP1', 2)");
         try
         {
             s.OpenMenu("Web Portal");
@@ -105,9 +111,31 @@ public class WebPortalTests
                 screen.Aim("btn_CLientSave")();
             });
             Assert.Equal("1,3,6", Convert.ToString(s.Scalar(host)));
+
+            // After the reads of a restart the client's compendium holds every test; Copy From
+            // Facility links the facility's tests and Update stores their codes and their results'
+            // codes (issue 56.3). A third test of the facility is stored by the next Update, the
+            // first two not again; no code is stored for an empty cell.
+            string codes = $"SELECT CONCAT((SELECT GROUP_CONCAT(hxo_code ORDER BY hxo_code) FROM hxorder WHERE hxo_host = h.host_id), ';', (SELECT GROUP_CONCAT(hxr_code ORDER BY hxr_code) FROM hxresults WHERE hxr_host = h.host_id)) FROM hosts h JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{id}'";
+            foreach (string expected in new[] { "WP0,WP1;WPR0,WPR1", "WP0,WP1,WP2;WPR0,WPR1,WPR2" })
+            {
+                s.Run(() => { ResultsModel.ReadPersistent(); TestModel.ReadPersistent(); OETestModel.ReadPersistent(); PortalClientModel.ReadPersistent(); });
+                s.OpenMenu("System Parameters");
+                s.OpenMenu("Web Portal");
+                s.Run(() =>
+                {
+                    screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                    grid.AimCell(grid.RowOf("Name", "Eastside Clinic"), grid.Cols["Name"].Index)();
+                    screen.Get<xWidgets.GenericComboBoxEx>("gcb_CopyFromFacility").Set(1);
+                    screen.Aim("btn_CLientSave")();
+                });
+                Assert.Equal(expected, Convert.ToString(s.Scalar(codes)));
+                s.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_order) VALUES (1, 1, 'WP2', 3)");
+            }
         }
         finally
         {
+            s.Scalar("DELETE FROM xoets WHERE xoe_tscode LIKE 'WP_'");
             s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
             s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
         }

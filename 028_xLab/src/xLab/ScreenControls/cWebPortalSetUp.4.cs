@@ -212,7 +212,7 @@ namespace xLab.ScreenControls
         {
           if (itm.testid != -1)
           {
-            newPortalHost.x_order.Add(new HxOrderDto { hxo_tsid = itm.testid, hxo_code = getTestCode(itm.testid), hxo_order = itm.order });
+            newPortalHost.x_order.Add(new HxOrderDto { hxo_tsid = itm.testid, hxo_code = getTestCode(itm.testid), hxo_order = itm.order, Status = eStatus.Insert });
           }
         }
 
@@ -229,7 +229,7 @@ namespace xLab.ScreenControls
               {
                 if (newPortalHost.x_result.Find(hr => hr.hxr_rsid == rslt.rs_id) == null)
                 {
-                  newPortalHost.x_result.Add(new hxResultDto { hxr_rsid = rslt.rs_id, hxr_code = rslt.rs_code, hxr_order = 0 });
+                  newPortalHost.x_result.Add(new hxResultDto { hxr_rsid = rslt.rs_id, hxr_code = rslt.rs_code, hxr_order = 0, Status = eStatus.Insert });
                 }
               }
             }
@@ -427,13 +427,14 @@ namespace xLab.ScreenControls
         // changes made through one show in the other.
         m_CurrentCompendium = m_currentPortalClient.Compendium;
 
-        // Unlike the create branch, rows are filtered on order != -1, and tests already in x_order
-        // are skipped so a repeated save adds no duplicates.
+        // Rows are filtered on order != -1 (a test not placed) and, as in the create branch, on
+        // testid != -1 (an empty cell); tests already in x_order are skipped so a repeated save
+        // adds no duplicates.
         foreach (PortalCompendiumDto itm in m_CurrentCompendium)
         {
-          if (itm.order != -1 && currentxPortalHost.x_order.Find(p => p.hxo_tsid == itm.testid) == null)
+          if (itm.order != -1 && itm.testid != -1 && currentxPortalHost.x_order.Find(p => p.hxo_tsid == itm.testid) == null)
           {
-            currentxPortalHost.x_order.Add(new HxOrderDto { hxo_tsid = itm.testid, hxo_code = getTestCode(itm.testid), hxo_order = itm.order });
+            currentxPortalHost.x_order.Add(new HxOrderDto { hxo_tsid = itm.testid, hxo_code = getTestCode(itm.testid), hxo_order = itm.order, Status = eStatus.Insert });
           }
         }
         foreach (PortalCompendiumDto itm in m_CurrentCompendium)
@@ -447,7 +448,7 @@ namespace xLab.ScreenControls
               {
                 if (currentxPortalHost.x_result.Find(hr => hr.hxr_rsid == rslt.rs_id) == null)
                 {
-                  currentxPortalHost.x_result.Add(new hxResultDto { hxr_rsid = rslt.rs_id, hxr_code = rslt.rs_code, hxr_order = 0 });
+                  currentxPortalHost.x_result.Add(new hxResultDto { hxr_rsid = rslt.rs_id, hxr_code = rslt.rs_code, hxr_order = 0, Status = eStatus.Insert });
                 }
               }
             }
