@@ -8,11 +8,12 @@
 # With options only the named loads run, into databases of the caller's choosing; a test makes
 # its own database this way and drops it afterwards:
 #   db/load.sh --xlab test_menu_1234 [--commonxlab NAME] [--portal NAME]
-# Without options the seeded portal client's database cl100 is loaded from portal_client.sql too
-# (while it has no tables). Another client's database (`cl` + client id, as
-# portal.clients.db_name says) is loaded by whoever creates the client, from the template:
-#   mariadb -h 127.0.0.1 -u xlab -pxlab -e 'CREATE DATABASE IF NOT EXISTS cl100'
-#   mariadb -h 127.0.0.1 -u xlab -pxlab cl100 < db/portal_client.sql
+# Without options the seeded portal client's database cl100 is loaded from portal_client.sql and
+# its own rows from portal_cl100.sql too (while it has no tables). Another client's database
+# (`cl` + client id, as portal.clients.db_name says) is loaded by whoever creates the client,
+# from the template:
+#   mariadb -h 127.0.0.1 -u xlab -pxlab -e 'CREATE DATABASE IF NOT EXISTS cl200'
+#   mariadb -h 127.0.0.1 -u xlab -pxlab cl200 < db/portal_client.sql
 # Server and account: DB_HOST, DB_PORT, DB_USER, DB_PASSWORD (default 127.0.0.1:3306, xlab/xlab).
 set -euo pipefail
 dir="$(cd "$(dirname "$0")" && pwd)"
@@ -41,4 +42,4 @@ empty() {  # empty DB: true while DB has no tables
     [ "$("${sql[@]}" -N -e "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = '$1'")" -eq 0 ]
 }
 if [ -n "$portal" ] && empty "$portal"; then load "$portal" portal.sql; fi
-if [ -n "$client" ] && empty "$client"; then load "$client" portal_client.sql; fi
+if [ -n "$client" ] && empty "$client"; then load "$client" portal_client.sql portal_cl100.sql; fi

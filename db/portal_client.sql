@@ -1,8 +1,9 @@
 -- Template of a web portal client's database (`cl` + client id, e.g. cl100): its patients,
 -- visits, samples and test orders, its lists and settings, its users. Tables and columns as
 -- 022_WebPortalServices and 024_WebPortalUI spell them. No database name is written here, so the
--- file loads into any database. The default rows of a client follow the tables; the last rows
--- are the seeded client's user and physician.
+-- file loads into any database. The default rows of a client follow the tables; a new client's
+-- users and physicians are written by xLab's Web Portal screen (the seeded client 100's are in
+-- portal_cl100.sql).
 
 CREATE TABLE IF NOT EXISTS `patient` (
   `Patient_id` INT NOT NULL AUTO_INCREMENT,
@@ -377,10 +378,3 @@ INSERT INTO `medications` (`Name`) VALUES ('Aspirin'), ('Metformin');
 INSERT INTO `icd` (`Code`, `Description`) VALUES
   ('E11.9', 'Type 2 diabetes mellitus without complications'),
   ('I10', 'Essential (primary) hypertension');
-
--- The seeded client's physician and its user (admin, password admin, every permission).
-INSERT INTO `physicians` (`Physician_code`, `Physician_upin`, `Physician_lname`, `Physician_fname`, `Physician_mname`, `Enabled`) VALUES
-  ('DOC1', 'UPIN0001', 'Smith', 'John', NULL, 1);
-INSERT INTO `user` (`enabled`, `user_code`, `user_fname`, `user_lname`, `full_name`, `username`, `password`, `action_name`, `permissions`) VALUES
-  (1, 'ADMIN', 'Portal', 'Administrator', 'Portal Administrator', 'admin',
-   '100000:Ihkeodtxb4a93QyE+zXOaR2AviiXgG5K:HWEDkB1gHXXyJledZYiv5QMFzas=', '/portal/inbox', 511);

@@ -41,9 +41,32 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (514, 'ReportOption', '0~0|0|0~0~0~0~0|0~UL~CTR|0', 0, NULL, 1, NOW());
 
 -- The web portal's seeded client 100 (db/portal.sql, database cl100) as the Web Portal screen
--- saves a client: its xportalclient row under its facility, the facility of the client's code
--- (FacilityTypes.WebPortal = 3) by which Portal Clients names it.
+-- saves a client: its xportalclient row, with the address the screen requires, under its facility,
+-- the facility of the client's code (FacilityTypes.WebPortal = 3) by which Portal Clients names it;
+-- its device (WebPortalClient 18, Full 3, Outside 2, Outgoing 2) and location, both keyed by the
+-- client's guid; its host (WebPortal 5, Both 3; Final 2 and PreDateTimeOut 4 out) with the
+-- parameters and order/receive/collect defaults a new client gets; its physician DOC1, whom cl100
+-- holds (db/portal_cl100.sql) and for whom an Update makes a portal user from this row.
 INSERT IGNORE INTO `facilities` (`fid`, `fcode`, `fname`, `fmnemonic`, `ftype`, `fobs`, `lastmodified`) VALUES
 (100, '100', 'Client 100', '100', 3, 0, NOW());
-INSERT IGNORE INTO `xportalclient` (`location_id`, `ClientId`, `ClientUid`, `Name`, `Attributes`, `facility`, `lastmodified`) VALUES
-(100, '100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'Client 100', 1, 100, NOW());
+INSERT IGNORE INTO `xportalclient` (`location_id`, `ClientId`, `ClientUid`, `Name`, `Addr1`, `Addr2`, `City`, `State`, `Zip`, `Attributes`, `facility`, `lastmodified`) VALUES
+(100, '100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'Client 100', '100 Main St', '', 'Springfield', 'IL', '62701', 1, 100, NOW());
+INSERT IGNORE INTO `devices` (`dev_id`, `dev_alias`, `dev_name`, `dev_guid`, `dev_type`, `dev_status`, `dev_location`, `dev_dir`, `dev_parent`, `dev_facility`, `lastmodified`) VALUES
+(100, 'WebPortalClient', 'Client 100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 18, 3, 2, 2, NULL, 100, NOW());
+INSERT IGNORE INTO `locations` (`loc_id`, `loc_code`, `loc_name`, `loc_addr1`, `loc_Addr2`, `loc_city`, `loc_state`, `loc_zip`, `loc_guid`, `loc_facility`, `lastModified`) VALUES
+(100, '100', 'Client 100', '100 Main St', '', 'Springfield', 'IL', '62701', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 100, NOW());
+INSERT IGNORE INTO `hosts` (`host_id`, `host_attributes`, `host_auto`, `host_devid`, `host_dir`, `host_dt`, `host_group`, `host_type`, `lastmodified`) VALUES
+(100, 6, 1, 100, 3, NOW(), '', 5, NOW());
+INSERT IGNORE INTO `hostparameters` (`hostparameters_id`, `hostparmhostid`, `hostparmencoding`, `hostparmsendapp`, `hostparmsendfacility`, `hostparmrecapp`, `hostparmrecfacility`, `hostparmtest`, `hostparmack`, `hostparmconnection`, `hostparmpath`, `hostparmnametype`, `hostparmfilename`, `hostparmexttype`, `hostparmextname`, `hostparmip`, `hostparmport`, `hostparmorc`, `hostparmAttrib`, `hostparmLastName`, `hostparmFirstName`) VALUES
+(100, 100, '|^~\\$', 'xLab', '', 'xPortal', '', 'P', 1, 0, '', 0, '', 0, '', '', '', 0, 15515648, 0, 0);
+INSERT IGNORE INTO `hostparam` (`idx`, `param_host`, `param_key`, `param_value`) VALUES
+(100, 100, 'default_OrderDT', 'Use Host'),
+(101, 100, 'default_OrderBy', 'None'),
+(102, 100, 'default_ReceivedDT', 'Use Host'),
+(103, 100, 'default_ReceivedBy', 'None'),
+(104, 100, 'default_CollectedDT', 'Use Host'),
+(105, 100, 'default_CollectedBy', 'None');
+INSERT IGNORE INTO `physicians` (`doc_id`, `doc_code`, `doc_upin`, `doc_lname`, `doc_fname`, `active`, `doc_facility`, `lastmodified`) VALUES
+(100, 'DOC1', 'UPIN0001', 'Smith', 'John', 1, 100, NOW());
+INSERT IGNORE INTO `xportalphysicians` (`idx`, `ClientUid`, `PhysicianCode`, `PhysicianFirstName`, `PhysicianId`, `PhysicianLastName`, `PhysicianNPI`) VALUES
+(100, '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'DOC1', 'John', 100, 'Smith', 'UPIN0001');

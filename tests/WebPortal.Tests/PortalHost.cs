@@ -40,6 +40,7 @@ namespace WebPortal.Tests
                 db.Execute($"CREATE DATABASE {Db}_portal; CREATE DATABASE {Db}_cl100; CREATE DATABASE {Db}_xlab;");
             Load($"{Db}_portal", "portal.sql");
             Load($"{Db}_cl100", "portal_client.sql");
+            Load($"{Db}_cl100", "portal_cl100.sql");
             Load($"{Db}_xlab", "xlab.sql");
             using (var xlab = XLab())
                 xlab.Execute(@"INSERT INTO teststatic (ts_id, ts_code, ts_name) VALUES (11, 'GLU', 'Glucose'), (12, 'CBC', 'Blood count');

@@ -92,8 +92,8 @@ public class WebPortalTests
                 screen.Aim("btn_CLientSave")();
             });
             // The client's host is written with its parameters (the order/receive/collect defaults).
-            string host = $"SELECT CONCAT(host_auto, ',', host_attributes & 3, ',', (SELECT COUNT(*) FROM hostparam WHERE param_host = host_id)) FROM hosts JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{id}'";
-            Assert.Equal("1,2,6", Convert.ToString(s.Scalar(host)));
+            Func<string, string> host = c_ => Convert.ToString(s.Scalar($"SELECT CONCAT(host_auto, ',', host_attributes & 3, ',', (SELECT COUNT(*) FROM hostparam WHERE param_host = host_id)) FROM hosts JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{c_}'"));
+            Assert.Equal("1,2,6", host(id));
 
             // The client's row opens its site properties with the host's settings; Interim is added.
             s.Run(() =>
@@ -104,7 +104,20 @@ public class WebPortalTests
                 screen.Aim("ckb_HostInterim")();
                 screen.Aim("btn_CLientSave")();
             });
-            Assert.Equal("1,3,6", Convert.ToString(s.Scalar(host)));
+            Assert.Equal("1,3,6", host(id));
+            // Its database holds its location's user and, as no physician is picked, no physician.
+            Assert.Equal(id + ",0", Convert.ToString(s.Scalar($"SELECT CONCAT(GROUP_CONCAT(user_code), ',', (SELECT COUNT(*) FROM cl{id}.physicians)) FROM cl{id}.user")));
+
+            // The seeded client 100 is a client like this one: its row opens with its host and takes
+            // the change (its database's physician DOC1 gets a portal user from xLab's DOC1).
+            s.Run(() =>
+            {
+                grid.AimCell(grid.RowOf("Name", "Client 100"), grid.Cols["Name"].Index)();
+                Assert.False(screen.Get<CheckBox>("ckb_HostInterim").Checked);
+                screen.Aim("ckb_HostInterim")();
+                screen.Aim("btn_CLientSave")();
+            });
+            Assert.Equal("1,3,6", host("100"));
         }
         finally
         {
