@@ -10,6 +10,18 @@ using Xunit;
 /// </summary>
 public static class TestDatabase
 {
+    /// <summary>The repository's root, the folder above the test's that holds db/load.sh.</summary>
+    public static string Root
+    {
+        get
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "db", "load.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            return root;
+        }
+    }
+
     public static void Load(string name_, string folder_)
     {
         Directory.CreateDirectory(folder_);
@@ -19,10 +31,7 @@ public static class TestDatabase
         // Mono's file dialogs open on the Desktop when the folder they last showed (~/.mono/mwf_config)
         // is gone, and refuse every file while that folder is missing too: the test's folder stands for it.
         Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", folder_);
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(root, "db", "load.sh")}\" --xlab {name_}") { UseShellExecute = false }))
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(Root, "db", "load.sh")}\" --xlab {name_}") { UseShellExecute = false }))
         {
             p.WaitForExit();
             Assert.Equal(0, p.ExitCode);

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using xLab.Common;
@@ -26,10 +25,7 @@ public static class OeData
         s_.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9411, 'OEGLU', 'Glucose', 1), (9412, 'OENA', 'Sodium', 1), (9413, 'OEK', 'Potassium', 1)");
         s_.Scalar("INSERT INTO xtsrs (x_ts, x_rs) VALUES (9411, 9411), (9412, 9412), (9413, 9413)");
         // The README's two statements (Database), taken as they stand, with each test's code for GLU.
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "README.md")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        string worklist = string.Concat(File.ReadAllLines(Path.Combine(root, "README.md")).Select(l => l.Trim()).Where(l => l.StartsWith("INSERT INTO xref_wstotest") || l.StartsWith("INSERT INTO xwsres")));
+        string worklist = string.Concat(File.ReadAllLines(Path.Combine(TestDatabase.Root, "README.md")).Select(l => l.Trim()).Where(l => l.StartsWith("INSERT INTO xref_wstotest") || l.StartsWith("INSERT INTO xwsres")));
         foreach (string code in new[] { "OEGLU", "OENA", "OEK" })
             s_.Scalar(worklist.Replace("'GLU'", $"'{code}'"));
         s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2)");

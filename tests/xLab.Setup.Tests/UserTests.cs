@@ -117,11 +117,8 @@ public class UserTests
     {
         // Facility 1 gets a web-portal client, whose database is made from the template.
         string client = "9" + Guid.NewGuid().ToString("N").Substring(0, 8), db = "cl" + client;
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "portal_client.sql")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
         s.Scalar($"CREATE DATABASE {db}");
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {db} < '{Path.Combine(root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {db} < '{Path.Combine(TestDatabase.Root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
             p.WaitForExit();
         s.Scalar($"INSERT INTO xportalclient (ClientId, ClientUid, Name, facility) VALUES ('{client}', '{client}', 'Portal Client', 1)");
         try
