@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -188,6 +189,18 @@ static class UiThread
     }
 
     public static void Run(Action job_) => s_jobs.Add(job_);
+
+    /// <summary>Runs the job on the UI thread, as a program's own control would be used, and rethrows what it threw.</summary>
+    public static void Call(Action job_)
+    {
+        Exception error = null;
+        using (var done = new ManualResetEventSlim())
+        {
+            Run(() => { try { job_(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+            done.Wait();
+        }
+        if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+    }
 }
 
 /// <summary>A program started by its own Main on the UI thread, as the process would run it.</summary>

@@ -189,19 +189,23 @@ public class UpdaterTests
     {
         m_env.Serve("xLab/Version20/Release/reports.zip", Zip("reports.txt", "reports"));
         string folder = Path.Combine(m_env.Work, "check");
-        var control = new xUpdateControl();
-        control.Initialize(Path.Combine(m_env.Work, "check.log"));
-        xUpdateHelper.Initialize(control);
-        WebDownload.Initialize(control);
-        var item = new xUpdateDownload { ftpPath = "xLab/Version20/Release", fileName = "reports.zip", dstPath = folder };
+        // The control is used on the UI thread, where the updaters keep it; Mono's text boxes share one drawing context.
+        UiThread.Call(() =>
+        {
+            var control = new xUpdateControl();
+            control.Initialize(Path.Combine(m_env.Work, "check.log"));
+            xUpdateHelper.Initialize(control);
+            WebDownload.Initialize(control);
+            var item = new xUpdateDownload { ftpPath = "xLab/Version20/Release", fileName = "reports.zip", dstPath = folder };
 
-        Assert.True(xUpdateHelper.UpdateRequired(item));
-        WebDownload.DownloadWait(item, false);
-        Assert.Equal(DownloadState.Complete, WebDownload.downloadState);
-        Assert.False(xUpdateHelper.UpdateRequired(item));
-        File.SetLastWriteTimeUtc(Path.Combine(folder, "reports.zip"), m_env.Modified.AddMinutes(-1));
-        Assert.True(xUpdateHelper.UpdateRequired(item));
-        using (m_env.ServerDown())
-            Assert.Throws<Exception>(() => xUpdateHelper.UpdateRequired(item));
+            Assert.True(xUpdateHelper.UpdateRequired(item));
+            WebDownload.DownloadWait(item, false);
+            Assert.Equal(DownloadState.Complete, WebDownload.downloadState);
+            Assert.False(xUpdateHelper.UpdateRequired(item));
+            File.SetLastWriteTimeUtc(Path.Combine(folder, "reports.zip"), m_env.Modified.AddMinutes(-1));
+            Assert.True(xUpdateHelper.UpdateRequired(item));
+            using (m_env.ServerDown())
+                Assert.Throws<Exception>(() => xUpdateHelper.UpdateRequired(item));
+        });
     }
 }
