@@ -35,9 +35,7 @@ public sealed class PrivateDb : IDisposable
             $"--socket={m_dir}/sock --pid-file={m_dir}/pid --log-error={m_dir}/err.log --skip-grant-tables --lower-case-table-names=1 " +
             "--sql-mode=NO_ENGINE_SUBSTITUTION --user=root") { UseShellExecute = false });
         Wait(() => { try { Scalar("SELECT 1", ""); return true; } catch (MySqlException) { return false; } });
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "load.sh"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-        var load = new ProcessStartInfo("bash", $"{root}/db/load.sh --xlab xlab") { UseShellExecute = false };
+        var load = new ProcessStartInfo("bash", $"{TestDatabase.Root}/db/load.sh --xlab xlab") { UseShellExecute = false };
         load.EnvironmentVariables["DB_PORT"] = Port.ToString();
         Run(load);
     }

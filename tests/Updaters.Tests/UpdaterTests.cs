@@ -145,10 +145,7 @@ public class UpdaterTests
         string updates = Path.Combine(TorsaLor, "Version20", "DbMigrationScripts", "DbMigrationScripts");
         Write(Path.Combine(updates, "Updates", "C-2099-01-01-1.sql"), $"CREATE TABLE IF NOT EXISTS wp2new_{id} (n INT);");
         Write(Path.Combine(updates, "Updates", "C-2020-01-01-1.sql"), $"CREATE TABLE IF NOT EXISTS wp2old_{id} (n INT);");
-        string root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "db", "portal_client.sql")))
-            root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-        string template = Path.Combine(root, "db", "portal_client.sql");
+        string template = Path.Combine(TestDatabase.Root, "db", "portal_client.sql");
         // The client template the update copies to xPortalWeb, where xLab's start reads it.
         Write(Path.Combine(updates, "Create", "WpClientDefault.sql"), File.ReadAllText(template));
         Directory.CreateDirectory(Path.Combine(TorsaLor, "xPortalWeb"));
