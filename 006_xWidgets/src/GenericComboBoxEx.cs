@@ -106,6 +106,24 @@ namespace xWidgets
             m_SelectedIndexChangedOff = false;
             }
 
+        /// <summary>
+        /// Rows never lower than the font, whichever of the two is set last: under Mono a
+        /// system-drawn row lays out whole lines only, and a line of most fonts is a pixel higher
+        /// than Font.Height (DejaVu Sans 8.25: 13), so the designers' ItemHeight 13 showed blank
+        /// rows. Windows sizes such rows from the font.
+        /// </summary>
+        public new int ItemHeight
+            {
+            get { return base.ItemHeight; }
+            set { base.ItemHeight = Math.Max(value, Font.Height + 1); }
+            }
+
+        protected override void OnFontChanged(EventArgs e)
+            {
+            base.OnFontChanged(e);
+            ItemHeight = base.ItemHeight;
+            }
+
         protected override void OnSelectedIndexChanged(EventArgs e)
             {
             if (!m_SelectedIndexChangedOff)

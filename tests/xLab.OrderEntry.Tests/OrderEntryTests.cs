@@ -42,9 +42,12 @@ public class OrderEntryTests : IDisposable
     {
         string accno = NewPatient("OE1001", "OEGLU", "OENA");
 
-        // The Sex box lists the seed's sexes; F, picked there, is stored. The tests ticked are those the README's statements put on the worklist.
+        // The Sex box lists the seed's sexes; F, picked there, is stored, and so is the location picked by its row's text. The tests ticked are those the README's statements put on the worklist.
         Assert.Equal("F,M,U", m_xLab.Run(() => string.Join(",", Find<MultiColumnComboBox>("mcb_Sex").Items.Cast<System.Data.DataRowView>().Select(r => r["sex_code"]))));
         Assert.Equal("Doe|Jane|1970-05-06|F|941", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_lname, pt_fname, DATE(pt_dob), pt_sex, pt_primarylocation) FROM patient WHERE pt_mrn = 'OE1001'"));
+        // The lists the system draws (the designer's ItemHeight 13) have room in a row for their text as Mono lays it out, whole lines only.
+        Assert.Equal("", m_xLab.Run(() => string.Join(",", new[] { "lcb_Ploc", "pcb_Doc", "cbx_PrimaryRelationship", "cbx_SecondaryRelationship", "cbx_GuarRelationship", "cbexg_OrderedBy", "cbexg_CollectedBy", "cbexg_ReceivedBy" }
+            .Select(Find<GenericComboBoxEx>).Where(cb => !RowsShowText(cb)).Select(cb => cb.Name))));
         Assert.Equal("V-OE1001|O", m_xLab.Scalar($"SELECT CONCAT_WS('|', s_visit, s_status) FROM samples JOIN visit ON v_id = s_visit AND v_ptmrn = 'OE1001' WHERE s_accno = '{accno}'"));
         Assert.Equal("OEGLU:O,OENA:O", Orders(accno));
         Assert.Equal("Saved Patient MRN: OE1001 Name: Jane Doe Lab No: " + accno, Text<Label>("lbl_UserFeedback"));
@@ -317,7 +320,7 @@ public class OrderEntryTests : IDisposable
             Find<TextBox>("tb_Fname").Text = "Jane";
             Find<DateTextBox>("dtb_Dob").Text = "05/06/1970";
             Find<MultiColumnComboBox>("mcb_Sex").SelectedValue = "F";
-            Find<LocationComboBoxEx>("lcb_Ploc").Set(OeData.LocationId);
+            Pick(Find<LocationComboBoxEx>("lcb_Ploc"), "OECLIN");
         });
         Post(() => Find<Button>("btn_AddSample").PerformClick());
         m_xLab.Run(() =>
@@ -330,6 +333,20 @@ public class OrderEntryTests : IDisposable
             ClickCell(Find<C1FlexGrid>("fg_LabRequest"), test);
         Menu("saveToolStripMenuItem");
         return (string)m_xLab.Scalar($"SELECT s_accno FROM samples JOIN visit ON v_id = s_visit WHERE v_ptmrn = '{mrn_}'");
+    }
+
+    /// <summary>Picks the row that shows this text, as a user picks by sight.</summary>
+    private static void Pick(ComboBox cb_, string text_) => cb_.SelectedIndex = cb_.Items.Cast<object>().Select(cb_.GetItemText).ToList().IndexOf(text_);
+
+    /// <summary>Whether a row of the list has room for a line of text as Mono draws a system-drawn row (StringFormatFlags.LineLimit: whole lines or nothing).</summary>
+    private static bool RowsShowText(ComboBox cb_)
+    {
+        using (var g = cb_.CreateGraphics())
+        using (var format = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.LineLimit))
+        {
+            g.MeasureString("Order Clinic", cb_.Font, new System.Drawing.SizeF(cb_.DropDownWidth, cb_.ItemHeight), format, out int chars, out int lines);
+            return lines > 0;
+        }
     }
 
     /// <summary>LookUp (F3): finds the sample by its accession (or the patient by another box, its column col_) and ticks it.</summary>
