@@ -160,9 +160,9 @@ INSERT IGNORE INTO `sexstatic` (`sexstatic_id`, `sex_code`, `sex_desc`, `sex_exc
 -- From "Default"): one row for each tagged control that order entry gives its defaults to
 -- (cOrderEntry.setAttributes, validatRequired): group PATIENT the patient box, VISIT the visit,
 -- guarantor and insurance boxes, SAMPLE the sample box. def_name is the field; the label text and
--- tab order are the screen's own; none is required, each is shown unless the screen hides it.
+-- tab order are the screen's own; none is required, each is shown unless the screen hides it. The
+-- fields that take a default from a list follow in the next statement.
 INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `def_labeltext`, `def_order`, `def_visable`, `def_facility`) VALUES
-(1, 'pt_mrn', 'pt_mrn', 'PATIENT', 'Patient MRN:', 0, 1, -3),
 (2, 'pt_emrmrn', 'pt_emrmrn', 'PATIENT', 'EMR MRN', 2, 1, -3),
 (4, 'pt_ssn', 'pt_ssn', 'PATIENT', 'SSN:', 5, 1, -3),
 (5, 'pt_lname', 'pt_lname', 'PATIENT', 'Name, Last', 6, 1, -3),
@@ -183,14 +183,7 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (20, 's_bycreated', 's_bycreated', 'PATIENT', NULL, 100, 0, -3),
 (21, 'pt_maidenname', 'pt_maidenname', 'PATIENT', 'Mothers Maiden Name', 102, 1, -3),
 (22, 'pt_city2', 'pt_city2', 'PATIENT', 'Provence/Island', 110, 1, -3),
-(23, 'pt_primaryphysician', 'pt_primaryphysician', 'PATIENT', 'Primary Physician', 112, 1, -3),
-(24, 'pt_primarylocation', 'pt_primarylocation', 'PATIENT', 'Patient Location', 113, 1, -3),
-(25, 'pt_race', 'pt_race', 'PATIENT', 'Race:', 115, 1, -3),
-(26, 'pt_species', 'pt_species', 'PATIENT', 'Species:', 116, 1, -3),
-(27, 'pt_tob', 'pt_tob', 'PATIENT', 'TOB', 117, 1, -3),
-(28, 'pt_dob', 'pt_dob', 'PATIENT', 'DOB:', 118, 1, -3),
 (29, 'pt_salesrep', 'pt_salesrep', 'PATIENT', 'Sales Rep', 119, 1, -3),
-(30, 'v_id', 'v_id', 'VISIT', 'Visit ID', 0, 1, -3),
 (31, 'v_ptmrn', 'v_ptmrn', 'VISIT', NULL, 1, 0, -3),
 (32, 'v_ward', 'v_ward', 'VISIT', 'Ward', 4, 1, -3),
 (33, 'v_room', 'v_room', 'VISIT', 'Room Number', 5, 1, -3),
@@ -199,9 +192,6 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (36, 'v_weight', 'v_weight', 'VISIT', 'Weight', 18, 1, -3),
 (37, 'v_weightunits', 'v_weightunits', 'VISIT', 'Units:', 20, 1, -3),
 (38, 'v_emr', 'v_emr', 'VISIT', 'Host Visit ID', 24, 1, -3),
-(39, 'v_dtadmit', 'v_dtadmit', 'VISIT', 'Admit Date/Time', 89, 1, -3),
-(40, 'v_type', 'v_type', 'VISIT', 'Type', 90, 1, -3),
-(41, 'v_billtype', 'v_billtype', 'VISIT', 'Billing Type', 91, 1, -3),
 (42, 'vins_glname', 'vins_glname', 'VISIT', 'Name Last', 1, 1, -3),
 (43, 'vins_gfname', 'vins_gfname', 'VISIT', 'First', 3, 1, -3),
 (44, 'vins_gmi', 'vins_gmi', 'VISIT', 'Middle Initial', 5, 1, -3),
@@ -211,51 +201,69 @@ INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `
 (48, 'vins_gstate', 'vins_gstate', 'VISIT', 'State', 77, 1, -3),
 (49, 'vins_gcountry', 'vins_gcountry', 'VISIT', 'Country:', 79, 1, -3),
 (50, 'vins_gzip', 'vins_gzip', 'VISIT', 'Zip:', 81, 1, -3),
-(51, 'vins_workmanscomp', 'vins_workmanscomp', 'VISIT', NULL, 84, 1, -3),
 (52, 'vins_gcity2', 'vins_gcity2', 'VISIT', 'Provence/Island', 87, 1, -3),
-(53, 'vins_grelationship', 'vins_grelationship', 'VISIT', 'Relationship to Patient', 88, 1, -3),
 (54, 'vins_pgroup', 'vins_pgroup', 'VISIT', 'Group Number', 3, 1, -3),
 (55, 'vins_pplancode', 'vins_pplancode', 'VISIT', 'Carrier Code', 5, 1, -3),
 (56, 'vins_plname', 'vins_plname', 'VISIT', 'Insured Name Last', 7, 1, -3),
 (57, 'vins_pfname', 'vins_pfname', 'VISIT', 'First', 9, 1, -3),
 (58, 'vins_pmi', 'vins_pmi', 'VISIT', 'Middle Initial', 11, 1, -3),
 (59, 'vins_ppolicy', 'vins_ppolicy', 'VISIT', 'Policy No', 87, 1, -3),
-(60, 'vins_prelationship', 'vins_prelationship', 'VISIT', 'Relationship to Patient', 90, 1, -3),
-(61, 'vins_pinsurance', 'vins_pinsurance', 'VISIT', NULL, 91, 1, -3),
 (62, 'vins_sgroup', 'vins_sgroup', 'VISIT', 'Group Number', 89, 1, -3),
 (63, 'vins_splancode', 'vins_splancode', 'VISIT', 'Carrier Code', 91, 1, -3),
 (64, 'vins_slname', 'vins_slname', 'VISIT', 'Insured Name Last', 93, 1, -3),
 (65, 'vins_sfname', 'vins_sfname', 'VISIT', 'First', 95, 1, -3),
 (66, 'vins_smi', 'vins_smi', 'VISIT', 'Middle Initial', 97, 1, -3),
 (67, 'vins_spolicy', 'vins_spolicy', 'VISIT', 'Policy No', 101, 1, -3),
-(68, 'vins_srelationship', 'vins_srelationship', 'VISIT', 'Relationship to Patient', 104, 1, -3),
-(69, 'vins_sinsurance', 'vins_sinsurance', 'VISIT', 'Company Name', 105, 1, -3),
 (70, 's_comments', 's_comments', 'SAMPLE', NULL, 42, 1, -3),
-(71, 's_accno', 's_accno', 'SAMPLE', 'Lab No:', 44, 1, -3),
 (72, 's_fastinghrs', 's_fastinghrs', 'SAMPLE', 'Hours', 65, 1, -3),
 (73, 's_vol', 's_vol', 'SAMPLE', 'Volume:', 67, 1, -3),
 (74, 's_volunit', 's_volunit', 'SAMPLE', 'Units:', 69, 1, -3),
-(75, 's_fasting', 's_fasting', 'SAMPLE', NULL, 73, 1, -3),
-(76, 's_collected', 's_collected', 'SAMPLE', NULL, 74, 1, -3),
 (77, 'tb_CopyTo', 'tb_CopyTo', 'SAMPLE', NULL, 107, 1, -3),
 (78, 'gb_ICD', 'gb_ICD', 'SAMPLE', NULL, 108, 1, -3),
-(79, 's_orderphysician', 's_orderphysician', 'SAMPLE', 'Ordering Physician', 117, 1, -3),
-(80, 's_orderlocation', 's_orderlocation', 'SAMPLE', 'Order Location', 118, 1, -3),
-(81, 's_byordered', 's_byordered', 'SAMPLE', 'By:', 122, 1, -3),
-(82, 's_byreceived', 's_byreceived', 'SAMPLE', 'By:', 123, 1, -3),
-(83, 's_bycollected', 's_bycollected', 'SAMPLE', 'By:', 124, 1, -3),
-(84, 's_dordered', 's_dordered', 'SAMPLE', 'Ordered:', 125, 1, -3),
-(85, 's_dreceived', 's_dreceived', 'SAMPLE', 'Received:', 126, 1, -3),
-(86, 's_dcollected', 's_dcollected', 'SAMPLE', NULL, 127, 1, -3),
-(87, 's_tordered', 's_tordered', 'SAMPLE', NULL, 128, 1, -3),
-(88, 's_treceived', 's_treceived', 'SAMPLE', NULL, 129, 1, -3),
-(89, 's_tcollected', 's_tcollected', 'SAMPLE', NULL, 130, 1, -3),
 (90, 's_referencelab', 's_referencelab', 'SAMPLE', 'Reference Lab', 132, 1, -3);
 
--- The sex takes its default from the sexes (def_ptype Sex: Order Entry Setup lists sexstatic for it
--- and shows the chosen def_value, none yet).
-INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `def_labeltext`, `def_order`, `def_visable`, `def_facility`, `def_ptype`, `def_value`) VALUES
-(3, 'pt_sex', 'pt_sex', 'PATIENT', 'Sex:', 4, 1, -3, 'Sex', '');
+-- The fields that take a default from one of Order Entry Setup's lists: def_ptype names the list
+-- (cSetupOrderEntry.selectListBox) and def_type the kind of box Order Entry puts the default in
+-- (cOrderEntry.SetDefaultValues). Aut <AUTO> for the MRN, visit id and lab number (tb); DT NOW for
+-- the dates (dtb), times (ttb) and the admission (dttb); TF true/false for the tick boxes (ckb); Sex
+-- the sexes (mccb); Phy the physicians (pcb), oPh those and the patient's own for the ordering
+-- physician; Loc the locations (lcb), oLh those and the patient's own for the order location; Rac the
+-- races, Spc the species, Vty the visit types, Bil the billing types, Rel the relationships, Ins the
+-- insurance companies, Usr the users and the current one (cbx). None is chosen (def_value,
+-- def_dvalue empty) but for Ordered By, which takes the current user as the screen presets it.
+INSERT IGNORE INTO `defaults` (`def_id`, `def_name`, `def_field`, `def_group`, `def_labeltext`, `def_order`, `def_visable`, `def_facility`, `def_ptype`, `def_type`, `def_value`, `def_dvalue`) VALUES
+(1, 'pt_mrn', 'pt_mrn', 'PATIENT', 'Patient MRN:', 0, 1, -3, 'Aut', 'tb', '', ''),
+(3, 'pt_sex', 'pt_sex', 'PATIENT', 'Sex:', 4, 1, -3, 'Sex', 'mccb', '', ''),
+(23, 'pt_primaryphysician', 'pt_primaryphysician', 'PATIENT', 'Primary Physician', 112, 1, -3, 'Phy', 'pcb', '', ''),
+(24, 'pt_primarylocation', 'pt_primarylocation', 'PATIENT', 'Patient Location', 113, 1, -3, 'Loc', 'lcb', '', ''),
+(25, 'pt_race', 'pt_race', 'PATIENT', 'Race:', 115, 1, -3, 'Rac', 'cbx', '', ''),
+(26, 'pt_species', 'pt_species', 'PATIENT', 'Species:', 116, 1, -3, 'Spc', 'cbx', '', ''),
+(27, 'pt_tob', 'pt_tob', 'PATIENT', 'TOB', 117, 1, -3, 'DT', 'ttb', '', ''),
+(28, 'pt_dob', 'pt_dob', 'PATIENT', 'DOB:', 118, 1, -3, 'DT', 'dtb', '', ''),
+(30, 'v_id', 'v_id', 'VISIT', 'Visit ID', 0, 1, -3, 'Aut', 'tb', '', ''),
+(39, 'v_dtadmit', 'v_dtadmit', 'VISIT', 'Admit Date/Time', 89, 1, -3, 'DT', 'dttb', '', ''),
+(40, 'v_type', 'v_type', 'VISIT', 'Type', 90, 1, -3, 'Vty', 'cbx', '', ''),
+(41, 'v_billtype', 'v_billtype', 'VISIT', 'Billing Type', 91, 1, -3, 'Bil', 'cbx', '', ''),
+(51, 'vins_workmanscomp', 'vins_workmanscomp', 'VISIT', NULL, 84, 1, -3, 'TF', 'ckb', '', ''),
+(53, 'vins_grelationship', 'vins_grelationship', 'VISIT', 'Relationship to Patient', 88, 1, -3, 'Rel', 'cbx', '', ''),
+(60, 'vins_prelationship', 'vins_prelationship', 'VISIT', 'Relationship to Patient', 90, 1, -3, 'Rel', 'cbx', '', ''),
+(61, 'vins_pinsurance', 'vins_pinsurance', 'VISIT', NULL, 91, 1, -3, 'Ins', 'cbx', '', ''),
+(68, 'vins_srelationship', 'vins_srelationship', 'VISIT', 'Relationship to Patient', 104, 1, -3, 'Rel', 'cbx', '', ''),
+(69, 'vins_sinsurance', 'vins_sinsurance', 'VISIT', 'Company Name', 105, 1, -3, 'Ins', 'cbx', '', ''),
+(71, 's_accno', 's_accno', 'SAMPLE', 'Lab No:', 44, 1, -3, 'Aut', 'tb', '', ''),
+(75, 's_fasting', 's_fasting', 'SAMPLE', NULL, 73, 1, -3, 'TF', 'ckb', '', ''),
+(76, 's_collected', 's_collected', 'SAMPLE', NULL, 74, 1, -3, 'TF', 'ckb', '', ''),
+(79, 's_orderphysician', 's_orderphysician', 'SAMPLE', 'Ordering Physician', 117, 1, -3, 'oPh', 'pcb', '', ''),
+(80, 's_orderlocation', 's_orderlocation', 'SAMPLE', 'Order Location', 118, 1, -3, 'oLh', 'lcb', '', ''),
+(81, 's_byordered', 's_byordered', 'SAMPLE', 'By:', 122, 1, -3, 'Usr', 'cbx', 'Current', 'D'),
+(82, 's_byreceived', 's_byreceived', 'SAMPLE', 'By:', 123, 1, -3, 'Usr', 'cbx', '', ''),
+(83, 's_bycollected', 's_bycollected', 'SAMPLE', 'By:', 124, 1, -3, 'Usr', 'cbx', '', ''),
+(84, 's_dordered', 's_dordered', 'SAMPLE', 'Ordered:', 125, 1, -3, 'DT', 'dtb', '', ''),
+(85, 's_dreceived', 's_dreceived', 'SAMPLE', 'Received:', 126, 1, -3, 'DT', 'dtb', '', ''),
+(86, 's_dcollected', 's_dcollected', 'SAMPLE', NULL, 127, 1, -3, 'DT', 'dtb', '', ''),
+(87, 's_tordered', 's_tordered', 'SAMPLE', NULL, 128, 1, -3, 'DT', 'ttb', '', ''),
+(88, 's_treceived', 's_treceived', 'SAMPLE', NULL, 129, 1, -3, 'DT', 'ttb', '', ''),
+(89, 's_tcollected', 's_tcollected', 'SAMPLE', NULL, 130, 1, -3, 'DT', 'ttb', '', '');
 
 -- Container types (containerstatic), which a test definition names as its primary container and
 -- order entry puts the test's orders in; each takes one label. Each holds a sample type, which
