@@ -1869,9 +1869,9 @@ CREATE TABLE IF NOT EXISTS `sampletype` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `sexstatic` (
-  `sexstatic_id` INT NOT NULL AUTO_INCREMENT,
   `sex_code` VARCHAR(255) DEFAULT NULL,
   `sex_desc` TEXT,
+  `sexstatic_id` INT NOT NULL AUTO_INCREMENT,
   `sex_exclude` TINYINT(1) DEFAULT 0,
   PRIMARY KEY (`sexstatic_id`)
 ) DEFAULT CHARSET=utf8;

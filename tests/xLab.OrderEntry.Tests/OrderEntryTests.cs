@@ -43,7 +43,8 @@ public class OrderEntryTests : IDisposable
         string accno = NewPatient("OE1001", "OEGLU", "OENA");
 
         // The Sex box lists the seed's sexes; F, picked there, is stored. The tests ticked are those the README's statements put on the worklist.
-        Assert.Equal("F,M,U", m_xLab.Run(() => string.Join(",", Find<MultiColumnComboBox>("mcb_Sex").Items.Cast<System.Data.DataRowView>().Select(r => r["sex_code"]))));
+        // The list shows each row's columns in its table's order (ColumnNames is empty), the first two at "20;150": the code and its description.
+        Assert.Equal("F Female,M Male,U Unknown", m_xLab.Run(() => string.Join(",", Find<MultiColumnComboBox>("mcb_Sex").Items.Cast<System.Data.DataRowView>().Select(r => string.Join(" ", r.Row.ItemArray.Take(2))))));
         Assert.Equal("Doe|Jane|1970-05-06|F|941", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_lname, pt_fname, DATE(pt_dob), pt_sex, pt_primarylocation) FROM patient WHERE pt_mrn = 'OE1001'"));
         Assert.Equal("V-OE1001|O", m_xLab.Scalar($"SELECT CONCAT_WS('|', s_visit, s_status) FROM samples JOIN visit ON v_id = s_visit AND v_ptmrn = 'OE1001' WHERE s_accno = '{accno}'"));
         Assert.Equal("OEGLU:O,OENA:O", Orders(accno));
