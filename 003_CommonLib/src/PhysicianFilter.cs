@@ -1,3 +1,7 @@
+using System.Data;
+using System.Linq;
+using MySqlClient;
+
 namespace CommonLib.FilterClasses
 {
     /// <summary>
@@ -6,12 +10,17 @@ namespace CommonLib.FilterClasses
     public static class PhysicianFilter
     {
         /// <summary>
-        /// The DataView filter that keeps the physicians of a location and the placeholder rows
-        /// (negative ids); no location keeps them all.
+        /// The DataView filter that keeps the physicians phytolocs links to a location and the
+        /// placeholder rows (negative ids); no location keeps them all.
         /// </summary>
         public static string GetPhysicianFilter(int? locationId_)
         {
-            return locationId_ == null ? string.Empty : "doc_location = " + locationId_ + " OR doc_id < 0";
+            if (locationId_ == null) return string.Empty;
+            using (var dbSQL = new MySqlClientProxy())
+            {
+                dbSQL.AddWithValue("@Loc", locationId_);
+                return dbSQL.DtQuery("Select docId From phytolocs Where locId = @Loc").Rows.Cast<DataRow>().Aggregate("doc_id < 0", (f, r) => f + " OR doc_id = " + r["docId"]);
+            }
         }
     }
 }

@@ -6,7 +6,8 @@ using xLab.Common;
 /// The rows the order-entry jobs need beside the seed, in the test's database: three tests in the
 /// seeded Red top (a result each, linked as Procedures links them) put on the seed's manual
 /// worklist by the README's two statements, in the facility's order-entry Lab tab, a label script
-/// for its instrument, a label printer whose device is a file and a location. The caches are read
+/// for its instrument, a label printer whose device is a file, a location and a physician linked
+/// to it in phytolocs (as TallaVik's import links them). The caches are read
 /// again as the program's refresh does.
 /// </summary>
 public static class OeData
@@ -33,6 +34,8 @@ public static class OeData
         s_.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_type, dev_status, dev_location, dev_dir, dev_facility) VALUES (941, 'OELBL', '" + PrinterFile + "', 8, 1, 1, 2, 1)");
         s_.Scalar("INSERT INTO labels (lpd_id, lpd_devid, lpd_model) VALUES (941, 941, 'ZPL')");
         s_.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_facility) VALUES (941, 'OECLIN', 'Order Clinic', 1)");
+        s_.Scalar("INSERT INTO physicians (doc_id, doc_code, doc_lname, doc_fname, active, doc_facility, lastmodified) VALUES (941, 'OEDOC', 'Order', 'Olga', 1, 1, NOW())");
+        s_.Scalar("INSERT INTO phytolocs (docid, locId) VALUES (941, 941)");
         s_.Run(() =>
         {
             ResultsModel.ReadPersistent();

@@ -42,10 +42,10 @@ public class OrderEntryTests : IDisposable
     {
         string accno = NewPatient("OE1001", "OEGLU", "OENA");
 
-        // The Sex box lists the seed's sexes; F, picked there, is stored, and so is the location picked by its row's text. The tests ticked are those the README's statements put on the worklist.
+        // The Sex box lists the seed's sexes; F, picked there, is stored, and so are the location and then its physician picked by their rows' text. The tests ticked are those the README's statements put on the worklist.
         // The list shows each row's columns in its table's order (ColumnNames is empty), the first two at "20;150": the code and its description.
         Assert.Equal("F Female,M Male,U Unknown", m_xLab.Run(() => string.Join(",", Find<MultiColumnComboBox>("mcb_Sex").Items.Cast<System.Data.DataRowView>().Select(r => string.Join(" ", r.Row.ItemArray.Take(2))))));
-        Assert.Equal("Doe|Jane|1970-05-06|F|941", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_lname, pt_fname, DATE(pt_dob), pt_sex, pt_primarylocation) FROM patient WHERE pt_mrn = 'OE1001'"));
+        Assert.Equal("Doe|Jane|1970-05-06|F|941|941", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_lname, pt_fname, DATE(pt_dob), pt_sex, pt_primarylocation, pt_primaryphysician) FROM patient WHERE pt_mrn = 'OE1001'"));
         // The lists the system draws (the designer's ItemHeight 13) have room in a row for their text as Mono lays it out, whole lines only.
         Assert.Equal("", m_xLab.Run(() => string.Join(",", new[] { "lcb_Ploc", "pcb_Doc", "cbx_PrimaryRelationship", "cbx_SecondaryRelationship", "cbx_GuarRelationship", "cbexg_OrderedBy", "cbexg_CollectedBy", "cbexg_ReceivedBy" }
             .Select(Find<GenericComboBoxEx>).Where(cb => !RowsShowText(cb)).Select(cb => cb.Name))));
@@ -322,6 +322,7 @@ public class OrderEntryTests : IDisposable
             Find<DateTextBox>("dtb_Dob").Text = "05/06/1970";
             Find<MultiColumnComboBox>("mcb_Sex").SelectedValue = "F";
             Pick(Find<LocationComboBoxEx>("lcb_Ploc"), "OECLIN");
+            Pick(Find<PhysicianComboBoxEx>("pcb_Doc"), "OEDOC");
         });
         Post(() => Find<Button>("btn_AddSample").PerformClick());
         m_xLab.Run(() =>
