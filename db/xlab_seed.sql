@@ -156,6 +156,47 @@ INSERT IGNORE INTO `sexstatic` (`sexstatic_id`, `sex_code`, `sex_desc`, `sex_exc
 (2, 'M', 'Male', 0),
 (3, 'U', 'Unknown', 0);
 
+-- The reference lists that Order Entry, Match Sample, Host Setup, Order Entry Setup and the web
+-- portal read and no screen writes. Relationships and ethnic groups take the codes of the portal
+-- client's template (portal_client.sql), which the portal maps to xLab's rows by rel_code and
+-- e_code; rel_codecode holds the name.
+INSERT IGNORE INTO `relationships` (`rel_id`, `rel_code`, `rel_codecode`, `lastmodified`) VALUES
+(1, 'S', 'Self', NOW()),
+(2, 'SP', 'Spouse', NOW()),
+(3, 'C', 'Child', NOW()),
+(4, 'O', 'Other', NOW());
+
+INSERT IGNORE INTO `ethnicgroup` (`e_idx`, `e_code`, `e_name`) VALUES
+(1, 'H', 'Hispanic'),
+(2, 'N', 'Not Hispanic'),
+(3, 'U', 'Unknown');
+
+INSERT IGNORE INTO `visittypestatic` (`vt_id`, `vt_code`, `vt_desc`) VALUES
+(1, 'I', 'Inpatient'),
+(2, 'O', 'Outpatient'),
+(3, 'E', 'Emergency');
+
+-- The sample volume units (Order Entry and Match Sample list `units`).
+INSERT IGNORE INTO `volumeunits` (`volumeunits_id`, `Code`, `Name`, `units`) VALUES
+(1, 'mL', 'Millilitre', 'mL'),
+(2, 'uL', 'Microlitre', 'uL');
+
+-- The turnaround intervals that a sample's own times mark; Turnaround Time sets a limit on each
+-- (turnaroundtime.typeid is the row's idx).
+INSERT IGNORE INTO `turnaroundtype` (`idx`, `desc`, `typeid`) VALUES
+(1, 'Ordered to Collected', 1),
+(2, 'Collected to Received', 2),
+(3, 'Received to Verified', 3),
+(4, 'Ordered to Verified', 4);
+
+-- The test types, by the ts_type values the code writes (1 single, 2 orderable, 3 send-out,
+-- 99 panel), which the New Test dialog shows.
+INSERT IGNORE INTO `testtypestatic` (`tt_idx`, `tt_code`, `tt_name`) VALUES
+(1, 'S', 'Single'),
+(2, 'O', 'Orderable'),
+(3, 'SPL', 'Send-out'),
+(99, 'P', 'Panel');
+
 -- The order-entry template of facility -3, which Order Entry Setup copies to a facility (Copy
 -- From "Default"): one row for each tagged control that order entry gives its defaults to
 -- (cOrderEntry.setAttributes, validatRequired): group PATIENT the patient box, VISIT the visit,
