@@ -42,7 +42,7 @@ public sealed class LabelsDb : IDisposable
         Scalar("INSERT INTO labels (lpd_id, lpd_devid, lpd_model) VALUES (1, 2, 'ZPL')");
         Scalar("INSERT INTO xportalclient (ClientId, ClientUid, Name, Addr1, City, State, Zip) VALUES ('100', 'CU100', 'Bay Clinic', '1 Main St', 'Naples', 'FL', '34145')");
         Scalar("INSERT INTO insurance (ins_id, ins_name) VALUES (1, 'First Mutual'), (2, 'Second Union')");
-        Scalar("INSERT INTO relationships (rel_id, rel_code) VALUES (1, 'SELF'), (2, 'SPOUSE')");
+        Scalar("INSERT INTO relationships (rel_id, rel_code) VALUES (91, 'SELF'), (92, 'SPOUSE')");
         BuildPersistent.ReadAllPersistent();
         BuildPersistent.ReadPortalPersistent();
         QSCommonEnv.SetDateTimeFormat(1);

@@ -85,8 +85,8 @@ public class RuleTests
         SampleDto sample = SampleModel.AddNewSample(VisitModel.AddNewVisit(patient));
         sample.s_accno = "4713";
         VisitInsuranceDto ins = patient.Visits[0].insurance;
-        ins.vins_pinsurance = 1; ins.vins_ppolicy = "P-1"; ins.vins_pgroup = "PG"; ins.vins_pplancode = "PPC"; ins.vins_prelationship = 1;
-        ins.vins_sinsurance = 2; ins.vins_spolicy = "S-2"; ins.vins_sgroup = "SG"; ins.vins_splancode = "SPC"; ins.vins_srelationship = 2;
+        ins.vins_pinsurance = 1; ins.vins_ppolicy = "P-1"; ins.vins_pgroup = "PG"; ins.vins_pplancode = "PPC"; ins.vins_prelationship = 91;
+        ins.vins_sinsurance = 2; ins.vins_spolicy = "S-2"; ins.vins_sgroup = "SG"; ins.vins_splancode = "SPC"; ins.vins_srelationship = 92;
         sample.SampleOrders.Add(new OrderDto { o_containerid = 10, o_status = "O", cs_name = "Red top", ts_name = "Iron", ts_code = "FE" });
         sample.SampleOrders.Add(new OrderDto { o_containerid = 11, o_status = "D", cs_name = "Blue top", ts_name = "Ferritin", ts_code = "FERR" });
         sample.SampleOrders.Add(new OrderDto { o_containerid = 12, o_status = "O", cs_name = "Gold top", ts_name = "Zinc", ts_code = "ZN" });
