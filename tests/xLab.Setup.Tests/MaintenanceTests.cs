@@ -108,6 +108,34 @@ public class MaintenanceTests
         Assert.Equal("A00 Cholera|Z99.1 Respirator dependence", s.Scalar("SELECT GROUP_CONCAT(icd_code, ' ', icd_desc ORDER BY icd_code SEPARATOR '|') FROM icd"));
     }
 
+    [Fact]
+    public void TurnaroundLimitTypedForASeededTypeIsThereWhenTheScreenIsOpenedAgain()
+    {
+        // Maintenance > Priorities writes the priorities; a fresh database has none.
+        s.Scalar("INSERT INTO priority (idx, code, `desc`) VALUES (9651, 'TAT', 'Turnaround')");
+        Control Open()
+        {
+            s.OpenMenu("Turnaround Time");
+            Control screen = s.Screen;
+            s.Run(() => { screen.Get<xWidgets.GenericComboBoxEx>("gcb_Facilities").Set(1); screen.Get<xWidgets.GenericComboBoxEx>("gcb_Priority").Set(9651); });
+            return screen;
+        }
+        Control tat = Open();
+        Assert.Equal(new[] { "Ordered to Collected", "Collected to Received", "Received to Verified", "Ordered to Verified" }, s.Run(() => tat.Column("fg_TurnAroundLimits", "Description")));
+        s.Run(() =>
+        {
+            var grid = tat.Get<C1FlexGrid>("fg_TurnAroundLimits");
+            grid.Select(grid.Rows.Fixed, grid.Cols["Time Limit"].Index);
+            Type(grid, "0:4:30");
+            // Saved twice, as a user who saves again before leaving.
+            UserClick.Aim(tat.Get<Button>("btn_Save"))();
+            UserClick.Aim(tat.Get<Button>("btn_Save"))();
+        });
+        tat = Open();
+        Assert.Equal("0:4:30", s.Run(() => tat.Column("fg_TurnAroundLimits", "Time Limit")[0]));
+        Assert.Equal("1 16200,2 0,3 0,4 0", s.Scalar("SELECT GROUP_CONCAT(typeid, ' ', `limit` ORDER BY typeid) FROM turnaroundtime WHERE priorityid = 9651 AND facilityid = 1 AND testid = 0"));
+    }
+
     /// <summary>Types the text into the grid's cursor cell: its first key opens the editor, Enter closes it.</summary>
     private static void Type(C1FlexGrid grid_, string text_)
     {

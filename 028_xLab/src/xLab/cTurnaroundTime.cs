@@ -458,7 +458,7 @@ FROM
                 if (limit.Status != xLab.Enums.eStatus.Undefined)
                 {
                     //update or insert
-                    TurnAroundTimeModel.InsertOrUpdate(limit);
+                    if (TurnAroundTimeModel.InsertOrUpdate(limit)) dr["TimeIdx"] = limit.idx;
                 }
             }
 
