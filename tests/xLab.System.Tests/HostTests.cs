@@ -31,6 +31,9 @@ public class HostTests
         s.Run(() =>
         {
             screen.Get<ComboBox>("cb_hosts").SelectedItem = "City EMR";
+            // The Relationships tab lists the seed's relationships, code and name.
+            var rels = screen.Get<C1FlexGrid>("fg_Relationships");
+            Assert.Equal(new[] { "C Child", "O Other", "S Self", "SP Spouse" }, Enumerable.Range(rels.Rows.Fixed, rels.Rows.Count - rels.Rows.Fixed).Select(r => rels[r, "Code"] + " " + rels[r, "Name"]));
             screen.Set("tb_Encoding", "|^~\\&");
             screen.Set("tb_SendingApp", "xLab");
             screen.Get<RadioButton>("rb_Production").Checked = true;
