@@ -108,9 +108,9 @@ namespace xLab.Common
         {
             ExCb ocb = new ExCb()
             {
-                DisplayMember = "rel_code",
+                DisplayMember = "rel_codecode",
                 ValueMember = "rel_id",
-                DropDownColumns ="rel_codecode,rel_code",
+                DropDownColumns ="rel_code,rel_codecode",
                 DropDownColumnsHeaders= "Code\r\nDescription",
                 FacilityCol = "facility",
                 FacilityId = facility,

@@ -56,6 +56,31 @@ public class OrderEntryTests : IDisposable
     }
 
     [Fact]
+    public void NewPatientKeepsTheSeedsEthnicGroupVisitTypeRelationshipAndVolumeUnit()
+    {
+        // No location: the patient takes the screen's facility.
+        OpenOrderEntry();
+        m_xLab.Run(() => { Find<TextBox>("tb_MRN").Text = "OE1010"; Pick(Find<GenericComboBoxEx>("cbx_EthnicGroup"), "Not Hispanic"); });
+        Post(() => Find<Button>("btn_AddSample").PerformClick());
+        m_xLab.Run(() =>
+        {
+            Find<TextBox>("tb_LabNo").Text = "<AUTO>";
+            Find<TextBox>("tb_VisitId").Text = "V-OE1010";
+            Pick(Find<GenericComboBoxEx>("gcb_VisitType"), "Outpatient");
+            Pick(Find<GenericComboBoxEx>("cbx_GuarRelationship"), "Spouse");
+            Find<TextBox>("tb_Volume").Text = "2";
+            Pick(Find<MultiColumnComboBox>("mcb_VolumeUnits"), "mL");
+        });
+        ClickCell(Find<C1FlexGrid>("fg_LabRequest"), "OEGLU");
+        Menu("saveToolStripMenuItem");
+
+        // The billing type is its own list's (left at Select, -2), not the visit type's.
+        Assert.Equal("1|N|O|-2|SP|mL|2.0000", m_xLab.Scalar("SELECT CONCAT_WS('|', pt_facility, e_code, vt_code, v_billtype, rel_code, s_volunit, s_vol) FROM patient JOIN ethnicgroup ON e_idx = pt_ethnicgroup"
+            + " JOIN visit ON v_ptmrn = pt_mrn JOIN visittypestatic ON vt_id = v_type JOIN visitins ON vins_vid = v_id JOIN relationships ON rel_id = vins_grelationship JOIN samples ON s_visit = v_id WHERE pt_mrn = 'OE1010'"));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
     public void NewPatientsWithAutoMrnAndBlankVisitTakeTheCountersNumbers()
     {
         var saved = new System.Collections.Generic.List<string[]>();

@@ -487,7 +487,7 @@ ORDER BY v.v_dtadmit DESC;
 			}
 			else {
 				LocationDto ld = LocationModel.FromDataRow(lcb_Ploc.SelectedRow);
-				m_Patient.pt_facility = ld.loc_facility;
+				m_Patient.pt_facility = ld?.loc_facility ?? m_facility;
 			}
 			m_Patient.pt_hphone = mtb_hphone.Text;
 			m_Patient.pt_wphone = mtb_wphone.Text;

@@ -212,9 +212,7 @@ namespace xLab
             m_Visit.v_room = tb_room.Text;
             m_Visit.v_ward = tb_ward.Text;
             m_Visit.v_ptmrn = m_Patient.pt_mrn;
-            // The billing type is taken from the visit-type combo, not from gcb_BillingType, so it
-            // always equals v_type when saved.
-            m_Visit.v_billtype = gcb_VisitType.Get();
+            m_Visit.v_billtype = gcb_BillingType.Get();
             m_Visit.v_height = tb_height.Text.ToDecimal();
 
             m_Visit.v_weight = tb_Weight.Text.ToDecimal();
@@ -604,9 +602,8 @@ namespace xLab
 
             m_Sample.s_visit = m_Visit.v_id;
 
-            // Index 0 again means no unit, but the volume unit is stored as an empty string, not
-            // null.
-            if (mcb_VolumeUnits.SelectedIndex < 1)
+            // No unit is stored as an empty string, not null.
+            if (mcb_VolumeUnits.SelectedIndex < 0)
                 m_Sample.s_volunit = "";
             else
                 m_Sample.s_volunit = mcb_VolumeUnits.SelectedValue.OtoString();
