@@ -108,9 +108,9 @@ namespace xLab.Common
         {
             ExCb ocb = new ExCb()
             {
-                DisplayMember = "rel_codecode",
+                DisplayMember = "rel_code",
                 ValueMember = "rel_id",
-                DropDownColumns ="rel_code,rel_codecode",
+                DropDownColumns ="rel_codecode,rel_code",
                 DropDownColumnsHeaders= "Code\r\nDescription",
                 FacilityCol = "facility",
                 FacilityId = facility,

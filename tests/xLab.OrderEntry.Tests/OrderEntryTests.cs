@@ -67,7 +67,7 @@ public class OrderEntryTests : IDisposable
             Find<TextBox>("tb_LabNo").Text = "<AUTO>";
             Find<TextBox>("tb_VisitId").Text = "V-OE1010";
             Pick(Find<GenericComboBoxEx>("gcb_VisitType"), "Outpatient");
-            Pick(Find<GenericComboBoxEx>("cbx_GuarRelationship"), "Spouse");
+            Pick(Find<GenericComboBoxEx>("cbx_GuarRelationship"), "SP");
             Find<TextBox>("tb_Volume").Text = "2";
             Pick(Find<MultiColumnComboBox>("mcb_VolumeUnits"), "mL");
         });
