@@ -8,8 +8,9 @@ using Xunit;
 using static Ui;
 
 // Procedures and the dialogs it opens (issue 51): a loaded test's Save links each result once and
-// unlinks a removed one; Create Test shows its whole strip; Reflag stores the new flag; Print
-// Procedures lists a test in a seeded tube with its sample type.
+// unlinks a removed one; Create Test shows its whole strip and the test type and stores the test as
+// named (issue 65); Reflag stores the new flag; Print Procedures lists a test in a seeded tube with
+// its sample type.
 [Collection("xLab")]
 public class ProceduresTests
 {
@@ -44,11 +45,14 @@ public class ProceduresTests
     }
 
     [Fact]
-    public void CreateTestShowsItsStripAndCancelCloses()
+    public void CreateTestShowsItsStripAndTypeAndSavesTheNamedTest()
     {
         Seed(9211, "CTPAN", 101, "CTNEW");
+        m_xLab.Scalar("UPDATE resultstatic SET rs_loinc = '2345-7', rs_resultrequired = 1 WHERE rs_id = 9211");
         Control screen = m_xLab.Open("Procedures");
         Load(screen, "CTPAN");
+        // The Result Type list draws each type's code and name.
+        Assert.Equal("N Numeric", m_xLab.Run(() => Shown(Field<xWidgets.MultiColumnComboBox>(screen, "mcb_ResultType"), 0)));
         m_xLab.Run(() => ClickRow(screen, "CTNEW"));
         m_xLab.Post(m_xLab.Run(() => UserClick.Aim(Field<Button>(screen, "btn_CreateTest"))));
         dNewTest dialog = m_xLab.WaitFor<dNewTest>();
@@ -57,9 +61,16 @@ public class ProceduresTests
         {
             foreach (ToolStripItem item in strip.Items)
                 Assert.True(item.Placement == ToolStripItemPlacement.Main && strip.ClientRectangle.Contains(item.Bounds), item.Text);
-            UserClick.Aim(Field<ToolStripMenuItem>(dialog, "cancelToolStripMenuItem"))();
+            // Procedures makes the new test orderable (ts_type 2), which the seed names.
+            Assert.Equal("Orderable", Field<xWidgets.MultiColumnComboBox>(dialog, "mcb_TestType").Text);
+            Field<TextBox>(dialog, "tb_TestName").Text = "CT single";
+            Field<TextBox>(dialog, "tb_Note").Text = "fasting";
+            Field<MaskedTextBox>(dialog, "mtb_Volume").Text = "3";
+            UserClick.Aim(Field<ToolStripMenuItem>(dialog, "clearToolStripMenuItem"))();
         });
         Until(() => !m_xLab.Run(() => dialog.Visible));
+        // The new test is stored as named, linked to the result, whose row stays as it was.
+        Assert.Equal("CT single|fasting|2|9211|2345-7|1", m_xLab.Scalar("SELECT CONCAT_WS('|', ts_name, ts_note, ts_type, x_rs, rs_loinc, rs_resultrequired) FROM teststatic JOIN xtsrs ON x_ts = ts_id JOIN resultstatic ON rs_id = x_rs WHERE ts_code = 'CTNEW'"));
         Save(screen); // leaves the screen cleared
     }
 
@@ -130,6 +141,18 @@ public class ProceduresTests
 
     private void Save(Control screen_) =>
         m_xLab.Run(() => UserClick.Aim(Field<ToolStripMenuItem>(screen_, "clearToolStripMenuItem"))());
+
+    /// <summary>The texts a list's row draws: its columns that the widths don't hide, inside the drop-down.</summary>
+    private static string Shown(xWidgets.MultiColumnComboBox cb_, int row_)
+    {
+        string[] widths = cb_.ColumnWidths.Split(';');
+        var row = (System.Data.DataRowView)cb_.Items[row_];
+        var texts = new System.Collections.Generic.List<string>();
+        for (int i = 0, x = 0, w; i < row.Row.ItemArray.Length && x < cb_.DropDownWidth; i++, x += w)
+            if ((w = i < widths.Length ? int.Parse(widths[i]) : cb_.ColumnWidthDefault) > 0)
+                texts.Add(System.Convert.ToString(row[i]));
+        return string.Join(" ", texts).Trim();
+    }
 
     private static void ClickRow(Control screen_, string code_)
     {

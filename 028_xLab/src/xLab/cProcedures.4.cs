@@ -485,9 +485,9 @@ namespace xLab
             result.rs_techrnglow = returnDecimal(tb_Numeric_Tech_Low.Text);
             result.x_order = Convert.ToInt32(mtb_Order.Text);
             res.res = result;
-            res.status = eStatus.Existing;
+            res.status = result.status = eStatus.Existing;
             // The new entry keeps the source rs_id and Existing status, so it refers to the same
-            // result row and does not create a new one.
+            // result row and neither creates a new one nor rewrites it.
             res.res.rs_id = thistestdata.resultsList[currentResult].res.rs_id;
             test.resultsList.Add(res);
 

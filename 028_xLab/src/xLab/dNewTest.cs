@@ -10,7 +10,7 @@ namespace xLab
     {
         /// <summary>
         /// Save_Click edits this object in place and passes it to saveTestData, so the caller's
-        /// object receives the new volume, container and flag.
+        /// object receives the new name, volume, container, flag and note.
         /// </summary>
         public TestData localTest { get; set; }
        
@@ -132,6 +132,8 @@ namespace xLab
             // The as cast yields null unless SelectedValue is a boxed int.
             localTest.ts_primarycontainer = mcb_containers.SelectedValue as int?;
             localTest.ts_confidential = ck_confidential.Checked;
+            localTest.ts_name = tb_TestName.Text;
+            localTest.ts_note = tb_Note.Text;
 
             TestHelper testHelp = new TestHelper();
             testHelp.saveTestData(localTest);
