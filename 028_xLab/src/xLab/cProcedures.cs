@@ -275,8 +275,7 @@ namespace xLab {
 				mcb_ResultType.AutoComplete = true;
 				mcb_ResultType.AutoDropdown = true;
 				mcb_ResultType.SelectedIndex = -1;
-				// The widths follow the table's column order: rts_id, display, rts_code, rts_enabled, rts_name.
-				mcb_ResultType.ColumnWidths = "0;0;60;0;100";
+				mcb_ResultType.ColumnWidths = "0;60;100";
 
 				dtSpecies = new DataTable();
 				rh.readSpecies(out dtSpecies);
