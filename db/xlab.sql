@@ -1738,11 +1738,11 @@ CREATE TABLE IF NOT EXISTS `resultstatic` (
 
 CREATE TABLE IF NOT EXISTS `resulttypesstatic` (
   `rts_id` INT NOT NULL AUTO_INCREMENT,
-  `display` VARCHAR(255) DEFAULT NULL,
   `rts_code` VARCHAR(255) DEFAULT NULL,
-  `rts_enabled` TINYINT(1) DEFAULT 0,
   `rts_name` VARCHAR(255) DEFAULT NULL,
+  `display` VARCHAR(255) DEFAULT NULL,
   `ts_id` INT DEFAULT NULL,
+  `rts_enabled` TINYINT(1) DEFAULT 0,
   PRIMARY KEY (`rts_id`)
 ) DEFAULT CHARSET=utf8;
 
