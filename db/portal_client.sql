@@ -2,8 +2,8 @@
 -- visits, samples and test orders, its lists and settings, its users. Tables and columns as
 -- 022_WebPortalServices and 024_WebPortalUI spell them. No database name is written here, so the
 -- file loads into any database. The default rows of a client follow the tables; a new client's
--- users and physicians are written by xLab's Web Portal screen (the seeded client 100's are in
--- portal_cl100.sql).
+-- users, physicians, races and relationships are written by xLab's Web Portal screen (the seeded
+-- client 100's are in portal_cl100.sql).
 
 CREATE TABLE IF NOT EXISTS `patient` (
   `Patient_id` INT NOT NULL AUTO_INCREMENT,
@@ -196,6 +196,7 @@ CREATE TABLE IF NOT EXISTS `races` (
   `idx` INT NOT NULL AUTO_INCREMENT,
   `code` VARCHAR(4) NOT NULL,
   `desc` VARCHAR(60) NULL,
+  `type` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
@@ -365,9 +366,7 @@ INSERT INTO `navstrip` (`Idx`, `Title`, `Url`, `Parent`, `Order`, `Permission`) 
   (8, 'Settings', '/portal/admin/settings', 5, 3, 256),
   (9, 'Logout', '/auth/logout', 0, 6, 32),
   (10, 'Patients', '/portal/admin/patients', 5, 4, 16);
-INSERT INTO `races` (`code`, `desc`) VALUES ('W', 'White'), ('B', 'Black'), ('A', 'Asian'), ('O', 'Other');
 INSERT INTO `ethnic_group` (`eg_code`, `eg_name`) VALUES ('H', 'Hispanic'), ('N', 'Not Hispanic'), ('U', 'Unknown');
-INSERT INTO `relationships` (`Code`, `Desc`) VALUES ('S', 'Self'), ('SP', 'Spouse'), ('C', 'Child'), ('O', 'Other');
 INSERT INTO `billingtype` (`code`, `desc`, `req_insurance`) VALUES ('C', 'Client', 0), ('I', 'Insurance', 1), ('P', 'Patient', 0);
 INSERT INTO `systest_priority` (`code`, `desc`) VALUES ('RR', 'Routine'), ('ST', 'Stat');
 INSERT INTO `systests` (`ts_id`, `ts_order`, `ts_name`, `ts_code`, `ts_container`, `ts_visible`, `ts_supports_priority`) VALUES
