@@ -56,6 +56,8 @@ public class WebPortalTests
                 Assert.False(screen.Get<Button>("btn_NewClient").Enabled);
             });
             Assert.Equal("Westside Clinic,", s.Scalar($"SELECT CONCAT(Name, ',', IFNULL(License, '')) FROM xportalclient WHERE ClientId = '{id}'"));
+            // Its database takes xLab's relationships, code as code and name as description, once each.
+            Assert.Equal("C Child,O Other,S Self,SP Spouse", s.Scalar($"SELECT GROUP_CONCAT(CONCAT(Code, ' ', `Desc`) ORDER BY Code) FROM cl{id}.relationships"));
             Assert.Equal("0", s.Scalar("SELECT value FROM paramsys WHERE type = 'web_portal' AND `key` = 'licenses'"));
 
             // Opened again, no licence is left: a second client can't be started.

@@ -412,14 +412,14 @@ namespace xLab.ScreenControls
                 {
                     var rel = itr.Current;
 
-                    // Relationships are matched on rel_codecode. rel_code is stored as the
+                    // Relationships are matched on rel_code. rel_codecode is stored as the
                     // description.
-                    if (clientDto.relationshipList.Find(i => i.Code == rel.rel_codecode) == null)
+                    if (clientDto.relationshipList.Find(i => i.Code == rel.rel_code) == null)
                     {
                         clientDto.relationshipList.Add(new WebPortalRelationship()
                         {
-                            Desc = rel.rel_code,
-                            Code = rel.rel_codecode
+                            Desc = rel.rel_codecode,
+                            Code = rel.rel_code
 
                         });
 
