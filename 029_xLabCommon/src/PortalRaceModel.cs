@@ -120,7 +120,9 @@ SELECT
 FROM
     races";
 
-                    return mysql.DtQuery(sql).ConvertToList<WebPortalRace>();
+                    results = mysql.DtQuery(sql).ConvertToList<WebPortalRace>();
+                    foreach (WebPortalRace dto in results) dto.Status = eStatus.Readed;
+                    return results;
                 }
             }
             catch (Exception)

@@ -293,7 +293,9 @@ SELECT
 FROM
     insurance";
 
-                    return context.DtQuery(sql).ConvertToList<WebPortalInsurance>();
+                    lst = context.DtQuery(sql).ConvertToList<WebPortalInsurance>();
+                    foreach (var item in lst) item.Status = eStatus.Readed;
+                    return lst;
 
                 }
             }
@@ -523,7 +525,9 @@ SELECT
 FROM
     medications";
 
-                    return context.DtQuery(sql).ConvertToList<WebPortalMedication>();
+                    lst = context.DtQuery(sql).ConvertToList<WebPortalMedication>();
+                    foreach (var item in lst) item.Status = eStatus.Readed;
+                    return lst;
 
                 }
             }
@@ -643,7 +647,9 @@ SELECT
 FROM
     param";
 
-                    return context.DtQuery(sql).ConvertToList<WebPortalParam>();
+                    lst = context.DtQuery(sql).ConvertToList<WebPortalParam>();
+                    foreach (var item in lst) item.Status = eStatus.Readed;
+                    return lst;
 
                 }
             }
@@ -787,7 +793,9 @@ SELECT
 FROM
     physicians";
 
-                    return context.DtQuery(sql).ConvertToList<WebPortalPhysician>();
+                    lst = context.DtQuery(sql).ConvertToList<WebPortalPhysician>();
+                    foreach (var item in lst) item.Status = eStatus.Readed;
+                    return lst;
 
                 }
             }
@@ -900,7 +908,9 @@ SELECT
 FROM
     relationships";
 
-                    return context.DtQuery(sql).ConvertToList<WebPortalRelationship>();
+                    lst = context.DtQuery(sql).ConvertToList<WebPortalRelationship>();
+                    foreach (var item in lst) item.Status = eStatus.Readed;
+                    return lst;
 
                 }
             }

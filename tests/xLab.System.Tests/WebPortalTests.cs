@@ -155,6 +155,59 @@ public class WebPortalTests
     }
 
     [Fact]
+    public void AnUpdateAfterARestartAddsWhatXLabGainedAndWritesNothingTwice()
+    {
+        // Two races in xLab, copied to a new client by its Save (which holds the template's
+        // medications Aspirin and Metformin).
+        s.Scalar("INSERT INTO racestatic (sr_code, sr_desc, sr_type) VALUES ('WH', 'White', 0), ('AS', 'Asian', 0)");
+        LicenseOneClient();
+        string id = "7" + new Random().Next(10000, 99999);
+        try
+        {
+            s.Run(() => RaceSpeciesModel.ReadPersistent()); // as the start reads them
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            var grid = s.Run(() => screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_xPortalClient"));
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Aim("btn_NewClient")();
+                FillClient(screen, id, "Northside Clinic");
+                screen.Aim("btn_CLientSave")();
+            });
+
+            // xLab gains a medication and starts again: the client is read from its database.
+            s.Scalar("INSERT INTO medication (pmed_name) VALUES ('Warfarin CEO')");
+            s.Run(() =>
+            {
+                MedicationModel.ReadPersistent();
+                ((System.Collections.IList)typeof(xLab.Common.WebPortalAccess.PortalClientsModel).GetField("Persistent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            });
+            s.OpenMenu("System Parameters");
+            s.OpenMenu("Web Portal");
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                grid.AimCell(grid.RowOf("Name", "Northside Clinic"), grid.Cols["Name"].Index)();
+                screen.Aim("ckb_HostInterim")();
+                screen.Aim("btn_CLientSave")();
+                // The next New Client would keep Interim (it sets only Auto and Final).
+                screen.Get<CheckBox>("ckb_HostInterim").Checked = false;
+            });
+            // Its races once each, its Self relationship once (its name fits the 4 characters of
+            // the client's code, however the code is copied) and the new medication.
+            Assert.Equal("AS,WH;1;Aspirin,Metformin,Warfarin CEO", Convert.ToString(s.Scalar($"SELECT CONCAT((SELECT GROUP_CONCAT(code ORDER BY code) FROM cl{id}.races), ';', (SELECT COUNT(*) FROM cl{id}.relationships WHERE 'Self' IN (Code, `Desc`)), ';', (SELECT GROUP_CONCAT(Name ORDER BY Name) FROM cl{id}.medications))")));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM racestatic WHERE sr_code IN ('WH', 'AS'); DELETE FROM medication WHERE pmed_name = 'Warfarin CEO'");
+            s.Run(() => { RaceSpeciesModel.ReadPersistent(); MedicationModel.ReadPersistent(); });
+            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
+            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+        }
+    }
+
+    [Fact]
     public void PortalClientsListEachClientWithItsFacility()
     {
         // The seeded portal client 100 (db/portal.sql) is the seed's facility of code 100.
