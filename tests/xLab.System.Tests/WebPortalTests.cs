@@ -159,14 +159,16 @@ public class WebPortalTests
     [Fact]
     public void AnUpdateAfterARestartAddsWhatXLabGainedAndWritesNothingTwice()
     {
-        // Two races in xLab, copied to a new client by its Save (which holds the template's
-        // medications Aspirin and Metformin).
-        s.Scalar("INSERT INTO racestatic (sr_code, sr_desc, sr_type) VALUES ('WH', 'White', 0), ('AS', 'Asian', 0)");
         LicenseOneClient();
         string id = "7" + new Random().Next(10000, 99999);
         try
         {
-            s.Run(() => RaceSpeciesModel.ReadPersistent()); // as the start reads them
+            // Two races made in Race/Species, copied to a new client by its Save (which holds the
+            // template's medications Aspirin and Metformin).
+            s.OpenMenu("Race/Species");
+            Control race = s.Screen;
+            foreach (var (code, description) in new[] { ("WH", "White"), ("AS", "Asian") })
+                s.Run(() => { race.Press("btn_AddNew"); race.Set("tb_Code", code); race.Set("tb_Description", description); race.Press("btn_Save"); });
             s.OpenMenu("Web Portal");
             Control screen = s.Screen;
             var grid = s.Run(() => screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_xPortalClient"));
@@ -196,9 +198,8 @@ public class WebPortalTests
                 // The next New Client would keep Interim (it sets only Auto and Final).
                 screen.Get<CheckBox>("ckb_HostInterim").Checked = false;
             });
-            // Its races once each, its Self relationship once (its name fits the 4 characters of
-            // the client's code, however the code is copied) and the new medication.
-            Assert.Equal("AS,WH;1;Aspirin,Metformin,Warfarin CEO", Convert.ToString(s.Scalar($"SELECT CONCAT((SELECT GROUP_CONCAT(code ORDER BY code) FROM cl{id}.races), ';', (SELECT COUNT(*) FROM cl{id}.relationships WHERE 'Self' IN (Code, `Desc`)), ';', (SELECT GROUP_CONCAT(Name ORDER BY Name) FROM cl{id}.medications))")));
+            // Its races and relationships once each and the new medication.
+            Assert.Equal("AS,WH;C,O,S,SP;Aspirin,Metformin,Warfarin CEO", Convert.ToString(s.Scalar($"SELECT CONCAT((SELECT GROUP_CONCAT(code ORDER BY code) FROM cl{id}.races), ';', (SELECT GROUP_CONCAT(Code ORDER BY Code) FROM cl{id}.relationships), ';', (SELECT GROUP_CONCAT(Name ORDER BY Name) FROM cl{id}.medications))")));
         }
         finally
         {

@@ -89,6 +89,8 @@ namespace xLab
         private void setupRace()
         {
             initialize = true;
+            // The program's race lists (Order Entry, the Web Portal's copy) follow the table.
+            xLab.Common.RaceSpeciesModel.ReadPersistent();
             // The grid is rebound only when the read succeeds; otherwise it keeps its earlier
             // data.
             if (rh.readRaces(out dtRace))
