@@ -211,21 +211,43 @@ public class WebPortalTests
     }
 
     [Fact]
-    public void PortalClientsListEachClientWithItsFacility()
+    public void PortalClientsListEachClientByItsWebPortalName()
     {
-        // The seeded portal client 100 (db/portal.sql) is the seed's facility of code 100.
-        s.OpenMenu("Portal Clients");
-        Control screen = s.Screen;
-        Assert.Empty(Boxes.CloseMessages(s));
-        s.Run(() =>
+        // The seeded client 100 and a client made by New Client (which has no facility of its
+        // code) are named as the Web Portal screen saved them.
+        LicenseOneClient();
+        string id = "6" + new Random().Next(10000, 99999);
+        try
         {
-            var grid = screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_SysParams");
-            grid.Row = grid.RowOf("Client Name", "Client 100");
-            grid.Refresh();
-            // Its settings, from its database cl100, show in the selected row's detail grid.
-            var detail = grid.Controls.OfType<C1.Win.C1FlexGrid.C1FlexGridRowDetail>().Single();
-            Assert.Equal("Y", detail[detail.RowOf("Parameter", "Enable usage of Encounters/Visits"), "VALUE"]);
-            Assert.Equal(((System.Data.DataSet)grid.DataSource).Tables["params"].Select("ClientId = '100'").Length, detail.Rows.Count - detail.Rows.Fixed);
-        });
+            s.OpenMenu("Web Portal");
+            Control portal = s.Screen;
+            s.Run(() =>
+            {
+                portal.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                portal.Press("btn_NewClient");
+                FillClient(portal, id, "HN Clinic");
+                portal.Press("btn_CLientSave");
+            });
+            s.Scalar($"UPDATE cl{id}.param SET VALUE = 'Y' WHERE module_name = 'system_settings' AND NAME = 'carrymeds'");
+            s.OpenMenu("Portal Clients");
+            Control screen = s.Screen;
+            Assert.Empty(Boxes.CloseMessages(s));
+            // Each one's six settings, from its own database, show in the selected row's detail grid.
+            foreach (var (name, carrymeds) in new[] { ("Client 100", "N"), ("HN Clinic", "Y") })
+                s.Run(() =>
+                {
+                    var grid = screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_SysParams");
+                    grid.Row = grid.RowOf("Client Name", name);
+                    grid.Refresh();
+                    var detail = grid.Controls.OfType<C1.Win.C1FlexGrid.C1FlexGridRowDetail>().Single();
+                    Assert.Equal($"Require insurance based on billing type N; Require at least one ICD per test order N; Carry forward previous medications {carrymeds}; Carry forward previous insurance N; Prevent manual entry of Record Numbers N; Enable usage of Encounters/Visits Y",
+                        string.Join("; ", Enumerable.Range(detail.Rows.Fixed, detail.Rows.Count - detail.Rows.Fixed).Select(r => detail[r, "Parameter"] + " " + detail[r, "VALUE"])));
+                });
+        }
+        finally
+        {
+            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
+            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+        }
     }
 }

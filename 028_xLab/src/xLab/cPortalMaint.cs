@@ -80,11 +80,11 @@ WHERE db_name != '_Def'
                     foreach (DataRow drClient in dtClientsSysSettings.Rows)
                     {
                         // Add one row per client
-                        var facility = FacilityModel.FromCode(drClient.ToDbString("client_id"));
+                        var portalClient = PortalClientModel.FromID(drClient.ToDbString("client_id"));
                         var drClient2 = dt2.NewRow();
 
                         drClient2["id"] = drClient.ToDbString("client_id");
-                        drClient2["Client Name"] = facility.fname;
+                        drClient2["Client Name"] = portalClient.Name;
 
                         dt2.Rows.Add(drClient2);
 
