@@ -41,8 +41,8 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 (514, 'ReportOption', '0~0|0|0~0~0~0~0|0~UL~CTR|0', 0, NULL, 1, NOW());
 
 -- The web portal's seeded client 100 (db/portal.sql, database cl100) as the Web Portal screen
--- saves a client: its xportalclient row, with the address the screen requires, under its facility,
--- the facility of the client's code (FacilityTypes.WebPortal = 3) by which Portal Clients names it;
+-- saves a client: its xportalclient row, with the address the screen requires, by whose Name
+-- Portal Clients names it, under its facility, of the client's code (FacilityTypes.WebPortal = 3);
 -- its device (WebPortalClient 18, Full 3, Outside 2, Outgoing 2) and location, both keyed by the
 -- client's guid; its host (WebPortal 5, Both 3; Final 2 and PreDateTimeOut 4 out) with the
 -- parameters and order/receive/collect defaults a new client gets; its physician DOC1, whom cl100
