@@ -33,6 +33,27 @@ public class WebPortalTests
         screen_.Set("mtb_ClientZip", "62701");
     }
 
+    /// <summary>Web Portal, Main Laboratory, New Client with an address, Save; returns the screen.</summary>
+    private Control SaveNewClient(string id_, string name_)
+    {
+        s.OpenMenu("Web Portal");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+            screen.Aim("btn_NewClient")();
+            FillClient(screen, id_, name_);
+            screen.Aim("btn_CLientSave")();
+        });
+        return screen;
+    }
+
+    private void DropClient(string id_)
+    {
+        s.Scalar($"DROP DATABASE IF EXISTS cl{id_}");
+        s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id_}'");
+    }
+
     [Fact]
     public void AClientIsAddedWithinTheLicenceCountAndNoneBeyondIt()
     {
@@ -71,8 +92,7 @@ public class WebPortalTests
         }
         finally
         {
-            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
-            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+            DropClient(id);
         }
     }
 
@@ -89,16 +109,8 @@ public class WebPortalTests
         s.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_order) VALUES (1, 1, 'WP0', 1), (1, 1, 'WP1', 2)");
         try
         {
-            s.OpenMenu("Web Portal");
-            Control screen = s.Screen;
+            Control screen = SaveNewClient(id, "Eastside Clinic");
             var grid = s.Run(() => screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_xPortalClient"));
-            s.Run(() =>
-            {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
-                screen.Aim("btn_NewClient")();
-                FillClient(screen, id, "Eastside Clinic");
-                screen.Aim("btn_CLientSave")();
-            });
             // The client's host is written with its parameters (the order/receive/collect defaults).
             Func<string, string> host = c_ => Convert.ToString(s.Scalar($"SELECT CONCAT(host_auto, ',', host_attributes & 3, ',', (SELECT COUNT(*) FROM hostparam WHERE param_host = host_id)) FROM hosts JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{c_}'"));
             Assert.Equal("1,2,6", host(id));
@@ -151,8 +163,7 @@ public class WebPortalTests
         finally
         {
             s.Scalar("DELETE FROM xoets WHERE xoe_tscode LIKE 'WP_'");
-            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
-            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+            DropClient(id);
         }
     }
 
@@ -169,16 +180,8 @@ public class WebPortalTests
             Control race = s.Screen;
             foreach (var (code, description) in new[] { ("WH", "White"), ("AS", "Asian") })
                 s.Run(() => { race.Press("btn_AddNew"); race.Set("tb_Code", code); race.Set("tb_Description", description); race.Press("btn_Save"); });
-            s.OpenMenu("Web Portal");
-            Control screen = s.Screen;
+            Control screen = SaveNewClient(id, "Northside Clinic");
             var grid = s.Run(() => screen.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_xPortalClient"));
-            s.Run(() =>
-            {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
-                screen.Aim("btn_NewClient")();
-                FillClient(screen, id, "Northside Clinic");
-                screen.Aim("btn_CLientSave")();
-            });
 
             // xLab gains a medication and starts again: the client is read from its database.
             s.Scalar("INSERT INTO medication (pmed_name) VALUES ('Warfarin CEO')");
@@ -205,8 +208,7 @@ public class WebPortalTests
         {
             s.Scalar("DELETE FROM racestatic WHERE sr_code IN ('WH', 'AS'); DELETE FROM medication WHERE pmed_name = 'Warfarin CEO'");
             s.Run(() => { RaceSpeciesModel.ReadPersistent(); MedicationModel.ReadPersistent(); });
-            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
-            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+            DropClient(id);
         }
     }
 
@@ -219,15 +221,7 @@ public class WebPortalTests
         string id = "6" + new Random().Next(10000, 99999);
         try
         {
-            s.OpenMenu("Web Portal");
-            Control portal = s.Screen;
-            s.Run(() =>
-            {
-                portal.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
-                portal.Press("btn_NewClient");
-                FillClient(portal, id, "HN Clinic");
-                portal.Press("btn_CLientSave");
-            });
+            SaveNewClient(id, "HN Clinic");
             s.Scalar($"UPDATE cl{id}.param SET VALUE = 'Y' WHERE module_name = 'system_settings' AND NAME = 'carrymeds'");
             s.OpenMenu("Portal Clients");
             Control screen = s.Screen;
@@ -246,8 +240,7 @@ public class WebPortalTests
         }
         finally
         {
-            s.Scalar($"DROP DATABASE IF EXISTS cl{id}");
-            s.Scalar($"DELETE FROM portal.clients WHERE client_id = '{id}'");
+            DropClient(id);
         }
     }
 }
