@@ -49,8 +49,8 @@ INSERT IGNORE INTO `sysparms` (`sys_id`, `sys_key`, `sys_string`, `sys_bool`, `s
 -- holds (db/portal_cl100.sql) and for whom an Update makes a portal user from this row.
 INSERT IGNORE INTO `facilities` (`fid`, `fcode`, `fname`, `fmnemonic`, `ftype`, `fobs`, `lastmodified`) VALUES
 (100, '100', 'Client 100', '100', 3, 0, NOW());
-INSERT IGNORE INTO `xportalclient` (`location_id`, `ClientId`, `ClientUid`, `Name`, `Addr1`, `Addr2`, `City`, `State`, `Zip`, `Attributes`, `facility`, `lastmodified`) VALUES
-(100, '100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'Client 100', '100 Main St', '', 'Springfield', 'IL', '62701', 1, 100, NOW());
+INSERT IGNORE INTO `xportalclient` (`idx`, `location_id`, `ClientId`, `ClientUid`, `Name`, `Addr1`, `Addr2`, `City`, `State`, `Zip`, `Attributes`, `facility`, `lastmodified`) VALUES
+(100, 100, '100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 'Client 100', '100 Main St', '', 'Springfield', 'IL', '62701', 1, 100, NOW());
 INSERT IGNORE INTO `devices` (`dev_id`, `dev_alias`, `dev_name`, `dev_guid`, `dev_type`, `dev_status`, `dev_location`, `dev_dir`, `dev_parent`, `dev_facility`, `lastmodified`) VALUES
 (100, 'WebPortalClient', 'Client 100', '6f1c1f0e-0c57-4d4b-9a7e-2f7f6a0c0100', 18, 3, 2, 2, NULL, 100, NOW());
 INSERT IGNORE INTO `locations` (`loc_id`, `loc_code`, `loc_name`, `loc_addr1`, `loc_Addr2`, `loc_city`, `loc_state`, `loc_zip`, `loc_guid`, `loc_facility`, `lastModified`) VALUES
