@@ -168,4 +168,29 @@ public class DeviceTests
         });
         Assert.Equal("/srv/results||filer|secret 1293", s.Scalar(sql));
     }
+
+    [Fact]
+    public void AnXPortalClientWithNoPhysicianIsRefusedByTheScreenAndXLabStaysOpen()
+    {
+        // Utilities > Device Setup, tab xPortal, New Client (it fills the licence key and the
+        // client UID), the client's id, name and address, then Save (F10). The Physician list is
+        // filled only under showUXPortal, so nothing can be picked there.
+        s.OpenMenu("Device Setup");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_xPortal");
+            screen.Aim("btn_NewClient")();
+            screen.Set("tb_ClientId", "381");
+            screen.Set("tb_ClientName", "HN Clinic");
+            screen.Set("tb_ClientAddr1", "1 Main St");
+            screen.Set("tb_ClientCity", "Springfield");
+            screen.Set("tb_ClientState", "IL");
+            screen.Set("mtb_ClientZip", "62701");
+            screen.AimMenu("saveToolStripMenuItem")();
+            Assert.Equal("You must select a Physician", screen.Error("mcb_ClientPhysician"));
+        });
+        Assert.True(s.Run(() => s.Main.Visible && screen.Visible), "xLab closed");
+        Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM xportalclient WHERE ClientId = '381'"));
+    }
 }
