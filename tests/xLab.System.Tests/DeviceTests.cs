@@ -181,12 +181,7 @@ public class DeviceTests
         {
             screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_xPortal");
             screen.Aim("btn_NewClient")();
-            screen.Set("tb_ClientId", "381");
-            screen.Set("tb_ClientName", "HN Clinic");
-            screen.Set("tb_ClientAddr1", "1 Main St");
-            screen.Set("tb_ClientCity", "Springfield");
-            screen.Set("tb_ClientState", "IL");
-            screen.Set("mtb_ClientZip", "62701");
+            WebPortalTests.FillClient(screen, "381", "HN Clinic");
             screen.AimMenu("saveToolStripMenuItem")();
             Assert.Equal("You must select a Physician", screen.Error("mcb_ClientPhysician"));
         });

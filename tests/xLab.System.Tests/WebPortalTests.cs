@@ -23,7 +23,8 @@ public class WebPortalTests
         ParamSysModel.ReadPersistent();
     }
 
-    private static void FillClient(Control screen_, string id_, string name_)
+    /// <summary>A client's id, name and address, in the boxes the Web Portal screen and Device Setup's xPortal tab both name so.</summary>
+    internal static void FillClient(Control screen_, string id_, string name_)
     {
         screen_.Set("tb_ClientId", id_);
         screen_.Set("tb_ClientName", name_);
