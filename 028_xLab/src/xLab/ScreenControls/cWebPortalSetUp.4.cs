@@ -119,6 +119,9 @@ namespace xLab.ScreenControls
           exstingLocation.Status = eStatus.Updated;
           LocationModel.InsertOrUpdate(exstingLocation);
         }
+        // The client is tied to the location made or relinked here, so its out lists hold only that
+        // location's samples.
+        m_currentPortalClient.location_id = locationId;
 
         // HOST PARAMETERS
         HostDto newPortalHost = new HostDto
