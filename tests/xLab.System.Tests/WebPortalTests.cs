@@ -34,8 +34,8 @@ public class WebPortalTests
         screen_.Set("mtb_ClientZip", "62701");
     }
 
-    /// <summary>Web Portal, Main Laboratory, New Client with an address, Save; returns the screen.</summary>
-    private Control SaveNewClient(string id_, string name_)
+    /// <summary>Web Portal, Main Laboratory, New Client with an address (and what else the user sets), Save; returns the screen.</summary>
+    private Control SaveNewClient(string id_, string name_, Action<Control> also_ = null)
     {
         s.OpenMenu("Web Portal");
         Control screen = s.Screen;
@@ -44,6 +44,7 @@ public class WebPortalTests
             screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
             screen.Aim("btn_NewClient")();
             FillClient(screen, id_, name_);
+            also_?.Invoke(screen);
             screen.Aim("btn_CLientSave")();
         });
         return screen;
@@ -209,6 +210,28 @@ public class WebPortalTests
         {
             s.Scalar("DELETE FROM racestatic WHERE sr_code IN ('WH', 'AS'); DELETE FROM medication WHERE pmed_name = 'Warfarin CEO'");
             s.Run(() => { RaceSpeciesModel.ReadPersistent(); MedicationModel.ReadPersistent(); });
+            DropClient(id);
+        }
+    }
+
+    [Fact]
+    public void ANewClientWithNoLocationPickedIsTiedToTheLocationItsSaveMakesAndSentNoOtherSamples()
+    {
+        // Two samples collected an hour ago: one at client 100's location, one with no order location.
+        LicenseOneClient();
+        string id = "5" + new Random().Next(10000, 99999);
+        s.Scalar("INSERT INTO samples (s_id, s_accno, s_visit, s_status, s_dtcollected, s_orderlocation) VALUES (9771, 'WL9771', 'VWL1', 'R', NOW() - INTERVAL 1 HOUR, 100), (9772, 'WL9772', 'VWL2', 'R', NOW() - INTERVAL 1 HOUR, NULL)");
+        try
+        {
+            // No location is picked; the host date is set back a day, from which samples are sent.
+            SaveNewClient(id, "HN Clinic", screen_ => screen_.Get<DateTimePicker>("dtp_Host").Value = DateTime.Now.AddDays(-1));
+            // The client names the location its Save made, and its device's out list holds neither sample.
+            string location = Convert.ToString(s.Scalar($"SELECT loc_id FROM locations WHERE loc_code = '{id}'"));
+            Assert.Equal(location + ",0", Convert.ToString(s.Scalar($"SELECT CONCAT(IFNULL(location_id, 'NULL'), ',', (SELECT COUNT(*) FROM soutlist JOIN devices ON dev_id = so_devid WHERE dev_guid = ClientUid AND so_sid IN (9771, 9772))) FROM xportalclient WHERE ClientId = '{id}'")));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM soutlist WHERE so_sid IN (9771, 9772); DELETE FROM samples WHERE s_id IN (9771, 9772)");
             DropClient(id);
         }
     }
