@@ -85,7 +85,6 @@ namespace xLab.ScreenControls
           License = this.tb_LicenseKey.Text,
           LicenseExp = this.licenseExp,
           Attributes = (int)PortalClientDto.ePortalClientAttribute.VerifyLastName,
-          location_id = this.ntb_LocationId.Value,
           facility = m_facility
         };
 
