@@ -23,9 +23,10 @@ namespace xLab.ScreenControls
 			// or raise the duplicate check.
 			if (initialize)
 				return;
-            LocationDto currentLocation = LocationModel.FromDataRow(lcb_Loc.SelectedRow);
+            LocationDto currentLocation = LocationModel.FromDataRow(lcb_Loc.SelectedRow) ?? LocationDto.Select;
 
-            // The location id -2 leaves every site field empty and editable, so the client details
+            // The list's Select row (id -2), which the location cache does not hold, leaves every
+            // site field and the location id empty and the fields editable, so the client details
             // are typed by hand.
             if (currentLocation.loc_id == -2)
 			{
@@ -36,6 +37,7 @@ namespace xLab.ScreenControls
                 tb_ClientCity.Text = string.Empty;
                 tb_ClientState.Text = string.Empty;
                 mtb_ClientZip.Text = string.Empty;
+                ntb_LocationId.Text = string.Empty;
                 tb_ClientId.Enabled = true;
 				tb_ClientName.Enabled = true;
 				tb_ClientAddr1.Enabled = true;
@@ -149,6 +151,7 @@ namespace xLab.ScreenControls
             tb_ClientCity.Text = string.Empty;
             tb_ClientState.Text = string.Empty;
             mtb_ClientZip.Text = string.Empty;
+            ntb_LocationId.Text = string.Empty;
             tb_ClientId.Enabled = true;
             tb_ClientName.Enabled = true;
             tb_ClientAddr1.Enabled = true;
