@@ -15,11 +15,11 @@ public class WebPortalTests
         s = s_;
     }
 
-    /// <summary>The lab is licensed for one web portal client.</summary>
-    private void LicenseOneClient()
+    /// <summary>The lab is licensed for one web portal client (or for clients_).</summary>
+    private void LicenseOneClient(int clients_ = 1)
     {
         s.Scalar("UPDATE paramsys SET value = 'true' WHERE type = 'web_portal' AND `key` = 'web_portal'");
-        s.Scalar("UPDATE paramsys SET value = '1' WHERE type = 'web_portal' AND `key` = 'licenses'");
+        s.Scalar($"UPDATE paramsys SET value = '{clients_}' WHERE type = 'web_portal' AND `key` = 'licenses'");
         ParamSysModel.ReadPersistent();
     }
 
@@ -233,6 +233,57 @@ public class WebPortalTests
         {
             s.Scalar("DELETE FROM soutlist WHERE so_sid IN (9771, 9772); DELETE FROM samples WHERE s_id IN (9771, 9772)");
             DropClient(id);
+        }
+    }
+
+    [Fact]
+    public void ANewClientAfterAPickedLocationAndOneTypedAfterTheSelectRowGetLocationsOfTheirOwn()
+    {
+        // Two locations of the lab with no portal client, 13816 HN Site and 13817 HN Annex.
+        LicenseOneClient(3);
+        s.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_addr1, loc_city, loc_state, loc_zip, loc_facility, lastModified) VALUES (9816, '13816', 'HN Site', '2 Oak St', 'Springfield', 'IL', '62701', 1, NOW()), (9817, '13817', 'HN Annex', '3 Elm St', 'Springfield', 'IL', '62701', 1, NOW())");
+        s.Run(() => LocationModel.ReadPersistent());
+        // Each location of the test: the clients its id is the location_id of, and the client whose UID is its loc_guid.
+        string links = "SELECT GROUP_CONCAT(loc_code, ':', IFNULL((SELECT GROUP_CONCAT(ClientId) FROM xportalclient WHERE location_id = loc_id), '-'), ':', IFNULL((SELECT ClientId FROM xportalclient WHERE ClientUid = loc_guid), '-') ORDER BY loc_code SEPARATOR ' ') FROM locations WHERE loc_code LIKE '1381_'";
+        string[] boxes = { "tb_ClientId", "tb_ClientName", "tb_ClientAddr1", "tb_ClientAddr2", "tb_ClientCity", "tb_ClientState", "mtb_ClientZip" };
+        try
+        {
+            // A: HN Site picked and saved (client 13816); then, in the same screen, 13818 typed with nothing picked.
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            var loc = s.Run(() => screen.Get<xWidgets.LocationComboBoxEx>("lcb_Loc"));
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Aim("btn_NewClient")();
+                loc.Set(9816);
+                screen.Aim("btn_CLientSave")();
+                screen.Aim("btn_NewClient")();
+                FillClient(screen, "13818", "HN Clinic");
+                screen.Aim("btn_CLientSave")();
+            });
+            Assert.Equal("13816:13816:13816 13817:-:- 13818:13818:13818", Convert.ToString(s.Scalar(links)));
+
+            // B: HN Annex picked, then the list's first row, Select Location: the site boxes are emptied and
+            // unlocked, and 13819 typed there gets a location of its own; HN Annex stays unlinked.
+            s.Run(() =>
+            {
+                screen.Aim("btn_NewClient")();
+                loc.Set(9817);
+                loc.SelectedIndex = 0;
+                // Each box's text (the zip's without its mask) and whether it is enabled.
+                Assert.Equal("-2 :True :True :True :True :True :True :True", loc.Get() + string.Concat(boxes.Select(b_ => " " + screen.Get<Control>(b_).Text.Trim(' ', '-') + ":" + screen.Get<Control>(b_).Enabled)));
+                FillClient(screen, "13819", "HN Typed");
+                screen.Aim("btn_CLientSave")();
+            });
+            Assert.Equal("13816:13816:13816 13817:-:- 13818:13818:13818 13819:13819:13819", Convert.ToString(s.Scalar(links)));
+        }
+        finally
+        {
+            foreach (string id in new[] { "13816", "13818", "13819" })
+                DropClient(id);
+            s.Scalar("DELETE x, d, h FROM xportalclient x LEFT JOIN devices d ON dev_guid = ClientUid LEFT JOIN hosts h ON host_devid = dev_id WHERE ClientId IN ('13816', '13818', '13819'); DELETE FROM locations WHERE loc_code LIKE '1381_'");
+            s.Run(() => { LocationModel.ReadPersistent(); PortalClientModel.ReadPersistent(); DeviceModel.ReadPersistent(); HostModel.ReadPersistent(); });
         }
     }
 
