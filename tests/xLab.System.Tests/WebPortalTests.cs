@@ -15,8 +15,8 @@ public class WebPortalTests
         s = s_;
     }
 
-    /// <summary>The lab is licensed for one web portal client (or for clients_).</summary>
-    private void LicenseOneClient(int clients_ = 1)
+    /// <summary>The lab is licensed for clients_ web portal clients, one unless told.</summary>
+    private void LicenseClients(int clients_ = 1)
     {
         s.Scalar("UPDATE paramsys SET value = 'true' WHERE type = 'web_portal' AND `key` = 'web_portal'");
         s.Scalar($"UPDATE paramsys SET value = '{clients_}' WHERE type = 'web_portal' AND `key` = 'licenses'");
@@ -61,7 +61,7 @@ public class WebPortalTests
     {
         // The lab is licensed for one web portal client; the client database's script is the one
         // the portal's install leaves (setup.sh), which the start reads.
-        LicenseOneClient();
+        LicenseClients();
         string id = "9" + new Random().Next(10000, 99999);
         try
         {
@@ -101,7 +101,7 @@ public class WebPortalTests
     [Fact]
     public void ASavedClientsRowOpensWithItsHostAndAChangeIsSaved()
     {
-        LicenseOneClient();
+        LicenseClients();
         string id = "8" + new Random().Next(10000, 99999);
         // Three tests with a result each; the facility's order entry holds the first two.
         for (int i = 0; i < 3; i++)
@@ -172,7 +172,7 @@ public class WebPortalTests
     [Fact]
     public void AnUpdateAfterARestartAddsWhatXLabGainedAndWritesNothingTwice()
     {
-        LicenseOneClient();
+        LicenseClients();
         string id = "7" + new Random().Next(10000, 99999);
         try
         {
@@ -218,7 +218,7 @@ public class WebPortalTests
     public void ANewClientWithNoLocationPickedIsTiedToTheLocationItsSaveMakesAndSentNoOtherSamples()
     {
         // Two samples collected an hour ago: one at client 100's location, one with no order location.
-        LicenseOneClient();
+        LicenseClients();
         string id = "5" + new Random().Next(10000, 99999);
         s.Scalar("INSERT INTO samples (s_id, s_accno, s_visit, s_status, s_dtcollected, s_orderlocation) VALUES (9771, 'WL9771', 'VWL1', 'R', NOW() - INTERVAL 1 HOUR, 100), (9772, 'WL9772', 'VWL2', 'R', NOW() - INTERVAL 1 HOUR, NULL)");
         try
@@ -240,7 +240,7 @@ public class WebPortalTests
     public void ANewClientAfterAPickedLocationAndOneTypedAfterTheSelectRowGetLocationsOfTheirOwn()
     {
         // Two locations of the lab with no portal client, 13816 HN Site and 13817 HN Annex.
-        LicenseOneClient(3);
+        LicenseClients(3);
         s.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_addr1, loc_city, loc_state, loc_zip, loc_facility, lastModified) VALUES (9816, '13816', 'HN Site', '2 Oak St', 'Springfield', 'IL', '62701', 1, NOW()), (9817, '13817', 'HN Annex', '3 Elm St', 'Springfield', 'IL', '62701', 1, NOW())");
         s.Run(() => LocationModel.ReadPersistent());
         // Each location of the test: the clients its id is the location_id of, and the client whose UID is its loc_guid.
@@ -292,7 +292,7 @@ public class WebPortalTests
     {
         // The seeded client 100 and a client made by New Client (which has no facility of its
         // code) are named as the Web Portal screen saved them.
-        LicenseOneClient();
+        LicenseClients();
         string id = "6" + new Random().Next(10000, 99999);
         try
         {
