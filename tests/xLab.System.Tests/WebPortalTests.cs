@@ -282,8 +282,6 @@ public class WebPortalTests
         {
             foreach (string id in new[] { "13816", "13818", "13819" })
                 DropClient(id);
-            s.Scalar("DELETE x, d, h FROM xportalclient x LEFT JOIN devices d ON dev_guid = ClientUid LEFT JOIN hosts h ON host_devid = dev_id WHERE ClientId IN ('13816', '13818', '13819'); DELETE FROM locations WHERE loc_code LIKE '1381_'");
-            s.Run(() => { LocationModel.ReadPersistent(); PortalClientModel.ReadPersistent(); DeviceModel.ReadPersistent(); HostModel.ReadPersistent(); });
         }
     }
 
