@@ -242,7 +242,7 @@ namespace xLab.ScreenControls
             // location.
             initialize = true;
 			m_HostDateChanged = false;
-			clearErrors(tab_ClientInfo);
+			clearErrors(xcp_SiteProperties);
 			lcb_Loc.Set(m_currentPortalClient.location_id);
             tb_ClientId.Text = m_currentPortalClient.ClientId;            
             tb_ClientName.Text = m_currentPortalClient.Name;            

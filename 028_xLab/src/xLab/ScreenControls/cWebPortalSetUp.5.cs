@@ -62,11 +62,12 @@ namespace xLab.ScreenControls
         private string getMTBliteral(MaskedTextBox mtb_)
         {
             // Toggling the format reads only the typed characters, so a mask holding nothing but
-            // literals and prompts comes back empty. The format is always left as
-            // IncludePromptAndLiterals afterwards, whatever it was before.
+            // literals and prompts comes back empty. The format is put back as it was, so a later
+            // read of Text gets what it got before.
+            MaskFormat format = mtb_.TextMaskFormat;
             mtb_.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
             string retVal = mtb_.Text;
-            mtb_.TextMaskFormat = MaskFormat.IncludePromptAndLiterals;
+            mtb_.TextMaskFormat = format;
             return retVal;
         }
         #endregion
@@ -81,7 +82,7 @@ namespace xLab.ScreenControls
         
         private bool isValidxPortal()
         {
-            clearErrors(tctrl_Client.TabPages[tab_ClientInfo.Name]);
+            clearErrors(xcp_SiteProperties);
             clearErrors(tctrl_Client.TabPages[tab_TestSelection.Name]);
 
             // The && short-circuits, so only the first failing group sets its errors. Location is
@@ -115,7 +116,7 @@ namespace xLab.ScreenControls
             bool retVal = true;
 
             //loop through all of the maskedTexBox controls with tag values and turn up the Empty Required Field Error Message.
-            foreach (Control c in tab_ClientInfo.Controls)
+            foreach (Control c in xcp_SiteProperties.Controls)
             {
                 if (c.GetType() == typeof(TextBox))
                 {
