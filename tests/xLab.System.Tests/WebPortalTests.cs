@@ -286,6 +286,45 @@ public class WebPortalTests
     }
 
     [Fact]
+    public void ABlankOrExistingClientIdIsRefusedAndTheNextIsSavedWithItsZipAsTyped()
+    {
+        LicenseClients();
+        string[] boxes = { "tb_ClientId", "tb_ClientName", "tb_ClientAddr1", "tb_ClientCity", "tb_ClientState", "mtb_ClientZip" };
+        try
+        {
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            // Client ID typed, Save: what the screen says, and the marks beside the site boxes.
+            Func<string, string> save = id_ => s.Run(() =>
+            {
+                screen.Set("tb_ClientId", id_);
+                screen.Aim("btn_CLientSave")();
+                return screen.Get<Label>("lbl_SaveComplete").Text + ";" + string.Join(";", boxes.Select(b_ => screen.Error(b_)));
+            });
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Aim("btn_NewClient")();
+                FillClient(screen, "", "HN NoId");
+            });
+            // Empty: refused, with no client or location of an empty code and the licence unused.
+            Assert.Equal("Check for Errors;ClientId Cannot be blank;;;;;", save(""));
+            Assert.Equal("0,0,1", Convert.ToString(s.Scalar("SELECT CONCAT((SELECT COUNT(*) FROM xportalclient WHERE ClientId = ''), ',', (SELECT COUNT(*) FROM locations WHERE loc_code = ''), ',', (SELECT value FROM paramsys WHERE type = 'web_portal' AND `key` = 'licenses'))")));
+            // The seeded client's: refused; then a new one is saved, no mark left, the zip stored as typed before.
+            Assert.Equal("Check for Errors;ClientId Already Exists, please try a different one;;;;;", save("100"));
+            // (Save empties the name box before the label reads it: "Web Portal Client  Saved".)
+            Assert.EndsWith(" Saved;;;;;;", save("13838"));
+            Assert.Equal("62701-,62701-", Convert.ToString(s.Scalar("SELECT CONCAT(Zip, ',', loc_zip) FROM xportalclient JOIN locations ON loc_id = location_id WHERE ClientId = '13838'")));
+        }
+        finally
+        {
+            // An empty Client ID saved makes client "" and its database cl.
+            foreach (string id in new[] { "", "13838" })
+                DropClient(id);
+        }
+    }
+
+    [Fact]
     public void PortalClientsListEachClientByItsWebPortalName()
     {
         // The seeded client 100 and a client made by New Client (which has no facility of its
