@@ -52,7 +52,7 @@ namespace TallaVik
         /// <summary>
         /// Rebuilds both grids from the chosen file, replacing any earlier list. Fields are split
         /// on plain commas, so a quoted comma shifts columns, and a row with fewer than five fields
-        /// throws.
+        /// is skipped.
         /// </summary>
         private void parseCsvData()
         {
@@ -63,6 +63,10 @@ namespace TallaVik
             for (int i = 1; i < lines.Length; i++)
             {
                 string[] list = lines[i].Split(',');
+                if (list.Length < 5)
+                {
+                    continue;
+                }
                 Fields item = new Fields
                 {
                     Name = list[0],
@@ -195,6 +199,10 @@ namespace TallaVik
                             // The links use dto.doc_id, so they are built only after the first
                             // save.
                             var loc = LocationModel.FromCode(item.Apu, false);
+                            if (loc == null)
+                            {
+                                continue;
+                            }
                             var ph2locItem = new PhyToLocDto
                             {
                                 docId = dto.doc_id,
