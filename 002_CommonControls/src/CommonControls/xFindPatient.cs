@@ -519,7 +519,7 @@ namespace CommonControls
             if (tb_Name.Text.Length > 0)
             {
                 searchSetType = searchType.Name;
-                m_Name = tb_Name.Text.Split(',');
+                m_Name = tb_Name.Text.Split(',').Select(p => p.Trim()).ToArray();
                 // Every keystroke runs a new search from offset 0 for up to 30 patients.
                 m_PatientList = FindByPatient(m_Name, new ReadLimit {offset = 0, limit = 30}, true, m_Facility);
                 if (m_PatientList.Count > 0) fillFGPatients(m_PatientList);
@@ -636,7 +636,6 @@ namespace CommonControls
             if (row < 1 || row > fg_Patients.Rows.Count - 1) return;
             // Column 1 is the checkbox column, and fg_Patients_CellChecked handles it.
             if (col == 1) return;
-            dt = new DataTable();
             switch (returnType)
             {
                 case xFindPatientType.Patient:
@@ -683,6 +682,7 @@ namespace CommonControls
                     // patient's samples, starting with 12. Setting ByMrn makes later scrolls fetch
                     // more samples for this MRN.
                     selectedMRN = fg_Patients.Rows[row][2].ToString();
+                    dt = new DataTable();
                     dt.Clear();
                     Limits.offset = 0;
                     Limits.limit = 12;
@@ -730,7 +730,8 @@ namespace CommonControls
                 // by the container search. Otherwise it falls through to the MRN that was drilled
                 // into from a patient row.
                 if (m_SampleScrollType == eSampleScrollType.BySample
-                    && !string.IsNullOrWhiteSpace(tb_Accession.Text))
+                    && !string.IsNullOrWhiteSpace(tb_Accession.Text)
+                    && !dt.Columns.Contains("cont_id"))
                 {
                     FindBySample(tb_Accession.Text, new ReadLimit {offset = 0, limit = 30}, false, m_Facility);
                     addFGSampleRow(12);
