@@ -94,6 +94,7 @@ namespace CommonLib
             }
             catch (System.Exception ex)
             {
+                ret = false;
                 logger.logEvnt(xLogger.ErrorType.Fatal, "CommentHelper", ex.Message.ToString());
             }
             finally
