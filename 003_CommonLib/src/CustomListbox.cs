@@ -36,7 +36,7 @@ namespace CommonLib
 				// The parent is made one item taller than the list so the grown list fits inside
 				// it.
 				Parent.Height = this.Height+ih;
-				Parent.SendToBack();
+				Parent.BringToFront();
 				Parent.Refresh();
 			}
 			
@@ -46,6 +46,8 @@ namespace CommonLib
             // enlarged list draws over its neighbours.
             foreach (Control c in f.Controls)        
                 c.SendToBack();					
+			if (Parent is System.Windows.Forms.GroupBox || Parent is  System.Windows.Forms.Panel)
+				Parent.BringToFront();
 			this.BringToFront();			
 			this.Refresh();
 
