@@ -273,6 +273,7 @@ namespace CommonLib
             // readVisits resets selectedVisit and selectedSample to -1 and empties samples and
             // orders, so these indexes are only meaningful when set after the call.
             int visitCount = this.readVisits(patients.Rows[index - 1]["MRN"].ToString());
+            this.selected_Visit = string.Empty;
             // If only one visit for patient, read accessions
             if (this.readVisits(patients.Rows[index - 1]["MRN"].ToString()) == 1)
             {
@@ -353,6 +354,7 @@ namespace CommonLib
             else
             {
                 this.btn_Select.Visible = false;
+                this.btn_Match.Visible = false;
             }
         }
 
@@ -489,7 +491,8 @@ namespace CommonLib
             }
             finally
             {
-                db.Disconnect();
+                if (db != null)
+                { db.Disconnect(); }
             }
             return visits.Rows.Count;
         }
