@@ -92,6 +92,8 @@ namespace CommonLib
                     // if successful, then update func_id
                     if (result != -1)
                         thisFunc.func_id.Set(result);
+                    else
+                        NonQResult = false;
                 }
                 else
                 {
@@ -104,6 +106,7 @@ namespace CommonLib
             catch (Exception ex)
             {
                 logger.logEvnt(xLogger.ErrorType.error, "RaceHelper", ex.Message.ToString());
+                NonQResult = false;
             }
             finally
             {
