@@ -65,6 +65,9 @@ namespace CommonLib
             catch (Exception x)
             {
                 logger.logEvnt(xLogger.ErrorType.Error, "cOrderEntry", x.Message.ToString());
+                dtICD9 = new DataTable();
+                dtICD9.Columns.Add("Code");
+                dtICD9.Columns.Add("Description");
             }
             finally
             {
