@@ -220,7 +220,7 @@ namespace CommonLib
         }
 
         /// <summary>
-        /// Returns false only when InsertQuery reports -1.
+        /// Returns false when InsertQuery reports -1 or the insert throws.
         /// </summary>
         public bool insertGrpToMenu(UserGroupMenu thisUserGroupMenu)
         {
@@ -239,6 +239,7 @@ namespace CommonLib
             }
             catch (Exception Ex)
             {
+                ok = false;
                 logger.logEvnt(xLogger.ErrorType.error, "MainMenuHelper", Ex.Message.ToString());
             }
             finally
