@@ -108,7 +108,7 @@ namespace CommonLib
                 fg_list.Rows[lastSelected].Style = csNotSelected;
                 lastSelected = -1;
             }
-            String sp = cb_printers.SelectedText;
+            String sp = cb_printers.SelectedItem.ToString();
             xDevice x = list.Find(d => d.dev_name.Get() == sp);
             if(x != null)
             {
