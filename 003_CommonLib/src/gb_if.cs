@@ -186,7 +186,7 @@ namespace CommonLib {
         }
 
         public void clearGBErrors() {
-            foreach (Control c in this.Controls) {
+            foreach (Control c in gb_Local.Controls) {
                 if (c.GetType() == typeof(TextBox)) {
                     TextBox tb = (TextBox)c;
                     err.SetError(c, "");
@@ -232,7 +232,7 @@ namespace CommonLib {
             t = snd.FindString(initialText);
             if (t != -1) {
                 snd.SelectedText = "";
-                // Guards the programmatic selection so the Is-length handler does not react to it.
+                // Guards the programmatic selection. The Is-length handler is run once the guard is cleared.
                 initialize = true;
                 snd.SelectedIndex = t;
                 // Leaves the untyped rest of the match selected. Further typing then replaces it.
@@ -240,6 +240,7 @@ namespace CommonLib {
                 snd.SelectionLength = snd.Text.Length;
                 e.Handled = true;
                 initialize = false;
+                if (snd == cb_Is_Len) cb_Is_Len_SelectedIndexChanged(snd, EventArgs.Empty);
             } else {
                 e.Handled = true;
             }
