@@ -81,7 +81,7 @@ namespace CommonLib
 
         public void clearGBErrors()
         {
-            foreach (Control ctrl in this.Controls)
+            foreach (Control ctrl in this.groupBox1.Controls)
             {
                 if (ctrl.GetType() == typeof(TextBox))
                 {
