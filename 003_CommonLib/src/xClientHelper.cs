@@ -195,7 +195,10 @@ namespace CommonLib
                         {
                             success = false;
                         }
-                        thisxClient.status = eStatus.cleanStatus;
+                        else
+                        {
+                            thisxClient.status = eStatus.cleanStatus;
+                        }
                         break;
                 }
             }
