@@ -10,6 +10,7 @@ namespace DirectoryClone
     {
         static int m_totalCount = 0;
         static int m_filesProcessed = 0;
+        static int m_depth = 0;
 
         /// <summary>
         /// Recursively copies SourceDir into DestDir, overwriting existing files, and returns false
@@ -17,16 +18,19 @@ namespace DirectoryClone
         /// </summary>
         public static async Task<bool> CloneDirAsync(string SourceDir, string DestDir, Action<State, string, long, long> progress_)
         {
-            // The counters are static, so every call, including each nested one, starts them again
-            // from zero.
-            m_filesProcessed = 0;
-            m_totalCount = 0;
+            // The counters are static, so only the outermost call starts them again from zero.
+            if (m_depth == 0)
+            {
+                m_filesProcessed = 0;
+                m_totalCount = 0;
+            }
             try
             {
                 // Counting happens before any copying, so a missing or unreadable source is
                 // reported as an error before anything is written.
-                m_totalCount = TotalFileCount(SourceDir);
-                if (progress_ != null)
+                if (m_depth == 0)
+                    m_totalCount = TotalFileCount(SourceDir);
+                if (progress_ != null && m_depth == 0)
                     progress_(State.START, string.Format("Total Files to copy {0}",m_totalCount), m_totalCount, 0);
                 if (!Directory.Exists(DestDir))
                     Directory.CreateDirectory(DestDir);
@@ -51,7 +55,17 @@ namespace DirectoryClone
                         Directory.CreateDirectory(Path.Combine(DestDir, dirName));
                     // Each subfolder is cloned before this folder's files, and the first failing
                     // subfolder ends the whole copy.
-                    if (!CloneDirAsync(dir, Path.Combine(DestDir, dirName),progress_).Result)
+                    bool ok;
+                    m_depth++;
+                    try
+                    {
+                        ok = await CloneDirAsync(dir, Path.Combine(DestDir, dirName),progress_);
+                    }
+                    finally
+                    {
+                        m_depth--;
+                    }
+                    if (!ok)
                         return false;
                 }
 
@@ -72,7 +86,7 @@ namespace DirectoryClone
                     progress_(State.ERROR,ex.Message,m_totalCount,m_totalCount);
                 return false;
             }
-            if (progress_ != null)
+            if (progress_ != null && m_depth == 0)
                 progress_(State.END,"Completed",m_totalCount,m_filesProcessed);
             return true;
         }
