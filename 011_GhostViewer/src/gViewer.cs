@@ -82,7 +82,7 @@ namespace GhostViewer
             {
                 // Write errors are swallowed and the file is opened anyway; close() later deletes
                 // this file.
-                using (var fisOut = new FileStream(filename_, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (var fisOut = new FileStream(filename_, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
                 { fisOut.Write(data_, 0, data_.Length); fisOut.Close(); }
             }
             catch { }
