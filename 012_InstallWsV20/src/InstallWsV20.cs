@@ -564,8 +564,8 @@ namespace InstallWsV20
         }
 
         /// <summary>
-        /// Copies the two SQL files from Version20 into TorsaLor\xPortalWeb. File.Copy does not
-        /// overwrite, so if either target exists it throws and this returns false.
+        /// Copies the two SQL files from Version20 into TorsaLor\xPortalWeb. File.Copy overwrites
+        /// any target already there; any exception makes this return false.
         /// </summary>
         private bool InitializeWP()
         {
@@ -578,8 +578,8 @@ namespace InstallWsV20
                     System.IO.Directory.CreateDirectory(System.IO.Path.Combine(m_TorsaLor, "xPortalWeb"));
                 }
 
-                System.IO.File.Copy(System.IO.Path.Combine(new string[] { m_Redistributables, "dbMigrations", "migrations", "v20.0.0", "Create", "WpClientDefault.sql" }), System.IO.Path.Combine(m_TorsaLor, "xPortalWeb", "WpClientDefault.sql"));
-                System.IO.File.Copy(System.IO.Path.Combine(new string[] { m_Redistributables, "dbMigrations", "migrations", "v20.0.0", "Create", "PortalSchema.sql" }), System.IO.Path.Combine(m_TorsaLor, "xPortalWeb", "PortalSchema.sql"));
+                System.IO.File.Copy(System.IO.Path.Combine(new string[] { m_Redistributables, "dbMigrations", "migrations", "v20.0.0", "Create", "WpClientDefault.sql" }), System.IO.Path.Combine(m_TorsaLor, "xPortalWeb", "WpClientDefault.sql"), true);
+                System.IO.File.Copy(System.IO.Path.Combine(new string[] { m_Redistributables, "dbMigrations", "migrations", "v20.0.0", "Create", "PortalSchema.sql" }), System.IO.Path.Combine(m_TorsaLor, "xPortalWeb", "PortalSchema.sql"), true);
             }
             catch (Exception ex)
             {
