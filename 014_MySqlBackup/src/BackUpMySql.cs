@@ -89,6 +89,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 			DataTable dt = MySqlCon.dtQuery(m_PortalDbCn, sql);
 			if ( dt.Rows.Count == 0 )
 			{
+				btn_Browse.Enabled = true;
 				return;
 			}
 			progressBar1.Minimum = 0;
@@ -105,6 +106,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 			{
 				style = tsm.Error;
 				rtbAdd("Backing up " + dbName + " FAILED!", style);
+				btn_Browse.Enabled = true;
 				return;
 			}
 
@@ -122,6 +124,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 				DataTable dt2 = MySqlCon.dtQuery(m_PortalDbCn, sql2);
 				if ( dt2.Rows.Count == 0 )
 				{
+					btn_Browse.Enabled = true;
 					return;
 				}
 				progressBar1.Minimum = 0;
@@ -132,6 +135,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 				{
 					style = tsm.Error;
 					rtbAdd("Backing up " + dbName + " FAILED!", style);
+					btn_Browse.Enabled = true;
 					return;
 				}
 
@@ -171,6 +175,7 @@ SELECT COUNT(*) AS TOTALNUMBEROFTABLES
 					{
 						style = tsm.Error;
 						rtbAdd("Backing up " + dbName + " FAILED!", style);
+						btn_Browse.Enabled = true;
 						return;
 					}
 				}
