@@ -264,12 +264,20 @@ ORDER BY ver_dt DESC";
                     btn_Done.Enabled = true;
                     return;
                 }
-                // Each copy set replaces files in place; a failure returns without restarting
-                // services, leaving them stopped and the program folder possibly partly updated.
+                // Each copy set replaces files in place; a failure restarts the services and
+                // returns, leaving the program folder possibly partly updated.
                 foreach (xCopyApps copyApp in m_CopyApps)
                 {
                     if (!await CloneDirectory.CloneDirAsync(copyApp.SourcePath, copyApp.DestPath, new Action<State, string, long, long>(stateChanged)))
+                    {
+                        this.InvokeIfRequired(code =>
+                        {
+                            m_LogP.rtbAdd("Failed Copying " + copyApp.SourcePath + " to " + copyApp.DestPath, true);
+                            btn_Done.Enabled = true;
+                        });
+                        StartServices();
                         return; //any exceptions, bad port, bad etc....
+                    }
                 }
                 // The result of StartServices is not checked, so UPDATE COMPLETE is logged even
                 // when a service fails to start.
