@@ -130,6 +130,10 @@ namespace ReportPortalInstall
             {
                 Pb_Download.Visible = rtb_Progress.Visible = btn_Next.Visible = btn_Next.Enabled = true;
             }
+            else
+            {
+                btn_Next.Enabled = false;
+            }
         }
 
         /// <summary>
@@ -229,7 +233,15 @@ namespace ReportPortalInstall
                     this.InvokeIfRequired( code => { m_LogP.rtbAdd("Writing Certificate", tsm.Default); });
                     // Overwrite is on, so a file of the same name already in the data folder is
                     // replaced.
-                    File.Copy(m_CertificatePath, Path.Combine(m_ReportPortal_data, m_CertificateFileName), true);
+                    try
+                    {
+                        File.Copy(m_CertificatePath, Path.Combine(m_ReportPortal_data, m_CertificateFileName), true);
+                    }
+                    catch (Exception ex)
+                    {
+                        this.InvokeIfRequired(code => { m_LogP.rtbAdd("Exception Writing Certificate:" + Environment.NewLine + ex.Message, tsm.Error); btn_Next.Enabled = true; });
+                        return;
+                    }
 
                     this.InvokeIfRequired( code => { m_LogP.rtbAdd("Creating appsettings.Production JSON", tsm.Default); });
                     if (!CreateJson.CreateAppSettingsJson( m_ReportPortal_Appsettings_json, m_CertificateFileName, encryptedPassword, true))
