@@ -393,7 +393,7 @@ namespace DbUpdater
                 if (loginMsg.fWantAck)
                 {
                     m_log.Info("Sending Ack");
-                    sendAck(ci, Guid.NewGuid());
+                    sendAck(ci, loginMsg.MessageUid);
                 }
             }
             else
@@ -432,6 +432,8 @@ namespace DbUpdater
         {
             Guid sendingEntityGuid = xwm_.SendingEntityUid;
 
+            var sentTo = new HashSet<Guid>();
+
             m_log.Debug2("Looping through all connected clients");
             foreach (xClientInfo m_toClient in xClientDb.m_clients)
             {
@@ -453,6 +455,7 @@ namespace DbUpdater
 
                     m_log.Debug2("Sending to:\r\n     Client: " + m_toClient.name + "\r\n     Client UID: " + m_toClient.m_EntityGuid.ToString());
                     m_connector.AsyncWrite(m_toClient.m_ResourceUID, Guid.NewGuid(), packet);
+                    sentTo.Add(m_toClient.m_ResourceUID);
                 }
             }
 
@@ -470,6 +473,12 @@ namespace DbUpdater
                     if(dataServerClient == null)
                     {
                         m_log.Error("DataServer Guid not found");
+                        return;
+                    }
+
+                    if (sentTo.Contains(dataServerClient.m_ResourceUID))
+                    {
+                        m_log.Debug2("DataServer already received the Message");
                         return;
                     }
 
