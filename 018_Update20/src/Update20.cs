@@ -528,6 +528,7 @@ namespace Update20
                     });
                 }))
                 {
+                    RestartStoppedServices();
                     return;
                 }
             }
@@ -537,6 +538,7 @@ namespace Update20
              */
             if (!await DownloadUnZipAsync())
             {
+                RestartStoppedServices();
                 return;
             }
             /*
@@ -544,14 +546,15 @@ namespace Update20
              */
             if (!ReadUpdateXml(Path.Combine(m_Redistributables, "xUpdate20", @"xUpdate.xml"), m_UpdateScriptParams))
             {
+                RestartStoppedServices();
                 return;
             }
 
             try
             {
-                var toMajor = m_UpdateScriptParams.ParamInt("ToMajor") - m_CurrentDbVersion.ver_major.OtoInt();
-                var toMinor = m_UpdateScriptParams.ParamInt("ToMinor") - m_CurrentDbVersion.ver_minor.OtoInt();
-                var toBuild = m_UpdateScriptParams.ParamInt("ToBuild") - m_CurrentDbVersion.ver_build.OtoInt();
+                var toMajor = m_CurrentDbVersion == null ? 0 : m_UpdateScriptParams.ParamInt("ToMajor") - m_CurrentDbVersion.ver_major.OtoInt();
+                var toMinor = m_CurrentDbVersion == null ? 0 : m_UpdateScriptParams.ParamInt("ToMinor") - m_CurrentDbVersion.ver_minor.OtoInt();
+                var toBuild = m_CurrentDbVersion == null ? 0 : m_UpdateScriptParams.ParamInt("ToBuild") - m_CurrentDbVersion.ver_build.OtoInt();
                 /*
                 * SCRIPT GETS RUN ONLY IF THE VERSIONS ARE UPGRADING
                 */
@@ -563,6 +566,7 @@ namespace Update20
                     if (!BackUpDatabase())
                     {
                         rtbAdd("Database backup failed", true);
+                        RestartStoppedServices();
                         return;
                     }
 
@@ -582,6 +586,7 @@ namespace Update20
                         });
                     }))
                     {
+                        RestartStoppedServices();
                         return;
                     }
                 }
@@ -590,6 +595,7 @@ namespace Update20
             {
                 rtbAdd("Exception determining version info", true);
                 rtbAdd(ex.Message ?? "", true);
+                RestartStoppedServices();
                 return;
 
             }
@@ -624,6 +630,30 @@ namespace Update20
             }
             rtbAdd("Update has been successfully completed!", false, m_emphasize);
             rtbAdd("Remember that all other Workstations and Remote xLab's must also be updated!", false, m_emphasize);
+            Btn_Finish.Enabled = true;
+        }
+
+        private void RestartStoppedServices()
+        {
+            var names = new List<string>();
+            if (HasQueryServer) names.Add("QueryServer");
+            if (HasDataServer) names.Add("xDataServer");
+            if (HasprineTia) names.Add("prineTia");
+            foreach (var name in names)
+            {
+                try
+                {
+                    if (ServiceInstaller.ServiceIsInstalled(name))
+                    {
+                        ServiceInstaller.StartService(name);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    rtbAdd(name + " failed to start", true);
+                    rtbAdd("Exception " + ex.Message, true);
+                }
+            }
             Btn_Finish.Enabled = true;
         }
 
