@@ -334,16 +334,15 @@ WHERE 1=1
         {
             var ex = await apidb.ClientTransaction(clientId_, async (db, txn, ct) =>
             {
-                // This multi-table update only touches samples that have at least one order joined
-                // through sample_sid. A sample with no orders is not marked cancelled.
+                // This multi-table update marks the sample cancelled along with any orders joined
+                // through sample_sid. A sample with no orders is still marked cancelled.
                 var sql = @"
 UPDATE
-    `sample` s, `orders` o
+    `sample` s LEFT JOIN `orders` o ON s.sid = o.`sample_sid`
 SET 
     s.`status` = 'X',
     o.`status` = 'X'
 WHERE 1=1
-    AND s.sid = o.`sample_sid`
     AND s.`sample_id` = @sampleRn;
 ";
                 await db.ExecuteAsync(sql, new { sampleRn = sampleRn_ }, txn);
