@@ -56,12 +56,20 @@ namespace WebPortal.Types
 						}
 						break;
 					case Sample samp:
-						samp.recordstatus = "New";
-						obj.Visits[0].Samples.Add(samp);
+						// Likewise skipped when the visit itself is new.
+						if (obj.Visits[0].recordstatus != "New")
+						{
+							samp.recordstatus = "New";
+							obj.Visits[0].Samples.Add(samp);
+						}
 						break;
 					case Order ord:
-						ord.recordstatus = "New";
-						obj.Visits[0].Samples[0].Orders.Add(ord);
+						// Likewise skipped when the sample itself is new.
+						if (obj.Visits[0].Samples[0].recordstatus != "New")
+						{
+							ord.recordstatus = "New";
+							obj.Visits[0].Samples[0].Orders.Add(ord);
+						}
 						break;
 					case OrderIcd icd:
 						{
