@@ -88,7 +88,7 @@ namespace WebPortal.Types
 
             // Items in other but not in this, matched by id, count as additions; the next line is
             // the reverse for deletions.
-            dcc.Additions.AddRange(other.OrderIcds.Except(this.OrderIcds, OrderIcd.DefaultComparer).Select(itm => DiffContext.Make(itm, this.order_id, "OrderIcd Added")));
+            dcc.Additions.AddRange(other.OrderIcds.Where(itm => !this.OrderIcds.Contains(itm, OrderIcd.DefaultComparer)).Select(itm => DiffContext.Make(itm, this.order_id, "OrderIcd Added")));
             dcc.Deletions.AddRange(this.OrderIcds.Except(other.OrderIcds, OrderIcd.DefaultComparer).Select(itm => DiffContext.Make(itm, this.order_id, "OrderIcd Deleted")));
             // Intersect with ModificationComparer keeps only same-id items with a changed field;
             // it also uses GetHashCode, which hashes only the id.
