@@ -252,6 +252,9 @@ namespace WebPortal.Types
             if (x.Ordering_provider != y.Ordering_provider)
                 return true;
 
+            if (x.reviewed != y.reviewed || x.dt_reviewed != y.dt_reviewed || x.Orderedby != y.Orderedby || x.patient_mrn != y.patient_mrn)
+                return true;
+
             return IsModificationComparer ? false : true;
         }
 
