@@ -4,7 +4,7 @@ using Dapper.Contrib.Extensions;
 namespace WebPortal.Types
 {
     /// <summary>
-    /// Stored report per sample. report is a field, not a property.
+    /// Stored report per sample. report is a property so that it is mapped.
     /// </summary>
     [Table( "sample_reports" )]
     public class SampleReports
@@ -14,6 +14,6 @@ namespace WebPortal.Types
 
         public int sid { get; set; }
 
-        public byte[] report;
+        public byte[] report { get; set; }
     }
 }
