@@ -100,15 +100,18 @@ namespace WebPortal.Types
                 lastmodified       = model_.lastModified,
             };
 
-            // futureDate and futureTime are joined with a space and parsed with the current
-            // culture. The date part is not filled in from today. If they don't parse, an
-            // exception is thrown and no entity is returned.
-            if( !DateTime.TryParse( $"{model_.futureDate ?? string.Empty} {model_.futureTime ?? string.Empty}", null,
-                                    DateTimeStyles.AllowInnerWhite | DateTimeStyles.AllowLeadingWhite | DateTimeStyles.AllowTrailingWhite | DateTimeStyles.NoCurrentDateDefault, out DateTime parsed ) )
-                throw new Exception( "Invalid Future Collection date/time specified" );
-            // Whatever dtCollected mapped to above is always replaced by the parsed future date
-            // and time.
-            entity.Dtcollected = parsed;
+            // When either is given, futureDate and futureTime are joined with a space and parsed
+            // with the current culture. The date part is not filled in from today. If they don't
+            // parse, an exception is thrown and no entity is returned.
+            if( !string.IsNullOrWhiteSpace( model_.futureDate ) || !string.IsNullOrWhiteSpace( model_.futureTime ) )
+            {
+                if( !DateTime.TryParse( $"{model_.futureDate ?? string.Empty} {model_.futureTime ?? string.Empty}", null,
+                                        DateTimeStyles.AllowInnerWhite | DateTimeStyles.AllowLeadingWhite | DateTimeStyles.AllowTrailingWhite | DateTimeStyles.NoCurrentDateDefault, out DateTime parsed ) )
+                    throw new Exception( "Invalid Future Collection date/time specified" );
+                // Whatever dtCollected mapped to above is then replaced by the parsed future date
+                // and time.
+                entity.Dtcollected = parsed;
+            }
 
             return entity;
         }
