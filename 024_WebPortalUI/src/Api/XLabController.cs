@@ -122,6 +122,12 @@ namespace WebPortal.UI.Api
 
                     MpObj = mpResp.Data.MasterPatientObject;
                     var newPatResp = await api.xLab_UpdatewpPatientFromxLab(dto_, patient, MpObj);
+
+                    if (newPatResp.Data.Values.Count > 0)
+                    {
+                        return CreateObjectResult(newPatResp);
+                    }
+
                     var insUpdPatResp = await api.InsertOrUpdatePatient(clientId, MpObj);
 
                     if (insUpdPatResp.Data.Values.Count > 0)
@@ -244,6 +250,12 @@ namespace WebPortal.UI.Api
 
                     MpObj = mpResp.Data.MasterPatientObject;
                     var newPatResp = await api.xLab_UpdatewpPatientFromxLab(dto_, patient, MpObj);
+
+                    if (newPatResp.Data.Values.Count > 0)
+                    {
+                        return CreateObjectResult(newPatResp);
+                    }
+
                     var insUpdPatResp = await api.InsertOrUpdatePatient(clientId, MpObj);
 
                     if (insUpdPatResp.Data.Values.Count > 0)
