@@ -104,9 +104,9 @@ namespace WebPortal.UI.Pages
 
             // defaults
             Sample.futureDate = DateTime.Now.Date.ToString("yyyy-MM-dd");
-            // Colons are escaped and the format lower-cased because TimeSpan formatting rejects
-            // unescaped ':' and has no "HH".
-            Sample.futureTime = DateTime.Now.TimeOfDay.ToString(SystemTimeFormat.ToLower().Replace(":", "\\:"));
+            // The current time is formatted as a DateTime so that 12-hour formats with spaces and
+            // an AM/PM marker ("tt") are accepted as well as "HH".
+            Sample.futureTime = DateTime.Now.ToString(SystemTimeFormat);
 
             // selects
             HeightUnits = await api.GetHeightUnits(clientId);
