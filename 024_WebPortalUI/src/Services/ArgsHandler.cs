@@ -70,6 +70,7 @@ namespace WebPortal.UI.Services
 				Console.WriteLine(key);
 				var encrypted = Rijndael.Encrypt(key, SecretKey);
 				Console.WriteLine(encrypted);
+				Environment.Exit(0);
 			});
 
 			// Loops until the process is stopped; the pasted hash is validated against the
