@@ -241,7 +241,14 @@ ORDER BY schema_version DESC";
 
 
             createLogFile();
-            GetClientList();
+            try
+            {
+                GetClientList();
+            }
+            catch (Exception ex)
+            {
+                rtbAdd("Error reading database\r\n" + ex.Message, true);
+            }
 
             try
             {
@@ -434,13 +441,19 @@ ORDER BY Name";
                     {
                         return tcs.Task;
                     }
-                    for (int i = 0; i < dt.Rows.Count; i = i + 2)
+                    int keep = 0;
+                    for (int i = 1; i < dt.Rows.Count; i++)
                     {
+                        if (dt.Rows[i]["physician_upin"].ToString() != dt.Rows[keep]["physician_upin"].ToString())
+                        {
+                            keep = i;
+                            continue;
+                        }
                         string updateSql = string.Format(@"
         UPDATE samples
         SET ordering_provider = {0}
         WHERE
-            ordering_provider = {1}", dt.Rows[i]["physician_id"], dt.Rows[i + 1]["physician_id"]);
+            ordering_provider = {1}", dt.Rows[keep]["physician_id"], dt.Rows[i]["physician_id"]);
                         proxy.NonQuery(updateSql);
 
                         string deleteSql = string.Format(@"
@@ -448,7 +461,7 @@ ORDER BY Name";
             physicians
         WHERE
             physician_id = {0}"
-        , dt.Rows[i + 1]["physician_id"]);
+        , dt.Rows[i]["physician_id"]);
                         proxy.Delete(deleteSql);
                     }
 
