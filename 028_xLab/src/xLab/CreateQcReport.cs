@@ -244,7 +244,7 @@ namespace xLab
                                         UserDto qcDefUser = UserModel.ReadUser(qcDefCom.userid);
                                         string qcUser = qcDefUser.UFname + " " + qcDefUser.ULname;
                                         string qcTimeStamp = qcDefCom.timestamp.ToDate(QSCommonEnv.DateTimeFormat);
-                                        qcComment = "\r\n" + qcDefCom.comment + "\r\nBy: " + qcUser + " On: " + qcTimeStamp + "\r\n";
+                                        qcComment += "\r\n" + qcDefCom.comment + "\r\nBy: " + qcUser + " On: " + qcTimeStamp + "\r\n";
                                     }
                                 }
 
@@ -272,13 +272,13 @@ namespace xLab
                                 // nonzero run SD is then flagged.
                                 double.TryParse(qcData.qcd.qcd_2sd.ToString(), out sdConv);
 
-                                // qcdataList is non-empty at this point, so setchart does not take
-                                // its null return for empty data.
+                                // setchart returns null when every run in qcdataList is omitted;
+                                // no image is saved then.
                                 C1.Win.C1Chart.C1Chart C1Chart_ = setchart(qcData, m_Start, m_End);                                
 
                                 System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
-                                C1Chart_.SaveImage(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+                                C1Chart_?.SaveImage(stream, System.Drawing.Imaging.ImageFormat.Bmp);
 
                                 // The chart is stored as a bitmap byte array for the report's
                                 // image field.
@@ -510,6 +510,8 @@ namespace xLab
                 }
                 count_++;
             }
+            Array.Resize(ref dateData, count_);
+            Array.Resize(ref data1, count_);
             if (dateData.Length == 0) { return null; }
             Series1.X.CopyDataIn(dateData);
             Series1.Y.CopyDataIn(data1);
