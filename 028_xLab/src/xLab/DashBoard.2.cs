@@ -222,9 +222,9 @@ ORDER BY c.cont_dtordered ASC
                     RefreshData();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -336,8 +336,18 @@ ORDER BY c.cont_dtordered ASC
         {
             // The typed text becomes the whole RowFilter, replacing what ResetFilter built until
             // ResetFilter runs again.
+            string previousFilter = m_ListFilter;
             m_ListFilter = (sender as TextBox).Text;
-            this.RefreshData();
+            try
+            {
+                this.RefreshData();
+            }
+            catch (InvalidExpressionException ex)
+            {
+                m_ListFilter = previousFilter;
+                MessageBox.Show(ex.Message);
+                this.RefreshData();
+            }
             this.fg_Dashboard.Refresh();
         }
 
