@@ -108,6 +108,10 @@ namespace xLab.Dialogs
                 if(dialog.AltTestlist.Count == 0)
                 {
                     MessageBox.Show("You must select alternate tests", "WARNING");
+                    fg_ReDownload.Visible = false;
+                    btn_SelectAll.Visible = false;
+                    btn_DeselectAll.Visible = false;
+                    btn_Move.Visible = false;
                     return;
                 }
             }
