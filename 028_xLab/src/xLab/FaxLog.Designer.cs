@@ -102,7 +102,7 @@ namespace xLab
             // 
             this.DeleteToolStripMenuItem1.Enabled = false;
             this.DeleteToolStripMenuItem1.Name = "DeleteToolStripMenuItem1";
-            this.DeleteToolStripMenuItem1.ShortcutKeys = System.Windows.Forms.Keys.F1;
+            this.DeleteToolStripMenuItem1.ShortcutKeys = System.Windows.Forms.Keys.None;
             this.DeleteToolStripMenuItem1.Size = new System.Drawing.Size(52, 20);
             this.DeleteToolStripMenuItem1.Text = "Delete";
             this.DeleteToolStripMenuItem1.Click += new System.EventHandler(this.DeleteToolStripMenuItem1_Click);
