@@ -262,6 +262,7 @@ namespace xLab
                 return;
 
             initFaxDT();
+            CreateFilter();
             // The handler is detached while the grid is rebound so that rebinding does not run the
             // checked-row counter.
             fg_FaxLog.CellChecked -= fg_FaxLog_CellChecked;
