@@ -762,16 +762,21 @@ public partial class MicroDictionary : UserControl, IControlInit
             err.SetError(tb_MicValue, "You must Specify a value");
             err_ = true;
             }
-        if (m_CurrentMicSenseRow > 0)
+        if (!err_)
             {
             MicroMicSenseDto dto = new MicroMicSenseDto
                 {
-                mr_antibioticcode = gcb_MicAntibiotic.SelectedRow.ToDbString("mr_antibioticcode"),
-                mr_orgclass = gcb_MicClass.SelectedRow.ToDbString("mr_orgclass"),
-                mr_miccode = gcb_MicCode.SelectedRow.ToDbString("mr_miccode"),
+                mr_antibioticcode = MicroAntibioticModel.FromDataRow(gcb_MicAntibiotic.SelectedRow).a_code,
+                mr_orgclass = MicroOrgClassModel.FromDataRow(gcb_OrgClass.SelectedRow).oc_code,
+                mr_miccode = MicroMicCodeModel.FromDataRow(gcb_MicCode.SelectedRow).mc_code,
                 mr_value = tb_MicValue.Text
                 };
-            if (MicroMicSenseModel.Exists(dto))
+            if ((m_CurrentMicSenseRow < 1
+                    || dto.mr_antibioticcode != m_CurrentMicSenseDto.mr_antibioticcode
+                    || dto.mr_orgclass != m_CurrentMicSenseDto.mr_orgclass
+                    || dto.mr_miccode != m_CurrentMicSenseDto.mr_miccode
+                    || dto.mr_value != m_CurrentMicSenseDto.mr_value)
+                && MicroMicSenseModel.Exists(dto))
                 {
                 lbl_MicSenseError.Visible = true;
                 err_ = true;
