@@ -421,6 +421,7 @@ namespace xLab.ScreenControls
 
             foreach (xLab.Common.PhysicianDto p in phys)
                 targetPhysicians.Add(PortalClientModel.FromXlab(p));
+            ar_Physicians.ClearDestination();
             foreach (var p in targetPhysicians)
             {
                 // Each physician is placed both in the current and the destination list, so the
@@ -510,7 +511,7 @@ namespace xLab.ScreenControls
             tb_UserFname.Text = m_CurrentUser.user_fname;
             tb_UserLname.Text = m_CurrentUser.user_lname;
             tb_User_Login.Text = m_CurrentUser.username;
-			cb_LabelPrinter.SelectedValue = m_CurrentUser.action_name;
+			cb_LandingPage.SelectedValue = m_CurrentUser.action_name;
             tb_User_Pw.Text = m_CurrentUser.password;
 
         }
