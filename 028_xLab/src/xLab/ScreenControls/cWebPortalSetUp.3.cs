@@ -225,8 +225,8 @@ namespace xLab.ScreenControls
         /// <summary>
         /// Every sync below only adds entries that are missing, matched by code. Existing entries
         /// are kept, so the method can be run again on an existing client. Failures in database
-        /// creation and the schema script are logged, but processing carries on, and the method
-        /// returns true.
+        /// creation and the schema script are logged, and the method returns false without
+        /// writing the client.
         /// </summary>
         public bool ProcessWebPortalInit(PortalClientsDto clientDto, eStatus status_)
         {
@@ -247,12 +247,12 @@ namespace xLab.ScreenControls
 
                 // Only a new client gets a database and the schema script. Updates go straight to
                 // syncing.
-                if (!PortalClientsModel.CreateClientDb(clientDto)) { QSCommonEnv.ws_log.Error("Creating Web Portal Client " + db_name + " Failed!"); }
+                if (!PortalClientsModel.CreateClientDb(clientDto)) { QSCommonEnv.ws_log.Error("Creating Web Portal Client " + db_name + " Failed!"); return false; }
 
                 QSCommonEnv.ws_log.Info("Initalizing Tables for " + db_name);
 
                 var ret = RunMySqlScriptAsync(DatabaseXML.Schema, db_name);
-                if (!ret) { QSCommonEnv.ws_log.Error("Initalizing Tables for " + name + "\r\nExperienced and Error"); }
+                if (!ret) { QSCommonEnv.ws_log.Error("Initalizing Tables for " + name + "\r\nExperienced and Error"); return false; }
 
             }
 
