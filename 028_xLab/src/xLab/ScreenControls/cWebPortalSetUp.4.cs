@@ -166,8 +166,8 @@ namespace xLab.ScreenControls
         hostAttributes |= (int)HostParametersDto.eHostAttributes.Autoprint;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.AllowClientCreate;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.CollectPhysWhen;
-        // AllowCreateReceive is set only when a client is created. The update branch rebuilds the
-        // attributes without it, so saving an existing client clears this bit.
+        // AllowCreateReceive is set when a client is created, and the update branch sets it again
+        // when it rebuilds the attributes.
         hostAttributes |= (int)HostParametersDto.eHostAttributes.AllowCreateReceive;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.FromOfClient;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.RepList1token;
@@ -378,6 +378,7 @@ namespace xLab.ScreenControls
         hostAttributes |= (int)HostParametersDto.eHostAttributes.Autoprint;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.AllowClientCreate;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.CollectPhysWhen;
+        hostAttributes |= (int)HostParametersDto.eHostAttributes.AllowCreateReceive;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.FromOfClient;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.RepList1token;
         hostAttributes |= (int)HostParametersDto.eHostAttributes.LogInbound;
