@@ -27,7 +27,7 @@ namespace xLab.ScreenControls
                 if (c.GetType() == typeof(MaskedTextBox))
                     this.err.SetError((MaskedTextBox)c, "");
                 if (c.GetType() == typeof(ComboBox))
-                    ((ComboBox)c).SelectedIndex = -1;
+                    this.err.SetError((ComboBox)c, "");
                 if (c.GetType() == typeof(MultiColumnComboBox))
                     this.err.SetError((MultiColumnComboBox)c, "");
                 if (c.GetType() == typeof(GroupBox))
