@@ -138,23 +138,28 @@ namespace xLab
 		{
 			err.SetError(this.cb_OutPut, "");
 			
-			int obj = cb_OutPut.SelectedIndex.OtoInt();
+			OutPut obj = cb_OutPut.SelectedItem as OutPut;
+			if (obj == null)
+				return;
 
-            switch (obj)
+			this.currentOutput.OutID = obj.OutID;
+			this.currentOutput.OutName = obj.OutName;
+
+            switch (obj.type)
             {
-                case 1:
+                case QcOutPutType.Screen:
                     this.browseFileOff();
                     this.currentOutput.type = QcOutPutType.Screen;
                     break;
 
-                case 4:
+                case QcOutPutType.File:
                     this.browseFileOn();
                     this.currentOutput.type = QcOutPutType.File;
                     break;
 
                 default:
                     this.browseFileOff();
-                    this.currentOutput.type = (QcOutPutType)(cb_OutPut.SelectedIndex);
+                    this.currentOutput.type = obj.type;
                     break;
             }
 		}
