@@ -271,6 +271,7 @@ namespace xLab
             gb_BillingType.Visible = true;
             // -1 marks create mode, which is what turns on the duplicate code check.
             currentBT = -1;
+            tb_BTCode.Enabled = true;
             ActiveControl = tb_BTCode;
             mBilltypeDirty = false;
         }
@@ -498,8 +499,20 @@ namespace xLab
             }
             if (mFeeScheduleDirty || mCptCodesDirty)
             {
-                // This saves only the data behind the tab that is currently selected.
-                saveToolStripMenuItem_Click(this,EventArgs.Empty);
+                // The menu save works on currentTab, so it is pointed at each tab with pending
+                // changes in turn. A null tab selects the fee schedule branch.
+                TabPage shownTab = currentTab;
+                if (mCptCodesDirty)
+                {
+                    currentTab = tab_CptCode;
+                    saveToolStripMenuItem_Click(this,EventArgs.Empty);
+                }
+                if (mFeeScheduleDirty)
+                {
+                    currentTab = null;
+                    saveToolStripMenuItem_Click(this,EventArgs.Empty);
+                }
+                currentTab = shownTab;
             }
             return true;
         }
@@ -584,6 +597,8 @@ namespace xLab
                 mCptCodesDirty = false;
                 return;
             }
+            if (dtFeeSchedule == null)
+                return;
             if (fg_FeeSchedule.Row != 1)
                 fg_FeeSchedule.Row = 1;
             else
@@ -619,6 +634,8 @@ namespace xLab
                 }
             }
             bh.writeFeeSchedules(thisFeeShedule);
+            foreach (DataRow dr in dtFeeSchedule.Rows)
+                dr["Changed"] = false;
             // The reload clears the list box selection and hides the schedule group, so a bill
             // type has to be picked again.
             initializeFeeScheduleTab();
