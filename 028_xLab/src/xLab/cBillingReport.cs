@@ -522,6 +522,7 @@ namespace xLab
             {
                 stream.Close();
                 stream.Dispose();
+                stream = crDoc.ExportToStream(ExportFormatType.PortableDocFormat);
             }
 
             // Hide the gViewer
