@@ -193,7 +193,8 @@ namespace xLab
                     // The container is looked up by the code shown in the cell, which comes from
                     // the combo options.
                     ContainerDto cntrDto = ContainerModel.FromCode(fg_Tests.Rows[i]["Container"].OtoString());
-                    testsDto.ts_primarycontainer = cntrDto.Id;
+                    if (cntrDto != null)
+                        testsDto.ts_primarycontainer = cntrDto.Id;
 
                     testsDto.Status = Enums.eStatus.Updated;
                     TestModel.InsertOrUpdate(testsDto);
