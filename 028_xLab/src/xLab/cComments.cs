@@ -198,7 +198,8 @@ namespace xLab {
 
                 case "Update":
                 //edit and resave
-                newComment = listOfComments.Find(c => c.cmt_code.Get() == tb_Code.Text);
+                string originalCode = fg_Comments.Rows[lastRowSelected]["Code"].ToString();
+                newComment = listOfComments.Find(c => c.cmt_code.Get() == originalCode);
                     newComment.cmt_cmt.Set(rtb_Description.Text);
                     newComment.cmt_type = (CommType)cb_Type.SelectedIndex;
                     newComment.status = eStatus.isEdited;
@@ -217,6 +218,7 @@ namespace xLab {
             //exit if empty, heading row or first col
             if(row < 1 || row > fg_Comments.Rows.Count-1 || col < 1 )
                 return;
+            checkOnChange();
             //highlight selected row
             if(lastRowSelected != -1)
                 fg_Comments.Rows[lastRowSelected].Style = csNotSelected;
