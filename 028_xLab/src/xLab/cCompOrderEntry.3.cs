@@ -347,7 +347,11 @@ namespace xLab
                     visit.v_ptmrn.Set(thisPatient.pt_mrn.Get());
                     visit.status = eStatus.Updated;
                     thisPatient.visits.Add(visit);
-                    ph.saveVisit(visit);
+                    if (!ph.saveVisit(visit))
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return "Error saving Visit";
+                    }
                 }
                 // The old patient row is deleted only after every one of its visits has been
                 // repointed to the new MRN and saved, because visits and samples still reference
