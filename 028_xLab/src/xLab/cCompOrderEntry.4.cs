@@ -444,6 +444,7 @@ namespace xLab
                     if (_errstring != string.Empty)
                     {
                         MessageBox.Show(_errstring, "Warning");
+                        ckboxskip = true;
                         ckb_Collected.Checked = true;
                         ckboxskip = false;
                         return;
