@@ -441,9 +441,9 @@ namespace xLab
                 mcb_v_type.SelectedValue = thisVisit.v_type.Get(); 
             }
 
-            // The units are compared with an empty string, and the saved value is lower-cased to
+            // The units are checked for null or an empty string, and the saved value is lower-cased to
             // match the combo items.
-            if (thisVisit.v_heightunits.Get() == string.Empty)
+            if (string.IsNullOrEmpty(thisVisit.v_heightunits.Get()))
             {
                 cb_HeightUnits.SelectedIndex = -1;
             }
@@ -452,7 +452,7 @@ namespace xLab
                 cb_HeightUnits.SelectedItem = thisVisit.v_heightunits.Get().ToLower();
             }
             tb_height.Text = thisVisit.v_height.Get().ToString();
-            if (thisVisit.v_weightunits.Get() == string.Empty)
+            if (string.IsNullOrEmpty(thisVisit.v_weightunits.Get()))
             {
                 cb_WeightUnits.SelectedIndex = -1;
             }
