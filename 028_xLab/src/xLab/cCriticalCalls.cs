@@ -277,7 +277,8 @@ AND
 AND
     a.dtcall >= @Starting
 AND
-    a.dtcall <= @Ending;";
+    a.dtcall < DATE_ADD(@Ending, INTERVAL 1 DAY)
+GROUP BY a.idx;";
 
             try
             {
