@@ -129,8 +129,13 @@ FROM
                     return;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                err.SetError(rtb_SqlQuery,
+                    "You have an error in your Query:\r\n" + ex.Message);
+                lbl_QueryValidation.Text = "You have an error in your Query";
+                lbl_QueryValidation.Visible = true;
+                return;
             }
             lbl_QueryValidation.Text = "Query was successfully validated";
             lbl_QueryValidation.Visible = true;
@@ -141,6 +146,7 @@ FROM
         {
             m_CurrentQuery = new CustomQueryDto();
             tb_QueryName.Text = string.Empty;
+            tb_QueryName.Enabled = true;
             rtb_SqlQuery.Clear();
             this.gb_CreateAddQuery.Visible = true;
             tb_QueryName.Focus();
@@ -171,6 +177,10 @@ FROM
             switch (m_CurrentQuery.Status)
             {
                 case eStatus.New:
+                    if (err.GetError(tb_QueryName) != "")
+                    {
+                        return;
+                    }
                     m_CurrentQuery.qName = tb_QueryName.Text;
                     m_CurrentQuery.qquery = rtb_SqlQuery.Text;
                     CustomQueryModel.InsertOrUpdate(m_CurrentQuery);
@@ -184,11 +194,13 @@ FROM
             }
             lbl_QueryValidation.Text = "Query was successfully saved";
             lbl_QueryValidation.Visible = true;
+            m_QueryList = CustomQueryModel.ReadAll();
             PopulateFgEdit();
         }
 
         private void rtb_SqlQuery_TabStopChanged(object sender, EventArgs e)
         {
+            btn_SaveQuery.Enabled = false;
             if (m_CurrentQuery.Status != eStatus.New)
             {
                 m_CurrentQuery.Status = eStatus.Modified;
@@ -587,7 +599,7 @@ FROM
             this.rtb_SqlQuery.Size = new System.Drawing.Size(670, 283);
             this.rtb_SqlQuery.TabIndex = 2;
             this.rtb_SqlQuery.Text = "";
-            this.rtb_SqlQuery.TabStopChanged += new System.EventHandler(this.rtb_SqlQuery_TabStopChanged);
+            this.rtb_SqlQuery.TextChanged += new System.EventHandler(this.rtb_SqlQuery_TabStopChanged);
             // 
             // label2
             // 
