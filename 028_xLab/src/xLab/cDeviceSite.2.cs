@@ -456,6 +456,11 @@ namespace xLab
                 err.SetError(tb_LabelPrinter, "The entered Local Printer cannot be found");
                 hasError = true;
             }
+            else if (m_currentLabelPrinter.status == eStatus.insert && devH.deviceExists("dev_name ='" + tb_LabelPrinter.Text.Replace("'", "''") + "'"))
+            {
+                err.SetError(tb_LabelPrinter, "Selected Label Printer already exists as a Label Printer for xLab");
+                hasError = true;
+            }
             if (tb_LabelAlias.Text == string.Empty)
             {
                 err.SetError(tb_LabelAlias, "You must specify an alias");
