@@ -472,8 +472,8 @@ namespace xLab
             {
                 xPhysician xp = m_currentHost.docList.Find(xdoc => xdoc.status == eStatus.Selected || xdoc.status == eStatus.Inserted);
                 xLocation xl = m_currentHost.locList.Find(xle => xle.status == eStatus.Selected || xle.status == eStatus.Inserted);
-                // The message is built when no physician or location is selected, but the save
-                // still goes ahead.
+                // The message is built when no physician or location is selected, and the save
+                // stops there.
                 if (xp == null && xl == null)
                 {
                     if (output != string.Empty)
@@ -482,6 +482,8 @@ namespace xLab
                     }
                     else
                         output = "You must select at least one Physician or Location";
+                    MessageBox.Show(output);
+                    return;
                 }
                 m_HostChanged = false;
             }
