@@ -340,20 +340,20 @@ namespace xLab {
                     if (type == kvDeviceType.Printer) {
                         // Printer, fax and file devices match on xdl_dlid and ignore entries in
                         // Trash. The AutoData host compares ids only and has no Trash filter.
-                        physician = printer.docList.Find(p => ((p.xdl_dlid.Get() == (int)row["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        location = printer.loclist.Find(l => ((l.xdl_dlid.Get() == (int)row["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        physician = printer.docList.Find(p => ((p.xdl_dlid.Get() == row.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        location = printer.loclist.Find(l => ((l.xdl_dlid.Get() == row.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     if (type == kvDeviceType.xFax) {
-                        physician = printer2.docList.Find(p => ((p.xdl_dlid.Get() == (int)row["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        location = printer2.locList.Find(l => ((l.xdl_dlid.Get() == (int)row["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        physician = printer2.docList.Find(p => ((p.xdl_dlid.Get() == row.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        location = printer2.locList.Find(l => ((l.xdl_dlid.Get() == row.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     if (type == kvDeviceType.AutoData) {
                         physician = host.x_doctor.Find(d => (d.hxd_docid.Get() == row.ToInt("s_orderphysician", true)));
                         location = host.x_location.Find(l => (l.locid.Get() == row.ToInt("s_orderlocation", true)));
                     }
                     if (type == kvDeviceType.xFileIO) {
-                        physician = ((xReportPrinter)xio).docList.Find(p => ((p.xdl_dlid.Get() == (int)row["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        location = ((xReportPrinter)xio).loclist.Find(l => ((l.xdl_dlid.Get() == (int)row["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        physician = ((xReportPrinter)xio).docList.Find(p => ((p.xdl_dlid.Get() == row.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        location = ((xReportPrinter)xio).loclist.Find(l => ((l.xdl_dlid.Get() == row.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     // A row that is not assigned and not queued is left alone.
                     if ((table2.Rows.Count == 0) && ((physician == null) && (location == null))) {
@@ -392,7 +392,7 @@ namespace xLab {
             }
             // Orders carry no physician or location of their own. These come from the linked
             // sample, and orders where both are null are skipped.
-            DataTable table3 = helper.genericDtQuery("\r\nSELECT \r\n    o_id, s_orderphysician, s_orderlocation \r\nFROM \r\n    orders \r\nLEFT JOIN \r\n    samples ON s_id = o_sid \r\nWHERE \r\n    o_dtcollected > '" + dateTime_ + "' \r\nAND \r\n    (s_orderphysician IS NOT NULL OR s_orderlocation IS NOT NULL)");
+            DataTable table3 = helper.genericDtQuery("\r\nSELECT \r\n    o_id, s_orderphysician, s_orderlocation \r\nFROM \r\n    orders \r\nLEFT JOIN \r\n    samples ON s_id = o_sid \r\nWHERE \r\n    o_status != 'D' AND o_dtcollected > '" + dateTime_ + "' \r\nAND \r\n    (s_orderphysician IS NOT NULL OR s_orderlocation IS NOT NULL)");
             // The bar is restarted for the order pass, with its own row count as the range.
             pb.Value = 0;
             pb.Maximum = table3.Rows.Count + 1;
@@ -403,20 +403,20 @@ namespace xLab {
                 object obj3 = null;
                 if (!fAll_) {
                     if (type == kvDeviceType.Printer) {
-                        obj2 = printer.docList.Find(p => ((p.xdl_dlid.Get() == (int)row2["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        obj3 = printer.loclist.Find(l => ((l.xdl_dlid.Get() == (int)row2["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        obj2 = printer.docList.Find(p => ((p.xdl_dlid.Get() == row2.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        obj3 = printer.loclist.Find(l => ((l.xdl_dlid.Get() == row2.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     if (type == kvDeviceType.xFax) {
-                        obj2 = printer2.docList.Find(p => ((p.xdl_dlid.Get() == (int)row2["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        obj3 = printer2.locList.Find(l => ((l.xdl_dlid.Get() == (int)row2["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        obj2 = printer2.docList.Find(p => ((p.xdl_dlid.Get() == row2.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        obj3 = printer2.locList.Find(l => ((l.xdl_dlid.Get() == row2.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     if (type == kvDeviceType.AutoData) {
                         obj2 = host.x_doctor.Find(d => (d.hxd_docid.Get() == row2.ToInt("s_orderphysician", true)));
                         obj3 = host.x_location.Find(l => (l.locid.Get() == row2.ToInt("s_orderlocation", true)));
                     }
                     if (type == kvDeviceType.xFileIO) {
-                        obj2 = ((xReportPrinter)xio).docList.Find(p => ((p.xdl_dlid.Get() == (int)row2["s_orderphysician"]) && (p.status != eStatus.Trash)));
-                        obj3 = ((xReportPrinter)xio).loclist.Find(l => ((l.xdl_dlid.Get() == (int)row2["s_orderlocation"]) && (l.status != eStatus.Trash)));
+                        obj2 = ((xReportPrinter)xio).docList.Find(p => ((p.xdl_dlid.Get() == row2.ToInt("s_orderphysician", true)) && (p.status != eStatus.Trash)));
+                        obj3 = ((xReportPrinter)xio).loclist.Find(l => ((l.xdl_dlid.Get() == row2.ToInt("s_orderlocation", true)) && (l.status != eStatus.Trash)));
                     }
                     // Orders follow the same keep, remove and add rules as samples, applied to
                     // ooutlist and oo_dt.
