@@ -42,9 +42,9 @@ namespace xLab
                 _fg.Rows[_fg.Rows.Count - 1]["loc_id"] = thisLoc.loc_id.Get();
                 _fg.Rows[_fg.Rows.Count - 1]["Location"] = thisLoc.loc_name.Get();
 
-                // The match is on id alone, so an entry whose status is REMOVED still shows as
+                // The match skips entries whose status is REMOVED, so those show as not
                 // selected here.
-                xLocation check = locList.Find(xl => xl.xdl_dlid.Get() == thisLoc.loc_id.Get());
+                xLocation check = locList.Find(xl => xl.xdl_dlid.Get() == thisLoc.loc_id.Get() && xl.status != eStatus.REMOVED);
                 if (check != null)
                 {
                     // The click handlers decide direction from the style name, so a row must carry
