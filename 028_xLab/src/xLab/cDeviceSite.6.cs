@@ -201,9 +201,8 @@ namespace xLab
             //take the test out of the collection
             if (fg_Request.Rows[rowHit][colHit].ToString() != string.Empty)
             {
-                // Looks up the test that is selected in the list, not the test in the clicked
-                // cell.
-                int tid = getTestIdx(lb_Tests.SelectedValue.ToString());
+                // Looks up the test in the clicked cell.
+                int tid = getTestIdx(fg_Request.Rows[rowHit][colHit].ToString());
                 xPortalCompendium compItem = compendium.Find(
                 delegate(xPortalCompendium c)
                 {
@@ -337,7 +336,7 @@ namespace xLab
                 if (rb_eLabelAlways.Checked)
                     i |= 256;
                 if (rb_eLabelCollected.Checked)
-                    i |= 8192;
+                    i |= 512;
                 i |= 16384; //manual result
                 i |= 32768; //log warnings
                 i |= 262144; //reflex testing
