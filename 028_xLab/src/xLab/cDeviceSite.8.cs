@@ -111,8 +111,8 @@ namespace xLab
             m_CurrentFileIoPrinter.password.Set(tb_FileIoPassword.Text);
             m_CurrentFileIoPrinter.domain.Set(tb_FileIoDomain.Text);
 
-            // An ACTIVE device keeps its status; any other status is marked EDITED.
-            if (m_CurrentFileIoPrinter.status != eStatus.ACTIVE)
+            // An ACTIVE device is marked EDITED; any other status is kept.
+            if (m_CurrentFileIoPrinter.status == eStatus.ACTIVE)
                 m_CurrentFileIoPrinter.status = eStatus.EDITED;
 
             int rval = h.writeFileIo(m_CurrentFileIoPrinter);
