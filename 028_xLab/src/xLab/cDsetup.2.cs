@@ -292,6 +292,8 @@ namespace xLab
             fg_Family.Rows[0]["drgf_order"] = "Report Order";
             fg_Family.Rows[0]["parentCount"] = "Medications";
             fg_Family.Cols[1].Visible = false;
+            // Row 0 is the "Not Defined" entry added at start; only the classes after it are refilled.
+            while (dtFamily.Rows.Count > 1) dtFamily.Rows.RemoveAt(1);
 
             foreach (DrugFamily family in familyList)
             {
@@ -550,6 +552,7 @@ namespace xLab
 
         private void btn_RemoveClass_Click(object sender, EventArgs e)
         {
+            if (currentFamilySelection == null) return;
             // Cancel or closing the dialog aborts the removal. Only OK continues.
             DialogResult res =MessageBox.Show("Removing a Class will remove all Medications from the Class and Delete the Class\nTHIS IS IRREVESRABLE!\nOnce done you cannot un-do this change,be sure this is what you want to do", "CAUTION", MessageBoxButtons.OKCancel);
             if (res== DialogResult.Cancel) return;
