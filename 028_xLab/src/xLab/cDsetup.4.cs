@@ -327,6 +327,8 @@ namespace xLab
 				if (fg_Results.Rows[i]["idx"] == DBNull.Value)
 				{
 					//insert
+					if (fg_Results.Rows[i]["order"] == null || fg_Results.Rows[i]["order"] == DBNull.Value)
+						continue;
 					DrugOrder drugO = new DrugOrder
 					{
 						class_idx = currentClassSelection._drgf_idx.Value,
@@ -430,16 +432,22 @@ namespace xLab
 					// If the user declines to discard the changes, the switch is cancelled.
 					if (familyChanged)
 						e.Cancel = askChange("Drug Family");
+					if (e.Cancel)
+						return;
 					clearDrugFamily();
 					break;
 				case "tab_Drugs":
 					if (drugsChanged)
 						e.Cancel = askChange("Drug (Analyte)");
+					if (e.Cancel)
+						return;
 					clearDrug();
 					break;
 				case "tab_Medications":
 					if (medicationChanged)
 						e.Cancel = askChange("Medication");
+					if (e.Cancel)
+						return;
 					clearMedications();
 					break;
 			}
@@ -492,18 +500,23 @@ namespace xLab
 
 		private void saveToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			if (currentTabPage == null)
+				return;
 			switch (currentTabPage.Name)
 			{
-				case "Drugs":
-					btn_DrugSaveUpdate_Click(sender, e);
+				case "tab_Drugs":
+					if (gb_detail.Visible)
+						btn_DrugSaveUpdate_Click(sender, e);
 					break;
 
-				case "Drug Families":
-					btn_familySaveUpdate_Click(sender, e);
+				case "tab_DrugFamily":
+					if (gb_DrugFamilyDetail.Visible)
+						btn_familySaveUpdate_Click(sender, e);
 					break;
 
-				case "Medications":
-					btn_SaveMedications_Click(sender, e);
+				case "tab_Medications":
+					if (gb_Medication.Visible)
+						btn_SaveMedications_Click(sender, e);
 					break;
 			}
 		}
