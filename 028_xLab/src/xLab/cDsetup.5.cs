@@ -286,7 +286,7 @@ namespace xLab
             List<string> noRemove = new List<string>();
             foreach (DataRow row in destination)
             {
-                string sqlQuery = string.Format("Select Count(*) From results where r_rsid = {0} ", row["sdrug_idx"]);
+                string sqlQuery = string.Format("Select Count(*) From results where r_rsid = (Select sdrug_rsid From drugstatic Where sdrug_idx = {0}) ", row["sdrug_idx"]);
                 // Metabolites that have patient results are kept and listed in the warning instead
                 // of being deleted.
                 if (patientHelper.genericCountQuery(sqlQuery) > 0)
