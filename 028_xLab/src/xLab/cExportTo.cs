@@ -499,7 +499,7 @@ AND
     `xlab_value` = @Value";
 
                             monster.SetAndAdd("@XlsxName", xlsxName, monster);
-                            monster.SetAndAdd("@Type", TranslateType.Race, monster);
+                            monster.SetAndAdd("@Type", TranslateType.Ethnicity, monster);
                             monster.SetAndAdd("@Value", currentEthnicity.e_code, monster);
 
                             var ethnicityResult = monster.DtQuery(ethnicityQuery);
