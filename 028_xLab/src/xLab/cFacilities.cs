@@ -179,6 +179,7 @@ namespace xLab
             // The button caption doubles as the mode flag. Add New sets "Save" for an insert and a
             // row click sets "Update". Any other caption, such as the designer's initial text,
             // does nothing.
+            if (!btn_Save_Update.Enabled) return;
             switch (btn_Save_Update.Text)
             {
                 case "Save":
@@ -197,6 +198,8 @@ namespace xLab
                     fg_Facilities.Refresh();
 
                     lbl_gbFeedback.Text = "Facility Saved!";
+                    btn_Save_Update.Text = "Update";
+                    tb_code.Enabled = false;
                     lbl_gbFeedback.ForeColor = Color.DarkGreen;
                     gbFacilityChanged = false;
                     lbl_gbFeedback.Visible = true;
@@ -230,6 +233,9 @@ namespace xLab
 
             // dont do anything if the user clicked someplace that is not a cell of data
             if (mouseRowIndex < 1 || mouseRowIndex > fg_Facilities.Rows.Count - 1 || mouseColumnIndex < 1) return;
+
+            // check to see if there are changed on the current selection first
+            checkOnChange();
 
             // if a different row was selected - set the style back to not selected
             if (lastRowSelected != -1)
