@@ -135,6 +135,8 @@ namespace xLab
             int nRow = fg_Groups.MouseRow;
             int nCol = fg_Groups.MouseCol;
             if (nRow < 1 || nRow > fg_Groups.Rows.Count - 1 || nCol < 1) return;
+            if (gbGroupChanged && System.Windows.Forms.MessageBox.Show("Your Changes have not been saved,Save them now?"
+                , "Warning", MessageBoxButtons.YesNo) == DialogResult.Yes) Save_Click(sender, e);
             //unhighlight the last row selected
             if (lastRowSelected != -1) fg_Groups.Rows[lastRowSelected].Style = csNotSelected;
             lastRowSelected = nRow;
@@ -205,7 +207,16 @@ namespace xLab
             switch (btn_SaveUpdate.Text)
             {
                 case "Save":
-                    Save();
+                    try
+                    {
+                        Save();
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Warning");
+                        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                        return;
+                    }
                     gb_Tree.Visible = false;
                     lastRowSelected = -1;
                     lbl_FeedBack.Text = "New User Group Saved";
@@ -219,7 +230,17 @@ namespace xLab
                     globalData.main.Refresh();
                     break;
                 case "Update":
-                    update();
+                    if (lastRowSelected == -1) break;
+                    try
+                    {
+                        update();
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Warning");
+                        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                        return;
+                    }
                     gb_Tree.Visible = false;
                     lbl_FeedBack.Text = "User Group Updated";
                     lbl_FeedBack.Visible = true;
@@ -250,14 +271,14 @@ namespace xLab
             {
                 dbSQL = new MySQLHelper();
                 String SQL = string.Format("Delete From xgrptomenu Where x_grp={0}", group_id);
-                dbSQL.NonQuery(SQL);
+                if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
 
                 for (int j = 0; j < tv_menu.Nodes.Count; j++)
                 {
                     if (tv_menu.Nodes[j].Checked)
                     {
                         SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
-                        dbSQL.NonQuery(SQL);
+                        if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
                     }
                     TreeNode tNodei = (TreeNode)tv_menu.Nodes[j];
                     for (int i = 0; i < tNodei.Nodes.Count; i++)
@@ -269,6 +290,7 @@ namespace xLab
             catch (Exception ex)
             {
                 logger.logEvnt(xLogger.ErrorType.ERROR, "Groups", ex.Message.ToString());
+                throw;
             }
             finally
             {
@@ -288,8 +310,9 @@ namespace xLab
                 String SQL = String.Format("Insert into Groups (grp_name) Values ('{0}');",
                     MySql.Data.MySqlClient.MySqlHelper.EscapeString(tb_grpName.Text));
                 group_id = dbSQL.InsertQuery(SQL);
-                // InsertQuery returns -1 when no id comes back. In that case no grid row is added
-                // and no menu rows are written.
+                if (group_id == -1) throw new Exception("Could not save: " + SQL);
+                // InsertQuery returns -1 when no id comes back: the save failed, and the caller
+                // shows the error.
                 if (group_id != -1)
                 {
                     fg_Groups.Rows.Add();
@@ -301,7 +324,7 @@ namespace xLab
                         {
                             SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
 
-                            dbSQL.NonQuery(SQL);
+                            if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
                         }
                         TreeNode tNodei = tv_menu.Nodes[j];
                         for (int i = 0; i < tNodei.Nodes.Count; i++)
@@ -314,6 +337,7 @@ namespace xLab
             catch (Exception ex)
             {
                 logger.logEvnt(xLogger.ErrorType.ERROR, "Groups", ex.Message.ToString());
+                throw;
             }
             finally
             {
@@ -394,7 +418,7 @@ namespace xLab
             {
                 String SQL = String.Format("insert Into xgrptomenu set x_grp={0}, x_menu={1}"
                     , group_id, Convert.ToInt32(node.Name));
-                dbSQL.NonQuery(SQL);
+                if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
             }
 
             for (int i = 0; i < node.Nodes.Count; i++)
@@ -567,7 +591,8 @@ namespace xLab
 
         private void Save_Click(object sender, EventArgs e)
         {
-            btn_SaveUpdate_Click(sender, e);
+            if (gb_Tree.Visible && (btn_SaveUpdate.Enabled || btn_SaveUpdate.Text == "Update"))
+                btn_SaveUpdate_Click(sender, e);
         }
         
         private void tb_grpName_TextChanged(object sender, EventArgs e)
@@ -585,6 +610,7 @@ namespace xLab
             if (gh.exists(tb_grpName.Text.Trim()))
             {
                 err.SetError(tb_grpName, "Group name already exists. Try a different name.");
+                btn_SaveUpdate.Enabled = false;
                 tb_grpName.Focus();
             }
             else
