@@ -451,9 +451,9 @@ namespace xLab
                     case HostConnection.FILE:
                         if (!Directory.Exists(tb_Path.Text))
                             warn = appendToWarning(warn, "Entered File Path does not exist");
-                        if ((cb_NameType.SelectedIndex + 1 == 1) && tb_Name.Text == string.Empty)
+                        if ((cb_NameType.SelectedIndex == 1) && tb_Name.Text == string.Empty)
                             warn = appendToWarning(warn, "You must enter a file name");
-                        if ((cb_ExtensionType.SelectedIndex + 1 == 1) && tb_Extension.Text == string.Empty)
+                        if ((cb_ExtensionType.SelectedIndex == 1) && tb_Extension.Text == string.Empty)
                             warn = appendToWarning(warn, "You must enter an extension for the File");
                         break;
                     case HostConnection.SOCKET:
