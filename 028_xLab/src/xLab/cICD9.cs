@@ -15,8 +15,8 @@ namespace xLab
     public partial class cICD9 : UserControl, IControlInit
     {
         /// <summary>
-        /// The handlers treat grid row N as table row N-1, and any grid row past Rows.Count as the
-        /// grid's new-row line.
+        /// The handlers read a row's stored code from its grid cell, and treat any grid row past
+        /// Rows.Count as the grid's new-row line.
         /// </summary>
         private DataTable dtICD9;
         private bool mDirty;
@@ -95,7 +95,8 @@ namespace xLab
             fg_icd.DataSource=dtICD9;
             fg_icd.KeyActionTab=KeyActionEnum.MoveAcross;
             fg_icd.KeyActionEnter=KeyActionEnum.MoveAcross;
-            fg_icd.Cols["Description"].Width=850;
+            if ( fg_icd.Cols.IndexOf("Description") >= 0 )
+                fg_icd.Cols["Description"].Width=850;
             fg_icd.ExtendLastCol=true;  
 
         }
@@ -115,7 +116,7 @@ namespace xLab
                 return;
             }
 
-            lbl_Feedback.Text=string.Format("Editing ICD-9 Code {0}", dtICD9.Rows[e.Row-1]["Code"].ToString() );
+            lbl_Feedback.Text=string.Format("Editing ICD-9 Code {0}", Convert.ToString( fg_icd[e.Row, "Code"] ) );
             lbl_Feedback.ForeColor=Color.Black;
             lbl_Feedback.Visible=true;
 
@@ -144,7 +145,7 @@ namespace xLab
             }
 
 
-            if ( dr.Length!=0 )
+            if ( dr.Length!=0 && fg_icd.Editor.Text != Convert.ToString( fg_icd[e.Row, "Code"] ) )
             {
                 e.Cancel=true;
 
@@ -160,7 +161,7 @@ namespace xLab
                     return;
                 }
 
-                fg_icd.Editor.Text=dtICD9.Rows[e.Row-1]["Code"].ToString(); 
+                fg_icd.Editor.Text=Convert.ToString( fg_icd[e.Row, "Code"] ); 
                 return;
             }
         }
@@ -183,6 +184,7 @@ namespace xLab
             // GetChanges returns null when no row is in that state, hence the null checks below.
             DataTable changedDt = dtICD9.GetChanges( DataRowState.Modified );
             DataTable addedDt = dtICD9.GetChanges( DataRowState.Added );
+            DataTable deletedDt = dtICD9.GetChanges( DataRowState.Deleted );
 
             MySQLHelper mySQLHelper = null;
 
@@ -190,13 +192,26 @@ namespace xLab
             {
                 mySQLHelper=new MySQLHelper();
 
+                if ( deletedDt!=null )
+                {
+                    foreach ( DataRow dr in deletedDt.Rows )
+                    {
+                        mySQLHelper.command.Parameters.AddWithValue( "@code", dr["Code", DataRowVersion.Original].ToString() );
+                        bool deleted = mySQLHelper.NonQuery( "Delete from icd Where icd_code = @code" );
+                        mySQLHelper.command.Parameters.Clear();
+                        if ( !deleted )
+                            throw new Exception( "Delete failed: " + dr["Code", DataRowVersion.Original] );
+                    }
+                }
+
                 if ( changedDt!=null )
                 {
                     foreach ( DataRow dr in changedDt.Rows )
                     {
                         // Values are escaped because the statement is built by string formatting.
-                        string updateStmt = string.Format("Update icd set icd_desc='{0}' Where icd_code = '{1}'", MySqlHelper.EscapeString( dr["Description"].ToString() ), MySqlHelper.EscapeString( dr["Code"].ToString() ) );
-                        mySQLHelper.NonQuery( updateStmt );
+                        string updateStmt = string.Format("Update icd set icd_code='{0}', icd_desc='{1}' Where icd_code = '{2}'", MySqlHelper.EscapeString( dr["Code"].ToString() ), MySqlHelper.EscapeString( dr["Description"].ToString() ), MySqlHelper.EscapeString( dr["Code", DataRowVersion.Original].ToString() ) );
+                        if ( !mySQLHelper.NonQuery( updateStmt ) )
+                            throw new Exception( "Update failed: " + updateStmt );
                     }
                 }
 
@@ -205,7 +220,8 @@ namespace xLab
                     foreach ( DataRow dr in addedDt.Rows )
                     {
                         string insertStmt = string.Format("Insert into icd set icd_code='{0}', icd_desc='{1}'", MySqlHelper.EscapeString( dr["Code"].ToString() ), MySqlHelper.EscapeString( dr["Description"].ToString() ) );
-                        mySQLHelper.InsertQuery( insertStmt );
+                        if ( mySQLHelper.InsertQuery( insertStmt ) < 0 )
+                            throw new Exception( "Insert failed: " + insertStmt );
                     }
                 }
             }
@@ -213,6 +229,10 @@ namespace xLab
             catch ( Exception ex )
             {
                 logger.logEvnt( xLogger.ErrorType.Error, "cICD9", ex.Message.ToString() );
+                lbl_Feedback.Text="Changes could not be saved";
+                lbl_Feedback.ForeColor=Color.Red;
+                Cursor.Current=Cursors.Arrow;
+                return;
             }
             finally
             {
