@@ -98,13 +98,14 @@ namespace xLab
                     // Yes saves whichever part has pending changes.
                     if (this.btn_Update.Enabled.Equals(true))
                     {
+                        this.errSet = false;
                         this.saveInst();
                     }
                     if (this.mDirty)
                     {
                         this.Save_Click(this, EventArgs.Empty);
                     }
-                    break;
+                    return this.btn_Update.Enabled.Equals(true) || this.mDirty;
             }
             return false;
         }
@@ -213,6 +214,15 @@ namespace xLab
             {
                 this.rb_SaveUnmatched.Checked = false;
             }
+            ival = (this.thisInstrument.inst_attributes.Get() & 8);
+            if (ival > 0)
+            {
+                this.cb_LogUnmatched.Checked = true;
+            }
+            else
+            {
+                this.cb_LogUnmatched.Checked = false;
+            }
             ival = (this.thisInstrument.inst_attributes.Get() & 4);
             // Checked after bit 1, so when both bit 1 and bit 4 are set, Ignore wins.
             if (ival > 0)
@@ -285,7 +295,7 @@ namespace xLab
             // Enum.GetValues order, so this holds only while the enum values run 0, 1, 2 without
             // gaps. saveInst casts the index back the same way.
             this.cb_ReferenceBy.SelectedIndex = Convert.ToInt32(this.thisInstrument.inst_referenceby);
-            if (this.cb_ReferenceBy.SelectedItem.ToString() == "Sequence")
+            if (this.cb_ReferenceBy.SelectedItem.ToString() == Enum.GetName(typeof(WorkstationRefBy), WorkstationRefBy.SEQUENCE))
             {
                 xLabShared.PatientHelper patientClass = new PatientHelper();
                 // The sequence record is keyed by makeAutoNumSeqId of the instrument id. saveInst
@@ -1063,7 +1073,7 @@ namespace xLab
         }
         private void cb_ReferenceBy_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cb_ReferenceBy.SelectedItem.ToString() == "Sequence")
+            if (this.cb_ReferenceBy.SelectedItem.ToString() == Enum.GetName(typeof(WorkstationRefBy), WorkstationRefBy.SEQUENCE))
             {
                 this.gb_Sequence.Visible = true;
             }
@@ -1183,6 +1193,9 @@ namespace xLab
                     wClass.writeTestEquate(te);
                 }
             }
+            // Reloading picks up the saved mappings, so the next save starts from them.
+            this.setUpTest(this.currentInstrument);
+            this.setUpResults(this.currentInstrument);
             this.gb_ResultList.Visible = false;
             this.gb_Tests.Visible = false;
             this.fg_Instruments.Focus();
