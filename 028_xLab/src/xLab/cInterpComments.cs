@@ -197,6 +197,7 @@ namespace xLab
                     CValData.ShowDialog();
                     if (CValData.cancel)
                     {
+                        Args.ErrorTxt = "Validation cancelled";
                         return false;
                     }
                 }
@@ -433,6 +434,11 @@ namespace xLab
                 return;
             }
             int CPos = script.ToUpper().IndexOf("THEN");
+            if (CPos < 0)
+            {
+                MessageBox.Show("Missing 'Then' statement", "Warning");
+                return;
+            }
             interpComment.ic_script.Set(script.Substring(0, CPos));
             string comment = script.Substring(CPos + 4);
             if (comment.IndexOf(Environment.NewLine) == 0)
