@@ -132,6 +132,9 @@ ORDER BY m_Parent, m_Tag
 		{
             var upMenu = new List<MenuDto>();
 
+			if (m_ds.Tables.Count == 0)
+				return;
+
 			foreach (DataRow dr in m_ds.Tables[0].Rows)
 			{
 				var menu = MenuModel.FromId(dr.ToInt("m_id", true));
@@ -151,6 +154,8 @@ ORDER BY m_Parent, m_Tag
 		{
 			// Sort by parent, then order, so edited order numbers show in place. Field<int> needs
 			// both columns non-null, and CopyToDataTable throws on an empty table.
+			if (m_dt.Rows.Count == 0)
+				return;
 			m_dt = m_dt.AsEnumerable().OrderBy(r => r.Field<int>("m_Parent")).ThenBy(r => r.Field<int>("m_Tag")).CopyToDataTable();
             m_dt.TableName = "MainMenu";
 			// Swap the sorted table into m_ds, because Save reads m_ds.Tables[0].
