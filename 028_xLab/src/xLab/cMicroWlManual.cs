@@ -143,7 +143,7 @@ cu.cup_wid ={m_Workstation.Id} AND cu.cup_status !='O'
                 DataRow drCup = dtDisplayCups.NewRow();
                 string dw = $"cup_idx={Convert.ToInt32(rw["cup_idx"])}";
                 // concatenate Tests into cup row
-                foreach (DataRow dwtest in dtTsCups.AsEnumerable().Where(s => s.Field<string>("Accession") == rw.ToDbString("Accession")).Distinct(new xLab.Common.DataRowComparer("ct_tsid")).CopyToDataTable().Rows)
+                foreach (DataRow dwtest in dtTsCups.Select(dw).Distinct(new xLab.Common.DataRowComparer("ct_tsid")).CopyToDataTable().Rows)
                 {
                     drCup["Tests"] = drCup["Tests"].ToString() + "[" + dwtest["ts_code"].ToString() + "]";
                 }
