@@ -167,6 +167,11 @@ namespace xLab
             // A sample can hold several cups, so the row's cup_idx chooses which cup of the locked
             // sample is shown.
             m_CurrentCupDto = m_SampleDto.cuplist.Find(cup => cup.cup_idx == fg_SampleList.Rows[currentCupRow]["cup_idx"].OtoInt() );
+            if (m_CurrentCupDto == null)
+            {
+                UnLockSample();
+                return;
+            }
             m_NewId = 0;
             setupResultsList();
             cupResultsChanged = false;
