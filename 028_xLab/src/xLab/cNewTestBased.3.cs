@@ -167,7 +167,7 @@ namespace xLab
             // Three columns per run plus three leading ones (fixed column 0, analyte, units). For
             // example, 2 runs give 2 * 3 + 3 = 9 columns, with run 1 in columns 3 to 5 and run 2
             // in columns 6 to 8.
-            fg_ReRun.Cols.Count = crlV.Count * 3 + 3;
+            fg_ReRun.Cols.Count = Dates.Count(d => d.Key != DateTime.MinValue) * 3 + 3;
             // Two fixed header rows, one row per started result, and one more row. Line 196 adds
             // rows if a run has more results than this.
             fg_ReRun.Rows.Count = crlStarted.Count + 3;
@@ -181,7 +181,7 @@ namespace xLab
             fg_ReRun.Rows[1][2] = "Units";
 
             int xx = 0;
-            for (int x = 0; x < crlV.Count; x++)
+            for (int x = 0; x < Dates.Count; x++)
             {
                 // Runs with no result-in time (DateTime.MinValue) get no columns. xx counts only
                 // dated runs, so the columns stay next to each other. The loop at line 180 must
@@ -327,7 +327,6 @@ namespace xLab
                                 testfilter = string.Format("{0},{1}", testfilter, Convert.ToInt32(rr["x_rs"]));
                             }
                         }
-                        testfilter = testfilter + ")) and cr_rstatus <> 'D'";
                     }
                     catch (Exception ex)
                     {
@@ -336,10 +335,11 @@ namespace xLab
                         logger.logEvnt(xLogger.ErrorType.Exception, "WR_testBased", ex.Message.ToString());
                     }
                 }
+                testfilter = testfilter + ")) and cr_rstatus <> 'D'";
             }
             else
             {
-                testfilter = "cr_rstatus <> D"; // all except D
+                testfilter = "cr_rstatus <> 'D'"; // all except D
             }
 
             setUpfgResults();
