@@ -327,9 +327,12 @@ namespace xLab {
                     }
                 }
             }
-            // When no selected test yields any id, the filter closes the bare prefix, giving
-            // "(cr_rsid in ()) and cr_rstatus <> 'D'".
-            testfilter += ")) and cr_rstatus <> 'D'";
+            // When no selected test yields any id, the default view is used, which hides only
+            // deleted results.
+            if (fst)
+                testfilter = "cr_rstatus <> 'D'";
+            else
+                testfilter += ")) and cr_rstatus <> 'D'";
             setUpfgResults();
 
         }
@@ -386,7 +389,7 @@ namespace xLab {
                 // status is copied back onto the cr, so both copies agree.
                 DResultDto dresult = m_SampleDto.resultList.Find(r => r.r_rsid == rsid);
                 dresult.r_raw = nr.sResult;
-                dresult.r_refflag = nr.flag;
+                dresult.r_refflag = rf.rflag;
                 dresult.r_range = cr.resultdata.r_range;
                 dresult.r_resultinfrom = "M";
                 cr.cr_rstatus = dresult.r_status;
