@@ -216,9 +216,10 @@ namespace xLab
             {
                 int rsid = Convert.ToInt32(row["cr_rsid"]);
                 int resultSet = Convert.ToInt32(row["cr_idx"]);
-                // This tests the status already written to the grid row, so a row stored as "V"
-                // cannot be unchecked.
-                if (fg_Results.Rows[rowSelected]["r_status"].ToString() == "V")
+                // A row stored as "V" cannot be unchecked; one validated in this session
+                // (VChanged set) can.
+                if (fg_Results.Rows[rowSelected]["r_status"].ToString() == "V" &&
+                    !true.Equals(fg_Results.Rows[rowSelected]["VChanged"]))
                 {
                     e.Cancel = true;
                     fg_Results.Rows[rowSelected][colSelected] = true;
