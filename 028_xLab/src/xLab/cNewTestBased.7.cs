@@ -55,9 +55,11 @@ namespace xLab
             {
                 // On the QC tab the save prompt's "Don't Save" clears cupResultsChanged, not
                 // QCcupResultsChanged; the flag is cleared on the next line instead.
+                bool qcWasChanged = QCcupResultsChanged;
                 if( QCcupResultsChanged && !saveWarning()){
                     return; 
                 }
+                if (qcWasChanged && !QCcupResultsChanged) return;
 
                 QCcupResultsChanged = false;
                 // QC rows are not locked, so the index always advances by one. The DataTable row
@@ -259,8 +261,8 @@ namespace xLab
                         R["Accept"] = true;
                     }
                     R["Changed"] = true;
-                    // The QC branch sets cupResultsChanged, not QCcupResultsChanged.
-                    cupResultsChanged = true;
+                    // The QC branch sets QCcupResultsChanged.
+                    QCcupResultsChanged = true;
                 }
             }
         }
@@ -312,7 +314,7 @@ namespace xLab
             if (this.tab_Control.SelectedTab == this.tab_QC)
             {
                 SaveQC();
-                if (currentQCCupRow + 1 == dsQCCups.Tables["qcc"].Rows.Count)
+                if (currentQCCupRow == dsQCCups.Tables["qcc"].Rows.Count)
                 {
                     getQCCups();
                     enableQCCupList();
