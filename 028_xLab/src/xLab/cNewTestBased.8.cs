@@ -337,6 +337,9 @@ namespace xLab
 				_dr[0]["ResultChanged"] = true;
 				_dr[0]["Result Comment"] = fg_Results.Rows[currentResultRow][currentResultCol];
 
+				CupDto _cDto = m_SampleDto.cuplist.Find(cup => cup.cup_idx == this.m_CurrentCupDto.cup_idx);
+				CresultsDto _crDto = _cDto.crlist.Find(cr => { if (cr.cr_rid == Convert.ToInt32 (_dr[0]["cr_rid"]) && cr.cr_rstatus != "D")  return true; else return false;  });
+				if (_crDto != null) _crDto.cr_comment = (string)fg_Results.Rows[currentResultRow][currentResultCol];
 			}
 
 			// The flag is held across Focus and the validate-all refresh, then cleared so later
