@@ -117,17 +117,26 @@ namespace xLab
                 }
 
                 if (!fine)
+                {
+                    UnLockSample();
                     continue;
+                }
 
                 if (!dsResultsSetup(m_CurrentCupDto))
+                {
+                    UnLockSample();
                     continue;
+                }
 
                 // dsResults is read after each dsResultsSetup call, so each table is copied before
                 // the next call refills it.
                 var dtPreLocked = dsResults.Tables["results"].Copy();
 
                 if (!dsResultsSetup(OldCupDto))
+                {
+                    UnLockSample();
                     continue;
+                }
 
                 var dt = dsResults.Tables["results"].Copy();
 
@@ -155,7 +164,10 @@ namespace xLab
                             where row1.Field<bool>("RChanged")
                             select row1;
                 if (!query.Any())
+                {
+                    UnLockSample();
                     continue;
+                }
                 var vdt = query.CopyToDataTable();
                 AddRtb("Validating cup " + m_CurrentCupDto.cup_id, false);
                 //now set the individual results
