@@ -276,7 +276,7 @@ namespace xLab {
 
             // The duplicate prompt appears only for a new patient. An existing patient keeping its
             // own MRN, which MrnExists will find, passes through to return true.
-            if (PatientModel.MrnExists(this.tb_MRN.Text) && m_Patient.status == eStatus.New) {
+            if (PatientModel.MrnExists(this.tb_MRN.Text) && (m_Patient == null || m_Patient.status == eStatus.New)) {
                 if (MessageBox.Show("Entered MRN exists for another patient.  Do you wish to edit this patient?", "Warning",
                                     System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes) {
                     m_Patient = PatientModel.Read(this.tb_MRN.Text,
