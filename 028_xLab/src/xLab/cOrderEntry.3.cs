@@ -201,6 +201,7 @@ namespace xLab
 					// insurance copy has a target, and so does setVisitClass when no parameter
 					// exists.
 					m_Visit = VisitModel.AddNewVisit(m_Patient);
+					setVisitClass();
 
 					SysParamDto defaultSample = SysParamsModel.GetParam(SysParamsModel.SysInsCarryForward, m_Defaultsfacility);
 					if (defaultSample != null) {
@@ -233,9 +234,8 @@ ORDER BY v.v_dtadmit DESC;
 						}
 					}
 					else {
-						// This runs only when the carry-forward parameter is missing. When the
-						// parameter exists but is false, the visit class is not filled from the
-						// controls here.
+						// This runs only when the carry-forward parameter is missing. The visit
+						// class was already filled from the controls above, so this repeats it.
 						setVisitClass();
 					}
 					populateVisit(m_Visit);
@@ -273,9 +273,9 @@ ORDER BY v.v_dtadmit DESC;
 
 					if (!populatePatient()) {
 						clearScreen();
-						// This case returns instead of breaking, so resetChangedFlags and the
-						// reset of initialize are skipped after a lock failure.
-						return;
+						// This case breaks like the others, so resetChangedFlags and the reset of
+						// initialize still run after a lock failure.
+						break;
 					}
 
 					// The patient's facility is used only when no primary facility is set yet. The
@@ -337,9 +337,12 @@ ORDER BY v.v_dtadmit DESC;
 					}
 					break;
 				case PSLookupIntention.Matchup:
-					// The lock result is ignored here, so matching goes on even when another user
-					// holds the patient.
-					populatePatient();
+					// populatePatient takes the edit lock on the patient. When it fails the screen
+					// is cleared, so nothing can be matched without the lock.
+					if (!populatePatient()) {
+						clearScreen();
+						break;
+					}
 
 					populateVisit(m_Visit);
 					populateSample(m_Sample);
