@@ -497,7 +497,11 @@ namespace xLab
 						if (fg.GetCellStyle(row, col) == csSelected)
 						{
 							if (SampleModel.RemoveOrderFromSample(m_Sample, action.testid))
+							{
 								removeICD(lo.TestId.Value);
+								lo.Selected = false;
+								fg.SetCellStyle(row, col, csNotSelected);
+							}
 						}
 					}
 				}
