@@ -639,9 +639,9 @@ namespace xLab
 				case eRefLabAoeType.Text:
 					return ((TextBox)ctlCtl).Text;
 				case eRefLabAoeType.Boolean:
-					// With nothing selected, SelectedItem is null and reading value throws.
+					// With nothing selected, SelectedItem is null and the answer is empty.
 					var cb= (RefLabCbDto)((ComboBox)ctlCtl).SelectedItem;
-					return cb.value;
+					return cb == null ? string.Empty : cb.value;
 				default:
 					return string.Empty;
 			}
