@@ -321,8 +321,9 @@ namespace xLab
                         break;
                 }
             }
-            // Records the tab being moved to.
-            m_CurrentTab = e.TabPage;
+            // Records the tab being moved to, unless the change was cancelled.
+            if (!e.Cancel)
+                m_CurrentTab = e.TabPage;
         }
 
         /// <summary>
