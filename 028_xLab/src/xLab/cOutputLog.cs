@@ -927,7 +927,7 @@ namespace xLab
                 int id = Convert.ToInt32(fg_queue.Rows[ii]["fenrilia_id"]);
                 DSQueue que = queueList.Find(q => q.fenrilia_id.Get() == id);
                 xDevice dev = deviceList.Find(xd => xd.dev_guid.Get() == que.fenrilia_destdevice.Get());
-                if (dev.dev_type == kvDeviceType.order)
+                if (dev != null && dev.dev_type == kvDeviceType.order)
                 {
                     string HL7 = string.Empty;
                     string queT = queType(que.fenrilia_messagetype, que.fenrilia_type);
