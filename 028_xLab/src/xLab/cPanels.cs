@@ -258,6 +258,10 @@ namespace xLab
                 {
                     currentPanel.testlist.Remove(existingTest);
                 }
+                else if (existingTest.status == eStatus.isDeleted)
+                {
+                    existingTest.status = eStatus.isNotChanged;
+                }
                 else
                 {
                     existingTest.status = eStatus.isDeleted;
@@ -376,8 +380,11 @@ namespace xLab
             lbl_Feedback.Visible = false;
             // The duplicate check applies only when adding, which is when no grid row is selected.
             if (lastSelectedRow != -1) { return; }
-            if (panh.panelExist(tb_PanelCode.Text))
+            string newCode = tb_PanelCode.Text;
+            if (panh.panelExist(newCode) ||
+                (thisAllPanels != null && thisAllPanels.panels.Find(p => p.pan_code.Get() == newCode) != null))
             {
+                e.Cancel = true;
                 lbl_Feedback.Text = string.Format("{0} Already exists, enter new code", tb_PanelCode.Text);
                 lbl_Feedback.ForeColor = Color.Red;
                 lbl_Feedback.Visible = true;
