@@ -27,8 +27,10 @@ namespace xLab
             if (!UserModel.IsSuperUser(QSCommonEnv.mUID))
             {
                 MessageBox.Show("You must be looged in as a Super User to access this function");
+                this.Enabled = false;
                 return;
             }
+            this.Enabled = true;
             // The handler is detached while the combo is filled so loading the options does not
             // start a client lookup, and detaching first keeps it attached only once when
             // InitControl runs again.
@@ -41,14 +43,12 @@ namespace xLab
 
         private void Gcb_Facility_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // A selection equal to eBsAdditions.none is ignored and m_Client keeps its previous
-            // value.
-            if (this.gcb_Facility.GetSelected(eBsAdditions.none) == (int)eBsAdditions.none) return;
+            // A selection equal to eBsAdditions.none clears m_Client.
+            if (this.gcb_Facility.GetSelected(eBsAdditions.none) == (int)eBsAdditions.none) { m_Client = null; return; }
             FacilityDto dto = FacilityModel.FromId(this.gcb_Facility.GetSelected(eBsAdditions.none));
             xPortalHelper helper = new xPortalHelper();
             PortalClientDto client = helper.GetFacilityClient(dto);
-            // A facility without a portal client also leaves m_Client unchanged.
-            if (client == null) return;
+            // A facility without a portal client also clears m_Client.
             m_Client = client;
         }
 
