@@ -493,15 +493,15 @@ namespace xLab
             decimal high = default(decimal);
             decimal crithigh = default(decimal);
             error = "";
-            // Convert.ToDecimal throws FormatException on non-numeric text, and this runs for all
-            // four fields whichever one is being validated.
-            if (tb_CritLow.Text != string.Empty) critlow = Convert.ToDecimal(tb_CritLow.Text);
+            // Non-numeric text in any of the four fields fails validation, whichever one is being
+            // validated.
+            if (tb_CritLow.Text != string.Empty && !decimal.TryParse(tb_CritLow.Text, out critlow)) { error = "Reference range values must be numeric"; return false; }
 
-            if (tb_low.Text != string.Empty) low = Convert.ToDecimal(tb_low.Text);
+            if (tb_low.Text != string.Empty && !decimal.TryParse(tb_low.Text, out low)) { error = "Reference range values must be numeric"; return false; }
 
-            if (tb_high.Text != string.Empty) high = Convert.ToDecimal(tb_high.Text);
+            if (tb_high.Text != string.Empty && !decimal.TryParse(tb_high.Text, out high)) { error = "Reference range values must be numeric"; return false; }
 
-            if (tb_CritHigh.Text != string.Empty) crithigh = Convert.ToDecimal(tb_CritHigh.Text);
+            if (tb_CritHigh.Text != string.Empty && !decimal.TryParse(tb_CritHigh.Text, out crithigh)) { error = "Reference range values must be numeric"; return false; }
 
             // The rule kept is strictly critlow < low < high < crithigh among the fields that are
             // filled in. For example, 2 / 3.5 / 7 / 9 passes; setting Low to 2 fails against
@@ -646,9 +646,11 @@ namespace xLab
             tb_low.Text = TestHelper.returnRefRange(thistestdata.resultsList[currentResult].referenceRangeList[rwIndex].refrng_low, thistestdata.resultsList[currentResult].res.rs_dp);
             tb_high.Text = TestHelper.returnRefRange(thistestdata.resultsList[currentResult].referenceRangeList[rwIndex].refrng_high, thistestdata.resultsList[currentResult].res.rs_dp);
             tb_sex.Text = thistestdata.resultsList[currentResult].referenceRangeList[rwIndex].refrng_sex;
-            // A null species leaves the combo box as it was rather than clearing it.
+            // A null species clears the combo box selection.
             if (thistestdata.resultsList[currentResult].referenceRangeList[rwIndex].refrng_species != null)
                 cb_species.SelectedValue = thistestdata.resultsList[currentResult].referenceRangeList[rwIndex].refrng_species;
+            else
+                cb_species.SelectedIndex = -1;
             // The list entry itself is kept, not a copy, so setRefRange edits the stored range
             // directly.
             thisRefRng = thistestdata.resultsList[currentResult].referenceRangeList[rwIndex];
