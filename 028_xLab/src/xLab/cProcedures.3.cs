@@ -72,7 +72,7 @@ namespace xLab
                     int ln = control.Text.Length;
 
                     // Shift+5 is '%'. It is blocked in an empty box, and also when the text is
-                    // already a plain number.
+                    // not a plain number.
                     if (e.Modifiers == Keys.Shift && e.KeyCode == Keys.D5)
                     {
                         if (ln == 0)
@@ -84,7 +84,7 @@ namespace xLab
 
                             decimal num;
 
-                            if (decimal.TryParse(control.Text, out num))
+                            if (!decimal.TryParse(control.Text, out num))
                             {
                                 e.SuppressKeyPress = true;
                             }
@@ -95,7 +95,7 @@ namespace xLab
                     // This test runs after the '%' branch and fails for '%' too, since the key
                     // code char is '5' and IsNumber('5') is true, so here Shift+5 is not blocked
                     // when the text is not a number.
-                    if (!Char.IsNumber(key))
+                    if (!Char.IsNumber(key) && key != 'V')
                     {
                         e.SuppressKeyPress = true;
                     }
@@ -196,9 +196,12 @@ namespace xLab
                 // list and its grid row moves to the bottom; currentDeltaRng must still point at
                 // the row picked in the grid.
                 thistestdata.resultsList[currentResult].deltaRangeList.RemoveAt(currentDeltaRng);
-                // Status becomes Update even when the range was still New, so a range added and
-                // edited before saving is no longer marked New.
-                thisDeltaRng.status = eStatus.Update;
+                // Status becomes Update unless the range is still New, so a range added and
+                // edited before saving is still marked New.
+                if (thisDeltaRng.status != eStatus.New)
+                {
+                    thisDeltaRng.status = eStatus.Update;
+                }
                 thistestdata.resultsList[currentResult].deltaRangeList.Add(thisDeltaRng);
             }
 
@@ -411,9 +414,12 @@ namespace xLab
 
             if (thistestdata.resultsList[currentResult].deltaRangeList[row].delta_species != null)
             {
-                // A null species leaves the combo at whatever it held before; initializeDeltaRange
-                // has reset it to -1.
+                // A null species clears the combo so no earlier selection is carried over.
                 cb_DeltaSpecies.SelectedValue = (int)thistestdata.resultsList[currentResult].deltaRangeList[row].delta_species;
+            }
+            else
+            {
+                cb_DeltaSpecies.SelectedIndex = -1;
             }
             // thisDeltaRng now refers to the list entry itself, so validating edits change the
             // stored range before Update is pressed.
