@@ -191,6 +191,10 @@ namespace xLab
         {
             if (calculationChanged == true && changedCalculation != -1)
             {
+                if (thistestdata.resultsList[changedCalculation].calculation == null)
+                {
+                    thistestdata.resultsList[changedCalculation].calculation = thisCalc;
+                }
                 thistestdata.resultsList[changedCalculation].calculation.calc_cal = scriptControl1.Retreve();
                 if (thistestdata.resultsList[changedCalculation].calculation.status == eStatus.Valid)
                 {
@@ -232,12 +236,17 @@ namespace xLab
                     return;
                 }
                 vfa = dll.validateExpression(scriptControl1.Retreve(), dPop._list);
+                if (vfa.ErrorTxt != null && vfa.ErrorTxt.ToString() != string.Empty)
+                {
+                    throw new Exception(vfa.ErrorTxt.ToString());
+                }
             }
             catch (Exception x)
             {
-                // On failure the error exists only in this local; nothing is written to the model.
+                // On failure the error is shown to the user; nothing is written to the model.
                 vfa.Result = 1;
                 vfa.ErrorTxt = x.Message;
+                MessageBox.Show(x.Message, "Warning");
                 return;
             }
 
