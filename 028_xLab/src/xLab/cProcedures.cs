@@ -285,6 +285,7 @@ namespace xLab {
 				cb_species.SelectedIndex = -1;
 
 				// Both species combos share one DataTable, so they show the same list.
+				cb_DeltaSpecies.BindingContext = new BindingContext();
 				cb_DeltaSpecies.DataSource = dtSpecies;
 				cb_DeltaSpecies.DisplayMember = "Description";
 				cb_DeltaSpecies.ValueMember = "sr_idx";
@@ -462,17 +463,19 @@ namespace xLab {
 			Args.Result = null;
 			xLab.Common.Functions f = new xLab.Common.Functions();
 			try {
-				List<Varg> varg = f.getVargList(script, out Args, tb_ResultCode.Text);
+				List<Varg> varg = f.getVargList(script, out vFunctionArgs parsed, tb_ResultCode.Text);
 				// getVargList reports parse problems through ErrorTxt instead of throwing.
 				// Rethrowing sends them through the same catch as other failures.
-				if (Args.ErrorTxt.ToString() != string.Empty)
-					throw new Exception(Args.ErrorTxt.ToString());
+				if (parsed.ErrorTxt.ToString() != string.Empty)
+					throw new Exception(parsed.ErrorTxt.ToString());
 				dCalcValData dCalcValData = new dCalcValData(varg);
 				dCalcValData.ShowDialog();
 				if (dCalcValData.cancel) return;
 				// The expression is evaluated only with the sample values entered in the dialog.
 				// Cancelling it returns before this line.
-				Args = f.validateExpression(script, dCalcValData._list);
+				vFunctionArgs evaluated = f.validateExpression(script, dCalcValData._list);
+				Args.Result = evaluated.Result;
+				Args.ErrorTxt = evaluated.ErrorTxt;
 			} catch (Exception ex) {
 				Args.Result = 1;
 				Args.ErrorTxt = ex.Message;
@@ -545,13 +548,13 @@ namespace xLab {
 			if (btn__SaveTest.Text == "Save") {
 				thistestdata = new TestData();
 				setTestItems();
+				// On failure the test stays on screen so it can be saved again.
 				if (th.saveTestData(thistestdata)) {
-					clearTest();
-				} else {
 					// The confirmation uses the name just copied from the form into the record.
 					lbl_FeedBack.Text = string.Format("{0} Saved!", thistestdata.ts_name.ToString());
 					lbl_TestError.ForeColor = Color.Black;
 					lbl_FeedBack.Visible = true;
+					clearTest();
 				}
 			} else if (btn__SaveTest.Text == "Update") {
 				// The status is set before setTestItems, so the loop at its end can carry MODIFIED
