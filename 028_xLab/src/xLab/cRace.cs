@@ -215,7 +215,7 @@ namespace xLab
                     return;
                 }
             }
-            else
+            else if (lastSelected != -1)
             {
                 if ((tb_Code.Text != fg_Race.Rows[lastSelected]["Code"].ToString()) && (rh.codeExists(tb_Code.Text)))
                 {
@@ -250,6 +250,10 @@ namespace xLab
             {
                 lbl_Feedback.Text = String.Format("Error saving or updating {0}", tb_Description.Text);
                 lbl_Feedback.Visible = true;
+            }
+            else
+            {
+                newrace = false;
             }
             setupRace();
             mDirty = false;
