@@ -335,6 +335,7 @@ GROUP BY c.cup_id";
             // The same table instance is cleared and refilled rather than replaced, because
             // dsSamples and the grid binding refer to it.
             dtSamples.Clear();
+            sampleList.Clear();
             foreach (DataRow dr in dt.Rows) {
                 DataRow row = dtSamples.NewRow();
                 row["s_id"] = dr["s_id"];
@@ -962,12 +963,12 @@ GROUP BY c.cup_id";
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e) {
             for (int row = 1; row < fg_Collect.Rows.Count; row++) {
                 if (fg_Collect.Rows[row]["Missing"].OtoBool() == false)
-                    fg_Collect.Rows[row]["Collect"] = true;
+                    fg_Collect.Rows[row]["Receive"] = true;
             }
         }
         private void deselectAllToolStripMenuItem_Click(object sender, EventArgs e) {
             for (int row = 1; row < fg_Collect.Rows.Count; row++) {
-                fg_Collect.Rows[row]["Collect"] = false;
+                fg_Collect.Rows[row]["Receive"] = false;
                 fg_Collect.Rows[row]["Missing"] = false;
             }
         }
@@ -1008,6 +1009,7 @@ GROUP BY c.cup_id";
                         if (order == null) {
                             sample.s_status.Set("V");
                             ph.writeSample(sample);
+                            if (lk != null) lh.releaseLock(lk);
                         } else {
                             if (lk != null) lh.releaseLock(lk);
 
