@@ -150,6 +150,8 @@ namespace xLab
             // MouseRow is 0 on the header and -1 outside the rows, so neither selects a rule.
             if (row < 1)
                 return;
+            if (isDirty())
+                return;
             if (CurrentRule != -1)
                 fg_ReflexList.Rows[CurrentRule].Style = csNotSelected;
             
@@ -599,7 +601,7 @@ namespace xLab
                     Args.Result = true;
                     return;
 
-                case "Height()":
+                case "Height":
                     return;
                     
 
