@@ -220,9 +220,9 @@ namespace xLab
             + "ON pt_mrn = v_ptmrn";
              query = string.Format("{0} WHERE dev_name IS NOT NULL AND oo_dt <= '{1}' And oo_dt >= '{2}' ",
                     query,dtp_ToDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss"),dtp_FromDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss"));
-             // Grouping by oo_dt gives one row per output timestamp, so orders sent together
-             // appear as one interim entry.
-             query = string.Format("{0} Group By oo_dt Order BY oo_dt", query);
+             // Grouping by oo_dt, sample and device gives one row per output batch, so orders sent
+             // together appear as one interim entry.
+             query = string.Format("{0} Group By oo_dt, s_id, oo_devid Order BY oo_dt", query);
             dtTemp = ph.genericDtQuery(query);
             // Finals are loaded first, so this check lets a final row win over an interim for the
             // same sample and device. Only the first interim per sample and device is kept.
@@ -280,6 +280,7 @@ namespace xLab
             // A reload sets every ReSend back to false, so the counter restarts at zero.
             checkCount = 0;
             dvm = new DataViewManager(dsOutput);
+            fgFilter = cb_Device.SelectedIndex > 0 ? string.Format("Device = '{0}'", cb_Device.SelectedItem.ToString().Replace("'", "''")) : " ";
             // A filter of a single space applies no filtering.
             dvm.DataViewSettings["Output"].RowFilter = fgFilter;
             fg_ReportLog.AutoResize = true;
