@@ -219,6 +219,8 @@ namespace xLab
         {
             if (initialize || cb_ReportOrderName.SelectedIndex == -1) return;
 
+            gb_Results.Visible = false;
+
             if (cb_ReportOrderName.SelectedIndex == 0)
             {
                 setupNew();
@@ -352,6 +354,7 @@ namespace xLab
             TestPo po = (TestPo)fg_Tests.Rows[e.Row]["object"];
 
             po.x_ptsorder.Set(fg_Tests.Rows[e.Row]["Order"]);
+            mDirty = true;
            
 
             // Only eformat is moved to eFindEntry; any other status is left as it is.
@@ -463,6 +466,7 @@ namespace xLab
             ResultPo po = (ResultPo)fg_Results.Rows[e.Row]["object"];
 
             po.x_rsorder.Set(fg_Results.Rows[e.Row]["Order"]);
+            mDirty = true;
 
             // Writes back the value as Set stored it, so the grid shows what will be saved.
             fg_Results.Rows[e.Row]["Order"] = po.x_rsorder.Get();
