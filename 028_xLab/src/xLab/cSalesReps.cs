@@ -100,7 +100,7 @@ namespace xLab
             if (currentRow < fg_SalesRep.Rows.Fixed)
                 return;
 
-            if (lastRowSelected != -1)
+            if (lastRowSelected != -1 && lastRowSelected < fg_SalesRep.Rows.Count)
             {
                 fg_SalesRep.Rows[lastRowSelected].Style = csNotSelected;
             }
@@ -202,7 +202,7 @@ namespace xLab
                     PhoneTextBoxEx ptb = (PhoneTextBoxEx)ctl;
                     if (ptb.Tag == null)
                         continue;
-                    ptb.Text = m_CurrentSalesRep[ptb.Tag.ToString()].ToString(); ;
+                    ptb.Text = m_CurrentSalesRep[ptb.Tag.ToString()].OtoString();
                 }
                 else if (ctl.GetType() == typeof(CheckBox))
                 {
@@ -372,6 +372,8 @@ namespace xLab
         {
             // The rep must be saved before ClearRep empties the fields it reads from. The grid is
             // then reloaded to reflect the change.
+            if (tb_code.Enabled) tb_code_Leave(tb_code, EventArgs.Empty);
+            if (tb_code.Enabled && !string.IsNullOrEmpty(err.GetError(tb_code))) return;
             SaveUpdate();
             ClearRep();
             SetupSalesRepFg();
@@ -383,6 +385,7 @@ namespace xLab
         private void tb_code_Leave(object sender, EventArgs e)
         {
             //make sure the code has not been used by another sales rep
+            err.SetError(tb_code, "");
             if (String.IsNullOrWhiteSpace(tb_code.Text))
                 return;
 
@@ -397,6 +400,8 @@ namespace xLab
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (tb_code.Enabled) tb_code_Leave(tb_code, EventArgs.Empty);
+            if (tb_code.Enabled && !string.IsNullOrEmpty(err.GetError(tb_code))) return;
             SaveUpdate();
             ClearRep();
             SetupSalesRepFg();
