@@ -22,6 +22,7 @@ namespace xLab
         /// </summary>
         private int AttachmentSelectedRow = -1;
         private string m_CurrentAccno = string.Empty;
+        private bool m_NewFileLoaded;
 
         public cSamplePdfAdd()
         {
@@ -97,6 +98,10 @@ namespace xLab
             {
                 SetupFgAttachments(m_Patient);
             }
+            else
+            {
+                fg_Attachments.Rows.Count = 1;
+            }
             gb_Attachments.Visible = true;
         }
 
@@ -114,6 +119,7 @@ namespace xLab
             gb_Viewer.Location = new System.Drawing.Point(25, 83);
             gb_Viewer.Size = new System.Drawing.Size(965, 605);
             gViewer1.open(stream);
+            m_NewFileLoaded = true;
             return true;
         }
 
@@ -193,6 +199,7 @@ namespace xLab
             {
                 Sample_Pdf itmToView = (Sample_Pdf)fg_Attachments.Rows[e.Row]["object"];
                 stream = new MemoryStream(itmToView.Data_);
+                m_NewFileLoaded = false;
                 // Shrinks the viewer to sit below the attachment grid, unlike the full-height
                 // preview of a new file.
                 gb_Viewer.Location = new System.Drawing.Point(26, 255);
@@ -308,7 +315,11 @@ namespace xLab
         private void btn_SaveAttachment_Click(object sender, EventArgs e)
         {
             gb_Viewer.Visible = false;
-            SavePdf();
+            if (m_NewFileLoaded)
+            {
+                SavePdf();
+                m_NewFileLoaded = false;
+            }
             // Reloads the patient and sample, so the grid lists the attachment just saved.
             SetupPatientSample();
         }
