@@ -499,15 +499,23 @@ namespace xLab
             m_SelectedTestList.Clear();
 
             var tests = OETestModel.Read(m_facility);
-            // Copies are appended to the list. Entries already loaded for the target stay in it
-            // and are retargeted the same way below. When two entries share an order,
+            // A source's own entries replace those already loaded for the target; a source without
+            // any (the template -3 has no layout) leaves the target's. When two entries share an order,
             // ShiftRequired moves the later one to the next free cell.
+            if (tests.Count > 0)
+            {
+                m_OeTests.Clear();
+            }
             foreach (var v in tests)
             {
                 m_OeTests.Add(v.Clone(v));
             }
 
             var defs = DefaultsModel.ReadFacilityDefault(m_facility);
+            if (defs.Count > 0)
+            {
+                m_Defaults.Clear();
+            }
             foreach (var v in defs)
             {
                 m_Defaults.Add(v.Clone(v));
@@ -992,7 +1000,7 @@ ORDER BY ts.ts_code
             }
 
             selectListBox(fg_Demographics.Rows[lastRowSelected]["Ptype"].ToString(),
-                fg_Demographics.Rows[lastRowSelected]["Value"].ToString());
+                Convert.ToString(fg_Demographics.Rows[lastRowSelected]["Value"]));
         }
 
         private void fg_Sample_MouseUp(object sender, MouseEventArgs e)
@@ -1044,7 +1052,7 @@ ORDER BY ts.ts_code
             }
 
             selectListBox(fg_Encounter.Rows[lastRowSelected]["Ptype"].ToString(),
-                fg_Encounter.Rows[lastRowSelected]["Value"].ToString());
+                Convert.ToString(fg_Encounter.Rows[lastRowSelected]["Value"]));
         }
 
         /// <summary>
@@ -1153,7 +1161,7 @@ ORDER BY ts.ts_code
                 return;
             }
 
-            if (lb_General.SelectedValue == null)
+            if (lb_General.SelectedValue == null || lastRowSelected < 1)
             {
                 return;
             }
@@ -1238,10 +1246,14 @@ ORDER BY ts.ts_code
                 }
 
 
-                // Every other code must resolve through TestModel, and its primary container
-                // through ContainerModel. The container notes are appended to the test note as
-                // instructions.
+                // Codes that do not resolve through TestModel are skipped. The primary container
+                // must resolve through ContainerModel. The container notes are appended to the
+                // test note as instructions.
                 var dto = TestModel.FromTcode(itm.xoe_tscode, false);
+                if (dto == null)
+                {
+                    continue;
+                }
 
                 
                 var cntr = ContainerModel.FromId(dto.ts_primarycontainer);
@@ -1682,6 +1694,8 @@ WHERE
                     row = fg_.Rows.Count - 1;
                     return;
                 }
+
+                return;
             }
 
             var tstCode = fg_.Rows[row][col].OtoString();
@@ -1930,7 +1944,8 @@ WHERE
         {
             if (e.Col == ((C1FlexGrid)sender).Cols.IndexOf("Order"))
             {
-                fg_Demographics.Rows[e.Row][e.Col] = Convert.ToInt32(fg_Demographics.Rows[e.Row][e.Col]);
+                var fg = (C1FlexGrid)sender;
+                fg.Rows[e.Row][e.Col] = Convert.ToInt32(fg.Rows[e.Row][e.Col]);
             }
         }
 
