@@ -638,7 +638,7 @@ namespace xLab
             // The logo is replaced only when a different, non-empty path has been chosen.
             if (old_logo != tb_LogoImport.Text && tb_LogoImport.Text != string.Empty)
             {
-                string oldPath = Path.GetDirectoryName(old_logo);
+                string oldPath = string.IsNullOrEmpty(old_logo) ? string.Empty : Path.GetDirectoryName(old_logo) ?? string.Empty;
                 // The backup goes in the same folder as the old logo, named with a 14-digit local
                 // timestamp plus a dash plus the original name. For example, logo.png becomes
                 // <yyyyMMddHHmmss>-logo.png.
