@@ -402,9 +402,9 @@ namespace xLab
                 rb_Last7.Checked = reportType.ParamBool("patient_cum7", "false");
                 
                 if (rb_Last5.Checked)
-                    ntb_PatientCumulative.Text = orderSetting.ParamString("pm_cum5", "0");
+                    ntb_PatientCumulative.Text = orderSetting.ParamString("patient_cum5", "0");
                 else if (rb_Last7.Checked)
-                    ntb_PatientCumulative.Text = orderSetting.ParamString("pm_cum7", "0");
+                    ntb_PatientCumulative.Text = orderSetting.ParamString("patient_cum7", "0");
                 else
                     ntb_PatientCumulative.Text = "0";
 
