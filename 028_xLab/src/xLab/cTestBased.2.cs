@@ -273,10 +273,10 @@ AND
             csNormal.BackColor = Color.White;
             csNormal.ForeColor = Color.Black;
             int rescompLoc = fg_SampleList.Cols.IndexOf("resComposit");
-            // Grid row 0 is the fixed header, so grid row i is read from AccList row i - 1.
+            // Grid row 0 is the fixed header, so each grid row from 1 is styled from its own value.
             for (int i = 1; i < fg_SampleList.Rows.Count; i++)
             {
-                switch (dsRev.Tables["AccList"].Rows[i - 1]["ResComposit"].ToString())
+                switch (Convert.ToString(fg_SampleList.Rows[i]["ResComposit"]))
                 {
                     case NORESULT:
                         fg_SampleList.SetCellStyle(i, rescompLoc, csNormal);
