@@ -330,6 +330,7 @@ namespace xLab
                 lb_Tests.DataSource = dtt;
                 lb_Tests.DisplayMember = "TEST";
                 lb_Tests.SelectedIndex = -1;
+                lb_Tests.SelectedIndexChanged -= new EventHandler(lb_Tests_SelectedIndexChanged);
                 lb_Tests.SelectedIndexChanged += new EventHandler(lb_Tests_SelectedIndexChanged);
                 // An empty filter shows every result row until a test is picked.
                 testfilter = string.Empty;
