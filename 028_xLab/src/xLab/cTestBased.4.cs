@@ -373,9 +373,9 @@ namespace xLab
 
 						break;
 					case ResultTypes.DrugPanel:
-						// Index e.Row - 1 turns the grid row into a table row by skipping the
-						// header; this assumes the grid order and table order are the same.
-						int? nRow2 = Convert.ToInt32(dsResults.Tables["results"].Rows[e.Row - 1]["cr_rsid"]);
+						// The data row bound to the edited grid row gives the result id, whatever
+						// the grid's filter or sort order.
+						int? nRow2 = Convert.ToInt32(dr["cr_rsid"]);
 
 						var drugPanelResult = th.returnDisplayableResult((int)dr["cr_rsid"], fg_Results.Rows[nRow][nCol].ToString(), string.Empty);
 
@@ -394,7 +394,7 @@ namespace xLab
 						break;
 
 					case ResultTypes.NumericDrugPanel:
-						int? n_Row2 = Convert.ToInt32(dsResults.Tables["results"].Rows[e.Row - 1]["cr_rsid"]);
+						int? n_Row2 = Convert.ToInt32(dr["cr_rsid"]);
 						var drugPanelResult2 = th.returnDisplayableResult((int)dr["cr_rsid"], fg_Results.Rows[nRow][nCol].ToString(), string.Empty);
 
 						fg_Results.Rows[nRow][nCol] = drugPanelResult2.sResult;
