@@ -34,18 +34,18 @@ namespace xLab
                     continue;
 
                 Result res = th.resurnResultName(calcResult.rsid);
+                DataRow dsRow = getDsResultRow(row);
 
                 // A failed calculation shows "CNC" and clears the flag and range, since neither
                 // applies without a value.
                 if (calcResult.error != string.Empty)
                 {
                     fg_Results.Rows[row]["Result"] = "CNC";
-                    // The data table is indexed with row - 1 because grid row 0 is the fixed
-                    // header row, so grid row N maps to table row N-1; this assumes the grid has
-                    // not been re-sorted away from the table order.
-                    dsResults.Tables["results"].Rows[row - 1]["r_raw"] = "CNC";
-                    dsResults.Tables["results"].Rows[row - 1]["Flag"] = string.Empty;
-                    dsResults.Tables["results"].Rows[row - 1]["Reference Range"] = string.Empty;
+                    // The data table row is found by the grid row's cr_idx, so it stays correct
+                    // whatever order the grid has been sorted into.
+                    dsRow["r_raw"] = "CNC";
+                    dsRow["Flag"] = string.Empty;
+                    dsRow["Reference Range"] = string.Empty;
 
                     logger.logEvnt(xLogger.ErrorType.E_CRITICAL, "Worklists", "Calculation of Result " + res.rs_name + " " + calcResult.error);
                 }
@@ -55,7 +55,7 @@ namespace xLab
                                                                                         Convert.ToInt32(res.rs_dp));
 
                     this.fg_Results.Rows[row]["Result"] = dispResult.sResult;
-                    dsResults.Tables["results"].Rows[row - 1]["r_raw"] = dispResult.sResult;
+                    dsRow["r_raw"] = dispResult.sResult;
 
                     // Ranges are recomputed only for a successful value; this overload also
                     // returns early when the result is not a number.
@@ -63,14 +63,14 @@ namespace xLab
                 }
                 // Both change markers are set on every calculated row, whether it failed or not,
                 // so the save picks it up.
-                dsResults.Tables["results"].Rows[row - 1]["ResultChanged"] = true;
-                dsResults.Tables["results"].Rows[row - 1]["RChanged"] = true;
+                dsRow["ResultChanged"] = true;
+                dsRow["RChanged"] = true;
                 // A calculated value that changes puts a "C" result back to "S", so it has to be
                 // looked at again.
-                if( dsResults.Tables["results"].Rows[row - 1]["r_status"].ToString() == "C")
+                if( dsRow["r_status"].ToString() == "C")
                 {
-                    dsResults.Tables["results"].Rows[row - 1]["cr_rstatus"] = "S";
-                    dsResults.Tables["results"].Rows[row - 1]["r_status"] = "S";
+                    dsRow["cr_rstatus"] = "S";
+                    dsRow["r_status"] = "S";
                 }
             }
         }
@@ -232,8 +232,9 @@ namespace xLab
 
                 // update the DResult
                 DResult editResult = thisSample.resultList.Find(r => r.r_id.Get().Value == ((int)thisRow["cr_rid"]));
-                // Find returns null when no DResult has this r_id, and this line would then throw.
-                editResult.r_status.Set("V");
+                // Find returns null when no DResult has this r_id, and then there is nothing to update.
+                if (editResult != null)
+                    editResult.r_status.Set("V");
 
                 // two result lines of the same assay can NOT be validated, so R Reject ALL other results for this assay in this Sample
                 int rsid = Convert.ToInt32(thisRow["cr_rsid"]);
@@ -250,7 +251,8 @@ namespace xLab
                         crow["drStatus"] = eStatus.DIRTY;
                         crow["RChanged"] = true;
                         editResult = thisSample.resultList.Find(r => r.r_id.Get().Value == ((int)crow["cr_rid"]));
-                        editResult.r_status.Set("D");
+                        if (editResult != null)
+                            editResult.r_status.Set("D");
                     }
                 }
 
