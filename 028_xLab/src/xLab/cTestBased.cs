@@ -344,7 +344,11 @@ namespace xLab
                 this.menuStrip1.Items.Add(this.generate);
             }
             else
+            {
+                this.generate.Click -= new System.EventHandler(generate_Click);
+                this.generate.Click += new System.EventHandler(generate_Click);
                 this.menuStrip1.Items[this.menuStrip1.Items.IndexOf(this.generate)].Visible = true;
+            }
         }
         /// <summary>
         /// The item is hidden rather than removed, so a later addGenerate call finds it by
@@ -605,9 +609,10 @@ namespace xLab
             int sampId = Convert.ToInt32(fg_SampleList.Rows[currentCupRow]["cup_sid"].ToString());
 
             // If another user holds the sample, the screen stops before loading anything. The
-            // previously shown results stay in place, but their lock has already been released.
+            // previously shown results are closed, because their lock has already been released.
             if (!LockSample(Convert.ToInt32(fg_SampleList.Rows[currentCupRow]["cup_sid"].ToString())))
             {
+                disableResultsList();
                 MessageBox.Show("Sample is being edited by " + uh.readUserName(sLockBy));
                 return;
             }
