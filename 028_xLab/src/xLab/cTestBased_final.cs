@@ -424,15 +424,19 @@ namespace xLab
             {
                 // QC rows with a value that are not already rejected are resolved by SDOut:
                 // outside deviation means reject, otherwise accept. A row that is already accepted
-                // may also get Reject set.
+                // has Accept cleared when Reject is set.
                 if (row["Result"].ToString() != string.Empty && !row["Reject"].Equals(true))
                 {
                     if ((bool)row["SDOut"])
+                    {
                         row["Reject"] = (object)true;
+                        row["Accept"] = (object)false;
+                    }
                     else
                         row["Accept"] = (object)true;
                     row["Changed"] = (object)true;
-                    // The patient-side flag is set here, not QCcupResultsChanged.
+                    // The QC change flag is set here, along with the patient-side flag.
+                    this.QCcupResultsChanged = true;
                     this.cupResultsChanged = true;
                 }
             }
