@@ -101,7 +101,7 @@ namespace xLab
             m_PriorityId = gcb_Priority.GetSelected();
             m_CurrentPriority = PriorityModel.FromId((int)m_PriorityId);
             m_LimitFilter = string.Empty;
-            m_LimitFilter = $"Visible = {true} AND ('PriorityId' = {m_PriorityId})";
+            m_LimitFilter = $"Visible = {true} AND (PriorityId IN (0, {m_PriorityId}))";
 
             UpdateTurnAroundLimits(m_CurrentSelectedOrder);
             // Pass true only when a test is selected, because the true branch reads the test's
