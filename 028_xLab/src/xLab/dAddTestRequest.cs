@@ -635,7 +635,7 @@ namespace xLab
                 // Remove all dependent tests.  No parents allowed.
                 if (!deselectTest(testId))
                 {
-                    MessageBox.Show($"{fg_LabRequest[nRow, nCol].OtoString()} has been {ph.removestate}.\nCannot remove");
+                    MessageBox.Show($"{aFg[nRow, nCol].OtoString()}\nCannot remove");
                     return;
                 }
 
@@ -742,8 +742,6 @@ namespace xLab
                     }
                 }
 
-                aFg = fg_LabRequest;
-
                 if (action.action == eActions.Add)
                 {
                     if (labOrder == null)
@@ -761,8 +759,8 @@ namespace xLab
                     {
                         SampleModel.AddOrderToSample(m_Sample, action.testid, m_facility);
 
-                        OeRowCol.FromOrder(labOrder.Order.Value, out int nRow, out int nCol);
-                        aFg.SetCellStyle(nRow, nCol, csSelected);
+                        labOrder.Selected = true;
+                        SetOrderCellStyle(aFg, labOrder.TestCode, csSelected);
                         addICD(action.testid);
                     }
                 }
@@ -783,15 +781,30 @@ namespace xLab
                     {
                         // Do not remove if any orders reference this test
                         OeRowCol.FromOrder(labOrder.Order.Value, out int nRow, out int nCol);
-                        // A tab test is removed only while its cell is drawn with the selected
-                        // style object held in csSelected.
-                        if (aFg.GetCellStyle(nRow, nCol) == csSelected)
+                        // A tab test is removed only while it is marked selected.
+                        if (labOrder.Selected)
                         {
                             if (SampleModel.RemoveOrderFromSample(m_Sample, action.testid))
                             {
                                 removeICD(labOrder.TestId.Value);
+                                labOrder.Selected = false;
+                                SetOrderCellStyle(aFg, labOrder.TestCode, csNotSelected);
                             }
                         }
+                    }
+                }
+            }
+        }
+
+        private void SetOrderCellStyle(C1.Win.C1FlexGrid.C1FlexGrid fg_, string tsCode_, C1.Win.C1FlexGrid.CellStyle style_)
+        {
+            for (int nRow = 1; nRow < fg_.Rows.Count; ++nRow)
+            {
+                for (int nCol = 1; nCol < fg_.Cols.Count; ++nCol)
+                {
+                    if (Convert.ToString(fg_[nRow, nCol]) == tsCode_)
+                    {
+                        fg_.SetCellStyle(nRow, nCol, style_);
                     }
                 }
             }
@@ -1175,6 +1188,18 @@ namespace xLab
             SetupLabTestSelections();
         }
 
+        private void tb_MicroFilter_TextChanged(object sender, EventArgs e)
+        {
+            m_MicroOrdersFilter = tb_MicroFilter.Text;
+            SetupLabTestSelections();
+        }
+
+        private void tb_SendOutFilter_TextChanged(object sender, EventArgs e)
+        {
+            m_SendOutOrdersFilter = tb_SendOutFilter.Text;
+            SetupLabTestSelections();
+        }
+
         private void pb_Clear_Click(object sender, EventArgs e)
         {
             tb_LabFilter.Text = string.Empty;
@@ -1313,6 +1338,7 @@ namespace xLab
             this.tb_LabFilter.Name = "tb_LabFilter";
             this.tb_LabFilter.Size = new System.Drawing.Size(222, 20);
             this.tb_LabFilter.TabIndex = 117;
+            this.tb_LabFilter.TextChanged += new System.EventHandler(this.tb_LabFilter_TextChanged);
             // 
             // tab_MicroOrder
             // 
@@ -1334,6 +1360,7 @@ namespace xLab
             this.tb_MicroFilter.Name = "tb_MicroFilter";
             this.tb_MicroFilter.Size = new System.Drawing.Size(134, 20);
             this.tb_MicroFilter.TabIndex = 118;
+            this.tb_MicroFilter.TextChanged += new System.EventHandler(this.tb_MicroFilter_TextChanged);
             // 
             // fg_MicroRequest
             // 
@@ -1364,6 +1391,7 @@ namespace xLab
             this.tb_SendOutFilter.Name = "tb_SendOutFilter";
             this.tb_SendOutFilter.Size = new System.Drawing.Size(134, 20);
             this.tb_SendOutFilter.TabIndex = 119;
+            this.tb_SendOutFilter.TextChanged += new System.EventHandler(this.tb_SendOutFilter_TextChanged);
             // 
             // fg_SendOutRequest
             // 
@@ -1396,6 +1424,9 @@ namespace xLab
             this.fg_TestICD.Size = new System.Drawing.Size(227, 305);
             this.fg_TestICD.StyleInfo = resources.GetString("fg_TestICD.StyleInfo");
             this.fg_TestICD.TabIndex = 75;
+            this.fg_TestICD.KeyDownEdit += new C1.Win.C1FlexGrid.KeyEditEventHandler(this.fg_TestICD_KeyDownEdit);
+            this.fg_TestICD.ValidateEdit += new C1.Win.C1FlexGrid.ValidateEditEventHandler(this.fg_TestICD_ValidateEdit);
+            this.fg_TestICD.KeyDown += new System.Windows.Forms.KeyEventHandler(this.fg_TestICD_KeyDown);
             // 
             // pb_Clear
             // 
