@@ -86,7 +86,7 @@ namespace xLab
         private void btn_Accept_Click(object sender, EventArgs e)
         {
             // An unchanged selection returns -1, the same as Cancel.
-            if (previousRow == selectedRow) value = -1;
+            if (previousRow == selectedRow || selectedRow < 0) value = -1;
             else value = Convert.ToInt32(fg_Alpha.Rows[selectedRow]["ars_id"]);
             Close();
         }
