@@ -274,6 +274,7 @@ namespace xLab
             fg_Alpha.Cols.Count = 5;
             fg_Alpha.Cols[0].Name = "object";
             fg_Alpha.Cols[1].Name = "code";
+            fg_Alpha.Cols[1].Editor = GetResultCodes();
             fg_Alpha.Cols[2].Name = "desc";
             // Description edits are capped at 50 characters, as in the new-code panel.
             fg_Alpha.Cols[2].Editor = GetCodeTb();
