@@ -204,6 +204,10 @@ namespace xLab
                     if (pdfdto.Status == eStatus.Add) // Nothing happens: remove from Grid.
                     {
                         fg_Attachments.Rows.Remove(e.Row);
+                        if (AttachmentSelectedRow == e.Row)
+                            AttachmentSelectedRow = -1;
+                        else if (AttachmentSelectedRow > e.Row)
+                            AttachmentSelectedRow--;
                         // remove from sample
                         m_Sample.SamplePdf.Remove(pdfdto);
                     }
@@ -239,7 +243,9 @@ namespace xLab
                     stream = new MemoryStream();
                     if (pdfdto.pdfStream == null)
                         return;
+                    pdfdto.pdfStream.Seek(0, SeekOrigin.Begin);
                     pdfdto.pdfStream.CopyTo(stream);
+                    stream.Seek(0, SeekOrigin.Begin);
                     LaunchPdgView(filename, stream);
                 }
                 else
@@ -255,7 +261,9 @@ namespace xLab
                     if (pdfdto.pdfStream == null)
                         return;
 
+                    pdfdto.pdfStream.Seek(0, SeekOrigin.Begin);
                     pdfdto.pdfStream.CopyTo(stream);
+                    pdfdto.pdfStream.Seek(0, SeekOrigin.Begin);
                     gViewer1.open(pdfdto.pdfStream);
                 }
 
@@ -330,8 +338,8 @@ namespace xLab
         {
             // On cancel the result is null and the grid is left as it is. Otherwise the grid is
             // rebuilt from the sample, which now holds the new entry.
-            stream = GetFilePath();
-            if (stream == null)
+            Stream newStream = GetFilePath();
+            if (newStream == null)
                 return;
 
             InitFgAttachments();
