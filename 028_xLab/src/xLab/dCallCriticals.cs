@@ -216,7 +216,7 @@ namespace xLab
 			m_CriticalCallDto.sid = m_Sample.s_id;
 			m_CriticalCallDto.mrn = m_Patient.pt_mrn;
 			m_CriticalCallDto.facility = m_Patient.pt_facility;
-			m_CriticalCallDto.callto = m_CriticalNotificationDto.cn_idx;
+			m_CriticalCallDto.callto = m_CriticalNotificationDto?.cn_idx ?? m_CriticalCallDto.callto;
 			m_CriticalCallDto.comments = rtb_CallNotes.Text;
 			m_CriticalCallDto.Status = xLab.Enums.eStatus.Changed;
 			m_CriticalCallDto.calltoname = tb_AckedPerson.Text;
@@ -280,6 +280,13 @@ namespace xLab
 					}
 					else
 					{
+						// Addresses without a password form one group, sent before the next group starts.
+						if (cTo.Count > 0 && string.IsNullOrWhiteSpace(e_.password))
+						{
+							cTo.Add(e_.email);
+							continue;
+						}
+						if (cTo.Count > 0) DoEmail(cTo, currentPassword, m_EmailServer);
 						cTo = new List<string>();
 						currentPassword = e_.password;
 						cTo.Add(e_.email);
@@ -299,12 +306,12 @@ namespace xLab
 		private void rb_NoAnswer_CheckedChanged(object sender, EventArgs e)
 		{
 			if (rb_NoAnswer.Checked)
-				AddRtb("Called " + m_EditingPhoneDto.phone + " No Answer" + Environment.NewLine);
+				AddRtb("Called " + m_EditingPhoneDto?.phone + " No Answer" + Environment.NewLine);
 		}
 		private void rb_Busy_CheckedChanged(object sender, EventArgs e)
 		{
 			if (rb_Busy.Checked)
-				AddRtb("Called " + m_EditingPhoneDto.phone + " Busy" + Environment.NewLine);
+				AddRtb("Called " + m_EditingPhoneDto?.phone + " Busy" + Environment.NewLine);
 		}
 		private void rb_Acked_CheckedChanged(object sender, EventArgs e)
 		{
