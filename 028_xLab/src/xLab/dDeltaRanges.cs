@@ -154,7 +154,7 @@ namespace xLab
             // Rows added in this dialog carry a negative delta_id, so the negative ids already in
             // the list set where new ids continue from.
             List<DeltaRangesDto> added = currentRanges.FindAll(delegate (DeltaRangesDto d) { return d.delta_id < 0 == true; });
-            added = added.OrderBy(d => d.delta_id).ToList();
+            added = added.OrderByDescending(d => d.delta_id).ToList();
             if (added.Count > 0)
             {
                 // delta_id is nullable; every id here is negative, so none is null.
@@ -164,9 +164,9 @@ namespace xLab
             foreach (DeltaRangesDto dto in currentRanges)
             {
                 this.fg_DeltaRange.Rows.Add();
-                // The hidden "object" column holds the dto behind each row; the handlers and
-                // Finish read it back from here.
-                this.fg_DeltaRange.Rows[this.fg_DeltaRange.Rows.Count - 1]["object"] = dto;
+                // The hidden "object" column holds a copy of the dto behind each row; the handlers
+                // and Finish read it back from here.
+                this.fg_DeltaRange.Rows[this.fg_DeltaRange.Rows.Count - 1]["object"] = dto.Clone();
                 this.fg_DeltaRange.Rows[this.fg_DeltaRange.Rows.Count - 1]["agelow"] = dto.delta_agelow.ToAge(false);
                 this.fg_DeltaRange.Rows[this.fg_DeltaRange.Rows.Count - 1]["agehi"] = dto.delta_agehigh.ToAge(false);
                 this.fg_DeltaRange.Rows[this.fg_DeltaRange.Rows.Count - 1]["sex"] = dto.delta_sex;
@@ -216,20 +216,32 @@ namespace xLab
         /// <param name="e">event args</param>
         private void Btn_Finish_Click(object sender, EventArgs e)
         {
-            // Row 0 is the header row, so the loop starts at 1. Status decides the action: ok and
-            // deleted rows are skipped, mod rows are written to the matching stored entry, add
-            // rows are appended.
+            // Row 0 is the header row, so the loop starts at 1. Status decides the action: ok rows
+            // are skipped, deleted rows mark the matching stored entry deleted, mod rows are
+            // written to the matching stored entry, add rows are appended.
             for (int i = 1; i < this.fg_DeltaRange.Rows.Count; i++)
             {
                 eStatus status = (eStatus)this.fg_DeltaRange.Rows[i]["status"];
                 switch (status)
                 {
                     case eStatus.deleted:
+                        DeltaRangesDto drdel = (DeltaRangesDto)this.fg_DeltaRange.Rows[i]["object"];
+                        DeltaRangesDto drd = m_Results.deltaRangeList.Find(delegate (DeltaRangesDto d) { return d.delta_id == drdel.delta_id; });
+                        if (drd != null)
+                        {
+                            drd.Status = eStatus.deleted;
+                            if (m_Results.Status == eStatus.ok)
+                            {
+                                m_Results.Status = eStatus.mod;
+                            }
+                        }
+
+                        break;
                     case eStatus.ok:
                         break;
                     case eStatus.mod:
                         DeltaRangesDto drnew = (DeltaRangesDto)this.fg_DeltaRange.Rows[i]["object"];
-                        if (drnew.delta_agelow == null)
+                        if (string.IsNullOrWhiteSpace(this.fg_DeltaRange.Rows[i]["rangea"].OtoString()) && string.IsNullOrWhiteSpace(this.fg_DeltaRange.Rows[i]["rangeb"].OtoString()))
                         {
                             break;
                         }
@@ -253,7 +265,7 @@ namespace xLab
                         break;
                     case eStatus.add:
                         DeltaRangesDto drnew2 = (DeltaRangesDto)this.fg_DeltaRange.Rows[i]["object"];
-                        if (drnew2.delta_agelow == null)
+                        if (string.IsNullOrWhiteSpace(this.fg_DeltaRange.Rows[i]["rangea"].OtoString()) && string.IsNullOrWhiteSpace(this.fg_DeltaRange.Rows[i]["rangeb"].OtoString()))
                         {
                             break;
                         }
@@ -403,7 +415,8 @@ namespace xLab
                     return;
                 }
 
-                // A stored row stays visible and is only marked deleted, which Finish then skips.
+                // A stored row stays visible and is only marked deleted, which Finish then applies
+                // to the stored entry.
                 this.fg_DeltaRange.Rows[e.Row]["status"] = eStatus.deleted;
                 return;
             }
