@@ -123,7 +123,7 @@ namespace xLab
                 foreach (string ss in mylines)
                 {
                     strFields = ss.Split('|');
-                    if (strFields[0] == "MSH")
+                    if (strFields[0] == "MSH" || strFields.Length <= COMMENT_TEXT)
                         continue;
 
                     // Build a list of comment objects for faster processing
@@ -399,7 +399,8 @@ namespace xLab
                 listofComments[e.Row - 1].cmt_code.Set(fg_Comments.Rows[e.Row][e.Col].ToString());
                 if (listofComments[e.Row - 1].status == eStatus.RecordLock)
                 {
-                    this.fg_Comments.SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                    this.fg_Comments.SetCellCheck(e.Row, fg_Comments.Cols.IndexOf("Include"), C1.Win.C1FlexGrid.CheckEnum.Checked);
+                    listofComments[e.Row - 1].status = eStatus.Insert;
                 }
             }
 
