@@ -111,6 +111,8 @@ namespace xLab
                         if (ls == null)
                         {
                             itm.Status = eStatus.Modified;
+                            local.results.Add(new GeneToResultDto() { ncbi = rs.ncbi });
+                            local.Status = eStatus.Modified;
                         }
                     }
                     // Only a gene with no unmatched codes still carries the New status it was
@@ -320,14 +322,15 @@ namespace xLab
 
             foreach (GeneDto gene in GeneModel.Persistent)
             {
-                // Result records are created only for genes still marked New. Each new id is
+                // Result records are created for genes marked New, and for codes not yet stored
+                // on genes marked Modified. Each new id is
                 // written into rs.rsid so that GeneModel.InsertOrUpdate below saves the
                 // gene-to-result links with their ids.
-                if (gene.Status == eStatus.New)
+                if (gene.Status == eStatus.New || gene.Status == eStatus.Modified)
                 {
                     foreach (GeneToResultDto rs in gene.results)
                     {
-                        if (rs.ncbi.Length <= 15)
+                        if (rs.ncbi.Length <= 15 && rs.Status == eStatus.New)
                         {
                             ResultDto result = new ResultDto()
                             {
