@@ -40,6 +40,8 @@ namespace xLab
 
         private List<INSURANCE> listof;
 
+        private StringReader printReader;
+
         C1.Win.C1FlexGrid.CellStyle csExists;
 
         public string FileType { get; set; } = "LabPak";
@@ -124,8 +126,8 @@ namespace xLab
                         }
                         // The first line is the header. Its fourth field must read INSURANCE,
                         // compared without regard to case, or the file is rejected.
-                        string[] datarow = lines[0].Split(new char[]  { '|' });
-                        if (datarow[3].ToUpper() != "INSURANCE")
+                        string[] datarow = lines.Length > 0 ? lines[0].Split(new char[]  { '|' }) : new string[0];
+                        if (datarow.Length <= 3 || datarow[3].ToUpper() != "INSURANCE")
                         {
                             MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                             return;
@@ -135,9 +137,9 @@ namespace xLab
                             foreach (string l in lines)
                             {
                                 datarow = l.Split(new char[] { '|' });
-                                // MSH lines are headers and are skipped. Every other line becomes
-                                // one record, using fields 3 to 9.
-                                if (datarow[0] != "MSH")
+                                // MSH lines are headers and are skipped. Every other line holding
+                                // fields 3 to 9 becomes one record.
+                                if (datarow[0] != "MSH" && datarow.Length > INSUR_PHONE)
                                 {
                                     INSURANCE data = new INSURANCE();
                                     data.ins_name.Set(datarow[3]);
@@ -350,6 +352,7 @@ namespace xLab
             if (pd.ShowDialog() == DialogResult.OK)
             {
                 documentToPrint.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(documentToPrint_PrintPage);
+                printReader = new StringReader(rtb_progress.Text);
                 documentToPrint.Print();
             }
 
@@ -357,7 +360,7 @@ namespace xLab
 
         private void documentToPrint_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            StringReader reader = new StringReader(rtb_progress.Text);
+            StringReader reader = printReader;
             float LinesPerPage = 0;
             float yPos = 0;
             int count = 0;
@@ -379,9 +382,8 @@ namespace xLab
                 count += 1;
             }
 
-            // When the loop stops at the page limit, line still holds the last line printed and is
-            // not null, so another page is requested.
-            if (line != null)
+            // Another page is requested only while unread lines remain.
+            if (reader.Peek() != -1)
                 e.HasMorePages = true;
             else
                 e.HasMorePages = false;
