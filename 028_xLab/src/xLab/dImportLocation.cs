@@ -38,6 +38,7 @@ namespace xLab
         LocationsHelper helper;
         List<LOCATIONS> listof;
         CellStyle csExists;
+        StringReader printReader;
 
         public string FileType { get; set; } = "LabPak";
 
@@ -132,8 +133,8 @@ namespace xLab
 
                         // The first line is the header; its fourth field must read LOCATIONS, in
                         // any letter case.
-                        fields = fileContents[0].Split(new char[] { '|' });
-                        if (fields[3].ToUpper() != "LOCATIONS")
+                        fields = fileContents.Length > 0 ? fileContents[0].Split(new char[] { '|' }) : new string[0];
+                        if (fields.Length < 4 || fields[3].ToUpper() != "LOCATIONS")
                         {
                             MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                             return;
@@ -147,7 +148,7 @@ namespace xLab
 
                             // Header lines are skipped, so a file holding only MSH lines ends with
                             // an empty list.
-                            if (fields[0] == "MSH")
+                            if (fields[0] == "MSH" || fields.Length <= LOCATION_NAME)
                             {
                                 continue;
                             }
@@ -328,7 +329,8 @@ namespace xLab
                 listof[e.Row - 1].loc_code.Set(fg_List.Rows[e.Row][e.Col].ToString());
                 if (listof[e.Row - 1].status == eStatus.HL7_COMMENT)
                 {
-                    fg_List.SetCellCheck(e.Row, e.Col, CheckEnum.Checked);
+                    fg_List.SetCellCheck(e.Row, fg_List.Cols.IndexOf("Include"), CheckEnum.Checked);
+                    listof[e.Row - 1].status = eStatus.NORMAL;
                 }
             }
 
@@ -395,6 +397,7 @@ namespace xLab
             if (result == DialogResult.OK)
             {
                 documentToPrint.PrintPage += new PrintPageEventHandler(documentToPrint_PrintPage);
+                printReader = new StringReader(rtb_progress.Text);
                 documentToPrint.Print();
             }
         }
@@ -404,7 +407,7 @@ namespace xLab
         /// </summary>
         private void documentToPrint_PrintPage(object sender, PrintPageEventArgs e)
         {
-            StringReader reader = new StringReader(rtb_progress.Text);
+            StringReader reader = printReader;
 
             float linesPerPage = 0;
             float yPos = 0;
@@ -430,8 +433,8 @@ namespace xLab
                 e.Graphics.DrawString(line, printFont, printBrush, leftMargin, yPos, new StringFormat());
             }
 
-            // line is null only when the reader has run out of text.
-            if (line != null)
+            // Peek returns -1 only when the reader has run out of text.
+            if (reader.Peek() != -1)
             {
                 e.HasMorePages = true;
             }
