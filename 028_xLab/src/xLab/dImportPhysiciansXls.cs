@@ -151,8 +151,9 @@ namespace xLab
 
                     // One counter is shared by the whole import. If "SJ" exists it becomes "SJ1",
                     // and the next clash on any code gets 2.
-                    if (PhysicianModel.PhysicianExists(doc_code))
-                        doc_code = String.Format("{0}{1}", doc_code, increment++);
+                    var base_code = doc_code;
+                    while (PhysicianModel.PhysicianExists(doc_code))
+                        doc_code = String.Format("{0}{1}", base_code, increment++);
 
                     dto["doc_code"] = doc_code;
                 }  
