@@ -294,7 +294,8 @@ namespace xLab
                             // Header field 5 sets Maximum. It must be at least the number of PNL
                             // and OBR records, since a Value above Maximum throws
                             // ArgumentOutOfRangeException.
-                            pb_Progress.Value++;
+                            if (pb_Progress.Value < pb_Progress.Maximum)
+                                pb_Progress.Value++;
                             fields = line.Split('|');
 
                             switch (fields[0].ToUpper())
@@ -304,6 +305,9 @@ namespace xLab
                                     break;
                                 case "OBR":
                                     line = processOBR(sr, line);
+                                    break;
+                                default:
+                                    line = sr.ReadLine();
                                     break;
                             }
                         }
@@ -366,9 +370,9 @@ namespace xLab
                     // Orderable is exported as "Y" or empty, not as YES or NO.
                     if (null2space(thisRow["orderable"]) =="YES")
                         orderable = "Y";
-                    thisLine = orderable + "," +  null2space(thisRow["Code"]) +
-                    "," + null2space(thisRow["Name"]) + "," + null2space(thisRow["Volume"]) +
-                    "," + null2space(thisRow["Container"]) + "," + null2space(thisRow["Notes"]);
+                    thisLine = orderable + "," +  csvField(thisRow["Code"]) +
+                    "," + csvField(thisRow["Name"]) + "," + csvField(thisRow["Volume"]) +
+                    "," + csvField(thisRow["Container"]) + "," + csvField(thisRow["Notes"]);
                     
                     tw.WriteLine(thisLine);
                 }
@@ -377,6 +381,13 @@ namespace xLab
             // close the stream
             tw.Close();
 
+        }
+        private string csvField(Object item)
+        {
+            string s = null2space(item);
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                s = "\"" + s.Replace("\"", "\"\"") + "\"";
+            return s;
         }
         string null2space(Object item)
         {
@@ -1182,13 +1193,13 @@ namespace xLab
 
             if (e.Col == fg_List.Cols.IndexOf("IsTest"))
             {
-                if (listof[e.Row - 1].IsOrderable)
+                if (t.IsOrderable)
                 {
-                    listof[e.Row - 1].IsOrderable = false;
+                    t.IsOrderable = false;
                 }
                 else
                 {
-                    listof[e.Row - 1].IsOrderable = true;
+                    t.IsOrderable = true;
                 }
             }
 
