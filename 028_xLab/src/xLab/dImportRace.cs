@@ -117,7 +117,7 @@ namespace xLab
                         // The first line must carry RACE, case ignored, in its fourth field or the
                         // file is refused.
                         chars = lines[0].Split('|');
-                        if (chars[3].ToUpper() != "RACE")
+                        if (chars.Length <= 3 || chars[3].ToUpper() != "RACE")
                         {
                             MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ",
                                 tb_path.Text, IMPORT_FILENAME));
@@ -127,9 +127,9 @@ namespace xLab
                         foreach (string line in lines)
                         {
                             chars = line.Split('|');
-                            // MSH segments are headers; every other line becomes one race from
-                            // fields RACE_CODE and RACE_DESC.
-                            if (chars[0] == "MSH")
+                            // MSH segments are headers and short lines are skipped; every other
+                            // line becomes one race from fields RACE_CODE and RACE_DESC.
+                            if (chars[0] == "MSH" || chars.Length <= RACE_DESC)
                             {
                                 continue;
                             }
@@ -140,7 +140,7 @@ namespace xLab
                             race.status = eStatus.Add;
                             listof.Add(race);
                         }
-                        // Only reached empty when every line was an MSH line.
+                        // Only reached empty when no line held a race.
                         if (listof.Count == 0)
                         {
                             MessageBox.Show(string.Format("{0}: There are no records in {1} to Import. ",
@@ -291,7 +291,8 @@ namespace xLab
                 listof[e.Row-1].sr_code.Set(fg_List.Rows[e.Row][e.Col].ToString());
                 if (listof[e.Row - 1].status == eStatus.Mark)
                 {
-                    fg_List.SetCellCheck(e.Row,e.Col,CheckEnum.Checked);
+                    fg_List.SetCellCheck(e.Row, fg_List.Cols.IndexOf("Include"), CheckEnum.Checked);
+                    listof[e.Row - 1].status = eStatus.Add;
                 }
             }
             if (e.Col == fg_List.Cols.IndexOf("Desc"))
