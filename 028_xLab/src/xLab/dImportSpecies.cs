@@ -31,6 +31,7 @@ namespace xLab
         private C1.Win.C1FlexGrid.CellStyle csExists;
         private GlobalData globalData = GlobalData.Instance;
         private string ftype = string.Empty;
+        private StringReader printReader;
         public string FileType { get; set; } = "LabPak";
 
         #region Constructor
@@ -106,8 +107,8 @@ namespace xLab
                         }
                         // The first line must carry "SPECIES" in its fourth field, or the file is
                         // rejected before any record is built.
-                        columns = token[0].Split('|');
-                        if (columns[3].ToUpper() != "SPECIES")
+                        columns = token.Length > 0 ? token[0].Split('|') : new string[0];
+                        if (columns.Length <= 3 || columns[3].ToUpper() != "SPECIES")
                         {
                             MessageBox.Show(String.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                             break;
@@ -116,9 +117,10 @@ namespace xLab
                         foreach (string ln in token)
                         {
                             columns = ln.Split('|');
-                            // MSH header lines are skipped. Every other line becomes a record, so
-                            // a file with only the header gives an empty list.
-                            if (columns[0] == "MSH")
+                            // MSH header lines and lines without a name field are skipped. Every
+                            // other line becomes a record, so a file with only the header gives an
+                            // empty list.
+                            if (columns[0] == "MSH" || columns.Length <= SPECIES_NAME)
                                 continue;
                             RACE sr = new RACE();
                             sr.sr_code.Set(columns[SPECIES_CODE]);
@@ -249,7 +251,10 @@ namespace xLab
                 // listof, not the grid.
                 this.listof[e.Row - 1].sr_code.Set(this.fg_List.Rows[e.Row][e.Col].ToString());
                 if (this.listof[e.Row - 1].status == eStatus.EXITS)
-                    fg_List.SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                {
+                    fg_List.SetCellCheck(e.Row, fg_List.Cols.IndexOf("Include"), C1.Win.C1FlexGrid.CheckEnum.Checked);
+                    this.listof[e.Row - 1].status = eStatus.NEW;
+                }
             }
             if (e.Col == fg_List.Cols.IndexOf("Desc"))
             {
@@ -309,13 +314,14 @@ namespace xLab
             if (pd.ShowDialog() == DialogResult.OK)
             {
                 docToPrint.PrintPage += documentToPrint_PrintPage;
+                printReader = new StringReader(rtb_progress.Text);
                 docToPrint.Print();
             }
         }
 
         private void documentToPrint_PrintPage(System.Object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            StringReader reader = new StringReader(rtb_progress.Text);
+            StringReader reader = printReader;
             float LinesPerPage = 0f;
             float YPosition = 0f;
             int Count = 0;
