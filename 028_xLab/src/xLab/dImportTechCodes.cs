@@ -41,6 +41,8 @@ namespace xLab {
 
         private TextBox fgTextBox = new TextBox();
 
+        private StringReader printReader;
+
 
         
         public dImportTechCodes() {
@@ -230,9 +232,9 @@ namespace xLab {
                     listof = new List<xLabShared.User>();  // xLabShared.User for importing
                     foreach (string l in lines) {
                         fields = l.Split('|');
-                        // MSH lines are headers and are skipped. Every other line must have at
-                        // least six pipe-separated fields, because index 5 is read.
-                        if (fields[0] == "MSH") {
+                        // MSH lines are headers and are skipped. Lines with fewer than six
+                        // pipe-separated fields are skipped too, because index 5 is read.
+                        if (fields.Length <= TECHCODE_PASSWORD || fields[0] == "MSH") {
                             continue;  //1st row is the header
                         }
                         xLabShared.User u = new xLabShared.User();
@@ -494,6 +496,7 @@ namespace xLab {
             prtDlg.Document = pDoc;
             if (prtDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 pDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.documentToPrint_PrintPage);
+                printReader = new StringReader(rtb_progress.Text);
                 pDoc.Print();
             }
         }
@@ -501,7 +504,7 @@ namespace xLab {
         private void documentToPrint_PrintPage(object sender,
             System.Drawing.Printing.PrintPageEventArgs e) {
 
-            StringReader reader = new StringReader(rtb_progress.Text);
+            StringReader reader = printReader;
             float linesPerPage = 0;
             float yPosition = 0;
             int count = 0;
