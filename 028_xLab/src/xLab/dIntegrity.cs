@@ -204,7 +204,7 @@ namespace xLab
                             {
                                 if (string.IsNullOrEmpty(fl1[tt]["r_raw"].ToString()))
                                 {
-                                    query = string.Format("Update results set r_status = 'V' Where r_id = {0}", (int)fl1[tt]["r_id"]);
+                                    query = string.Format("Update results set r_status = 'D' Where r_id = {0}", (int)fl1[tt]["r_id"]);
                                     ph.genericNonQuery(query);
                                 }
                             }
@@ -456,11 +456,12 @@ namespace xLab
                         DataTable dt5 = ph.genericDtQuery(query);
                         for (int i = 0; i < dt5.Rows.Count - 1; i++)
                         {
-                            int x_rs = Convert.ToInt32(dt1.Rows[0]["x_rs"]);
-                            int order = Convert.ToInt32(dt1.Rows[0]["x_order"]);
+                            int x_rs = Convert.ToInt32(dt5.Rows[i]["x_rs"]);
+                            int order = Convert.ToInt32(dt5.Rows[i]["x_order"]);
                             query = "Delete From xtsrs Where x_ts = " + Convert.ToInt32(dr["x_ts"]).ToString()
                                 + " And x_rs = " + x_rs.ToString()
-                                + " And x_order = " + order.ToString();
+                                + " And x_order = " + order.ToString()
+                                + " LIMIT 1";
                             ph.genericNonQuery(query);
                         }
                     }
