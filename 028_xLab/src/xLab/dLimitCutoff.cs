@@ -319,17 +319,20 @@ namespace xLab {
 			}
 			// Row 0 is the header.
 			for (int r=1; r<fg_LimitCutoff.Rows.Count;r++) {
-				eStatus status=(eStatus)fg_LimitCutoff.Rows[r]["status"];
+				eStatus status=((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]).Status;
 				switch (status) {
 					case eStatus.Saved:
 						break;
 					case eStatus.Adding:
-						m_Results.LimitCutoffValues.Add((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]);
+						// An entry added by an earlier Update is still Adding; it is not added again.
+						if (!m_Results.LimitCutoffValues.Contains((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"])) {
+							m_Results.LimitCutoffValues.Add((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]);
+						}
 						break;
 					case eStatus.Updated:
 						LimitCutoffValuesDto rrnew=(LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"];
 						LimitCutoffValuesDto dr=m_Results.LimitCutoffValues.Find(delegate(LimitCutoffValuesDto xr) {return xr.Idx == rrnew.Idx;});
-						if (dr!=null) {
+						if (dr!=null && dr!=rrnew) {
 							dr.Status=eStatus.Deleted;
 							m_Results.LimitCutoffValues.Add((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]);
 						}
