@@ -57,6 +57,8 @@ namespace xLab
             // subscription.
             fg_LoincCodes.MouseDown -= Fg_LoincCodes_MouseDown;
             tb_SelectedLOINC.Text = String.Empty;
+            selected_Loinc = String.Empty;
+            btn_Accept.Enabled = false;
             // Column 0 carries the source DataRow and is hidden by the designer's ColumnInfo. Only
             // the four named columns are shown.
             fg_LoincCodes.Cols.Count = 5;
