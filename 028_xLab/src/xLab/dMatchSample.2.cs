@@ -195,14 +195,14 @@ namespace xLab
 		}
 
 		/// <summary>
-		/// Returns true when the MRN is not on file, so mrn_Validating treats an unknown MRN as
-		/// Existing and a known one with no chosen visit as New. The existence query runs twice
+		/// Returns false when the MRN is not on file, so mrn_Validating treats an unknown MRN as
+		/// New, as it does a known one with no chosen visit. The existence query runs twice
 		/// when the MRN is found.
 		/// </summary>
 		private bool checkMRN()
 		{
 			if (!ph.mrnExists(tb_MRN.Text))
-				return true;
+				return false;
 
 			// The visit chooser runs only while the in-memory patient is still empty. A patient
 			// that is already loaded skips it and falls through to false.
@@ -279,8 +279,8 @@ namespace xLab
 
 		/// <summary>
 		/// Builds a new sample for the current patient from the template in uPatient. Patient
-		/// status decides the path: BL_UNLOADED means Existing, and any other status, including a
-		/// loaded record that has since been edited and is BL_DIRTY, takes the New path, which
+		/// status decides the path: BL_UNLOADED, or a loaded record that has since been edited and
+		/// is BL_DIRTY, means Existing, and any other status takes the New path, which
 		/// builds a fresh Patient from the controls.
 		/// </summary>
 		private void AddSample_Click(object sender, EventArgs e)
@@ -295,7 +295,7 @@ namespace xLab
 			}
 
 			//set up the two cases
-			if (thisPatient.status == eStatus.BL_UNLOADED)
+			if (thisPatient.status == eStatus.BL_UNLOADED || thisPatient.status == eStatus.BL_DIRTY)
 				m_patient = patientMatchStatus.Existing;
 			else
 				m_patient = patientMatchStatus.New;
@@ -354,6 +354,9 @@ namespace xLab
 					else
 						if (rb_UseEntered.Checked)
 							thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_accno.Set(string.Empty);
+						else
+							if (rb_UseUnmatched.Checked)
+								thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_accno.Set(_uSampleId);
 
 					// The sample takes the visit id, and thisVisit is then pointed at visits[0]
 					// again before the sample is taken as thisSample.
@@ -433,6 +436,9 @@ namespace xLab
 					else
 						if (rb_UseEntered.Checked)
 							thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_accno.Set(string.Empty);
+						else
+							if (rb_UseUnmatched.Checked)
+								thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_accno.Set(_uSampleId);
 
 					thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_visit.Set(thisPatient.visits[0].v_id.Get());
 					thisVisit = thisPatient.visits[0];
