@@ -362,10 +362,10 @@ namespace xLab
             if (tb_LabNo.Text.ToUpper() == "<AUTO>")
                 return;
 
-            // A duplicate number is rejected only while no sample is loaded. An existing sample's
-            // own number would match itself.
+            // A duplicate number is rejected unless it is the loaded sample's own stored number. An
+            // existing sample's own number would match itself.
             if (ph.accnoExists(tb_LabNo.Text))
-                if (thisSample == null)
+                if (thisSample == null || thisSample.s_accno.Get() != tb_LabNo.Text)
                 {
                     MessageBox.Show(String.Format("{0} Already exists. choose a new Accession Number", tb_LabNo.Text), "Warning");
                     e.Cancel = true;
@@ -752,6 +752,8 @@ namespace xLab
             // get the datatable row either in which the grid index is based
             // The datatable row order is same as the F4 order? Has to be for this this to work
             int dtPos = ((c1 - 1) * (fg_Request.Rows.Count - 1)) + (r1 - 1);
+            if (dtPos >= dtTests.Rows.Count || fg_Request.GetCellStyle(r1, c1) == null)
+                return;
 
             // Cannot deselect or select, but it can be validated, queued, etc
             if (fg_Request.GetCellStyle(r1, c1).Name == "NoWorklist")
