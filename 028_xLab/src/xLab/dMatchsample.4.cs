@@ -100,7 +100,7 @@ namespace xLab
 					int rr = fg_Results.FindRow(thisr.res.rs_code, 1, fg_Results.Cols.IndexOf("rs_code"), true);
 					if (rr == -1)
 					{
-						fg_Results.SetCellStyle(rr, fg_Results.Cols.IndexOf("rs_code"), csNotSelected);
+						continue;
 					}
 					else
 					{
@@ -116,13 +116,13 @@ namespace xLab
 		/// </summary>
 		private void updateDGResults()
 		{
+			for (int i = 1; i < fg_Results.Rows.Count; i++)
+			{
+				fg_Results.SetCellStyle(i, fg_Results.Cols.IndexOf("rs_code"), csResultNotSelected);
+			}
 			foreach (Order thisorder in thisSample.orders)
 			{
 				TestData td = th.readTestData(thisorder.o_testid.Get());
-				for (int i = 1; i < fg_Results.Rows.Count; i++)
-				{
-					fg_Results.SetCellStyle(i, fg_Results.Cols.IndexOf("rs_code"), csResultNotSelected);
-				}
 				foreach (Results thisr in td.resultsList)
 				{
 					int rr = fg_Results.FindRow(thisr.res.rs_code, 1, fg_Results.Cols.IndexOf("rs_code"), true);
@@ -189,7 +189,7 @@ namespace xLab
 			}
 		}
 		/// <summary>
-		/// Returns "failvalidate" when a required patient or sample field is missing. Save_Click
+		/// Returns "failvalidate" when a required patient or sample field is missing or a save fails. Save_Click
 		/// relies on that exact string to keep the form open. Otherwise it returns a status
 		/// message.
 		/// </summary>
@@ -236,6 +236,7 @@ namespace xLab
 			if (!ph.savePatient(thisPatient))
 			{
 				Cursor.Current = Cursors.Default;
+				return "failvalidate";
 			}
 			if (newPatient)
 			{
@@ -251,6 +252,7 @@ namespace xLab
 				if (!ph.saveVisit(thisVisit))
 				{
 					Cursor.Current = Cursors.Default;
+					return "failvalidate";
 				}
 			}
 			if (thisSample != null)
@@ -258,6 +260,7 @@ namespace xLab
 				if (ph.saveSample(thisSample) == -1)
 				{
 					Cursor.Current = Cursors.Default;
+					return "failvalidate";
 
 				}
 				if (newSample)
