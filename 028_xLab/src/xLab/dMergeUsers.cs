@@ -416,7 +416,7 @@ WHERE
         /// <summary>
         /// Runs the merge in a fixed order: map portal accounts, rewrite xLab tables, move portal
         /// samples and orders, mark portal accounts deleted, then mark xLab users deleted. Any
-        /// exception outside the per-client portal block jumps to the outer catch and skips both
+        /// exception, including one logged in the per-client portal block, jumps to the outer catch and skips both
         /// delete steps, so the accounts are only marked deleted after their records have moved.
         /// </summary>
         private async void btn_Proceed_Click(object sender, EventArgs e)
@@ -546,6 +546,7 @@ WHERE
                                             //  Exists → update the record
                                             this.InvokeIfRequired(code => m_LogP.rtbAdd("Updating portal user", false));
                                             portalUser = AddOrUpdateWpUser(pitm.client.db_name, m_DestinationUser, existingUser);
+                                            pitm.clientToUser = portalUser;
                                         }
                                         else
                                         {
@@ -561,12 +562,12 @@ WHERE
                                         }
                                     }
                                     // Maps the portal account back to its selected xLab user by
-                                    // exact ucode. With no match, this account's portal samples
+                                    // ucode, ignoring case. With no match, this account's portal samples
                                     // and orders are not moved.
                                     xLab.Common.UserDto xLabUser = null;
                                     foreach (xLab.Common.UserDto tmpUser in ar_Users.GetDestination())
                                     {
-                                        if (tmpUser.ucode == thisUser.user_code)
+                                        if (tmpUser.ucode.ToUpper() == thisUser.user_code.ToUpper())
                                         {
                                             xLabUser = tmpUser;
                                             break;
@@ -707,6 +708,7 @@ WHERE
                                         catch (Exception ex)
                                         {
                                             this.InvokeIfRequired(code => m_LogP.rtbAdd("Exception: " + ex.StackTrace, false));
+                                            throw;
                                         }
 
                                         // Advances the facility progress once for each portal
