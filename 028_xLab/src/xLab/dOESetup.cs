@@ -302,7 +302,6 @@ namespace xLab
 				}
 				else
 				{
-					lb_Tests.Items.Remove(foo[0]["ts_code"].ToString() + " " + foo[0]["ts_name"].ToString());
 					dtTests.Rows.Add(foo[0].ItemArray);
 					requestedList.Add(foo[0]["ts_code"].ToString());
 				}
@@ -795,7 +794,11 @@ namespace xLab
 
 			saveDefault(fg_Sample);
 
-			saveRequests();
+			// The test grid is set up only when the Test Selection tab is kept.
+			if (requestedList != null)
+			{
+				saveRequests();
+			}
 
 			Cursor = Cursors.Default;
 
