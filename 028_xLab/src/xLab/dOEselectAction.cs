@@ -112,6 +112,8 @@ namespace xLab
 				Action = eOeSelectAction.DisallowPriority;
 			}
 
+			RequireApproval = ckb_RequireApproval.Checked;
+
 			Close();
 		}
 
