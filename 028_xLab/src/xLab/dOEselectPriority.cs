@@ -44,6 +44,11 @@ namespace xLab
 		/// </summary>
 		private void btn_OK_Click(object sender, System.EventArgs e)
 		{
+			if (gcb_Priority.SelectedRow == null)
+			{
+				gcb_Priority.Focus();
+				return;
+			}
 			PriorityCode = gcb_Priority.SelectedRow["code"].ToString();
 			Close();
 		}
