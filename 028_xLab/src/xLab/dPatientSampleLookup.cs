@@ -32,7 +32,7 @@ namespace xLab {
         public Visit thisVisit { get; set; }
         public Sample thisSample { get; set; }
 
-        public dPatientSampleLookup()
+        public dPatientSampleLookup() : this(xFindPatientType.SearchAll)
         {
         }
 
