@@ -69,6 +69,7 @@ namespace xLab
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
             this.exitToolStripMenuItem.Text = "Exit";
+            this.exitToolStripMenuItem.Click += delegate { this.Close(); };
             this.gb_Selections.Controls.Add(this.gViewer1);
             this.gb_Selections.Controls.Add(this.lbl_Output);
             this.gb_Selections.Controls.Add(this.cb_OutPut);
