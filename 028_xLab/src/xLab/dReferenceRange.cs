@@ -159,7 +159,7 @@ namespace xLab
             FlexGridItem item = m_FlexGridList.Find(fg => fg.Device == m_Device);
             if (item == null)
             {
-                if (((DeviceDto)fg_Devices.Rows[currentDeviceRow]["object"]).dev_id == null)
+                if (((DeviceDto)fg_Devices.Rows[currentDeviceRow]["object"]).dev_id == -3)
                 {
                     currentRanges = m_DefaultRanges;
                     btn_CopyDefault.Visible = false;
@@ -361,6 +361,10 @@ namespace xLab
         {
             lbl_Error.Visible = false;
             lbl_Instructions.Visible = false;
+            if (m_Device == null || currentRanges == null)
+            {
+                return;
+            }
             // The pre-decrement keeps the new id below every id already handed out in this band.
             var dr = new ReferenceRangesDto { refrng_rsid = m_Results.rs_id, refrng_dev = m_Device.dev_id, refrng_id = --addedRangeId, Status = eStatus.Inserted };
 
@@ -646,7 +650,12 @@ namespace xLab
             currentRanges = ReferenceRangeModel.Clone(m_DefaultRanges);
             for (int i = 0; i < m_Results.referenceRangeList.Count; i++)
             {
-                // Drops every not-yet-saved range in the list, whichever device it belongs to.
+                // Ranges of other instruments are left as they are.
+                if (m_Results.referenceRangeList[i].refrng_dev != m_Device.dev_id && m_Results.referenceRangeList[i].refrng_dev != -3)
+                {
+                    continue;
+                }
+                // Drops every not-yet-saved range of this device or of the defaults.
                 if (m_Results.referenceRangeList[i].Status == eStatus.Inserted)
                 {
                     m_Results.referenceRangeList.RemoveAt(i);
@@ -657,8 +666,8 @@ namespace xLab
                 }
                 if (m_Results.referenceRangeList[i].refrng_dev == -3)
                 {
-                    // Default rows are kept but re-marked Default. Every other entry, for any
-                    // device, is marked Deleted.
+                    // Default rows are kept but re-marked Default. This device's entries are
+                    // marked Deleted.
                     m_Results.referenceRangeList[i].Status = eStatus.Default;
                 }
                 else
