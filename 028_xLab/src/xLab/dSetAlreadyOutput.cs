@@ -40,7 +40,7 @@ namespace xLab
                        "ON s_id = so_sid " +
                        "WHERE so_devid = 9 " +
                        "AND so_dt = '0001-01-01 00:00:00' " +
-                       "AND s_dtreviewed < '"+n+" 11:59:59' " +
+                       "AND s_dtreviewed < '"+dtp_Reviewed.Value.Date.AddDays(1).ToString("yyyy-MM-dd")+" 00:00:00' " +
                        "AND s_reviewed = TRUE " +
                        "AND s_id IS NOT NULL "+
                        "ORDER BY s_id";
