@@ -100,7 +100,10 @@ namespace xLab
         {
             if (item == null)
                 return "";
-            return item.ToString();
+            string s = item.ToString();
+            if (s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + s.Replace("\"", "\"\"") + "\"";
+            return s;
         }
 
         private void btn_Close_Click(object sender, EventArgs e)
