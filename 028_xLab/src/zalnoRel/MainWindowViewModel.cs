@@ -2059,15 +2059,22 @@ namespace ZALNOREL
             // The group is captured before the await, so the same group can be reselected after
             // the load.
             var previousGroup = SelectedDocumentGroup;
+            var loadingDocument = SelectedDocument;
             var documentNumber = SelectedDocument.DocumentNumber;
             var persistedLines = await Task.Run(delegate
             {
                 return _service.LoadDocumentLines(documentNumber);
             });
 
+            // A selection change during the load starts its own load, so this result is dropped.
+            if (!ReferenceEquals(loadingDocument, SelectedDocument))
+            {
+                return;
+            }
+
             // Pending lines are appended after the stored ones, so unsaved instruments appear at
             // the end of each group.
-            var mergedLines = persistedLines.Concat(GetPendingLines(SelectedDocument)).ToList();
+            var mergedLines = persistedLines.Concat(GetPendingLines(loadingDocument)).ToList();
             ApplyDocumentLines(mergedLines, previousGroup);
         }
 
