@@ -642,7 +642,7 @@ namespace ZALNOREL
 
         private async Task RefreshTprzCoreAsync(int tipsId, int? tprzIdToSelect)
         {
-            int? currentTprzId = SelectedTprz != null ? SelectedTprz.Id : (int?)null;
+            int? currentTprzId = SelectedTprz != null && SelectedTprz.TipsId == tipsId ? SelectedTprz.Id : (int?)null;
             int? currentTprmcpId = SelectedTprmcp != null ? SelectedTprmcp.Id : (int?)null;
             int? currentTprmkId = SelectedTprmk != null ? SelectedTprmk.Id : (int?)null;
 
