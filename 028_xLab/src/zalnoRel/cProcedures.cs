@@ -266,6 +266,7 @@ namespace xLab
                         thisResult.rs_techrnghigh = returnDecimal(tb_Numeric_Tech_High.Text);
                         thisResult.rs_techrnglow = returnDecimal(tb_Numeric_Tech_Low.Text);
                         int.TryParse(mtb_Order.Text, out x);
+                        thisResult.x_order = x;
                         thisResults.res = thisResult;
                         thisResults.status = eStatus.New;
                         thistestdata.resultsList.Add(thisResults);
@@ -285,6 +286,7 @@ namespace xLab
                         break;
                     case "Alpha":
                         int.TryParse(mtb_Order.Text, out x);
+                        thisResult.x_order = x;
                         thisResults.res = thisResult;
                         thisResults.status = eStatus.New;
                         thistestdata.resultsList.Add(thisResults);
@@ -302,6 +304,7 @@ namespace xLab
                         thisResult.rs_dp = x;
                         thisResult.rs_units = tb_Calculated_Units.Text;
                         int.TryParse(mtb_Order.Text, out x);
+                        thisResult.x_order = x;
                         // The script is taken from the editor at add time; later edits to the
                         // script go through checkCalcChanged.
                         thisCalc.calc_cal = scriptControl1.Retreve(); // retrieve script
