@@ -77,6 +77,12 @@ namespace xLab {
 
         private void dtp_DateTime_ValueChanged(object sender, EventArgs e) {
             this.Text = dtp_DateTime.Value.ToString();
+
+            if (rb_All.Checked) {
+                rb_All_CheckedChanged(sender, e);
+            } else if (rb_ReCollect.Checked) {
+                rb_ReCollect_CheckedChanged(sender, e);
+            }
         }
         /// <summary>
         /// While the calendar is open, ValueChanged is detached, so browsing dates does not fire it
@@ -253,6 +259,11 @@ AND s.s_accno IS NOT NULL
         private void ResetDataInTreeView() {
 
             var _DtSet = GetData();
+
+            if (_DtSet.Tables["Containers"] == null || _DtSet.Tables["Orders"] == null) {
+                fg_ToBeCollected.DataSource = null;
+                return;
+            }
 
             // The parent column must be unique. That holds because Containers has one row per
             // cont_idx, and every order's cont_idx exists there because Containers is built from
