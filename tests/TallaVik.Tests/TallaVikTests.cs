@@ -90,4 +90,14 @@ public class TallaVikTests : IClassFixture<TallaVikDb>
         Assert.Equal(0L, m_db.Scalar("SELECT COUNT(*) FROM physicians WHERE doc_lname = 'Brown'"));
         Assert.Equal("White Dana W400 West Clinic", Linked("4444444444"));
     }
+
+    /// <summary>A doctor without a location code is saved without a link; a short row is skipped.</summary>
+    [Fact]
+    public void A_doctor_without_location_code_is_imported_without_link_and_a_short_row_is_skipped()
+    {
+        Import("East Clinic,,Gray,Eve,5555555555", "Short,Row", "Lake Clinic,L600,Green,Finn,6666666666");
+        Assert.Equal(1L, m_db.Scalar("SELECT COUNT(*) FROM physicians WHERE doc_upin = '5555555555'"));
+        Assert.Null(m_db.Scalar("SELECT docid FROM phytolocs JOIN physicians ON docid = doc_id WHERE doc_upin = '5555555555'"));
+        Assert.Equal("Green Finn L600 Lake Clinic", Linked("6666666666"));
+    }
 }
