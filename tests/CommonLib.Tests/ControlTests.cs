@@ -69,6 +69,17 @@ public class ControlTests : IDisposable
     }
 
     [Fact]
+    public void xFindPatient_finds_a_name_typed_with_a_space_after_the_comma()
+    {
+        xFindPatient find = Panel(xFindPatientType.SearchAll, new List<xFindPatientType>());
+        var grid = Ui.Field<C1FlexGrid>(find, "fg_Patients");
+
+        Ui.Type(Ui.Field<TextBox>(find, "tb_Name"), "Zorn, Ada");
+        Assert.Equal(2, grid.Rows.Count);
+        Assert.Equal("XF2001", grid[1, 2]);
+    }
+
+    [Fact]
     public void xFindPatient_labels_are_dark_on_the_light_panel_and_by_MRN_it_reports_a_patient_only_when_it_has_samples()
     {
         var made = new List<xFindPatientType>();
