@@ -32,6 +32,22 @@ public class DirectoryCloneTests
     }
 
     [Fact]
+    public void CloneDirAsync_starts_and_ends_once_for_a_folder_with_subfolders()
+    {
+        var src = Path.Combine(Path.GetTempPath(), "clone-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(src, "sub"));
+        File.WriteAllText(Path.Combine(src, "sub", "b.txt"), "B");
+        var states = new List<State>();
+
+        Assert.True(CloneDirectory.CloneDirAsync(src, src + "-dst", (s, msg, total, done) => states.Add(s)).Result);
+
+        Assert.Single(states, State.START);
+        Assert.Single(states, State.END);
+        Directory.Delete(src, true);
+        Directory.Delete(src + "-dst", true);
+    }
+
+    [Fact]
     public void CloneDirAsync_reports_an_error_for_a_missing_source()
     {
         var states = new List<State>();
