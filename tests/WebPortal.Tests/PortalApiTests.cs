@@ -135,6 +135,17 @@ namespace WebPortal.Tests
         }
 
         [Fact]
+        public void Sample_with_no_orders_is_cancelled_too()
+        {
+            var (status, saved) = host.Post("api/wp2/orders/save", Order(Unique("Non"), new object[0]));
+            Assert.Equal(HttpStatusCode.OK, status);
+            var accno = (string)saved["sample"]["sampleRn"];
+            host.Post("portal/orders?handler=CancelOrder", new { sample_rn = accno });
+            using (var client = host.Client())
+                Assert.Equal("X", client.ExecuteScalar<string>("SELECT status FROM sample WHERE sample_id = @accno", new { accno }));
+        }
+
+        [Fact]
         public void Order_missing_a_required_value_is_refused_with_a_problem_answer()
         {
             var lastName = Unique("Req");
