@@ -325,6 +325,37 @@ public class WebPortalTests
     }
 
     [Fact]
+    public void ANewClientKeepsOnlyThePhysiciansOfTheLocationPickedLast()
+    {
+        // HP First has the seeded physician DOC1, HP Next has none.
+        LicenseClients();
+        s.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_addr1, loc_city, loc_state, loc_zip, loc_facility, lastModified) VALUES (9826, '13826', 'HP First', '4 Ash St', 'Springfield', 'IL', '62701', 1, NOW()), (9827, '13827', 'HP Next', '5 Fir St', 'Springfield', 'IL', '62701', 1, NOW()); INSERT INTO phytolocs (docid, locId) VALUES (100, 9826)");
+        s.Run(() => { LocationModel.ReadPersistent(); PhysicianModel.ReadPersistent(); });
+        try
+        {
+            s.OpenMenu("Web Portal");
+            Control screen = s.Screen;
+            var loc = s.Run(() => screen.Get<xWidgets.LocationComboBoxEx>("lcb_Loc"));
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
+                screen.Aim("btn_NewClient")();
+                loc.Set(9826);
+                loc.Set(9827);
+                screen.Aim("btn_CLientSave")();
+            });
+            // The client's database holds no physician.
+            Assert.Equal("0", Convert.ToString(s.Scalar("SELECT COUNT(*) FROM cl13827.physicians")));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM phytolocs WHERE locId = 9826");
+            s.Run(() => PhysicianModel.ReadPersistent());
+            DropClient("13827");
+        }
+    }
+
+    [Fact]
     public void PortalClientsListEachClientByItsWebPortalName()
     {
         // The seeded client 100 and a client made by New Client (which has no facility of its
