@@ -216,7 +216,10 @@ namespace xLab
 
             m_CurrentCupDto = m_SampleDto.cuplist.Find(cup => cup.cup_idx == fg_SampleList.Rows[cupRow]["cup_idx"].OtoInt());
             if (m_CurrentCupDto == null)
+            {
+                UnLockSample();
                 return false;
+            }
             m_NewId = 0;
             return true;
         }
