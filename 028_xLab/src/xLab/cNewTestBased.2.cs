@@ -315,10 +315,9 @@ cu.cup_wid ={0} AND cu.cup_status !='O'
                 {
                     DataRow drDisplayCups = dtDisplayCups.NewRow();
                     var cupIdx = "cup_idx=" + Convert.ToInt32(dr["cup_idx"]);
-                    // Tests are gathered across every row of the same accession, not only this
-                    // cup, and each ts_id is kept once. Two distinct tests, for example, give
-                    // "[A][B]".
-                    dt3 = dt.AsEnumerable().Where(s => s.Field<string>("Accession") == dr.ToDbString("Accession")).Distinct(new xLab.Common.DataRowComparer(new string[] { "ct_tsid" })).CopyToDataTable();
+                    // Tests are gathered from this cup's rows, and each ts_id is kept once. Two
+                    // distinct tests, for example, give "[A][B]".
+                    dt3 = dt.Select(cupIdx).Distinct(new xLab.Common.DataRowComparer(new string[] { "ct_tsid" })).CopyToDataTable();
                     foreach (DataRow t in dt3.Rows)
                     {
                         // The cell starts as DBNull, and += with a string then simply yields the
