@@ -109,6 +109,32 @@ public class MaintenanceTests
     }
 
     [Fact]
+    public void Icd9CodeChangedAndRowDeletedAreSaved()
+    {
+        s.Scalar("INSERT INTO icd (icd_code, icd_desc) VALUES ('K35', 'Appendicitis'), ('K40', 'Inguinal hernia')");
+        try
+        {
+            s.OpenMenu("ICD-9");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                var grid = screen.Get<C1FlexGrid>("fg_icd");
+                int Row(string code_) => Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed).First(r => Convert.ToString(grid[r, "Code"]) == code_);
+                grid.Select(Row("K35"), grid.Cols["Code"].Index);
+                Type(grid, "K35.8");
+                grid.Select(Row("K40"), grid.Cols["Code"].Index);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                UserClick.Aim(screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"])();
+            });
+            Assert.Equal("K35.8 Appendicitis", s.Scalar("SELECT GROUP_CONCAT(icd_code, ' ', icd_desc ORDER BY icd_code SEPARATOR '|') FROM icd WHERE icd_code LIKE 'K%'"));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM icd WHERE icd_code LIKE 'K%'");
+        }
+    }
+
+    [Fact]
     public void TurnaroundLimitTypedForASeededTypeIsThereWhenTheScreenIsOpenedAgain()
     {
         // Maintenance > Priorities writes the priorities; a fresh database has none.
