@@ -46,10 +46,12 @@ public class InstrumentTests
             screen.Press("btn_TestCodes");
             var tests = screen.Get<C1FlexGrid>("fg_Tests");
             Type(tests, tests.RowOf("Code", "GLU"), "Instrument Code", "GLU-A");
+            // Saved twice, as a user who saves again before leaving: the equate is stored once.
+            screen.Save();
             screen.Save();
         });
         Assert.Equal("1,32", s.Scalar("SELECT CONCAT(inst_referenceby, ',', inst_attributes) FROM instruments WHERE inst_id = 9701"));
-        Assert.Equal("GLU-A", s.Scalar("SELECT icode FROM testequate WHERE instid = 9701 AND tsid = 9701"));
+        Assert.Equal("GLU-A", s.Scalar("SELECT GROUP_CONCAT(icode) FROM testequate WHERE instid = 9701 AND tsid = 9701"));
 
         // Opened again, the instrument shows the test's code as chosen.
         s.OpenMenu("System Parameters");
