@@ -160,6 +160,25 @@ public class DefinitionsTests
     }
 
     [Fact]
+    public void StoredPanelTestUntickedAndTickedAgainIsKept()
+    {
+        m_xLab.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name) VALUES (7601, 'PTA', 'Test A'), (7602, 'PTB', 'Test B')");
+        m_xLab.Scalar("INSERT INTO panels (pan_id, pan_code, pan_name) VALUES (7601, 'PAN76', 'Panel 76')");
+        m_xLab.Scalar("INSERT INTO xpantotest (x_panid, x_testid) VALUES (7601, 7601), (7601, 7602)");
+        Control screen = m_xLab.Open("Panels");
+        C1FlexGrid panels = Field<C1FlexGrid>(screen, "fg_Panels"), tests = Field<C1FlexGrid>(screen, "fg_Tests");
+        m_xLab.Run(() =>
+        {
+            panels.Select(Row(panels, "Code", "PAN76"), panels.Cols["Code"].Index);
+            // Changing one's mind: PTA is unticked, then ticked again.
+            Tick(tests, Row(tests, "Code", "PTA"), "Selected");
+            Tick(tests, Row(tests, "Code", "PTA"), "Selected");
+            Field<ToolStripMenuItem>(screen, "saveToolStripMenuItem").PerformClick();
+        });
+        Assert.Equal("PTA,PTB", m_xLab.Scalar("SELECT GROUP_CONCAT(ts_code ORDER BY ts_code) FROM xpantotest JOIN teststatic ON ts_id = x_testid WHERE x_panid = 7601"));
+    }
+
+    [Fact]
     public void ReflexRuleIsValidatedAndSaved()
     {
         m_xLab.Scalar("INSERT INTO resultstatic (rs_code, rs_name, rs_type) VALUES ('RGLU', 'Glucose', 1)");
