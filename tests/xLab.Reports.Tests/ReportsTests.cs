@@ -94,6 +94,25 @@ public class ReportsTests
     }
 
     [Fact]
+    public void ReportLogListsOnlyTheChosenDevice()
+    {
+        SeedSample(7211, "RD-1", "Ward", "0001-01-01");
+        SeedSample(7212, "RD-2", "Desk", "0001-01-01");
+        m_xLab.Scalar("INSERT INTO devices (dev_id, dev_name, dev_type, dev_dir) VALUES (7211, 'Ward Printer', 7, 1), (7212, 'Desk Printer', 7, 1)");
+        m_xLab.Scalar("INSERT INTO soutlist (so_sid, so_devid, so_dt, so_outtype, so_rpttype) VALUES (7211, 7211, NOW(), 0, 0), (7212, 7212, NOW(), 0, 0)");
+
+        Control screen = m_xLab.Open("Report Log");
+        C1FlexGrid grid = Field<C1FlexGrid>(screen, "fg_ReportLog");
+        m_xLab.Run(() =>
+        {
+            ComboBox devices = Field<ComboBox>(screen, "cb_Device");
+            devices.SelectedIndex = devices.FindStringExact("Desk Printer");
+            Field<Button>(screen, "btn_Refresh").PerformClick();
+        });
+        Assert.Equal(new object[] { "Desk Printer" }, m_xLab.Run(() => Enumerable.Range(1, grid.Rows.Count - 1).Select(r => grid[r, "Device"]).Distinct().ToArray()));
+    }
+
+    [Fact]
     public void ExportByADefinitionWritesCsv()
     {
         SeedSample(7301, "EX-1", "Export", "0001-01-01");
