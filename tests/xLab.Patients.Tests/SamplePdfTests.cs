@@ -50,5 +50,22 @@ public class SamplePdfTests
         Assert.Equal(File.ReadAllBytes(pdf), File.ReadAllBytes(Path.Combine(s.Folder, pdf.TrimStart('/'))));
         var grid = Ui.Field<C1FlexGrid>(screen, "fg_Attachments");
         Assert.Equal(pdf, s.Run(() => grid[grid.Rows.Count - 1, "FileName"]));
+
+        // A second file is attached; viewing the first one and pressing Save in its viewer leaves both as stored.
+        string pdf2 = Path.Combine(s.Folder, "lab2.pdf");
+        File.WriteAllText(pdf2, File.ReadAllText(pdf).Replace("200 200", "300 300"));
+        s.Post(() => Ui.Field<Button>(screen, "btn_Continue").PerformClick());
+        open = PatientsData.WaitForCaption(s, "Select the .PDF File");
+        s.Run(() =>
+        {
+            PatientsData.Find(open, c => c is ComboBox && c.Text == "").Text = pdf2;
+            ((Button)PatientsData.Find(open, c => c is Button && c.Text == "Open")).PerformClick();
+        });
+        PatientsData.Until(() => s.Run(() => Ui.Field<GroupBox>(screen, "gb_Viewer").Visible));
+        s.Run(() => Ui.Field<Button>(screen, "btn_SaveAttachment").PerformClick());
+        s.Run(() => Ui.Click(grid, grid.FindRow(pdf, 1, grid.Cols["FileName"].Index, true), grid.Cols["View"].Index));
+        Assert.True(s.Run(() => Ui.Field<GroupBox>(screen, "gb_Viewer").Visible));
+        s.Run(() => Ui.Field<Button>(screen, "btn_SaveAttachment").PerformClick());
+        Assert.Equal(File.ReadAllBytes(pdf2), File.ReadAllBytes(Path.Combine(s.Folder, pdf2.TrimStart('/'))));
     }
 }
