@@ -125,6 +125,27 @@ public class EmailTests
     }
 
     /// <summary>The mail arrived (its sender, recipient and subject, a PDF attached: base64 of "%PDF-") and its queue row is complete.</summary>
+    /// <summary>
+    /// Sample sid_ has a critical glucose at location location_ of facility 1 (audit id_): Critical
+    /// Calls opens its call from the To Call list by its accession and presses Email.
+    /// </summary>
+    private void EmailCriticalCall(int id_, int sid_, int location_, string accession_)
+    {
+        s.Scalar($"INSERT INTO criticalcallaudit (idx, sid, containerid, facility, reflocation) SELECT {id_}, {sid_}, cont_idx, 1, {location_} FROM container WHERE cont_sid = {sid_};"
+            + $" INSERT INTO criticalresults (audit_idx, r_name, r_value, r_flag, rs_code) VALUES ({id_}, 'Glucose', '450', 'CH', 'GLU')");
+        s.OpenMenu("Critical Calls");
+        Control calls = s.Screen;
+        s.Run(() =>
+        {
+            calls.Get<xWidgets.GenericComboBoxEx>("gcb_Facilities").Set(1, xLab.Enums.eBsAdditions.ComboBoxTextSelect);
+            calls.Get<RadioButton>("rb_ToCall").Checked = true;
+        });
+        var list = s.Run(() => calls.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_CallList"));
+        s.Post(s.Run(() => list.AimCell(list.FindRow(accession_, 1, list.Cols["Accession"].Index, false), 3)));
+        dCallCriticals call = s.WaitFor<dCallCriticals>();
+        s.Run(() => call.Aim("btn_Email")());
+    }
+
     private void Arrived(SmtpSink smtp_, string to_, string subject_)
     {
         Assert.True(smtp_.Done.Wait(30000), "no mail arrived");
@@ -233,19 +254,26 @@ public class EmailTests
             s.Scalar("INSERT INTO criticalnotification (cn_idx, name, enabled, allowconfirm, locationref, facility) VALUES (9601, 'Ward 6', 1, 1, 6, 1);"
                 + " INSERT INTO criticalnotifyphone (np_cnidx, priority, phone, enabled) VALUES (9601, 1, '555-0106', 1);"
                 + " INSERT INTO criticalnotifyemail (ne_cnidx, email, password, enabled) VALUES (9601, 'ward6@example.test', 'pw6', 1)");
-            s.Scalar($"INSERT INTO criticalcallaudit (idx, sid, containerid, facility, reflocation) SELECT 9601, {sid}, cont_idx, 1, 6 FROM container WHERE cont_sid = {sid};"
-                + " INSERT INTO criticalresults (audit_idx, r_name, r_value, r_flag, rs_code) VALUES (9601, 'Glucose', '450', 'CH', 'GLU')");
-            s.OpenMenu("Critical Calls");
-            Control calls = s.Screen;
-            s.Run(() =>
-            {
-                calls.Get<xWidgets.GenericComboBoxEx>("gcb_Facilities").Set(1, xLab.Enums.eBsAdditions.ComboBoxTextSelect);
-                calls.Get<RadioButton>("rb_ToCall").Checked = true;
-            });
-            s.Post(s.Run(() => calls.Get<C1.Win.C1FlexGrid.C1FlexGrid>("fg_CallList").AimCell(1, 3)));
-            dCallCriticals call = s.WaitFor<dCallCriticals>();
-            s.Run(() => call.Aim("btn_Email")());
+            EmailCriticalCall(9601, sid, 6, "EMC1");
             Arrived(smtp, "ward6@example.test", "Critical Results");
+        }
+    }
+
+    [Fact]
+    public void CallCriticalsEmailsEveryAddressWithoutAPassword()
+    {
+        using (var smtp = new SmtpSink())
+        {
+            SaveServer(smtp.Port);
+            int sid = PatientsData.Sample(s, "EM300", "Critter", "Cora", "EMC2");
+            PatientsData.Container(s, sid, "EMC2-1");
+            // Ward 7 has two addresses without a password: one e-mail goes to both.
+            s.Scalar("INSERT INTO criticalnotification (cn_idx, name, enabled, allowconfirm, locationref, facility) VALUES (9602, 'Ward 7', 1, 1, 7, 1);"
+                + " INSERT INTO criticalnotifyphone (np_cnidx, priority, phone, enabled) VALUES (9602, 1, '555-0107', 1);"
+                + " INSERT INTO criticalnotifyemail (ne_cnidx, email, password, enabled) VALUES (9602, 'ward7a@example.test', '', 1), (9602, 'ward7b@example.test', '', 1)");
+            EmailCriticalCall(9602, sid, 7, "EMC2");
+            Arrived(smtp, "ward7a@example.test", "Critical Results");
+            Arrived(smtp, "ward7b@example.test", "Critical Results");
         }
     }
 }
