@@ -621,6 +621,8 @@ namespace xLab {
                 generate.Click += new System.EventHandler(generate_Click);
                 menuStrip1.Items.Add(generate);
             } else {
+                generate.Click -= new System.EventHandler(generate_Click);
+                generate.Click += new System.EventHandler(generate_Click);
                 menuStrip1.Items[menuStrip1.Items.IndexOf(generate)].Visible = true;
             }
         }
