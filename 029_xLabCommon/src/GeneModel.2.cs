@@ -270,9 +270,12 @@ WHERE `idx` = @IDX
                                 dbSQL.SetAndAdd("@LastModified", DateTime.Now, dbSQL);
                                 dbSQL.SetAndAdd("@IDX", dto.idx, dbSQL);
 
-                                // An edit writes the gene row only; results are not saved on this
-                                // path.
+                                // An edit writes the gene row, then its results not yet stored.
                                 if (!dbSQL.Update(update_qry))
+                                    return false;
+                                foreach (var _dto in dto.results)
+                                    _dto.geneidx = dto.idx;
+                                if (!InsertOrUpdateGeneToResult(dto.results, dbSQL))
                                     return false;
 
                                 UpdatePersistent(dto);
