@@ -111,8 +111,8 @@ namespace xLab
                     return;
                 }
                 // Validate the first record which shoud ne MSH and Header Comments
-                strFields = mylines[0].Split('|');
-                if (strFields[3] != "COMMENTS")
+                strFields = mylines.Length > 0 ? mylines[0].Split('|') : new string[0];
+                if (strFields.Length <= 3 || strFields[3] != "COMMENTS")
                 {
                     MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                     return;
