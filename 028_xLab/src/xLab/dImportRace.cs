@@ -116,7 +116,7 @@ namespace xLab
                         }
                         // The first line must carry RACE, case ignored, in its fourth field or the
                         // file is refused.
-                        chars = lines[0].Split('|');
+                        chars = lines.Length > 0 ? lines[0].Split('|') : new string[0];
                         if (chars.Length <= 3 || chars[3].ToUpper() != "RACE")
                         {
                             MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ",
