@@ -223,8 +223,8 @@ namespace xLab {
                     }                    
                     // The first line is the header. Its fourth pipe-separated field must read
                     // SPECIES, compared without regard to case, or the file is rejected.
-                    fields = lines[0].Split('|');
-                    if (fields[3].ToUpper() != "SPECIES") {
+                    fields = lines.Length > 0 ? lines[0].Split('|') : new string[0];
+                    if (fields.Length <= 3 || fields[3].ToUpper() != "SPECIES") {
                         MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                         return;
                     }
