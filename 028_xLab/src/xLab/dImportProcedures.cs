@@ -264,7 +264,7 @@ namespace xLab
 
                         // The header needs at least six '|' fields. Field 3 must read TEST in any
                         // case, and field 5 must be an integer count.
-                        if (fields[3].ToUpper() != "TEST")
+                        if (fields.Length <= 5 || fields[3].ToUpper() != "TEST")
                         {
                             MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                             return;
