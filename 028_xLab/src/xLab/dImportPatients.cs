@@ -184,7 +184,7 @@ namespace xLab
                 MessageBox.Show(string.Format("{0}: Error reading file: {1}{2}{3}", tb_path.Text, IMPORT_FILENAME, Environment.NewLine, ex.Message));
                 return;
             }
-            if (lines[0].Split('|')[3].ToUpper() != "PATIENTS")
+            if (lines.Length == 0 || lines[0].Split('|').Length <= 3 || lines[0].Split('|')[3].ToUpper() != "PATIENTS")
             {
                 MessageBox.Show(string.Format("{0}: The contents of {1} are not valid. ", tb_path.Text, IMPORT_FILENAME));
                 return;
