@@ -72,6 +72,28 @@ public class MaintenanceTests
     }
 
     [Fact]
+    public void IntegrityCheckKeepsOneOfTwoLikeResultLinks()
+    {
+        // Test 9101 reports result 9101 twice, both copies in the same place.
+        s.Scalar("INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES (9101, 9101, 1), (9101, 9101, 1)");
+        s.OpenMenu("Integrity Check");
+        dIntegrity integrity = s.WaitFor<dIntegrity>();
+        string programData = QSCommonEnv.programDataPath;
+        QSCommonEnv.programDataPath = Directory.CreateDirectory(Path.Combine(s.Folder, "xref")).FullName;
+        try
+        {
+            s.Run(() => { integrity.Get<CheckBox>("ckb_XtestResult").Checked = true; integrity.Press("btn_Go"); });
+        }
+        finally
+        {
+            QSCommonEnv.programDataPath = programData;
+        }
+        s.Run(() => integrity.Close());
+        XLabSession.Until(() => !s.Run(() => integrity.Visible));
+        Assert.Equal(1L, Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM xtsrs WHERE x_ts = 9101 AND x_rs = 9101")));
+    }
+
+    [Fact]
     public void BillTypesAreAddedAndACodeInUseRefused()
     {
         s.OpenMenu("Billing");
