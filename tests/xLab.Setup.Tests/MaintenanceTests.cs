@@ -94,6 +94,18 @@ public class MaintenanceTests
     }
 
     [Fact]
+    public void SetAlreadyOutputStampsASampleReviewedInTheAfternoon()
+    {
+        // Sample 9671 was reviewed at 15:30 on 5 March 2024; its queue entry for device 9 is unsent.
+        s.Scalar("INSERT INTO samples (s_id, s_accno, s_reviewed, s_dtreviewed) VALUES (9671, 'A9671', 1, '2024-03-05 15:30:00')");
+        s.Scalar("INSERT INTO soutlist (so_devid, so_dt, so_outtype, so_rpttype, so_sid) VALUES (9, '0001-01-01 00:00:00', 1, 1, 9671)");
+        s.OpenMenu("Set Already Output");
+        dSetAlreadyOutput output = s.WaitFor<dSetAlreadyOutput>();
+        s.Run(() => { output.Get<DateTimePicker>("dtp_Reviewed").Value = new DateTime(2024, 3, 5); output.Press("btn_Start"); output.Close(); });
+        Assert.Equal("2024-03-05 15:30:00", s.Scalar("SELECT DATE_FORMAT(so_dt, '%Y-%m-%d %H:%i:%s') FROM soutlist WHERE so_sid = 9671"));
+    }
+
+    [Fact]
     public void BillTypesAreAddedAndACodeInUseRefused()
     {
         s.OpenMenu("Billing");
