@@ -290,6 +290,25 @@ public class ReportsTests
         Assert.Contains("F | - | 40 | 70 | 99 | 400 | 7901", text);
     }
 
+    [Fact]
+    public void TestCompendiumExportKeepsANameWithACommaInOneField()
+    {
+        m_xLab.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name) VALUES (7951, 'GLUF', 'Glucose, fasting')");
+        m_xLab.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_units) VALUES (7951, 'GLUF', 'Glucose', 'mg/dL')");
+        m_xLab.Scalar("INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES (7951, 7951, 1)");
+        string folder = Path.Combine(m_xLab.Folder, "compendium");
+        Directory.CreateDirectory(folder);
+        m_xLab.OpenMenu("Test Compendium");
+        xLab.dTestCompendium dialog = m_xLab.WaitFor<xLab.dTestCompendium>();
+        // The list was read when the menu was built at login: read it again, with the test above.
+        m_xLab.Run(() => typeof(xLab.dTestCompendium).GetMethod("setupFG", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null));
+        m_xLab.Post(() => Field<Button>(dialog, "btn_Export").PerformClick());
+        AnswerDialog(folder);
+        Ui.Until(() => m_xLab.Run(() => Field<Label>(dialog, "lbl_exportSuccess").Visible));
+        m_xLab.Run(() => dialog.Close());
+        Assert.Contains("GLUF,\"Glucose, fasting\",GLUF,Glucose,mg/dL", File.ReadAllLines(Path.Combine(folder, "Compendium.csv")));
+    }
+
     // ---- helpers ----
 
     /// <summary>A patient with a visit of bill type 71 and a sample collected now with one verified
