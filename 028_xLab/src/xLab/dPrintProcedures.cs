@@ -896,9 +896,15 @@ namespace xLab
 
         /// <summary>
         /// Null becomes "" and anything else goes through ToString, so DBNull.Value also gives "".
-        /// For example, 2 gives "2".
+        /// For example, 2 gives "2". A value with a comma, quote or line break is quoted.
         /// </summary>
-        private string null2space(object item) => item == null ? "" : item.ToString();
+        private string null2space(object item)
+        {
+            string s = item == null ? "" : item.ToString();
+            if (s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + s.Replace("\"", "\"\"") + "\"";
+            return s;
+        }
 
         /// <summary>
         /// Doubles backslashes and single quotes so the text can sit inside a single-quoted SQL
