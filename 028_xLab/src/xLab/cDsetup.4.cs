@@ -271,6 +271,7 @@ namespace xLab
 			fg_Class.Cols[1].Visible = false;
 			fg_Class.Cols["drgf_name"].AllowEditing = false;
 			fg_Class.Cols["drgf_order"].AllowEditing = false;
+			while (dtFamily.Rows.Count > 1) dtFamily.Rows.RemoveAt(1);
 
 			foreach (DrugFamily df in classList)
 			{
