@@ -532,9 +532,8 @@ namespace xLab {
                 _fg.Rows[_fg.Rows.Count - 1]["doc_id"] = physicians.doc_id.Get();
                 _fg.Rows[_fg.Rows.Count - 1]["Physician"] = string.Format("{0} {1} {2}", physicians.doc_fname.Get(), physicians.doc_lname.Get(), physicians.doc_middlename.Get());
                 Row row = _fg.Rows[_fg.Rows.Count - 1];
-                // Assignment is matched on xdl_dlid against doc_id only. The status of the docList
-                // entry is not checked here.
-                xPhysician item = docList.Find(xp => xp.xdl_dlid.Get() == physicians.doc_id.Get());
+                // Assignment is matched on xdl_dlid against doc_id, skipping entries marked REMOVED.
+                xPhysician item = docList.Find(xp => xp.xdl_dlid.Get() == physicians.doc_id.Get() && xp.status != eStatus.REMOVED);
                 if (item != null) {
                     row.Style = this.csDocSelected;
                 } else {
