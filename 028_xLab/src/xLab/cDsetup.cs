@@ -414,7 +414,7 @@ namespace xLab
         {
             SpecimenValidity sv = (SpecimenValidity)fg_SpecimenValidity.Rows[currentSVRow]["object"];
             PatientHelper ph = new PatientHelper();
-            if (ph.genericCountQuery(string.Format("Select Count(*) from results Where r_id = {0}", sv.dsv_rsid.Get())) > 0)
+            if (ph.genericCountQuery(string.Format("Select Count(*) from results Where r_rsid = {0}", sv.dsv_rsid.Get())) > 0)
             {
                 string msg = "Patient results exist for " + sv.resultName.Get() + ".\nRemoving " + sv.resultName.Get()
                 + " from Specimen Validity will remove it from the Pain Management Reports only.\n" +
