@@ -173,6 +173,23 @@ public class ReportsTests
     }
 
     [Fact]
+    public void AnEditedCustomQueryIsSavedOnceVerified()
+    {
+        m_xLab.Scalar("INSERT INTO queries (idx, qname, qquery) VALUES (7502, 'Facility ids', 'SELECT fid FROM facilities')");
+        Control screen = m_xLab.Open("Custom Query");
+        m_xLab.Run(() =>
+        {
+            Field<TabControl>(screen, "Tab_Control").SelectedTab = Field<TabPage>(screen, "tab_CreateEdit");
+            C1FlexGrid queries = Field<C1FlexGrid>(screen, "fg_Queries");
+            Ui.Click(queries, Ui.Row(queries, "Name", "Facility ids"), "Name");
+            Field<RichTextBox>(screen, "rtb_SqlQuery").Text = "SELECT fid, fname FROM facilities";
+            Field<Button>(screen, "btn_VerifySql").PerformClick();
+            Field<Button>(screen, "btn_SaveQuery").PerformClick();
+        });
+        Assert.Equal("SELECT fid, fname FROM facilities", m_xLab.Scalar("SELECT qquery FROM queries WHERE idx = 7502"));
+    }
+
+    [Fact]
     public void ZipAndEmailSendsTheFolderToTheMailServer()
     {
         string source = Directory.CreateDirectory(Path.Combine(m_xLab.Folder, "outbox")).FullName;
