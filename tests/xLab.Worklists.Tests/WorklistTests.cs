@@ -163,6 +163,15 @@ public class WorklistTests
             Ui.Field<Button>(calls, "btn_DisplayAudit").PerformClick();
         });
         Assert.Equal("Dr Who", m_xLab.Run(() => audit[Ui.Find(audit, "Accession", "8800002"), "Called To"]));
+
+        // A second acknowledged result of the call, and today as the ending date: the call made today is one row.
+        m_xLab.Scalar("INSERT INTO criticalresults (audit_idx, r_name, r_value, r_flag, ack) SELECT idx, 'Potassium', '6.8', 'CH', 1 FROM criticalcallaudit WHERE sid = 9002");
+        m_xLab.Run(() =>
+        {
+            Ui.Field<Control>(calls, "dttb_Ending").Text = DateTime.Today.ToString("MM/dd/yyyy");
+            Ui.Field<Button>(calls, "btn_DisplayAudit").PerformClick();
+        });
+        Assert.Equal(1, m_xLab.Run(() => Enumerable.Range(1, audit.Rows.Count - 1).Count(r => Convert.ToString(audit[r, "Accession"]) == "8800002")));
     }
 
     [Fact]
