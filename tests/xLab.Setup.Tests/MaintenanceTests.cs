@@ -153,10 +153,10 @@ public class MaintenanceTests
             s.Run(() =>
             {
                 var grid = screen.Get<C1FlexGrid>("fg_icd");
-                int Row(string code_) => Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed).First(r => Convert.ToString(grid[r, "Code"]) == code_);
-                grid.Select(Row("K35"), grid.Cols["Code"].Index);
+                int code = grid.Cols["Code"].Index;
+                grid.Select(grid.FindRow("K35", grid.Rows.Fixed, code), code);
                 Type(grid, "K35.8");
-                grid.Select(Row("K40"), grid.Cols["Code"].Index);
+                grid.Select(grid.FindRow("K40", grid.Rows.Fixed, code), code);
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
                 UserClick.Aim(screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"])();
             });

@@ -124,7 +124,6 @@ public class EmailTests
         });
     }
 
-    /// <summary>The mail arrived (its sender, recipient and subject, a PDF attached: base64 of "%PDF-") and its queue row is complete.</summary>
     /// <summary>
     /// Sample sid_ has a critical glucose at location location_ of facility 1 (audit id_): Critical
     /// Calls opens its call from the To Call list by its accession and presses Email.
@@ -146,6 +145,7 @@ public class EmailTests
         s.Run(() => call.Aim("btn_Email")());
     }
 
+    /// <summary>The mail arrived (its sender, recipient and subject, a PDF attached: base64 of "%PDF-") and its queue row is complete.</summary>
     private void Arrived(SmtpSink smtp_, string to_, string subject_)
     {
         Assert.True(smtp_.Done.Wait(30000), "no mail arrived");
