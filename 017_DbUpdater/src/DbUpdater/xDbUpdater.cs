@@ -432,8 +432,6 @@ namespace DbUpdater
         {
             Guid sendingEntityGuid = xwm_.SendingEntityUid;
 
-            var sentTo = new HashSet<Guid>();
-
             m_log.Debug2("Looping through all connected clients");
             foreach (xClientInfo m_toClient in xClientDb.m_clients)
             {
@@ -455,7 +453,6 @@ namespace DbUpdater
 
                     m_log.Debug2("Sending to:\r\n     Client: " + m_toClient.name + "\r\n     Client UID: " + m_toClient.m_EntityGuid.ToString());
                     m_connector.AsyncWrite(m_toClient.m_ResourceUID, Guid.NewGuid(), packet);
-                    sentTo.Add(m_toClient.m_ResourceUID);
                 }
             }
 
@@ -476,7 +473,7 @@ namespace DbUpdater
                         return;
                     }
 
-                    if (sentTo.Contains(dataServerClient.m_ResourceUID))
+                    if (dataServerClient.m_EntityGuid != sendingEntityGuid)
                     {
                         m_log.Debug2("DataServer already received the Message");
                         return;
