@@ -10,16 +10,20 @@ namespace DirectoryClone
     {
         static int m_totalCount = 0;
         static int m_filesProcessed = 0;
-        static int m_depth = 0;
 
         /// <summary>
         /// Recursively copies SourceDir into DestDir, overwriting existing files, and returns false
         /// after reporting the first error through progress_, which may be null.
         /// </summary>
-        public static async Task<bool> CloneDirAsync(string SourceDir, string DestDir, Action<State, string, long, long> progress_)
+        public static Task<bool> CloneDirAsync(string SourceDir, string DestDir, Action<State, string, long, long> progress_)
+        {
+            return CloneDirAsync(SourceDir, DestDir, progress_, false);
+        }
+
+        private static async Task<bool> CloneDirAsync(string SourceDir, string DestDir, Action<State, string, long, long> progress_, bool nested)
         {
             // The counters are static, so only the outermost call starts them again from zero.
-            if (m_depth == 0)
+            if (!nested)
             {
                 m_filesProcessed = 0;
                 m_totalCount = 0;
@@ -28,9 +32,9 @@ namespace DirectoryClone
             {
                 // Counting happens before any copying, so a missing or unreadable source is
                 // reported as an error before anything is written.
-                if (m_depth == 0)
+                if (!nested)
                     m_totalCount = TotalFileCount(SourceDir);
-                if (progress_ != null && m_depth == 0)
+                if (progress_ != null && !nested)
                     progress_(State.START, string.Format("Total Files to copy {0}",m_totalCount), m_totalCount, 0);
                 if (!Directory.Exists(DestDir))
                     Directory.CreateDirectory(DestDir);
@@ -55,17 +59,7 @@ namespace DirectoryClone
                         Directory.CreateDirectory(Path.Combine(DestDir, dirName));
                     // Each subfolder is cloned before this folder's files, and the first failing
                     // subfolder ends the whole copy.
-                    bool ok;
-                    m_depth++;
-                    try
-                    {
-                        ok = await CloneDirAsync(dir, Path.Combine(DestDir, dirName),progress_);
-                    }
-                    finally
-                    {
-                        m_depth--;
-                    }
-                    if (!ok)
+                    if (!await CloneDirAsync(dir, Path.Combine(DestDir, dirName),progress_, true))
                         return false;
                 }
 
@@ -86,7 +80,7 @@ namespace DirectoryClone
                     progress_(State.ERROR,ex.Message,m_totalCount,m_totalCount);
                 return false;
             }
-            if (progress_ != null && m_depth == 0)
+            if (progress_ != null && !nested)
                 progress_(State.END,"Completed",m_totalCount,m_filesProcessed);
             return true;
         }
