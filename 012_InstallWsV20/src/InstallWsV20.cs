@@ -368,9 +368,9 @@ namespace InstallWsV20
             m_LogP.Pb = pb_Progress;
             pb_Progress.Visible = true;
 
-            // Directories are cloned one after another, on a pool thread: CloneDirAsync waits on
-            // each subfolder's copy, which would hold up the form's own thread for good. Each
-            // START callback resets the progress bar for that directory.
+            // Directories are cloned one after another, on a pool thread, so the counting and
+            // copying stay off the form's own thread. Each START callback resets the progress bar
+            // for that directory.
             foreach (var x in m_CopyApps)
             {
                  await System.Threading.Tasks.Task.Run(() => DirectoryClone.CloneDirectory.CloneDirAsync(x.SourcePath, x.DestPath, CloneProgress));
