@@ -111,7 +111,6 @@ namespace xLab
             // early because initialize is still true. The single load is the explicit call below.
             rb_Started.Checked = true;
             initialize = false;
-            fgFilter = String.Empty;
             setupFaxFg();
         }
 
