@@ -683,7 +683,6 @@ namespace CommonControls
                     // more samples for this MRN.
                     selectedMRN = fg_Patients.Rows[row][2].ToString();
                     dt = new DataTable();
-                    dt.Clear();
                     Limits.offset = 0;
                     Limits.limit = 12;
                     FindBySampleMrn(selectedMRN, Limits, true, m_Facility);
