@@ -326,21 +326,7 @@ namespace xLab
 			if (currentResultRow == -1)
 				return;
 
-			if (fg_Results.Rows[currentResultRow][currentResultCol].ToString() != rtb_ResultCmt.Text)
-			{
-				fg_Results.Rows[currentResultRow][currentResultCol] = rtb_ResultCmt.Text;
-				fg_Results.Rows[currentResultRow]["RChanged"] = true;
-				fg_Results.Rows[currentResultRow]["ResultChanged"] = true;
-
-				DataRow[] _dr = dsResults.Tables["results"].Select(String.Format("cr_idx = {0}", (int)fg_Results.Rows[currentResultRow]["cr_idx"]));
-				_dr[0]["RChanged"] = true;
-				_dr[0]["ResultChanged"] = true;
-				_dr[0]["Result Comment"] = fg_Results.Rows[currentResultRow][currentResultCol];
-
-				CupDto _cDto = m_SampleDto.cuplist.Find(cup => cup.cup_idx == this.m_CurrentCupDto.cup_idx);
-				CresultsDto _crDto = _cDto.crlist.Find(cr => { if (cr.cr_rid == Convert.ToInt32 (_dr[0]["cr_rid"]) && cr.cr_rstatus != "D")  return true; else return false;  });
-				if (_crDto != null) _crDto.cr_comment = (string)fg_Results.Rows[currentResultRow][currentResultCol];
-			}
+			updateComment();
 
 			// The flag is held across Focus and the validate-all refresh, then cleared so later
 			// leaves are handled normally.
