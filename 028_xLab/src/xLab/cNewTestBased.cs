@@ -621,8 +621,6 @@ namespace xLab {
                 generate.Click += new System.EventHandler(generate_Click);
                 menuStrip1.Items.Add(generate);
             } else {
-                generate.Click -= new System.EventHandler(generate_Click);
-                generate.Click += new System.EventHandler(generate_Click);
                 menuStrip1.Items[menuStrip1.Items.IndexOf(generate)].Visible = true;
             }
         }
@@ -646,11 +644,10 @@ namespace xLab {
         }
 
         /// <summary>
-        /// The click handler is detached along with the item being hidden.
+        /// Like removeDownload, the item is only hidden; its click handler stays attached.
         /// </summary>
         private void removeGenerate() {
             if (menuStrip1.Items.Contains(generate)) {
-                generate.Click -= new System.EventHandler(generate_Click);
                 menuStrip1.Items[menuStrip1.Items.IndexOf(generate)].Visible = false;
             }
         }

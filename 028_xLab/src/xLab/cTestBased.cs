@@ -345,8 +345,6 @@ namespace xLab
             }
             else
             {
-                this.generate.Click -= new System.EventHandler(generate_Click);
-                this.generate.Click += new System.EventHandler(generate_Click);
                 this.menuStrip1.Items[this.menuStrip1.Items.IndexOf(this.generate)].Visible = true;
             }
         }
@@ -358,7 +356,6 @@ namespace xLab
         {
             if (this.menuStrip1.Items.Contains(this.generate))
             {
-                this.generate.Click -= new System.EventHandler(generate_Click);
                 this.menuStrip1.Items[this.menuStrip1.Items.IndexOf(this.generate)].Visible = false;
             }
         }
