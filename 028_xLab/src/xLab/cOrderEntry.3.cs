@@ -197,9 +197,8 @@ namespace xLab
 					initializeVisitControls();
 					SetVisitDefaultValues();
 
-					// The new visit is created before the carry-forward check. That way the
-					// insurance copy has a target, and so does setVisitClass when no parameter
-					// exists.
+					// The new visit is created and filled from the controls before the
+					// carry-forward check, so the insurance copy has a target.
 					m_Visit = VisitModel.AddNewVisit(m_Patient);
 					setVisitClass();
 
@@ -232,11 +231,6 @@ ORDER BY v.v_dtadmit DESC;
 								}
 							}
 						}
-					}
-					else {
-						// This runs only when the carry-forward parameter is missing. The visit
-						// class was already filled from the controls above, so this repeats it.
-						setVisitClass();
 					}
 					populateVisit(m_Visit);
 					m_Sample = null;
