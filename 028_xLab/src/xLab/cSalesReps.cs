@@ -400,14 +400,7 @@ namespace xLab
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (tb_code.Enabled) tb_code_Leave(tb_code, EventArgs.Empty);
-            if (tb_code.Enabled && !string.IsNullOrEmpty(err.GetError(tb_code))) return;
-            SaveUpdate();
-            ClearRep();
-            SetupSalesRepFg();
-            gb_SalesRepList.Visible = true;
-            gb_Locations.Visible = false;
-            gb_SalesRep.Visible = false;
+            btn_SaveUpdate_Click(sender, e);
         }
         #endregion
     }
