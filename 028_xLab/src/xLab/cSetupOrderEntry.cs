@@ -1683,16 +1683,9 @@ WHERE
 
             if (row < 1 || col < 1)
             {
-                if (string.IsNullOrWhiteSpace(tbCode_.Text))
-                {
-                    return;
-                }
-
-                if (row == -1)
+                if (row == -1 && !string.IsNullOrWhiteSpace(tbCode_.Text))
                 {
                     fg_.Rows.Add();
-                    row = fg_.Rows.Count - 1;
-                    return;
                 }
 
                 return;
