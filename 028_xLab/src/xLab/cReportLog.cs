@@ -31,7 +31,6 @@ namespace xLab
         private Label label3;
         private Button btn_Resend;
         private bool initialize = true;
-        private string fgFilter = " ";
         private int checkCount;
         private System.ComponentModel.IContainer components;
 
@@ -280,9 +279,8 @@ namespace xLab
             // A reload sets every ReSend back to false, so the counter restarts at zero.
             checkCount = 0;
             dvm = new DataViewManager(dsOutput);
-            fgFilter = cb_Device.SelectedIndex > 0 ? string.Format("Device = '{0}'", cb_Device.SelectedItem.ToString().Replace("'", "''")) : " ";
             // A filter of a single space applies no filtering.
-            dvm.DataViewSettings["Output"].RowFilter = fgFilter;
+            dvm.DataViewSettings["Output"].RowFilter = cb_Device.SelectedIndex > 0 ? string.Format("Device = '{0}'", cb_Device.SelectedItem.ToString().Replace("'", "''")) : " ";
             fg_ReportLog.AutoResize = true;
             fg_ReportLog.SetDataBinding(dvm, "Output");
             fg_ReportLog.Cols["s_id"].Visible = false;
