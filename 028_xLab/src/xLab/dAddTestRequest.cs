@@ -780,7 +780,6 @@ namespace xLab
                     else
                     {
                         // Do not remove if any orders reference this test
-                        OeRowCol.FromOrder(labOrder.Order.Value, out int nRow, out int nCol);
                         // A tab test is removed only while it is marked selected.
                         if (labOrder.Selected)
                         {
