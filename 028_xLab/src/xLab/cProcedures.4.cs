@@ -184,8 +184,7 @@ namespace xLab
         /// <summary>
         /// Copies the script editor text back into the result whose calculation box was entered.
         /// changedCalculation is used instead of currentResult because the selection may have moved
-        /// since then. That result must already have a calculation object. Only Valid becomes
-        /// Modified, so New stays New.
+        /// since then. Only Valid becomes Modified, so New stays New.
         /// </summary>
         private void checkCalcChanged()
         {
