@@ -317,26 +317,13 @@ namespace xLab {
 			if (!m_LimitsChanged) {
 				return;
 			}
-			// Row 0 is the header.
+			// Row 0 is the header. Stored entries, edited or not, are the very objects of
+			// m_Results.LimitCutoffValues, so only entries being added have to join the list.
 			for (int r=1; r<fg_LimitCutoff.Rows.Count;r++) {
-				eStatus status=((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]).Status;
-				switch (status) {
-					case eStatus.Saved:
-						break;
-					case eStatus.Adding:
-						// An entry added by an earlier Update is still Adding; it is not added again.
-						if (!m_Results.LimitCutoffValues.Contains((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"])) {
-							m_Results.LimitCutoffValues.Add((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]);
-						}
-						break;
-					case eStatus.Updated:
-						LimitCutoffValuesDto rrnew=(LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"];
-						LimitCutoffValuesDto dr=m_Results.LimitCutoffValues.Find(delegate(LimitCutoffValuesDto xr) {return xr.Idx == rrnew.Idx;});
-						if (dr!=null && dr!=rrnew) {
-							dr.Status=eStatus.Deleted;
-							m_Results.LimitCutoffValues.Add((LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"]);
-						}
-						break;
+				LimitCutoffValuesDto rr=(LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"];
+				// An entry added by an earlier Update is still Adding; it is not added again.
+				if (rr.Status==eStatus.Adding && !m_Results.LimitCutoffValues.Contains(rr)) {
+					m_Results.LimitCutoffValues.Add(rr);
 				}
 			}
 			// Hides the grid and clears the highlight, so another instrument must be picked before
