@@ -173,7 +173,7 @@ namespace xLab {
 			// edits.
 			m_initialize=true;
 			fg_LimitCutoff.Rows.Count=1;
-			fg_LimitCutoff.Cols.Count=6;
+			fg_LimitCutoff.Cols.Count=5;
 			fg_LimitCutoff.Cols[0].Name= "object";
 			fg_LimitCutoff.Cols[1].Name= "sampletype";
 			fg_LimitCutoff.Cols[2].Name= "cutoff";
@@ -181,8 +181,6 @@ namespace xLab {
 			fg_LimitCutoff.Cols[3].Name= "limit";
 			fg_LimitCutoff.Cols[3].Editor=new DecimalTextBoxEx();
 			fg_LimitCutoff.Cols[4].Name= "st_idx";
-			fg_LimitCutoff.Cols[5].Name= "status";
-			fg_LimitCutoff.Cols[5].DataType=typeof(eStatus);
 			fg_LimitCutoff.Rows[0]["sampletype"]="Sample Type";
 			fg_LimitCutoff.Rows[0]["cutoff"]="Cut Off";
 			fg_LimitCutoff.Rows[0]["limit"]="Upper Limit";
@@ -191,7 +189,6 @@ namespace xLab {
 				fg_LimitCutoff.Cols["limit"].Visible = false;	
 			}
 			fg_LimitCutoff.Cols["st_idx"].Visible = false;	
-			fg_LimitCutoff.Cols["status"].Visible = false;	
 			fg_LimitCutoff.Cols["sampletype"].AllowEditing = false;
 			foreach (SampleTypeDto stItm in SampleTypeModel.Persistent) {
 				LimitCutoffValuesDto f=currentLimits.Find(delegate(LimitCutoffValuesDto l) {return l.SampleType==stItm.st_idx;});
@@ -205,7 +202,6 @@ namespace xLab {
 					fg_LimitCutoff.Rows[fg_LimitCutoff.Rows.Count-1]["sampletype"]=stItm.st_desc;
 					fg_LimitCutoff.Rows[fg_LimitCutoff.Rows.Count-1]["cutoff"]=null;
 					fg_LimitCutoff.Rows[fg_LimitCutoff.Rows.Count-1]["limit"]=null;
-					fg_LimitCutoff.Rows[fg_LimitCutoff.Rows.Count-1]["status"]=eStatus.New;
 				} else {
 					fg_LimitCutoff.Rows.Add();
 					fg_LimitCutoff.Rows[fg_LimitCutoff.Rows.Count-1]["object"]=f;
