@@ -24,12 +24,7 @@ namespace xLab
         private void btn_Start_Click(object sender, EventArgs e)
         {
             xLabShared.PatientHelper ph= new xLabShared.PatientHelper();
-            string n;
             string SQL;
-
-            // Only the date part is kept, so the picker's time of day is ignored.
-            n = dtp_Reviewed.Value.ToString("yyyy-MM-dd");
-
 
             // Unsent queue entries hold the zero date in so_dt. Once stamped below, they no longer
             // match, so a rerun skips them. The join plus s_id IS NOT NULL drops entries with no
