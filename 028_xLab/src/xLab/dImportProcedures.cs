@@ -286,14 +286,12 @@ namespace xLab
                         listof = new List<TestData>();
 
                         line = sr.ReadLine();
-                        // The loop advances only through processPNL and processOBR, which return
-                        // the next unconsumed line. So every record line must start with PNL or
-                        // OBR.
+                        // processPNL and processOBR return the next unconsumed line; any other
+                        // line is skipped.
                         while (line != null)
                         {
-                            // Header field 5 sets Maximum. It must be at least the number of PNL
-                            // and OBR records, since a Value above Maximum throws
-                            // ArgumentOutOfRangeException.
+                            // One step per PNL or OBR record or skipped line, up to Maximum
+                            // (header field 5).
                             if (pb_Progress.Value < pb_Progress.Maximum)
                                 pb_Progress.Value++;
                             fields = line.Split('|');
