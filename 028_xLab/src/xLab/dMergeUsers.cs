@@ -546,7 +546,6 @@ WHERE
                                             //  Exists → update the record
                                             this.InvokeIfRequired(code => m_LogP.rtbAdd("Updating portal user", false));
                                             portalUser = AddOrUpdateWpUser(pitm.client.db_name, m_DestinationUser, existingUser);
-                                            pitm.clientToUser = portalUser;
                                         }
                                         else
                                         {
@@ -555,11 +554,11 @@ WHERE
                                             // existingUser is null on this path, so
                                             // AddOrUpdateWpUser creates a new portal account.
                                             portalUser = AddOrUpdateWpUser(pitm.client.db_name, m_DestinationUser, existingUser);
-                                            // Storing the created account on the client entry
-                                            // makes later source users in the same client reuse it
-                                            // instead of creating another.
-                                            pitm.clientToUser = portalUser;
                                         }
+                                        // Storing the account on the client entry makes later
+                                        // source users in the same client reuse it instead of
+                                        // creating another.
+                                        pitm.clientToUser = portalUser;
                                     }
                                     // Maps the portal account back to its selected xLab user by
                                     // ucode, ignoring case. With no match, this account's portal samples
