@@ -98,11 +98,7 @@ namespace xLab
 				foreach (Results thisr in td.resultsList)
 				{
 					int rr = fg_Results.FindRow(thisr.res.rs_code, 1, fg_Results.Cols.IndexOf("rs_code"), true);
-					if (rr == -1)
-					{
-						continue;
-					}
-					else
+					if (rr != -1)
 					{
 						fg_Results.SetCellStyle(rr, fg_Results.Cols.IndexOf("rs_code"), csSelected);
 					}
