@@ -310,27 +310,23 @@ namespace xLab
                 String SQL = String.Format("Insert into Groups (grp_name) Values ('{0}');",
                     MySql.Data.MySqlClient.MySqlHelper.EscapeString(tb_grpName.Text));
                 group_id = dbSQL.InsertQuery(SQL);
+                // InsertQuery returns -1 when the insert fails; the throw reports it.
                 if (group_id == -1) throw new Exception("Could not save: " + SQL);
-                // InsertQuery returns -1 when no id comes back: the save failed, and the caller
-                // shows the error.
-                if (group_id != -1)
+                fg_Groups.Rows.Add();
+                fg_Groups.Rows[fg_Groups.Rows.Count - 1]["GID"] = group_id;
+                fg_Groups.Rows[fg_Groups.Rows.Count - 1]["Name"] = tb_grpName.Text;
+                for (int j = 0; j < tv_menu.Nodes.Count; j++)
                 {
-                    fg_Groups.Rows.Add();
-                    fg_Groups.Rows[fg_Groups.Rows.Count - 1]["GID"] = group_id;
-                    fg_Groups.Rows[fg_Groups.Rows.Count - 1]["Name"] = tb_grpName.Text;
-                    for (int j = 0; j < tv_menu.Nodes.Count; j++)
+                    if (tv_menu.Nodes[j].Checked)
                     {
-                        if (tv_menu.Nodes[j].Checked)
-                        {
-                            SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
+                        SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
 
-                            if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
-                        }
-                        TreeNode tNodei = tv_menu.Nodes[j];
-                        for (int i = 0; i < tNodei.Nodes.Count; i++)
-                        {
-                            visitChildNodes(tNodei.Nodes[i], group_id, dbSQL);
-                        }
+                        if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
+                    }
+                    TreeNode tNodei = tv_menu.Nodes[j];
+                    for (int i = 0; i < tNodei.Nodes.Count; i++)
+                    {
+                        visitChildNodes(tNodei.Nodes[i], group_id, dbSQL);
                     }
                 }
             }
