@@ -273,19 +273,7 @@ namespace xLab
                 String SQL = string.Format("Delete From xgrptomenu Where x_grp={0}", group_id);
                 if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
 
-                for (int j = 0; j < tv_menu.Nodes.Count; j++)
-                {
-                    if (tv_menu.Nodes[j].Checked)
-                    {
-                        SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
-                        if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
-                    }
-                    TreeNode tNodei = (TreeNode)tv_menu.Nodes[j];
-                    for (int i = 0; i < tNodei.Nodes.Count; i++)
-                    {
-                        visitChildNodes(tNodei.Nodes[i], group_id, dbSQL);
-                    }
-                }
+                for (int j = 0; j < tv_menu.Nodes.Count; j++) visitChildNodes(tv_menu.Nodes[j], group_id, dbSQL);
             }
             catch (Exception ex)
             {
@@ -315,20 +303,7 @@ namespace xLab
                 fg_Groups.Rows.Add();
                 fg_Groups.Rows[fg_Groups.Rows.Count - 1]["GID"] = group_id;
                 fg_Groups.Rows[fg_Groups.Rows.Count - 1]["Name"] = tb_grpName.Text;
-                for (int j = 0; j < tv_menu.Nodes.Count; j++)
-                {
-                    if (tv_menu.Nodes[j].Checked)
-                    {
-                        SQL = String.Format("Insert Into xgrptomenu Set x_grp={0},x_Menu={1};", group_id, Convert.ToInt32(tv_menu.Nodes[j].Name));
-
-                        if (!dbSQL.NonQuery(SQL)) throw new Exception("Could not save: " + SQL);
-                    }
-                    TreeNode tNodei = tv_menu.Nodes[j];
-                    for (int i = 0; i < tNodei.Nodes.Count; i++)
-                    {
-                        visitChildNodes(tNodei.Nodes[i], group_id, dbSQL);
-                    }
-                }
+                for (int j = 0; j < tv_menu.Nodes.Count; j++) visitChildNodes(tv_menu.Nodes[j], group_id, dbSQL);
             }
             catch (Exception ex)
             {
