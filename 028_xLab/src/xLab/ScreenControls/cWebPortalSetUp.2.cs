@@ -421,14 +421,7 @@ namespace xLab.ScreenControls
 
             foreach (xLab.Common.PhysicianDto p in phys)
                 targetPhysicians.Add(PortalClientModel.FromXlab(p));
-            ar_Physicians.ClearDestination();
-            foreach (var p in targetPhysicians)
-            {
-                // Each physician is placed both in the current and the destination list, so the
-                // location's physicians start out picked.
-                ar_Physicians.AddToCurrent($"{p.PhysicianLastName}, {p.PhysicianFirstName}", p);
-                ar_Physicians.AddToDestination($"{p.PhysicianLastName}, {p.PhysicianFirstName}", p);
-            }
+            setPhysicianItems(targetPhysicians);
         }
 
         private void setPhysicianItems(List<PortalPhysiciansDto> list)
