@@ -145,23 +145,11 @@ namespace xLab
 			this.currentOutput.OutID = obj.OutID;
 			this.currentOutput.OutName = obj.OutName;
 
-            switch (obj.type)
-            {
-                case QcOutPutType.Screen:
-                    this.browseFileOff();
-                    this.currentOutput.type = QcOutPutType.Screen;
-                    break;
-
-                case QcOutPutType.File:
-                    this.browseFileOn();
-                    this.currentOutput.type = QcOutPutType.File;
-                    break;
-
-                default:
-                    this.browseFileOff();
-                    this.currentOutput.type = obj.type;
-                    break;
-            }
+			if (obj.type == QcOutPutType.File)
+				this.browseFileOn();
+			else
+				this.browseFileOff();
+			this.currentOutput.type = obj.type;
 		}
 		#endregion
 
