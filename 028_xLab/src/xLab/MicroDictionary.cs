@@ -762,34 +762,31 @@ public partial class MicroDictionary : UserControl, IControlInit
             err.SetError(tb_MicValue, "You must Specify a value");
             err_ = true;
             }
-        if (!err_)
-            {
-            MicroMicSenseDto dto = new MicroMicSenseDto
-                {
-                mr_antibioticcode = MicroAntibioticModel.FromDataRow(gcb_MicAntibiotic.SelectedRow).a_code,
-                mr_orgclass = MicroOrgClassModel.FromDataRow(gcb_OrgClass.SelectedRow).oc_code,
-                mr_miccode = MicroMicCodeModel.FromDataRow(gcb_MicCode.SelectedRow).mc_code,
-                mr_value = tb_MicValue.Text
-                };
-            if ((m_CurrentMicSenseRow < 1
-                    || dto.mr_antibioticcode != m_CurrentMicSenseDto.mr_antibioticcode
-                    || dto.mr_orgclass != m_CurrentMicSenseDto.mr_orgclass
-                    || dto.mr_miccode != m_CurrentMicSenseDto.mr_miccode
-                    || dto.mr_value != m_CurrentMicSenseDto.mr_value)
-                && MicroMicSenseModel.Exists(dto))
-                {
-                lbl_MicSenseError.Visible = true;
-                err_ = true;
-                }
-            }
         if (err_)
             return;
+        MicroMicSenseDto dto = new MicroMicSenseDto
+            {
+            mr_antibioticcode = MicroAntibioticModel.FromDataRow(gcb_MicAntibiotic.SelectedRow).a_code,
+            mr_orgclass = MicroOrgClassModel.FromDataRow(gcb_OrgClass.SelectedRow).oc_code,
+            mr_miccode = MicroMicCodeModel.FromDataRow(gcb_MicCode.SelectedRow).mc_code,
+            mr_value = tb_MicValue.Text
+            };
+        if ((m_CurrentMicSenseRow < 1
+                || dto.mr_antibioticcode != m_CurrentMicSenseDto.mr_antibioticcode
+                || dto.mr_orgclass != m_CurrentMicSenseDto.mr_orgclass
+                || dto.mr_miccode != m_CurrentMicSenseDto.mr_miccode
+                || dto.mr_value != m_CurrentMicSenseDto.mr_value)
+            && MicroMicSenseModel.Exists(dto))
+            {
+            lbl_MicSenseError.Visible = true;
+            return;
+            }
         // Codes, not indexes, are stored, so the MouseUp handler can find each one again with
         // ReadByCode.
-        m_CurrentMicSenseDto.mr_miccode = MicroMicCodeModel.FromDataRow(gcb_MicCode.SelectedRow).mc_code;
-        m_CurrentMicSenseDto.mr_orgclass = MicroOrgClassModel.FromDataRow(gcb_OrgClass.SelectedRow).oc_code;
-        m_CurrentMicSenseDto.mr_antibioticcode = MicroAntibioticModel.FromDataRow(gcb_MicAntibiotic.SelectedRow).a_code;
-        m_CurrentMicSenseDto.mr_value = tb_MicValue.Text;
+        m_CurrentMicSenseDto.mr_miccode = dto.mr_miccode;
+        m_CurrentMicSenseDto.mr_orgclass = dto.mr_orgclass;
+        m_CurrentMicSenseDto.mr_antibioticcode = dto.mr_antibioticcode;
+        m_CurrentMicSenseDto.mr_value = dto.mr_value;
         if (m_CurrentMicSenseRow > 0)
             m_CurrentMicSenseDto.Status = Enums.eStatus.Updated;
         MicroMicSenseModel.InserOrUpdate(m_CurrentMicSenseDto);
