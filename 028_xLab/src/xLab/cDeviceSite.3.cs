@@ -465,24 +465,16 @@ namespace xLab
             if (m_currentHost.host_type == HostType.Message)
                 return;
 
-            string output = string.Empty;
-
             int mask;
             if (ckb_HostAll.Checked == false)
             {
                 xPhysician xp = m_currentHost.docList.Find(xdoc => xdoc.status == eStatus.Selected || xdoc.status == eStatus.Inserted);
                 xLocation xl = m_currentHost.locList.Find(xle => xle.status == eStatus.Selected || xle.status == eStatus.Inserted);
-                // The message is built when no physician or location is selected, and the save
+                // The message is shown when no physician or location is selected, and the save
                 // stops there.
                 if (xp == null && xl == null)
                 {
-                    if (output != string.Empty)
-                    {
-                        output = String.Format("{0}{1}You must select at least one Physician or Location", output, Environment.NewLine);
-                    }
-                    else
-                        output = "You must select at least one Physician or Location";
-                    MessageBox.Show(output);
+                    MessageBox.Show("You must select at least one Physician or Location");
                     return;
                 }
                 m_HostChanged = false;
