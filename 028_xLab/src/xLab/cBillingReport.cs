@@ -455,7 +455,8 @@ namespace xLab
             crDoc.SetDataSource(b_data);
 
             // The PDF stream stays open in the field. It feeds the preview and is the stream
-            // e-mailed later, and it is closed at the next run, on output, or in isDirty.
+            // e-mailed later. It is closed at the next run or in isDirty, and output replaces it
+            // with a fresh export.
             stream = crDoc.ExportToStream(ExportFormatType.PortableDocFormat);
             Stream RTF = crDoc.ExportToStream(ExportFormatType.WordForWindows);
             Stream tabText = crDoc.ExportToStream(ExportFormatType.TabSeperatedText);
@@ -505,8 +506,8 @@ namespace xLab
         }
 
         /// <summary>
-        /// The preview and its stream are released before output, and the viewer stays hidden
-        /// afterwards.
+        /// The preview is closed and its stream replaced by a fresh PDF export before output, so
+        /// a later e-mail still has one. The viewer stays hidden afterwards.
         /// </summary>
         private void OutputToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -81,7 +81,8 @@ namespace xLab
         public bool isDirty()
         {
             // Unsaved attribute edits show as an enabled Update button, and unsaved mapping edits
-            // as mDirty. The method returns true only when the user cancels.
+            // as mDirty. The method returns true when the user cancels, or when Yes saves but
+            // changes are still pending afterwards.
             if (this.btn_Update.Enabled.Equals(false) && !this.mDirty)
             {
                 return false;
