@@ -198,7 +198,7 @@ FROM
             PopulateFgEdit();
         }
 
-        private void rtb_SqlQuery_TabStopChanged(object sender, EventArgs e)
+        private void rtb_SqlQuery_TextChanged(object sender, EventArgs e)
         {
             btn_SaveQuery.Enabled = false;
             if (m_CurrentQuery.Status != eStatus.New)
@@ -599,7 +599,7 @@ FROM
             this.rtb_SqlQuery.Size = new System.Drawing.Size(670, 283);
             this.rtb_SqlQuery.TabIndex = 2;
             this.rtb_SqlQuery.Text = "";
-            this.rtb_SqlQuery.TextChanged += new System.EventHandler(this.rtb_SqlQuery_TabStopChanged);
+            this.rtb_SqlQuery.TextChanged += new System.EventHandler(this.rtb_SqlQuery_TextChanged);
             // 
             // label2
             // 
