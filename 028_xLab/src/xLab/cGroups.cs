@@ -207,16 +207,7 @@ namespace xLab
             switch (btn_SaveUpdate.Text)
             {
                 case "Save":
-                    try
-                    {
-                        Save();
-                    }
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(ex.Message, "Warning");
-                        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                        return;
-                    }
+                    if (!trySave(Save)) return;
                     gb_Tree.Visible = false;
                     lastRowSelected = -1;
                     lbl_FeedBack.Text = "New User Group Saved";
@@ -231,16 +222,7 @@ namespace xLab
                     break;
                 case "Update":
                     if (lastRowSelected == -1) break;
-                    try
-                    {
-                        update();
-                    }
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(ex.Message, "Warning");
-                        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                        return;
-                    }
+                    if (!trySave(update)) return;
                     gb_Tree.Visible = false;
                     lbl_FeedBack.Text = "User Group Updated";
                     lbl_FeedBack.Visible = true;
@@ -256,6 +238,25 @@ namespace xLab
             gbGroupChanged = false;
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             return;
+        }
+
+        /// <summary>
+        /// Runs Save or update. A failure is shown and false returned, so the caller leaves the
+        /// form as it is.
+        /// </summary>
+        private bool trySave(Action save_)
+        {
+            try
+            {
+                save_();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Warning");
+                System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                return false;
+            }
         }
 
         /// <summary>
