@@ -64,6 +64,11 @@ namespace xLab
                     Cursor.Current = Cursors.WaitCursor;
                     fg_Import.Visible = false;
                     ParseXlsxFile(openFileDialog.FileName);
+                    if (m_RawDt.Columns.Count == 0)
+                    {
+                        Cursor.Current = Cursors.Default;
+                        return;
+                    }
                     // Column 0 holds a hidden Select flag that goes in front of the sheet's own
                     // columns.
                     m_RawDt.Columns.Add("Select",typeof(bool)).SetOrdinal(0);
@@ -125,8 +130,9 @@ namespace xLab
             }
             catch (Exception ex)
             {
-                // Read errors are shown here and not rethrown, so m_RawDt keeps whatever table it
-                // held before.
+                // Read errors are shown here and not rethrown, and m_RawDt is left as an empty
+                // table.
+                m_RawDt = new DataTable();
                 MessageBox.Show(ex.Message ?? "","Error");
             }
         }
@@ -256,22 +262,29 @@ namespace xLab
                 // A question is required only when the VR cell is exactly "R".
                 var required = (fg_Import.Rows[i][vrrmap.columnname].ToString() == "R");
                 var aoeq = AoeModel.FromCode(fg_Import.Rows[i][vcmap.columnname].ToString());
+                if (aoeq == null)
+                    continue;
                 var tq = fg_Import.Rows[i][tqmap.columnname].ToString();
                 var tv = fg_Import.Rows[i][tvmap.columnname].ToString();
                 var vt = compendium.map.Find(m => m.xlabtype == "VT");
 
-                // For DD rows that have a TV value, four pipe-separated parts are added to the
+                // For DD rows of questions created by this import that have a TV value and a TQ
+                // question that exists, four pipe-separated parts are added to the
                 // options: list values, TV, the text of the question coded TQ, and TQ. Example:
                 // "A|B" with DV "X", TV "Y", TQ "Q1" ("Fasting?") becomes "A|B|X|Y|Fasting?|Q1".
-                if (fg_Import.Rows[i][vt.columnname].ToString() == "DD" && !string.IsNullOrWhiteSpace(tv))
+                if (fg_Import.Rows[i][vt.columnname].ToString() == "DD" && !string.IsNullOrWhiteSpace(tv)
+                    && importedAoes.Exists(a => a.aoecode == aoeq.aoecode))
                 {
                     var tvaoeq = AoeModel.FromCode(tq);
-                    aoeq.aoeoptions += "|" + listValues;
-                    aoeq.aoeoptions += "|" + tv;
-                    aoeq.aoeoptions += "|" + tvaoeq.aoequestion;
-                    aoeq.aoeoptions += "|" + tq;
-                    aoeq.Status = eStatus.Editing;
-                    AoeModel.InsertOrUpdate(aoeq);
+                    if (tvaoeq != null)
+                    {
+                        aoeq.aoeoptions += "|" + listValues;
+                        aoeq.aoeoptions += "|" + tv;
+                        aoeq.aoeoptions += "|" + tvaoeq.aoequestion;
+                        aoeq.aoeoptions += "|" + tq;
+                        aoeq.Status = eStatus.Editing;
+                        AoeModel.InsertOrUpdate(aoeq);
+                    }
                 }
                 var aoeTestDtos = new List<AoeTestDto>();
 
