@@ -24,8 +24,8 @@ namespace xLab.Common
             {
                 AlphaResultsModel model = new AlphaResultsModel();
 
-                // LEFT JOIN keeps cross-ref rows whose code row is missing; Init then fails on
-                // their null ars_id.
+                // LEFT JOIN keeps cross-ref rows whose code row is missing; Init then skips
+                // them because their ars_id is null.
                 string sQuery = "SELECT xr.*, ars.*" + "\r\n" +
                                 "FROM xrsars xr" + "\r\n" +
                                 "LEFT JOIN alpharesultstatic ars ON ars.ars_id = xr.x_arsid";
@@ -236,6 +236,7 @@ namespace xLab.Common
         {
             foreach (DataRow r_ in dt.Rows)
             {
+                if (!r_.ToInt("ars_id").HasValue) continue;
 
                 AlphaResultsDto dto = new AlphaResultsDto()
                 {
