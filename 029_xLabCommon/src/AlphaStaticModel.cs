@@ -25,8 +25,8 @@ namespace xLab.Common
             {
                 AlphaStaticModel model = new AlphaStaticModel();
 
-                // Existing entries are copied into the new list before Init appends the table, so
-                // a reload duplicates every row already cached.
+                // Existing entries are kept only when the table returns no rows; otherwise the
+                // list is rebuilt from the table.
                 if (Persistent.Count > 0) model.lDto = Persistent.ToList<AlphaStaticDto>();
 
                 string sQuery = "SELECT * from alpharesultstatic";
@@ -36,6 +36,7 @@ namespace xLab.Common
                 {
                     if (dt.Rows.Count > 0)
                     {
+                        model.lDto = new List<AlphaStaticDto>();
                         model.Init(dt);
                     }
                 }
