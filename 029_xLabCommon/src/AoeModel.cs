@@ -219,12 +219,13 @@ WHERE
                 }
             }
 
-            // Each optional field gets a '|' prefix only when it is non-blank. A blank default
-            // therefore shifts the trigger fields one position to the left in the output.
-            if (!string.IsNullOrWhiteSpace(opts_.oDefault)) sb.Append("|" + opts_.oDefault);
-            if (!string.IsNullOrWhiteSpace(opts_.oTriggerValue)) sb.Append("|" + opts_.oTriggerValue);
-            if (!string.IsNullOrWhiteSpace(opts_.oAoe)) sb.Append("|" + opts_.oAoe);
-            if (!string.IsNullOrWhiteSpace(opts_.oAoeCode)) sb.Append("|" + opts_.oAoeCode);
+            // The default is written when it is non-blank or when any trigger field is set, and
+            // the trigger fields are then written as one group of three, so positions stay fixed.
+            bool bTrigger = !string.IsNullOrWhiteSpace(opts_.oTriggerValue) || !string.IsNullOrWhiteSpace(opts_.oAoe) || !string.IsNullOrWhiteSpace(opts_.oAoeCode);
+            if (!string.IsNullOrWhiteSpace(opts_.oDefault) || bTrigger) sb.Append("|" + opts_.oDefault);
+            if (bTrigger) sb.Append("|" + opts_.oTriggerValue);
+            if (bTrigger) sb.Append("|" + opts_.oAoe);
+            if (bTrigger) sb.Append("|" + opts_.oAoeCode);
 
             return sb;
         }
@@ -265,8 +266,8 @@ WHERE
                     // Once a third segment exists, the trigger value, trigger question and trigger
                     // code are read as one group of three consecutive segments.
                     oResult.oTriggerValue = split[nItem++];
-                    oResult.oAoe = split[nItem++];
-                    oResult.oAoeCode = split[nItem++];
+                    if (split.Length > nItem) oResult.oAoe = split[nItem++];
+                    if (split.Length > nItem) oResult.oAoeCode = split[nItem++];
                 }
 
                 oResult.oControl = new ComboBox();
