@@ -399,7 +399,7 @@ namespace xLab.Common
         Status = new DataBaseStatus();
         using (var dbSQL = new MySqlClientProxy())
         {
-          return dbSQL.GetScalarString("Select cup_id From cups where cup_id = " + dbSQL.SetAndAdd("@cup", cup_, dbSQL) + " And cup_wid=" + worklistId_.ToString()) != String.Empty;
+          return dbSQL.GetScalarString("Select cup_id From cups where cup_id = " + dbSQL.SetAndAdd("@cup", cup_, dbSQL) + " And cup_wid" + (worklistId_.HasValue ? "=" + worklistId_.Value.ToString() : " Is Null")) != String.Empty;
         }
       }
       catch (Exception ex)
