@@ -91,14 +91,14 @@ namespace xLab.Common
             s_ModelDict.Add(kvPersistent.CLIENT, ClientModel.ReadPersistent);
 
             CalculatedModel.ReadPersistent();
-            // The CALCULATED key is registered with TestModel's reader, not CalculatedModel's, so
-            // reloading it re-reads tests.
-            s_ModelDict.Add(kvPersistent.CALCULATED, TestModel.ReadPersistent);
+            // The CALCULATED key is registered with CalculatedModel's reader, so reloading it
+            // re-reads calculated tests.
+            s_ModelDict.Add(kvPersistent.CALCULATED, () => { CalculatedModel.ReadPersistent(); return null; });
 
             ResultsModel.ReadPersistent();
-            // The RESULTSDel key is registered with ClientModel's reader, so reloading it re-reads
-            // clients.
-            s_ModelDict.Add(kvPersistent.RESULTSDel, ClientModel.ReadPersistent);
+            // The RESULTSDel key is registered with ResultsModel's reader, so reloading it re-reads
+            // results.
+            s_ModelDict.Add(kvPersistent.RESULTSDel, ResultsModel.ReadPersistent);
 
 
             OETestModel.ReadPersistent();
