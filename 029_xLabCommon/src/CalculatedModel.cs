@@ -21,9 +21,7 @@ namespace xLab.Common
             {
                 CalculatedModel model = new CalculatedModel();
 
-                // Cached entries are kept and the table is appended after them, so a reload
-                // repeats existing rows.
-                if (Persistent.Count > 0) model.lDto = Persistent.ToList<CalculatedDto>();
+                // A reload starts from an empty list, so the table replaces the cached entries.
 
                 string sQuery = "SELECT *" + "\r\n" + 
                                 "FROM calcustatic";
