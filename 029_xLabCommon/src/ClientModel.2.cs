@@ -143,6 +143,7 @@ namespace xLab.Common
 		{
 			try
 			{
+				Status = new DataBaseStatus();
 				using (MySqlClientProxy dbSQL = new MySqlClientProxy())
 				{
 					switch (dto_.Status)
@@ -344,8 +345,8 @@ FROM
             }
         }
 		/// <summary>
-		/// Only New and Updated are handled. Errors are swallowed, and the dto Status is not reset
-		/// after a successful write.
+		/// Only New and Updated are handled. Errors are swallowed, and the dto Status is reset to
+		/// None only after a successful insert.
 		/// </summary>
 		public static void InsertOrUpdate(CommentDto dto_)
         {
@@ -368,7 +369,7 @@ SET `cmt_code` = @Code,
 							dbSQL.AddWithValue("@Code", dto_.cmt_code);
 							dbSQL.AddWithValue("@Comment", dto_.cmt_cmt);
 							dbSQL.AddWithValue("@Type", dto_.cmt_type);
-							dbSQL.Insert(sQuery);
+							if (dbSQL.Insert(sQuery) > 0) dto_.Status = eStatus.None;
 							break;
 						case eStatus.Updated:
 							string sQuery1 = @"
