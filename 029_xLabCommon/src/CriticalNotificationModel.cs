@@ -46,13 +46,13 @@ Select
 * 
 FROM criticalnotification
 WHERE
-    locationref = {location_}
+    locationref = {location_?.ToString() ?? "NULL"}
 AND
-    facility = {facility_}
+    facility = {facility_?.ToString() ?? "NULL"}
 ";
 
                     // Both ids are written straight into the SQL text, so a null id renders as
-                    // nothing and leaves the WHERE clause without a value.
+                    // NULL and matches no row.
                     var data = libConn.DtQuery(query);
                     model.Init(data);
 
