@@ -144,19 +144,20 @@ namespace xLab.Common
 
                         // Distinct on ct_tsid keeps one ctest per test for this cup, because the
                         // result join repeats every ctest once per cresult. A cup with no ctests
-                        // makes CopyToDataTable throw, and the whole load then fails rather than
-                        // just this cup.
-                        var ctDt = dt.AsEnumerable().Where(d => d.Field<int?>("ct_tsid") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
-                                                    .Distinct(new DataRowComparer(new string[] { "ct_tsid" })).CopyToDataTable();
+                        // gets an empty table, so it still loads with an empty list.
+                        var ctRows = dt.AsEnumerable().Where(d => d.Field<int?>("ct_tsid") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
+                                                    .Distinct(new DataRowComparer(new string[] { "ct_tsid" })).ToList();
+                        var ctDt = ctRows.Any() ? ctRows.CopyToDataTable() : new DataTable();
                         foreach (DataRow dr1 in ctDt.Rows)
                         {
                             cup.ctlist.Add(createCtest(dr1));
                         }
 
                         // Distinct on cr_rid removes duplicates caused by the ctest join. As with
-                        // ctests, a cup with no results throws here.
-                        var crDt = dt.AsEnumerable().Where(d => d.Field<int?>("cr_idx") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
-                                                    .Distinct(new DataRowComparer(new string[] { "cr_rid" })).CopyToDataTable();
+                        // ctests, a cup with no results gets an empty list.
+                        var crRows = dt.AsEnumerable().Where(d => d.Field<int?>("cr_idx") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
+                                                    .Distinct(new DataRowComparer(new string[] { "cr_rid" })).ToList();
+                        var crDt = crRows.Any() ? crRows.CopyToDataTable() : new DataTable();
                         foreach (DataRow dr2 in crDt.Rows)
                         {
                             // createCresult runs twice per row and the first result is discarded,
@@ -336,15 +337,17 @@ namespace xLab.Common
                     {
                         cup = createCup(dr);
 
-                        var ctDt = dt.AsEnumerable().Where(d => d.Field<int?>("ct_tsid") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
-                                                    .Distinct(new DataRowComparer(new string[] { "ct_tsid" })).CopyToDataTable();
+                        var ctRows = dt.AsEnumerable().Where(d => d.Field<int?>("ct_tsid") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
+                                                    .Distinct(new DataRowComparer(new string[] { "ct_tsid" })).ToList();
+                        var ctDt = ctRows.Any() ? ctRows.CopyToDataTable() : new DataTable();
                         foreach(DataRow dr1 in ctDt.Rows)
                         {
                             cup.ctlist.Add(createCtest(dr1));
                         }
 
-                        var crDt = dt.AsEnumerable().Where(d => d.Field<int?>("cr_idx") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
-                                                    .Distinct(new DataRowComparer(new string[] { "cr_rid" })).CopyToDataTable();
+                        var crRows = dt.AsEnumerable().Where(d => d.Field<int?>("cr_idx") != null && d.Field<int?>("cup_idx") == cup.cup_idx)
+                                                    .Distinct(new DataRowComparer(new string[] { "cr_rid" })).ToList();
+                        var crDt = crRows.Any() ? crRows.CopyToDataTable() : new DataTable();
                         foreach (DataRow dr2 in crDt.Rows)
                         {
                             cup.crlist.Add(createCresult(dr2));
@@ -1057,8 +1060,7 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Copies every cresult field except cr_resultrequired, which keeps the default value of
-        /// CresultsDto. resultdata is copied through DResultsModel.Clone.
+        /// Copies every cresult field. resultdata is copied through DResultsModel.Clone.
         /// </summary>
         public static CresultsDto Clone(CresultsDto dto) {
             CresultsDto cr = new CresultsDto()
@@ -1078,6 +1080,7 @@ namespace xLab.Common
                 cr_ctest = dto.cr_ctest,
                 cr_raw = dto.cr_raw,
                 cr_dtdwn = dto.cr_dtdwn,
+                cr_resultrequired = dto.cr_resultrequired,
                 rs_type = dto.rs_type,
                 rs_name = dto.rs_name,
                 rs_code = dto.rs_code,
