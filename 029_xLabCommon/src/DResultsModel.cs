@@ -35,6 +35,7 @@ namespace xLab.Common
 				r_resultinby = dr.ToInt("r_resultinby"),
 				r_dtresultin = dr.DbToDateTime("r_dtresultin"),
 				r_dtverified = dr.DbToDateTime("r_dtverified"),
+				r_verifiedby = dr.ToInt("r_verifiedby"),
 				r_units = dr.ToDbString("r_units"),
 				r_refflag = dr.ToDbString("r_refflag"),
 				r_range = dr.ToDbString("r_range"),
@@ -262,10 +263,10 @@ namespace xLab.Common
 						{
 							if (rangeInfo_.species != null)
 							{
-								var rr = rmList.Find(r => r.refrng_species == rangeInfo_.race);
-								if (rr != null)
+								var rr = rmList.FindAll(r => r.refrng_species == rangeInfo_.species);
+								if (rr.Count > 0)
 								{
-									rrList = rr;
+									rmList = rr;
 								}
 							}
 						}
@@ -563,6 +564,10 @@ namespace xLab.Common
 								if (decimal.TryParse(sl, out decimal lim2) && lim2 < limit)
 								{
                                     result.drugValue = "Not Detected";
+								}
+								else
+								{
+									result.drugValue = rangeInfo_.value;
 								}
 								break;
 							case ">":

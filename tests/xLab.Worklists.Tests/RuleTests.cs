@@ -8,8 +8,11 @@ using Xunit;
 [Collection("xLab")]
 public class RuleTests
 {
+    private readonly XLabSession m_xLab;
+
     public RuleTests(XLabSession xLab_)
     {
+        m_xLab = xLab_;
         Ui.LoadWorklist(xLab_);
     }
 
@@ -30,6 +33,19 @@ public class RuleTests
         Assert.Equal("CH|40 to 400", Range("401"));
         Assert.Equal("CL|40 to 400", Range("<30"));
         Assert.Equal("|", Range("abc"));
+    }
+
+    [Fact]
+    public void ReferenceRangeOfThePatientsSpecies()
+    {
+        // Glucose of either sex: 70-110 for species 9201, 80-120 for species 9202.
+        m_xLab.Scalar("INSERT IGNORE INTO resultstatic (rs_id, rs_code, rs_name, rs_type, rs_dp) VALUES (9201, 'SGLU', 'Glucose', 1, 0);"
+            + " INSERT IGNORE INTO refrngnum (refrng_id, refrng_rsid, refrng_sex, refrng_species, refrng_agelow, refrng_agehigh, refrng_low, refrng_high) VALUES"
+            + " (9201, 9201, 'U', 9201, 0, 1314000, 70, 110), (9202, 9201, 'U', 9202, 0, 1314000, 80, 120)");
+        ResultsModel.ReadPersistent();
+        ReferenceRangeModel.ReadPersistent();
+        var view = DResultsModel.CalculateReferenceRange(new RangeInfo { rsid = 9201, value = "75", sex = "F", species = 9202, dob = new DateTime(1970, 5, 1), collected = DateTime.Now, facility = 1, deviceId = 1 });
+        Assert.Equal("L|80 to 120", view.rflag + "|" + view.rrString);
     }
 
     [Fact]
