@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlTypes;
+using System.Globalization;
 
 namespace xLab.Common
 {
@@ -53,8 +54,8 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Needs three '/'-separated parts. A non-numeric month or day throws FormatException from
-        /// Convert.ToInt32 instead of returning false. Future dates give negative years, so
+        /// Needs three '/'-separated parts. A non-numeric month or day returns false.
+        /// Future dates give negative years, so
         /// maxyears never rejects them.
         /// </summary>
         public bool CheckValidStrDate(string mDate, bool allowfuture, int maxyears = 120)
@@ -62,17 +63,21 @@ namespace xLab.Common
             string[] d = mDate.Split('/');
             if (d.Length < 3) return false;
             if (d[0] == string.Empty || d[1] == string.Empty || d[2] == string.Empty) return false;
-            switch (getDateFormat())
+            try
             {
-                case "MM/dd/yyyy":
-                    if (Convert.ToInt32(d[0]) < 1 || Convert.ToInt32(d[0]) > 12) return false;
-                    if (Convert.ToInt32(d[1]) < 1 || Convert.ToInt32(d[1]) > 32) return false;
-                    break;
-                case "dd/MM/yyyy":
-                    if (Convert.ToInt32(d[1]) < 1 || Convert.ToInt32(d[1]) > 12) return false;
-                    if (Convert.ToInt32(d[0]) < 1 || Convert.ToInt32(d[0]) > 31) return false;
-                    break;
+                switch (getDateFormat())
+                {
+                    case "MM/dd/yyyy":
+                        if (Convert.ToInt32(d[0]) < 1 || Convert.ToInt32(d[0]) > 12) return false;
+                        if (Convert.ToInt32(d[1]) < 1 || Convert.ToInt32(d[1]) > 32) return false;
+                        break;
+                    case "dd/MM/yyyy":
+                        if (Convert.ToInt32(d[1]) < 1 || Convert.ToInt32(d[1]) > 12) return false;
+                        if (Convert.ToInt32(d[0]) < 1 || Convert.ToInt32(d[0]) > 31) return false;
+                        break;
+                }
             }
+            catch { return false; }
 
             // The year must have 2 or at least 4 digits, so "7" and "199" are rejected.
             if (d[2].Length < 2 || d[2].Length == 3) return false;
@@ -225,7 +230,7 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Parses with the current culture, not the HL7 format. It returns MinValue on failure,
+        /// Parses the HL7 format, falling back to the current culture. It returns MinValue on failure,
         /// which the convertdb methods show as empty.
         /// </summary>
         public DateTime HL7ContvertDataTime(String mDateTimeToConvert)
@@ -233,7 +238,8 @@ namespace xLab.Common
             DateTime dt;
             try
             {
-                dt = DateTime.Parse(mDateTimeToConvert);
+                if (!DateTime.TryParseExact(mDateTimeToConvert, new[] { mHL7DateTimeFormat, mHL7DateFormat }, CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
+                    dt = DateTime.Parse(mDateTimeToConvert);
             }
             catch
             {
