@@ -65,6 +65,7 @@ namespace xLab.Common
                 if (LockingModel.LockAndReadCup(cup.cup_idx.Value, QSCommonEnv.CurrentUser, out cup_tmp, out lokDto))
                 {
                     m_log.Debug3("Sample Lock Successful");
+                    cup = cup_tmp;
                 }
                 else
                 {

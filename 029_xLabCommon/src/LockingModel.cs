@@ -123,11 +123,11 @@ namespace xLab.Common
       return lock_.Lockstatus != LockStatus.IsLocked;
     }
 
-    /// <summary>Reads the cup and locks it; false when another user holds it.</summary>
+    /// <summary>Locks the cup and reads it (its sample may be locked: the caller holds that lock); false when another user holds it.</summary>
     public static bool LockAndReadCup(int cupidx_, UserDto user_, out CupDto cup_, out LockingDto lock_)
     {
-      cup_ = CupModel.FromId(cupidx_);
       lock_ = Lock(cupidx_, LockType.LCup, user_);
+      cup_ = CupModel.FromId(cupidx_, false);
       return lock_.Lockstatus != LockStatus.IsLocked;
     }
   }
