@@ -27,11 +27,17 @@ namespace xLab.Common
                     if (LockingModel.LockAndReadCup(cup.cup_idx.Value, QSCommonEnv.CurrentUser, out CupDto _, out LockingDto lck_cup))
                     {
                         m_log.Debug3("Sample Lock Successful");
-                        DownloadCup(cup);
-                        // Locks are released cup first, then sample, reversing the order they were
-                        // taken. An exception thrown by DownloadCup skips both releases.
-                        LockingModel.releaseLock(lck_cup);
-                        LockingModel.releaseLock(lck_sample);
+                        try
+                        {
+                            DownloadCup(cup);
+                        }
+                        finally
+                        {
+                            // Locks are released cup first, then sample, reversing the order they were
+                            // taken. An exception thrown by DownloadCup still releases both.
+                            LockingModel.releaseLock(lck_cup);
+                            LockingModel.releaseLock(lck_sample);
+                        }
                     }
                     else {
                         m_log.Debug3("Unable to lock Cup");
