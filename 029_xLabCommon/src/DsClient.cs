@@ -64,9 +64,8 @@ namespace xLab.Common
             m_ps = new xWireParseState();
 
             m_ConnectTimeoutSeconds = 3;
-            // Login waits m_MessageSentTimeoutMin * 60 seconds for an ack, while RequestVersion
-            // passes this value to startConnectTimer unscaled, so a version request waits 1
-            // second.
+            // Login waits m_MessageSentTimeoutMin * 60 seconds for an ack, and RequestVersion
+            // waits the same for a version reply.
             m_MessageSentTimeoutMin = 1;
 
             dsTimerTimout = false;
@@ -115,8 +114,9 @@ namespace xLab.Common
         #region "Connect and Login Methods (Exposed)"
 
         /// <summary>
-        /// Blocks the calling thread until the socket reports Connected, LoggedIn, DnsError or
-        /// SslException, or until retries on Timeout run out. Returns at once if already Connected.
+        /// Blocks the calling thread until the socket reports Connected, LoggedIn, DnsError,
+        /// SslException, Error or Closed, or until retries on Timeout run out. Returns at once if
+        /// already Connected.
         /// </summary>
         public ApiResult Connect(int retryCount = 1)
         {
@@ -131,7 +131,7 @@ namespace xLab.Common
             {
                 // Resets the state so a leftover Connected or error value from an earlier socket
                 // does not end the wait loop below at once.
-                m_dseSocketState.SetState(eSocketState.Closed);
+                m_dseSocketState.SetState(eSocketState.None);
 
                 m_Socket = new ClientSocket(this);
 
@@ -167,7 +167,7 @@ namespace xLab.Common
 
                                 // Cleared before the back-off so the loop does not see the same
                                 // Timeout again while waiting.
-                                m_dseSocketState.SetState(eSocketState.Closed);
+                                m_dseSocketState.SetState(eSocketState.None);
 
                                 startConnectTimer(m_ConnectTimeoutSeconds);
 
@@ -180,10 +180,14 @@ namespace xLab.Common
 
                                 continue;
                             }
-                        // Connected, LoggedIn, DnsError and SslException end the wait. The break
-                        // only leaves the switch and reaches the break after it; every other
-                        // state, including Error and Closed, keeps polling.
+                        // Connected, LoggedIn, DnsError, SslException, Error and Closed end the
+                        // wait. The break only leaves the switch and reaches the break after it;
+                        // every other state keeps polling.
                         case eSocketState.Connected:
+                            break;
+                        case eSocketState.Error:
+                            break;
+                        case eSocketState.Closed:
                             break;
                         case eSocketState.LoggedIn:
                             break;
@@ -359,8 +363,8 @@ namespace xLab.Common
         }
         /// <summary>
         /// Runs on a thread-pool thread and blocks it during the version request. The timer is
-        /// one-shot, so it is re-armed only on success or after a successful reconnect. If both
-        /// fail, heartbeats stop.
+        /// one-shot, so it is re-armed on success, while the socket stays connected, or after a
+        /// successful reconnect. If the reconnect fails, heartbeats stop.
         /// </summary>
         private void WsTimerCallBack(object obj)
         {
@@ -368,8 +372,8 @@ namespace xLab.Common
                 SetWsHeartBeatTimer(m_WsHeartBeatTimeOutMin * 60);
             else
             {
-                // The socket is still up but no reply came; it only logs and does not re-arm, so
-                // the heartbeat stops here.
+                // The socket is still up but no reply came; it logs and re-arms, so the
+                // heartbeat keeps checking.
                 if (m_dseSocketState.GetState() == eSocketState.Connected)
                 {
                     var dnew = new EventDto()
@@ -382,6 +386,8 @@ namespace xLab.Common
                     EventModel.WriteEvent(dnew);
 
                     QSCommonEnv.dSetStatus.Invoke("DateServer", StatusState.Error);
+
+                    SetWsHeartBeatTimer(m_WsHeartBeatTimeOutMin * 60);
                 }
                 else
                 {
@@ -495,7 +501,7 @@ namespace xLab.Common
             m_Socket.AsyncWrite(Guid.NewGuid(), Request.Serialize());
 
             initializeConnectTimer();
-            startConnectTimer(m_MessageSentTimeoutMin);
+            startConnectTimer(m_MessageSentTimeoutMin * 60);
 
             while (true)
             {
@@ -672,8 +678,8 @@ namespace xLab.Common
                     m_dseSocketState.SetError(error);
                     m_dseSocketState.Error_Message = message;
                     break;
-                // Other transport errors leave the client state alone and set Error, which Connect
-                // keeps polling past.
+                // Other transport errors leave the client state alone and set Error, which ends
+                // Connect's wait.
                 default:
                     m_dseSocketState.SetState(eSocketState.Error);
                     m_dseSocketState.SetError(error);
@@ -696,7 +702,7 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Sets Closed only; Connect keeps polling, and the heartbeat callback treats it as a lost
+        /// Sets Closed only; Connect stops waiting, and the heartbeat callback treats it as a lost
         /// link.
         /// </summary>
         public void OnSocketClosed()
