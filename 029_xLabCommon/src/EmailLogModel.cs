@@ -47,7 +47,7 @@ namespace xLab.Common
 
 					EmailLogModel model = new EmailLogModel();
 					DataTable dt = dbSQL.DtQuery($@"Select * From emaillog
-                Where email_facility = {facility_}
+                Where email_facility {(facility_.HasValue ? "= " + facility_.Value : "IS NULL")}
                 LIMIT {Limit.offset},{Limit.limit}");
 
 					if (dt.Rows.Count == 0)
