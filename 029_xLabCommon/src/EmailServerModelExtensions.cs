@@ -5,7 +5,7 @@ namespace xLab.Common;
 
 /// <summary>
 /// Both Init overloads look up the device and facility in the cached device and facility lists. If
-/// device_id has no cached device, the chained Find throws a NullReferenceException.
+/// device_id has no cached device, the facility fields are left null.
 /// </summary>
 public static class EmailServerModelExtensions
 {
@@ -13,7 +13,7 @@ public static class EmailServerModelExtensions
     {
         // The facility comes from the device's dev_facility, not from a column in this table. If
         // no facility matches, the four facility fields are null.
-        FacilityDto facilityDto = FacilityModel.Persistent.Find((FacilityDto f) => f.fid == DeviceModel.Persistent.Find((DeviceDto d) => d.dev_id == dr.ToInt("device_id")).dev_facility);
+        FacilityDto facilityDto = FacilityModel.Persistent.Find((FacilityDto f) => f.fid == DeviceModel.Persistent.Find((DeviceDto d) => d.dev_id == dr.ToInt("device_id"))?.dev_facility);
         model_.Dto = new EmailServerDto
         {
             idx = dr.ToInt("idx"),
@@ -39,7 +39,7 @@ public static class EmailServerModelExtensions
     {
         foreach (DataRow row in dt_.Rows)
         {
-            FacilityDto facility = FacilityModel.Persistent.Find((FacilityDto f) => f.fid == DeviceModel.Persistent.Find((DeviceDto d) => d.dev_id == row.ToInt("device_id")).dev_facility);
+            FacilityDto facility = FacilityModel.Persistent.Find((FacilityDto f) => f.fid == DeviceModel.Persistent.Find((DeviceDto d) => d.dev_id == row.ToInt("device_id"))?.dev_facility);
             model_.lDto.Add(new EmailServerDto
             {
                 idx = row.ToInt("idx"),
