@@ -94,9 +94,9 @@ namespace xLab.Common {
                 return Client_ret;
             }
             try {
-                // Reset to Closed so a Timeout or error left by an earlier attempt does not end
+                // Reset to None so a Timeout or error left by an earlier attempt does not end
                 // the wait loop at once.
-                m_dseSocketState.SetState(eSocketState.Closed);
+                m_dseSocketState.SetState(eSocketState.None);
                 m_Socket = new ClientSocket(this);
                 initializeConnectTimer();
                 m_log.Info("xDbUpdate Parameters:");
@@ -104,8 +104,8 @@ namespace xLab.Common {
                     m_log.Info(p.Key + " - " + p.Value);
                 }
                 m_Socket.ResolveHost(new ClientSocketParams(paramDic_));
-                // Has no overall limit: if the socket ends in Error or Closed and never reaches
-                // one of the states tested below, this loop keeps polling.
+                // Has no overall limit: if the socket never reaches one of the states tested
+                // below, this loop keeps polling.
                 while (true) {
                     System.Threading.Thread.Sleep(50);
                     eSocketState state = m_dseSocketState.GetState();
@@ -115,7 +115,7 @@ namespace xLab.Common {
                         if ((retryCount--) == 0) {
                             break;
                         }
-                        m_dseSocketState.SetState(eSocketState.Closed);
+                        m_dseSocketState.SetState(eSocketState.None);
                         startConnectTimer(m_ConnectTimeoutSeconds);
                         // Waits out the pause in full before resolving the host again.
                         while (!dsTimerTimout) {
@@ -125,7 +125,9 @@ namespace xLab.Common {
                     } else if (state == eSocketState.Connected
                         || state == eSocketState.LoggedIn
                         || state == eSocketState.DnsError
-                        || state == eSocketState.SslException) {
+                        || state == eSocketState.SslException
+                        || state == eSocketState.Error
+                        || state == eSocketState.Closed) {
                         break;
                     }
 
