@@ -482,13 +482,13 @@ ORDER BY fname
                     {
                         case eStatus.New:
                             {
-                                // New links are always written with clienttype 1, whatever
-                                // clienttype the DTO holds; updates write the DTO's value.
+                                // New links are written with the clienttype the DTO holds, as
+                                // updates are.
                                 string query = $@"
 INSERT INTO
     `facilitytoclient`
 SET
-    `clienttype` = 1,
+    `clienttype` = {(int)d.clienttype},
     `facility` = {d.facility},
     `client` = {d.client}
 ";
@@ -496,6 +496,8 @@ SET
                                 d.idx = dbSQL.Insert(query);
 
                                 if (d.idx < 1) return false;
+
+                                d.Status = eStatus.OK;
                             }
                             break;
                         case eStatus.Changed:
@@ -529,8 +531,16 @@ WHERE
 
                     }
                 }
+
+                dto_.facilityToClient.RemoveAll(c => c.Status == eStatus.Deleted);
             }
-            catch (Exception) { return false; }
+            catch (Exception error)
+            {
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "FacilityModel-InsertOrUpdateFacilityToClient", error.Message);
+                Status.Status = eDbStatus.Error;
+                Status.Message = "FacilityModel-InsertOrUpdateFacilityToClient, " + error.Message;
+                return false;
+            }
 
             return true;
         }
