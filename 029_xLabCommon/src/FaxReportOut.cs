@@ -231,8 +231,8 @@ namespace xLab.Common
                     if (toSend == null)
                     {
                         logger.logEvnt(xLogger.ErrorType.Application, "Reporting", "No Report types have been selected in System Parameters");
-                        // Caught by the handler below, so a missing render only logs and the
-                        // method still returns true.
+                        // Caught by the handler below, so a missing render logs and the
+                        // method returns false.
                         throw new Exception("No Fax Report to Render");
                     }
 
@@ -298,8 +298,8 @@ namespace xLab.Common
                 m_log.Error("*** Exception ***");
                 m_log.Error(e.Message);
             }
-            // Reached only after an exception, yet returns true, the same as success.
-            return true;
+            // Reached only after an exception, so nothing was queued.
+            return false;
         }
     }
 }
