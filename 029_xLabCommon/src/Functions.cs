@@ -386,6 +386,14 @@ namespace xLab.Common
                             // it is not checked by this loop.
                             pos = len + spos;
                             break;
+                        case "Sqrt(":
+                        case "Log10(":
+                        case "Log(":
+                        case "Exp(":
+                        case "Pow(":
+                        case "Round(":
+                            pos = spos;
+                            break;
                         default:
                             args.ErrorTxt = string.Format("Invalid Command " + search);
                             pos = spos;
@@ -417,19 +425,18 @@ namespace xLab.Common
                 pos = evaStr.IndexOf("//");
                 if (pos == -1) break;
                 // Removes from the "//" up to the line break but keeps the break itself; a comment
-                // on the last line with no break after it wipes the whole script down to a single
-                // space.
+                // on the last line with no break after it is removed to the end of the text.
                 x2 = evaStr.Substring(pos).IndexOf("\r\n");
-                if (x2 == -1) evaStr = " ";
-                else evaStr = evaStr.Remove(pos, x2);
+                if (x2 == -1) x2 = evaStr.Length - pos;
+                evaStr = evaStr.Remove(pos, x2);
             }
             while (true)
             {
-                // Block comments are only recognised in the spaced form "/ *" ... "* /"; x1+2 is
-                // taken from the position of "* /" and so does not reach past its final slash.
-                pos = evaStr.IndexOf("/ *");
+                // Block comments "/*" ... "*/" are removed; x1+2 is taken from the position of
+                // "*/" and so reaches past its final slash.
+                pos = evaStr.IndexOf("/*");
                 if (pos == -1) break;
-                x1 = evaStr.Substring(pos).IndexOf("* /");
+                x1 = evaStr.Substring(pos).IndexOf("*/");
                 evaStr = evaStr.Remove(pos, x1+2);
             }
             //

@@ -308,6 +308,23 @@ public class DefinitionsTests
     }
 
     [Fact]
+    public void FormulaWithAMathFunctionAndAClosingCommentIsEvaluated()
+    {
+        Control screen = OpenCalculation("HOMC", "Sqrt(Result('CGLU') * Result('CINS')) // glucose times insulin");
+        m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
+        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
+        m_xLab.Run(() =>
+        {
+            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
+            Type(args, Row(args, "name", "CGLU"), "dispvalue", "100");
+            Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
+            Field<Button>(values, "btn_Done").PerformClick();
+        });
+        Assert.Equal("Validation Complete: Result = 31.62", Feedback(screen));
+        m_xLab.Run(() => Field<Button>(screen, "btn_update").PerformClick());
+    }
+
+    [Fact]
     public void FormulaThatDoesNotParseIsRefused()
     {
         Control screen = OpenCalculation("HOMB", "Result('CGLU') * * Result('CINS')");
