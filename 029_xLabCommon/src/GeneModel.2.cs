@@ -49,8 +49,6 @@ Select
 FROM
     genes g
 LEFT JOIN genetoresult gr on gr.geneidx = g.idx
-Where 
-    g.lastModified IS NULL 
 Order By g.name");
                     if (dt.Rows.Count > 0)
                     {

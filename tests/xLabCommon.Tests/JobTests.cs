@@ -53,6 +53,14 @@ public class JobTests
     }
 
     [Fact]
+    public void SavedGeneReadsBackIntoTheCache()
+    {
+        Assert.True(GeneModel.InsertOrUpdate(new System.Collections.Generic.List<GeneDto> { new GeneDto { name = "BRCA1", cpt = "81162" } }));
+        GeneModel.ReadPersistent();
+        Assert.Contains(GeneModel.Persistent, g => g.name == "BRCA1" && g.cpt == "81162");
+    }
+
+    [Fact]
     public void PatientVisitSampleAndOrderSaveAndReadBack()
     {
         PatientDto saved = m_Db.NewPatient("MRN-SAVE", "ACC-SAVE");
