@@ -386,7 +386,7 @@ ORDER BY g.grp_name");
                             dto_.Status = eStatus.OK;
 
                             // Associate the group with its menu items within cross reference table, xgrptomenu.
-                            foreach (var x in dto_.GroupToMenu)
+                            foreach (var x in dto_.GroupToMenu.ToList())
                             {
                                 dbSQL.ClearParameters();
 
@@ -408,11 +408,12 @@ ORDER BY g.grp_name");
 
                                         x.Status = eStatus.OK;
                                         break;
-                                    // The deleted link keeps Status DEL and stays in GroupToMenu
-                                    // and in the cache.
+                                    // The deleted link is removed from GroupToMenu and so
+                                    // from the cache.
                                     case eStatus.DEL:
                                         if (!dbSQL.Delete("Delete From xgrptomenu Where x_id = " + dbSQL.SetAndAdd("@IDX", x.x_id, dbSQL)))
                                             throw new Exception("Failed to Delete Cross Reference item for " + dto_.grp_name);
+                                        dto_.GroupToMenu.Remove(x);
                                         break;
                                 }
                             }
