@@ -26,7 +26,7 @@ namespace xLab.Common
                 host_id = DataRowExtensions.ToInt(dr, "host_id", true),
                 lastmodified = DataRowExtensions.DbToDateTime(dr, "lastmodified"),
                 device = DeviceModel.Persistent.Find((DeviceDto p) => p.dev_id == DataRowExtensions.ToInt(dr, "host_devid", true)),
-                dev_facility = DeviceModel.Persistent.Find((DeviceDto p) => p.dev_id == DataRowExtensions.ToInt(dr, "host_devid", true)).dev_facility,
+                dev_facility = DeviceModel.Persistent.Find((DeviceDto p) => p.dev_id == DataRowExtensions.ToInt(dr, "host_devid", true))?.dev_facility,
                 Status = eStatus.GetSuccess
             };
             // Added only after every field reads cleanly, so a throw above leaves the list
