@@ -55,10 +55,11 @@ Select * from icd
 				Model_.Init(IcdDataTable);
 			}
 			Persistent = [.. Model_.lDto];
+			lookup.Clear();
 			foreach (IcdDto Dto_ in Persistent)
 			{
-				// Dictionary.Add throws on a code already present, including codes from an earlier
-				// call, since lookup is never cleared here; the catch then returns an empty list.
+				// lookup is cleared first, so Dictionary.Add throws only on a code repeated in this
+				// load; the catch then returns an empty list.
 				lookup.Add(Dto_.icd_code, Dto_);
 			}
 			return Persistent;
