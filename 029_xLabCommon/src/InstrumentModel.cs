@@ -282,9 +282,10 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
                     query = string.Format("Delete From instruments Where inst_id = {0}", Dto.inst_id);
                     dbSQL.Delete(query);
                     // The device is kept but marked Deleted and saved, rather than removed. The
-                    // cache is not changed here.
+                    // cached instrument with this id is then removed.
                     Dto.Device.Status = eStatus.Deleted;
                     DeviceModel.InsertOrUpdate(Dto.Device);
+                    DeletePersistent(Persistent.Find(i => i.inst_id == Dto.inst_id) ?? Dto);
                 }
             }
             catch (Exception ex)
