@@ -25,9 +25,9 @@ public static class InstrumentModelExtensions
 				inst_reflab = Row_.ToInt("inst_reflab"),
 				lastmodified = Row_.DbToDateTime("lastmodified"),
 				Device = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid")),
-				dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))!.dev_alias,
-				dev_name = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))!.dev_name,
-				dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))!.dev_facility,				
+				dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))?.dev_alias,
+				dev_name = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))?.dev_name,
+				dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == Row_.ToInt("inst_devid"))?.dev_facility,				
 				Status = eStatus.Read
 			};
 			// When no facility matches, the facility fields are set to null.
@@ -56,9 +56,9 @@ public static class InstrumentModelExtensions
 			inst_reflab = dr.ToInt("inst_reflab"),
 			lastmodified = dr.DbToDateTime("lastmodified"),
 			Device = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid")),
-			dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))!.dev_alias,
-			dev_name = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))!.dev_name,
-			dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))!.dev_facility,			
+			dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))?.dev_alias,
+			dev_name = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))?.dev_name,
+			dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("inst_devid"))?.dev_facility,			
 			Status = eStatus.Read
 		};
 		var Facility = FacilityModel.Persistent.Find(f => f.fid == Dto_.dev_facility);
