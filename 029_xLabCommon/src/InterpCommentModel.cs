@@ -89,7 +89,7 @@ namespace xLab.Common
 				ValueMember = "ic_idx",
 				DropDownColumns = "ic_name",
 				DropDownColumnsHeaders = "Name",
-				FacilityCol = "facility",
+				FacilityCol = "ic_facility",
 				FacilityId = facility
 			};
 
