@@ -429,7 +429,9 @@ AND
 						break;
 
 					case eStatus.Deleted:
-						if (!dbSQL.Delete(SetXlpParams(itm, dbSQL, "Delete From xltodocloc ")))
+						if (!dbSQL.Delete("Delete From xltodocloc Where xlp_lpid = " + dbSQL.SetAndAdd("@RID", lpid_, dbSQL)
+							+ " And xlp_type = " + dbSQL.SetAndAdd("@Type", itm.xlp_type, dbSQL)
+							+ " And xlp_dlid = " + dbSQL.SetAndAdd("@Dlid", itm.xlp_dlid, dbSQL)))
 							throw new Exception("Failed to Delete: xltodocloc");
 						break;
 				}
