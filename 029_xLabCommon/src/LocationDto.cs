@@ -81,11 +81,9 @@ namespace xLab.Common
         public override int GetHashCode()
         {
             int hashName = (this.LocationName == null) ? 0 : this.LocationName.GetHashCode();
-            int Id = this.LocationId.GetHashCode();
-            // The hash also includes the id, so objects that Equals treats as equal can hash
-            // differently when their ids differ. Hash-based collections may then miss them. For
-            // example, "Lab" with id 3 and "Lab" with id 7 are equal but give different hashes.
-            return hashName + Id;
+            // The hash uses the name only, matching Equals, so objects that Equals treats as
+            // equal always hash the same regardless of their ids.
+            return hashName;
         }
         #endregion
         #region -- static locations --
