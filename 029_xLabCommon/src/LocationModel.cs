@@ -43,10 +43,10 @@ namespace xLab.Common
     }
     public static List<LocationDto> FromParentFacility(int? parentFacility_)
     {
-      // FacilityModel.FromId returning null throws here, since fac is dereferenced without a
-      // check.
+      // FacilityModel.FromId returning null yields an empty list.
       FacilityDto fac = FacilityModel.FromId(parentFacility_);
       List<LocationDto> list = new List<LocationDto>();
+      if (fac == null) return list;
 
       // Only client facilities linked to the parent are collected. Locations belonging to the
       // parent itself are not included.
@@ -180,15 +180,16 @@ namespace xLab.Common
     }
     public static List<LocationDto> ReadPersistent()
     {
+      List<LocationDto> previous = LocationModel.Persistent;
       try
       {
         LocationModel.Status = new DataBaseStatus();
         using (MySqlClientProxy dbSQL = new MySqlClientProxy())
         {
           LocationModel model = new LocationModel();
-          // The cache is cleared before the query, so the Count check below is always false. On
-          // failure the cache stays empty.
-          LocationModel.Persistent.Clear();
+          // The cache is replaced by an empty list before the query, so the Count check below is
+          // always false. On failure the previous list is restored.
+          LocationModel.Persistent = new List<LocationDto>();
           DbLastModified = DateTime.MinValue;
           if (LocationModel.Persistent.Count > 0)
             model.lDto = LocationModel.Persistent.ToList();
@@ -214,6 +215,7 @@ namespace xLab.Common
         QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "LocationModel-Persistent", ex.Message);
         LocationModel.Status.Status = eDbStatus.Error;
         LocationModel.Status.Message = "LocationModel-Persistent, " + ex.Message;
+        LocationModel.Persistent = previous;
         return new List<LocationDto>();
       }
     }
