@@ -163,6 +163,8 @@ namespace xLab.Common
 
         private volatile bool dsTimerTimout = false;
 
+        private int m_responseTimeoutSec = 0;
+
         /// <summary>
         /// Host and port come from the DTO and TLS is always requested; the retry and timeout
         /// entries are passed to ClientSocketParams as strings.
@@ -213,9 +215,9 @@ namespace xLab.Common
             }
             try
             {
-                // Resetting to Closed first keeps a stale state from a previous session from
+                // Resetting to None first keeps a stale state from a previous session from
                 // ending the wait loop at once.
-                m_dseSocketState.SetState(eSocketState.Closed);
+                m_dseSocketState.SetState(eSocketState.None);
 
                 m_Socket = new ClientSocket(this);
 
@@ -224,8 +226,8 @@ namespace xLab.Common
                 initializeTimer();
                 m_Socket.ResolveHost(new ClientSocketParams(paramDic_));
 
-                // Loops until Connected, DnsError or SslException, or until retries run out after
-                // a Timeout; a generic Error or a Closed state keeps it polling.
+                // Loops until Connected, DnsError, SslException, Error or Closed, or until retries
+                // run out after a Timeout.
                 for (; ; )
                 {
                     Thread.Sleep(50);
@@ -238,7 +240,7 @@ namespace xLab.Common
                         if (retryCount-- == 0)
                             break;
 
-                        m_dseSocketState.SetState(eSocketState.Closed);
+                        m_dseSocketState.SetState(eSocketState.None);
                         // Waits 3 seconds before resolving again; the timer callback also sets the
                         // client state to Timeout, which SendClientMessage overwrites before it
                         // waits.
@@ -252,6 +254,7 @@ namespace xLab.Common
                     if (state == eSocketState.Connected) break;
                     if (state == eSocketState.DnsError) break;
                     if (state == eSocketState.SslException) break;
+                    if (state == eSocketState.Error || state == eSocketState.Closed) break;
                 }
 
                 switch (m_dseSocketState.GetState())
@@ -353,6 +356,7 @@ namespace xLab.Common
                 m_log.Debug3("Sending Message");
                 // The message is sent before the queue record exists, so the record holds only the
                 // final outcome, never an in-flight one.
+                m_responseTimeoutSec = timeoutSec;
                 res = SendClientMessage(xwm.Serialize());
 
                 // The queue stores this small JSON summary, not the wire message with credentials
@@ -423,7 +427,7 @@ namespace xLab.Common
 
         /// <summary>
         /// Connects if needed, writes once and blocks until a callback or the timer leaves
-        /// WaitingResponse; the timeoutSec of the caller is not applied here.
+        /// WaitingResponse; a positive timeoutSec last given to SendWebPortalReport bounds the wait.
         /// </summary>
         public ApiResult SendClientMessage(byte[] bytes_)
         {
@@ -437,18 +441,20 @@ namespace xLab.Common
 
             m_log.Debug3("Setting Machine State");
             m_dsClientState.SetState(eClientState.WaitingResponse);
+            if (m_responseTimeoutSec > 0)
+                startTimer(m_responseTimeoutSec);
 
             m_log.Debug3("Writing to Socket");
             m_Socket.AsyncWrite(Guid.NewGuid(), bytes_);
 
 
             m_log.Debug3("Waiting for a Response");
-            // No bound is kept here; only a status report, a socket error or close, or a running
-            // timer ends this wait.
+            // Only a status report, a socket error or close, or the running timer ends this wait.
             while (m_dsClientState.GetState() == eClientState.WaitingResponse)
             {
                 Thread.Sleep(50);
             }
+            stopTimer();
 
             m_log.Debug3("Response Received");
 
