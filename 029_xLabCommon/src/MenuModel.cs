@@ -214,7 +214,7 @@ namespace xLab.Common
 
             // InsertOrUpdate sets menudto.m_id from the insert, and the group links below depend
             // on it; if the insert fails, m_id is not a real row id.
-            InsertOrUpdate(menudto);
+            if (!InsertOrUpdate(menudto)) return;
 
             // Every group that already has the worklist parent gets the new entry too, so users
             // who see worklists also see the new workstation.
@@ -272,8 +272,8 @@ namespace xLab.Common
 
             var parents = MenuModel.ReadParents();
             // The parent is found here by m_device, not by m_Text as in AddWorkstation; an entry
-            // whose m_device is null throws in ToUpper.
-            var worklists = parents.Find(p => p.m_device.ToUpper() == "WORKLIST");
+            // whose m_device is null does not match.
+            var worklists = parents.Find(p => p.m_device?.ToUpper() == "WORKLIST");
 
             if (worklists == null) return;
 
