@@ -136,9 +136,9 @@ ORDER BY s.src_code";
                         // index before this point.
                         foreach (var itm in dto_.srctomedia) { itm.x_scridx = dto_.src_idx; }
 
-                        // The result is ignored, so a failed link write still lets the source
-                        // count as saved.
-                        InsertOrUpdate(dbSQL, dto_.srctomedia);
+                        // A failed link write makes the save fail before the source is cached.
+                        if (!InsertOrUpdate(dbSQL, dto_.srctomedia))
+                            throw new Exception(string.Format("Failed to save media links: {0}", dto_.src_idx));
 
                         AddPersistent(dto_);
                         break;
@@ -154,7 +154,8 @@ ORDER BY s.src_code";
 
                         foreach (var itm in dto_.srctomedia) { itm.x_scridx = dto_.src_idx; }
 
-                        InsertOrUpdate(dbSQL, dto_.srctomedia);
+                        if (!InsertOrUpdate(dbSQL, dto_.srctomedia))
+                            throw new Exception(string.Format("Failed to save media links: {0}", dto_.src_idx));
                         UpdatePersistent(dto_);
                         break;
 
@@ -298,9 +299,8 @@ WHERE
 
         private static void UpdatePersistent(MicroSourceDto dto_)
         {
-            // Found by src_code, not src_idx. If the code was changed in the edit, no match is
-            // found and RemoveAt(-1) throws.
-            int index = Persistent.FindIndex(i => i.src_code == dto_.src_code);
+            // Found by src_idx, so a code changed in the edit still matches its cache entry.
+            int index = Persistent.FindIndex(i => i.src_idx == dto_.src_idx);
             Persistent.RemoveAt(index);
             AddPersistent(dto_);
         }
