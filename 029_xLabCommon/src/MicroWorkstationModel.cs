@@ -131,7 +131,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                                 // Each test shows up once per linked result row. For example, 2
                                 // tests and 3 results give 6 rows, and this check keeps the test
                                 // list at 2 entries.
-                                if (workstation.testlist.Find(ts => ts.TestId == row.ToInt("x_testid", true)) == null)
+                                if (row.ToInt("x_testid") != null && workstation.testlist.Find(ts => ts.TestId == row.ToInt("x_testid", true)) == null)
                                 {
                                     MicroWorkstationTestsDto ts = new MicroWorkstationTestsDto
                                     {
@@ -347,10 +347,10 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
 
                 using (MySqlClient.MySqlClientProxy dbSql = new MySqlClient.MySqlClientProxy())
                 {
-                    // This removes only the m_workstations row and leaves the in-memory cache
-                    // unchanged.
+                    // This removes the m_workstations row and then the cached entry.
                     String query = String.Format("Delete From m_workstations where w_id = {0}", ws.Id);
-                    dbSql.Delete(query);
+                    if (dbSql.Delete(query))
+                        DeletePersistent(ReadWorkstation(ws.Id) ?? ws);
                 }
 
             }
@@ -382,11 +382,14 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                                 // after this insert.
                                 ws_.Id = dbSql.Insert(MicroWorkstationModel.setWSQuery(ws_, dbSql, "Insert Into m_workstations ", true));
                                 if (ws_.Id < 0) return false;
+                                ws_.Status = eStatus.NoChanges;
 
                                 // No transaction is opened here. When writing the tests fails, the
                                 // workstation row that was already inserted or updated stays in
                                 // the database and the cache is not touched.
                                 if (!MicroWorkstationModel.writeWSTests(ws_, dbSql))
+                                    return false;
+                                if (!MicroWorkstationModel.writeWSResults(ws_, dbSql))
                                     return false;
 
                                 AddPersistent(ws_);
@@ -400,6 +403,8 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                                 ws_.Status = eStatus.NoChanges;
 
                                 if (!MicroWorkstationModel.writeWSTests(ws_, dbSql))
+                                    return false;
+                                if (!MicroWorkstationModel.writeWSResults(ws_, dbSql))
                                     return false;
 
                                 UpdatePersistent(ws_);
@@ -458,24 +463,24 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                     case eStatus.New:
                         {
                             result.WsId = localWS.Id;
-                            // The insert result is stored in ResultId, while an update is matched
-                            // by Id through @ID.
-                            result.ResultId = dbSQL.Insert(MicroWorkstationModel.setWSResultQuery(result, dbSQL, "Insert into xwsres ", true));
-                            if (result.ResultId == -1) return false;
+                            // The insert result is stored in Id, and an update is matched by Id
+                            // through @ID.
+                            result.Id = dbSQL.Insert(MicroWorkstationModel.setWSResultQuery(result, dbSQL, "Insert into m_xwsres ", true));
+                            if (result.Id == -1) return false;
 
                             result.Status = eStatus.NoChanges;
                             break;
                         }
                     case eStatus.Changed:
                         {
-                            if (!dbSQL.Update(MicroWorkstationModel.setWSResultQuery(result, dbSQL, "Update xwsres", false))) return false;
+                            if (!dbSQL.Update(MicroWorkstationModel.setWSResultQuery(result, dbSQL, "Update m_xwsres", false))) return false;
 
                             result.Status = eStatus.NoChanges;
                             break;
                         }
                     case eStatus.NoChanges: break;
                     // A deleted result is removed by its x_id, not by ResultId.
-                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From xwsres Where x_id={0}", result.Id))) return false; break;
+                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From m_xwsres Where x_id={0}", result.Id))) return false; break;
                     case eStatus.TransmitionPending: break;
                 }
             }
