@@ -245,12 +245,11 @@ ORDER BY a_code";
         }
 
         /// <summary>
-        /// Finds the entry by code, not id, so changing a_code on an update gives -1, and RemoveAt
-        /// then throws.
+        /// Finds the entry by id, so changing a_code on an update still finds the cached entry.
         /// </summary>
         private static void UpdatePersistent(MicroAntibioticDto dto_)
         {
-            var idx = Persistent.FindIndex(i => i.a_code == dto_.a_code);
+            var idx = Persistent.FindIndex(i => i.a_idx == dto_.a_idx);
             Persistent.RemoveAt(idx);
             AddPersistent(dto_);
         }
