@@ -55,7 +55,7 @@ namespace xLab.Common.Models
                             if (dto_.cup_idx < 0) { throw new Exception("Failed to Insert Cup: " + dto_.cup_id); }
                             if (dto_.cup_idx > 0)
                             {
-                                dto_.Status = eStatus.InSync;
+                                dto_.Status = eStatus.Modified;
                                 // Children are written only after the cup has a real index,
                                 // because cr_cup is copied from it.
                                 foreach (MicroCresultsDto dtoMCR in dto_.cresults)
@@ -74,9 +74,9 @@ namespace xLab.Common.Models
                                         throw new Exception("Failed to Insert Ctest");
                                     }
                                 }
-                                // The status is set to InSync again after the children, so a
-                                // thrown child failure still leaves the cup marked InSync from the
-                                // earlier assignment.
+                                // The status is set to InSync only after the children, so a
+                                // thrown child failure leaves the cup marked Modified and a retry
+                                // updates it and writes the remaining children.
                                 dto_.Status = eStatus.InSync;
                             }
                             else { return false; }
@@ -111,9 +111,9 @@ namespace xLab.Common.Models
                         case eStatus.InSync:
                             break;
                         case eStatus.Deleted:
-                            // Deletes from m_cups, while inserts and updates target cups. Child
+                            // Deletes from cups, the table inserts and updates target. Child
                             // rows are not touched here.
-                            return dbSQL.Delete(string.Format("Delete From m_cups Where cup_idx={0}", dto_.cup_idx));
+                            return dbSQL.Delete(string.Format("Delete From cups Where cup_idx={0}", dto_.cup_idx));
 
                         case eStatus.Hold:
                             break;
