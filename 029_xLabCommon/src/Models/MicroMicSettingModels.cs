@@ -308,10 +308,8 @@ ORDER BY mc_code";
         }
         static void UpdatePersistent(MicroMicCodeDto dto_)
         {
-            // Finds the entry to replace by mc_code, not mc_idx, so an edit that changes the code
-            // finds no match; FindIndex then returns -1 and RemoveAt throws, which the caller's
-            // catch logs and turns into false after the database row is already updated.
-            int idx = Persistent.FindIndex(i => i.mc_code == dto_.mc_code);
+            // Finds the entry to replace by mc_idx, since the code itself can be edited.
+            int idx = Persistent.FindIndex(i => i.mc_idx == dto_.mc_idx);
 
             Persistent.RemoveAt(idx);
 
@@ -814,7 +812,7 @@ ORDER BY org_code";
             qString_ += " ,org_class =  " + dbSQL.SetAndAdd("@Class", Dto_.org_class, dbSQL);
             qString_ += " ,lastmodified =  " + dbSQL.SetAndAdd("@DTlastmodified", Dto_.lastmodified, dbSQL);
 
-            // Updates are keyed by org_idx, even though the cache is matched by org_code.
+            // Updates are keyed by org_idx, as is the cache.
             if (!fNew) qString_ += " Where org_idx = " + dbSQL.SetAndAdd("@IDX", Dto_.org_idx, dbSQL);
 
             return qString_;
@@ -842,9 +840,8 @@ ORDER BY org_code";
         }
         static void UpdatePersistent(MicroOrganismDto dto_)
         {
-            // Matches on org_code rather than org_idx, so changing an organism's code leaves no
-            // match; RemoveAt(-1) throws and the save reports false although the row was written.
-            int idx = Persistent.FindIndex(i => i.org_code == dto_.org_code);
+            // Matches on org_idx, since an organism's code can be edited.
+            int idx = Persistent.FindIndex(i => i.org_idx == dto_.org_idx);
 
             Persistent.RemoveAt(idx);
 
