@@ -187,10 +187,9 @@ ORDER BY oc_code";
 
         static void UpdatePersistent(MicroOrgClassDto dto_)
         {
-            // The entry is matched by oc_code, not oc_idx, so the code must be unchanged since
-            // load. A missing code gives -1 and RemoveAt throws; that exception escapes to the
-            // caller's catch after the database update has already succeeded.
-            int idx = MicroOrgClassModel.Persistent.FindIndex(i => i.oc_code == dto_.oc_code);
+            // The entry is matched by oc_idx, the key the database update uses, so an edited code
+            // still finds it.
+            int idx = MicroOrgClassModel.Persistent.FindIndex(i => i.oc_idx == dto_.oc_idx);
             MicroOrgClassModel.Persistent.RemoveAt(idx);
             // Re-adding through AddPersistent restores the sort order and broadcasts.
             AddPersistent(dto_);
