@@ -38,9 +38,9 @@ WHERE
 
                 foreach (MicroResultsIsolateDto i in ret)
                 {
-                    // MIC rows are looked up by isolatenumber, the column that ByIsolate compares
+                    // MIC rows are looked up by idx, the isolate row key that ByIsolate compares
                     // against mr_mic.isolate.
-                    i.MICresults.AddRange(MicroResultsMICModel.ByIsolate(i.isolatenumber));
+                    i.MICresults.AddRange(MicroResultsMICModel.ByIsolate(i.idx));
                 }
 
                 return ret;
