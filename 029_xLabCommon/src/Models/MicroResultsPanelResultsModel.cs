@@ -62,9 +62,9 @@ WHERE
                 foreach (MicroResultsPanelResultsDto i in res)
                 {
                     i.Status = eStatus.Persisted;
-                    // Isolates are fetched by panelid, which ByPanelResult compares against
+                    // Isolates are fetched by the panel result's idx, which ByPanelResult compares against
                     // mr_isolare.panelresults.
-                    i.Isolates.AddRange(MicroResultsIsolateModel.ByPanelResult(i.panelid));
+                    i.Isolates.AddRange(MicroResultsIsolateModel.ByPanelResult(i.idx));
                 }
 
                 return res;
