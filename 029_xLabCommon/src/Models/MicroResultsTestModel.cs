@@ -34,7 +34,7 @@ namespace xLab.Common.Models
             {
                 string qString_ = string.Format(@"
 SELECT
-    idx,growthid
+    idx,growthid,orderid,sourceid
 FROM
     mr_test
 WHERE
