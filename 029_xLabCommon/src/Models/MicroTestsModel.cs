@@ -167,23 +167,23 @@ ORDER BY t.ts_code";
                             // Rows for this test that carry a media link.
                             var media = dt.AsEnumerable()
                                 .Where(d => d.Field<int?>("ts_id") == test.ts_id)
-                                .Where(d => d.Field<int?>("x_media") != null).Distinct(new DataRowComparer("ts_id"))
+                                .Where(d => d.Field<int?>("x_media") != null).Distinct(new DataRowComparer("x_media"))
                                 .ToList();
 
                             foreach (DataRow dr in media)
                             {
-                                test.Media.Add(MicroMediaModel.FromIdx(dr.ToInt("m_idx")));
+                                test.Media.Add(MicroMediaModel.FromIdx(dr.ToInt("x_media")));
                             }
 
                             // Rows for this test that carry a source link.
                             var sources = dt.AsEnumerable()
                                 .Where(d => d.Field<int?>("ts_id") == test.ts_id)
-                                .Where(d => d.Field<int?>("x_source") != null).Distinct(new DataRowComparer("ts_id"))
+                                .Where(d => d.Field<int?>("x_source") != null).Distinct(new DataRowComparer("x_source"))
                                 .ToList();
 
                             foreach (DataRow dr in sources)
                             {
-                                test.Sources.Add(MicroSourceModel.ReadByIdx(dr.ToInt("scr_idx")));
+                                test.Sources.Add(MicroSourceModel.ReadByIdx(dr.ToInt("x_source")));
                             }
                         }
                     }
