@@ -264,6 +264,7 @@ SET
 
                             val.idx = dbSQL.Insert(strInsert);
                             if (val.idx < 1) return false;
+                            val.Status = eStatus.Retrieved;
                         }
                         break;
                     case eStatus.Delete:
