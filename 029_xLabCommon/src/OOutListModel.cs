@@ -303,8 +303,7 @@ namespace xLab.Common
                     {
                         // Rows are ordered by oo_dt DESC, so index 0 is the latest. One row
                         // returns it, two rows return the earlier one, and three or more return
-                        // the row second from the end. That row is the second-oldest, not the
-                        // second-latest.
+                        // the second-latest row.
                         switch (dt.Rows.Count)
                         {
                             case 1:
@@ -317,8 +316,8 @@ namespace xLab.Common
                                 break;
                             default:
                                 // Example with four rows dated d4>d3>d2>d1, in that order:
-                                // Rows.Count - 2 = 2, so d2 is returned.
-                                res.Init(dt.Rows[dt.Rows.Count - 2]);
+                                // index 1 holds d3, so d3 is returned.
+                                res.Init(dt.Rows[1]);
                                 dt_ = res.Dto.oo_dt;
                                 break;
                         };
