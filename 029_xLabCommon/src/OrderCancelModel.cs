@@ -16,7 +16,7 @@ namespace xLab.Common
     {
         /// <summary>
         /// Appends one Loaded entry per row to lDto without clearing it, so calling Init twice on
-        /// the same model duplicates entries. The id comes from column cs_id.
+        /// the same model duplicates entries. The id comes from column idx.
         /// </summary>
         public static void Init(this OrdereCancelModel model_, DataTable dt_)
         {
@@ -24,7 +24,7 @@ namespace xLab.Common
             {
                 model_.lDto.Add(new OrderCancelDto()
                 {
-                    idx = row.ToInt("cs_id"),
+                    idx = row.ToInt("idx"),
                     cancel_timestamp = row.DbToDateTime("cancel_timestamp"),
                     cancel_by = row.ToInt("cancel_by"),
                     cancel_reason = row.ToDbString("cancel_reason"),
