@@ -106,11 +106,14 @@ namespace xLab.Common
                         switch (Dto.Status)
                         {
                             case eStatus.Insert:
-                                // The new id is not copied back to x_idx. Only Status changes on
-                                // success, and a failed write leaves the entry pending with no
-                                // error reported.
-                                if (dbSQL.Insert(SetQuery(Dto, dbSQL, "Insert Into xordtoicd ", true)) > 0)
+                                // The new id is copied back to x_idx on success, and a failed
+                                // write leaves the entry pending with no error reported.
+                                var newId = dbSQL.Insert(SetQuery(Dto, dbSQL, "Insert Into xordtoicd ", true));
+                                if (newId > 0)
+                                {
+                                    Dto.x_idx = (int)newId;
                                     Dto.Status = eStatus.Loaded;
+                                }
 
                                 break;
 
