@@ -15,8 +15,8 @@ namespace xLab.Common
     {
         public static DataBaseStatus Status = new DataBaseStatus();
         /// <summary>
-        /// Shared across all callers and threads: every Initialize call clears and replaces this
-        /// list, so a list returned earlier may be emptied or stale after a later call.
+        /// Shared across all callers and threads: every Initialize call replaces this field with a
+        /// new list, so a list returned earlier may be stale after a later call.
         /// </summary>
         static List<OrderDto> orders = new List<OrderDto>();
 
@@ -96,10 +96,10 @@ namespace xLab.Common
         public static List<OrderDto> Initialize(DataTable dtOrders, eModelFlags flags)
         {
 
-            orders.Clear();
+            var result = new List<OrderDto>();
             var distinctOrders = dtOrders.AsEnumerable().Distinct(new DataRowComparer("o_id")).ToList();
-            // Returns the shared list, already cleared, when the table has no rows.
-            if (distinctOrders.Count == 0) return orders;
+            // Returns a new empty list, also stored as the shared list, when the table has no rows.
+            if (distinctOrders.Count == 0) { orders = result; return result; }
             foreach (var order in distinctOrders)
             {
                 OrderDto dto = create(order);
@@ -124,12 +124,13 @@ namespace xLab.Common
                     }
                 }
                 
-                orders.Add(dto);
+                result.Add(dto);
             }
             // Reassigns the shared field to a new sorted list; OrderBy is stable, so orders with
             // equal Porder keep their row order, and null Porder values sort first.
-            orders = orders.OrderBy(x => x.Porder).ToList();
-            return orders;
+            var sorted = result.OrderBy(x => x.Porder).ToList();
+            orders = sorted;
+            return sorted;
         }
 
 
