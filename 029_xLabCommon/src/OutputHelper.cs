@@ -98,7 +98,7 @@ namespace xLab.Common
                     RecipientEntityUidType = kvKey.wsKvKeyWebServer,
                     SourceDeviceUid = Guid.Parse(printDevice.dev_guid),
                     BlobType = kvKey.wireAll5UinCode,
-                    StringBlob = printStreamByte.ToString()
+                    BinaryBlob = printStreamByte
                 };
 
                 // The explicit cast produces the full wire message bytes that are stored as the
@@ -178,7 +178,7 @@ namespace xLab.Common
                     RecipientEntityUidType = kvKey.wsKvKeyWebServer,
                     SourceDeviceUid = Guid.Parse(faxDevice.dev_guid),
                     BlobType = kvKey.wireAll5UinCode,
-                    StringBlob = ba.ToString()
+                    BinaryBlob = ba
                 };
 
                 byte[] fullWmBytes = (byte[])wmResults;
@@ -251,7 +251,7 @@ namespace xLab.Common
                     RecipientEntityUidType = kvKey.wsKvKeyWebServer,
                     SourceDeviceUid = Guid.Parse(faxDevice.dev_guid),
                     BlobType = kvKey.wireAll5UinCode,
-                    StringBlob = printStreamByte.ToString()
+                    BinaryBlob = printStreamByte
                 };
 
                 byte[] fullWmBytes = (byte[])wmResults;
@@ -311,12 +311,17 @@ namespace xLab.Common
                     hl7Store.DateTimeFormat_Patient = thisHost.hostDefaults.ParamString("default_dobformat", "yyyyMMdd");
                     break;
                 case kvDeviceType.wsKvKeyDeviceTypeWebLink:
+                    hl7Store = _hh.renderHL7Results(thisPatient, thisHost, stream);
+                    messageType = FENRILIAMessageType.HostResult;
+                    hl7Store.DateTimeFormat = thisHost.hostDefaults.ParamString("default_dtformat", "yyyyMMddHHmmss");
+                    hl7Store.DateTimeFormat_Patient = thisHost.hostDefaults.ParamString("default_dobformat", "yyyyMMdd");
+                    break;
                 case kvDeviceType.wsKvKeyDeviceTypeHub:
                     break;
             }
 
             FenriliaDto fenriliaReturn = null;
-            // WebLink and Hub devices, and any unmatched device type, render no HL7 store and
+            // Hub devices, and any unmatched device type, render no HL7 store and
             // leave messageType at None, so the method returns null and nothing is queued.
             if (messageType == FENRILIAMessageType.None)
                 return fenriliaReturn;
