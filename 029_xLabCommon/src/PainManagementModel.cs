@@ -210,12 +210,12 @@ namespace xLab.Common
         /// <summary>
         /// Replaces by index, so the updated drug moves to the end of the list and the cache no
         /// longer follows sdrug_idx order. FindIndex gives -1 when the index is absent, and
-        /// RemoveAt then throws.
+        /// the drug is then only added.
         /// </summary>
         private static void UpdatePersistent(DrugsDto dto_)
         {
             int index = Persistent.FindIndex(i => i.sdrug_idx == dto_.sdrug_idx);
-            Persistent.RemoveAt(index);
+            if (index >= 0) Persistent.RemoveAt(index);
             AddPersistent(dto_);
         }
 
