@@ -121,10 +121,10 @@ ORDER BY p.pan_code,ts.ts_code";
                         // these same rows.
                         var pTable = tbl_.AsEnumerable().Where(d => d.Field<int>("pan_id") == itm.pid).CopyToDataTable();
                         var Pdto = PanelModelcreate(pTable.Rows[0]);
-                        // A panel with no tests still gets one entry from its single null-joined
-                        // row.
+                        // A panel with no tests has a single null-joined row, which adds no test.
                         foreach (System.Data.DataRow dr in pTable.Rows)
                         {
+                            if (dr.IsNull("ts_id")) continue;
                             var tDto = PanelTestModelcreate(dr);
                                 Pdto.testlist.Add(tDto);
                         }
@@ -184,8 +184,8 @@ ORDER BY p.pan_code,ts.ts_code";
                             }
                             break;
                         case eStatus.UPDATED:
-                            // The cache gets this copy and not dto_; the loop below adds only
-                            // newly linked tests to it.
+                            // The cache gets this copy and not dto_; the loop below adds the
+                            // tests that remain linked to it.
                             var tDto_ = dto_.CloneRoot(dto_);
                             if (dbSQL.Update(SetQuery(dto_, dbSQL, "Update panels ", false)))
                             {
@@ -211,10 +211,14 @@ ORDER BY p.pan_code,ts.ts_code";
                                             AND
                                             x_testid = " + dbSQL.SetAndAdd("@ID", item.ts_id) + "");
                                     }
+                                    else
+                                    {
+                                        tDto_.testlist.Add(item);
+                                    }
                                 }
-                                // Removes the instance the caller holds and adds the copy, so the
-                                // cached entry changes object identity.
-                                DeletePersistent(dto_);
+                                // Removes the cached entry with this pan_id and adds the copy, so
+                                // the cached entry changes object identity.
+                                Persistent.RemoveAll(p => p.pan_id == dto_.pan_id);
                                 AddPersistent(tDto_);
                             }
                             break;
