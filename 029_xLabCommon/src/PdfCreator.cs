@@ -36,7 +36,7 @@ namespace xLab.Common
 
         /// <summary>
         /// Appends every page of each source stream to destinationFile in order, giving each page
-        /// its own size. Any failure is swallowed and the output may be left incomplete; an empty
+        /// its own size. Any failure is passed to the caller and the output may be left incomplete; an empty
         /// list fails on the first index and writes nothing.
         /// </summary>
         public void MergeFiles(string destinationFile, List<Stream> sourceFiles)
@@ -91,6 +91,7 @@ namespace xLab.Common
             catch (Exception e)
             {
                 string msg = e.Message;
+                throw;
             }
         }
         /// <summary>
@@ -125,8 +126,8 @@ namespace xLab.Common
                 DrawPageImage(PdfDocument, i, r);
             }
             FileInfoDTO file=apfileio.CreateFile("pdf");
-            // Path.Combine treats the extension as a further path segment, not a suffix.
-            string filepath = Path.Combine(file.path,file.name,file.ext);
+            // The extension is applied as a suffix of the file name, not as a path segment.
+            string filepath = Path.ChangeExtension(Path.Combine(file.path,file.name),file.ext);
             PdfDocument.Save(filepath);
             return filepath;
             
@@ -148,7 +149,7 @@ namespace xLab.Common
                 DrawPageImage(PdfDocument, i, r);
             }
             FileInfoDTO file = apfileio.CreateFile("pdf");
-            string filepath = Path.Combine(file.path, file.name, file.ext);
+            string filepath = Path.ChangeExtension(Path.Combine(file.path, file.name), file.ext);
             PdfDocument.Save(filepath);
             return filepath;
         }
@@ -269,9 +270,9 @@ namespace xLab.Common
             }
             //draw image
             pdf.DrawImage(img, rc);
-            // Runs on every image and redraws footers on all pages so far, so earlier pages
-            // collect repeated footer text.
-            AddFooters();
+            // Runs once, after the last image, and draws the footers on all pages.
+            if (index == _images.Count - 1)
+                AddFooters();
         }
         /// <summary>
         /// Draws the header lines from the top margin down and returns the content area starting 1
