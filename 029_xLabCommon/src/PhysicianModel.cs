@@ -316,7 +316,7 @@ WHERE
         //---------------------------------------------------------------//
         public static bool PhysicianExists(string code_)
         {
-            return Persistent.Find(p => p.doc_code == code_) == null;
+            return Persistent.Find(p => p.doc_code == code_) != null;
         }
         //---------------------------------------------------------------//
         public static List<PhysicianDto> ReadAll()
@@ -412,10 +412,16 @@ WHERE
         {
             try
             {
+                Status = new DataBaseStatus();
                 var dbSQL = new MySqlClientProxy ();
                 UpdatexRef(Dto, dbSQL);
             }
-            catch (Exception e){}
+            catch (Exception e)
+            {
+                QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "PhysicianModel-UpdatePhyToLoc", e.Message);
+                Status.Status = eDbStatus.Error;
+                Status.Message = "PhysicianModel-UpdatePhyToLoc, " + e.Message;
+            }
         }
         //---------------------------------------------------------------//
         private static void UpdatexRef(PhysicianDto Dto, MySqlClientProxy dbSQL)
