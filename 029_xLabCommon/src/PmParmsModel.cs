@@ -73,8 +73,8 @@ namespace xLab.Common
 
 
         /// <summary>
-        /// A null facility matches all facilities of the module, so two facilities sharing a name
-        /// make Add throw on the duplicate key.
+        /// A null facility matches all facilities of the module; when two facilities share a name,
+        /// the later entry's value is kept.
         /// </summary>
         public static xParamDictionary ReadParams(string module, int? facility_ = null)
         {
@@ -86,7 +86,7 @@ namespace xLab.Common
             var result = new xParamDictionary();
             foreach (var p in params_)
             {
-                result.Add(p.name, p.value);
+                result[p.name] = p.value;
             }
             return result;
         }
