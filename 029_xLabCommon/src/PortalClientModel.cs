@@ -446,6 +446,7 @@ DELETE FROM xportalclient WHERE ClientUid = @ClientUid;
                         HostModel.Delete(client.host);
                         DeletePersistent(client);
                     }
+                    else return false;
                 }
             }
             catch (Exception ex)
@@ -599,7 +600,7 @@ DELETE FROM xportalclient WHERE ClientUid = @ClientUid;
                         user.Status = Enums.eStatus.Read;
                         break;
                     case Enums.eStatus.Delete:
-                        dbSQL.Delete(string.Format($@"Delete From xportalphysicians Where
+                        dbSQL.Delete(string.Format($@"Delete From xportalusers Where
                                     idx = {user.idx}"));
                         break;
                     default: break;
@@ -646,7 +647,7 @@ DELETE FROM xportalclient WHERE ClientUid = @ClientUid;
                         required.Status = Enums.eStatus.Read;
                         break;
                     case Enums.eStatus.Delete:
-                        dbSQL.Delete(string.Format($@"Delete From xportalphysicians Where
+                        dbSQL.Delete(string.Format($@"Delete From xportalrequired Where
                                     idx = {required.idx}"));
                         break;
                     default: break;
