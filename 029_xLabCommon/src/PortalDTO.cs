@@ -66,21 +66,17 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Despite the parameter name, the text is parsed as a number and matched against
-        /// patient_id, not patient_mrn.
+        /// The text is matched against patient_mrn.
         /// </summary>
         public WebPatient Read(string client, string mrn_)
         {
             WebPatient retval = null;
             try
             {
-                int patientId;
-                // Input that is not a whole number returns null without touching the database.
-                if (!int.TryParse(mrn_, out patientId)) return retval;
-
                 using (MySqlClient.MySqlClientProxy mysql = new MySqlClient.MySqlClientProxy(client))
                 {
-                    DataTable dt = mysql.DtQuery("Select * from patient Where patient_id = " + patientId);
+                    mysql.AddWithValue("@Mrn", mrn_);
+                    DataTable dt = mysql.DtQuery("Select * from patient Where patient_mrn = @Mrn");
                     if (dt.Rows.Count > 0) retval = SetClass(dt.Rows[0]);
                 }
             }
