@@ -187,7 +187,8 @@ WHERE
             user.acl = eACL.InBox | eACL.Dashboard | eACL.Logout;
             user.Permissions = WebPortalUser.PermissionList.FromAcl((int)user.acl);
 
-            PortalUserModel.InsertWebUser(clientId_, user);
+            if (PortalUserModel.InsertWebUser(clientId_, user) < 1)
+            { return false; }
 
             return true;
         }
@@ -214,7 +215,8 @@ WHERE
             user.acl = eACL.InBox | eACL.Dashboard | eACL.Logout;
             user.Permissions = WebPortalUser.PermissionList.FromAcl((int)user.acl);
 
-            PortalUserModel.InsertWebUser(clientId_, user);
+            if (PortalUserModel.InsertWebUser(clientId_, user) < 1)
+            { return false; }
 
             return true;
         }
@@ -272,7 +274,8 @@ WHERE
             user.acl = eACL.InBox | eACL.Dashboard | eACL.Logout;
             user.Permissions = WebPortalUser.PermissionList.FromAcl((int)user.acl);
 
-            PortalUserModel.InsertWebUser(clientId_, user);
+            if (PortalUserModel.InsertWebUser(clientId_, user) < 1)
+            { return false; }
 
             return true;
         }
