@@ -403,6 +403,7 @@ namespace xLab.Common
                 foreach (PhysicianDto ph in sample.copyTo)
                 {
                     PhysicianDto ointd = PhysicianModel.FromId(ph.doc_id, false);
+                    if (ointd == null) continue;
                     emailList.Add(new EmailAddressInfo { EmailType = kvKey.EMAILATTRIB_CC, EmailAddress = ointd.doc_email, EmailPassword = ointd.doc_password });
                 }
             }
