@@ -77,7 +77,7 @@ namespace xLab.Common
 
             string mysqlQuery = mysqlQueryTemplate;
             string whereQuery = string.Format(whereQueryTemplate, devid, dt);
-            if (reviewRequired) mysqlQuery += " AND o.o_reviewed = TRUE ";
+            if (reviewRequired) whereQuery += " AND o.o_reviewed = TRUE ";
 
             // With bit 16 clear, the physicians and locations joins are added and the lists may
             // narrow the results. With it set, neither the joins nor the lists are used.
