@@ -61,7 +61,7 @@ namespace xLab.Common
                 deviceSource = (FaxPrinterDto)device_;
                 deviceDto = deviceSource.device;
                 flags = (int)deviceSource.fax_flags;
-                device_id = (int)deviceSource.fax_flags;
+                device_id = (int)deviceSource.device.dev_id;
                 date = deviceSource.fax_dt.ToString("yyyy-MM-dd 00:00:00");
             }
             else if (device_.GetType() == typeof(xLab.Common.EmailDto))
