@@ -41,10 +41,11 @@ namespace xLab.Common
         public static List<PriorityDto> ReadAll()
         {
             // Turnaround types and limits are read on their own connections before the priority
-            // query runs. If the limit read fails it returns an empty list, so every pairing then
-            // gets a default limit of zero.
+            // query runs. If the limit read fails it returns null, and an empty list is returned
+            // without touching the cache.
             var tTypes = TurnaroundTypeModel.ReadAll();
             var priorityLimitAll = ReadAllPriorityLimits();
+            if (priorityLimitAll == null) return new List<PriorityDto>();
 
             try
             {
@@ -107,6 +108,7 @@ FROM
         {
             var tTypes = TurnaroundTypeModel.ReadAll();
             var priorityLimitAll = ReadAllPriorityLimits();
+            if (priorityLimitAll == null) return null;
 
             var qString = @"
 SELECT
@@ -168,6 +170,7 @@ WHERE
         {
             var tTypes = TurnaroundTypeModel.ReadAll();
             var priorityLimitAll = ReadAllPriorityLimits();
+            if (priorityLimitAll == null) return null;
 
             var qString = @"
 SELECT
@@ -357,7 +360,7 @@ WHERE
             }
             catch (Exception)
             {
-                return new List<PriorityLimitDto>();
+                return null;
             }
         }
 
