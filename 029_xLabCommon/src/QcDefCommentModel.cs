@@ -48,17 +48,17 @@ AND
 AND
     `modifiedresult_timestamp` >= @StartDate
 AND
-    `modifiedresult_timestamp` <= @EndDate
+    `modifiedresult_timestamp` < @EndDate
     ";
 
                     dbSQL.ClearParameters();
                     dbSQL.SetAndAdd("@QCDID", qcd_id_, dbSQL, eStringAfiOptions.Default);
                     dbSQL.SetAndAdd("@QCMID", qcm_id_, dbSQL, eStringAfiOptions.Default);
                     dbSQL.SetAndAdd("@RSID", rsid_, dbSQL, eStringAfiOptions.Default);
-                    // Both bounds are cut to midnight. An end date of 5 March then excludes
-                    // comments stamped later on 5 March, for example at 10:00.
+                    // The start is cut to midnight. The end bound is midnight after the end date,
+                    // so an end date of 5 March includes comments stamped at any time on 5 March.
                     dbSQL.SetAndAdd("@StartDate", starttimestamp_.Date, dbSQL, eStringAfiOptions.Default);
-                    dbSQL.SetAndAdd("@EndDate", endtimestamp_.Date, dbSQL, eStringAfiOptions.Default);
+                    dbSQL.SetAndAdd("@EndDate", endtimestamp_.Date.AddDays(1), dbSQL, eStringAfiOptions.Default);
                     var dt = dbSQL.DtQuery(query);
                     foreach (System.Data.DataRow r in dt.Rows)
                     {
