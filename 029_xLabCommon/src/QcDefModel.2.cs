@@ -254,9 +254,11 @@ ORDER BY `effectiveDate`");
             int idx = Persistent.FindIndex(i => i.qcd_id == dto_.qcd_id);
             // FindIndex returns -1 when the id is missing, and RemoveAt(-1) then throws.
             Persistent.RemoveAt(idx);
-            // The updated item moves to the end, so Persistent is no longer sorted by
-            // effectiveDate and Effective may pick the wrong definition.
-            AddPersistent(dto_);
+            // The updated item is placed after the last entry whose effectiveDate is not later
+            // than its own, so Persistent stays sorted by effectiveDate.
+            int pos = Persistent.FindIndex(i => i.effectiveDate > dto_.effectiveDate);
+            Persistent.Insert(pos < 0 ? Persistent.Count : pos, dto_);
+            PersistentBroadcast.Broadcast(kvPersistent.Qcdef);
         }
     }
 }
