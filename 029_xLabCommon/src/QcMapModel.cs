@@ -151,9 +151,9 @@ namespace xLab.Common
 
             foreach (QcMapDto dt in ld)
             {
-                // Uses culture-sensitive string comparison, not numeric comparison, so "10" falls
-                // between "1" and "2"; the bounds are inclusive.
-                if (string.Compare(map_, dt.qcmap_cupl) >= 0 && string.Compare(map_, dt.qcmap_cuph) <= 0)
+                // Whole-number values are compared numerically, others with culture-sensitive
+                // string comparison; the bounds are inclusive.
+                if (CompareCup(map_, dt.qcmap_cupl) >= 0 && CompareCup(map_, dt.qcmap_cuph) <= 0)
                 {
                     return dt;
                 }
@@ -173,6 +173,12 @@ namespace xLab.Common
 
             if (!fNew) sQuery += " Where qcmap_id = " + dbSQL.SetAndAdd("@ID", Dto_.qcmap_id, dbSQL, eStringAfiOptions.TrimEnd);
             return sQuery;
+        }
+        private static int CompareCup(string a_, string b_)
+        {
+            long a, b;
+            if (long.TryParse(a_, out a) && long.TryParse(b_, out b)) return a.CompareTo(b);
+            return string.Compare(a_, b_);
         }
         private static void AddPersistent(QcMapDto dto_)
         {
