@@ -87,6 +87,7 @@ namespace xLab.Common
                 DateTime dtStart_ = datapointdt_.AddDays(-12);
                 DateTime dtEnd_ = datapointdt_.AddDays(12);
                 lResults_ = getQCResults(qcm, qcinst, qcrsid, dtStart_, dtEnd_, false);
+                List<WgResultsdto> lPrior_ = lResults_.FindAll(r => r.qcr_dtrun < datapointdt_);
 
                 // Rules are tested in the row order the query returns, and the suppression checks
                 // below (13S over 12S, 12X over 10X, 41S over 31S) only work when the stronger
@@ -113,10 +114,9 @@ namespace xLab.Common
                             }
                             break;
                         case "R4S": //Range
-                            if (lResults_.Count == 0) { break; } //no previous qc
-                            // The last entry is the newest run in the window, which can be later
-                            // than the data point when the data point is not the latest result.
-                            var ddPreviousQCResult = lResults_[lResults_.Count - 1].qcr_sd;
+                            if (lPrior_.Count == 0) { break; } //no previous qc
+                            // The last entry is the newest run before the data point.
+                            var ddPreviousQCResult = lPrior_[lPrior_.Count - 1].qcr_sd;
                             // R4S needs the two results on opposite sides of the mean; same sign,
                             // or either one exactly zero with the other zero, ends the check.
                             if (Math.Sign(ddResult_) == Math.Sign(ddPreviousQCResult)) { break; }
@@ -159,8 +159,8 @@ namespace xLab.Common
                                 violations.Add("6X");
                             break;
                         case "22S":
-                            if (lResults_.Count == 0) { break; } //no previous qc
-                            if (Math.Sign(lResults_[lResults_.Count - 1].qcr_sd) == Math.Sign(ddResult_) 
+                            if (lPrior_.Count == 0) { break; } //no previous qc
+                            if (Math.Sign(lPrior_[lPrior_.Count - 1].qcr_sd) == Math.Sign(ddResult_) 
                                 && Math.Abs(ddResult_) >= Math.Abs(ddSD_ * 2))
                                 violations.Add("22S");
                             break;
@@ -171,9 +171,10 @@ namespace xLab.Common
                             //assume previous 3 qcs within  1 SD have not occurred
                             if (lResults_.Count < 3) { break; } //no previous qc
                             // PreviousNResults returns an empty list when fewer than 3 results
-                            // fall in the 3 days before the point, and then the loop does nothing
-                            // and has41S stays true.
+                            // fall in the 3 days before the point, and then no violation is
+                            // reported.
                             var doublesP41S = PreviousNResults(lResults_, datapointdt_, 3);
+                            if (doublesP41S.Count == 0) { break; }
                             var  has41S = true;
                             foreach (WgResultsdto dp in doublesP41S)
                             {
@@ -191,8 +192,9 @@ namespace xLab.Common
                             if (Math.Abs(ddResult_) < Math.Abs(ddSD_)) { break; }
                             //assume previous 2 qcs within  1 SD have not occurred
                              if (lResults_.Count < 2) { break; } //no previous qc
-                            // As with 41S, an empty list from PreviousNResults leaves has31S true.
+                            // As with 41S, an empty list from PreviousNResults reports no violation.
                             var doublesP31S = PreviousNResults(lResults_, datapointdt_, 2);
+                            if (doublesP31S.Count == 0) { break; }
                             var has31S = true;
                             foreach (WgResultsdto dp in doublesP31S)
                             {
@@ -277,9 +279,10 @@ namespace xLab.Common
                             if (lResults_.Count < 2) { break; } //no previous qc
                             bool has2Of32 = false;
                             // If fewer than 2 runs fall in the 2 days before the point, the list
-                            // is empty and indexing it throws; the guard above counts the whole 24
-                            // day window, not this list.
+                            // is empty and no violation is reported; the guard above counts the
+                            // whole 24 day window, not this list.
                             List<WgResultsdto> doublesP2Of32 = PreviousNResults(lResults_, datapointdt_, 2);
+                            if (doublesP2Of32.Count < 2) { break; }
                             for (int i = 0; i < 2;i++)
                             {
                                 // One previous result past 2 SD on the same side as the current
