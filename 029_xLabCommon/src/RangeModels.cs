@@ -123,8 +123,8 @@ namespace xLab.Common
 			{
 				DeltaRangeModel obj = new DeltaRangeModel();
 
-				// Unlike the reference ranges, the existing cache is copied in first and all table
-				// rows are appended, so each reload repeats every row already loaded.
+				// Unlike the reference ranges, the existing cache is copied in first; it is cleared
+				// once the query returns, so each reload holds only the current table rows.
 				if (Persistent.Count > 0) obj.lDto = Persistent.ToList();
 
 				string sql
@@ -132,6 +132,7 @@ namespace xLab.Common
 FROM deltarng";
 
 				DataTable dt = conn.DtQuery(sql);
+				obj.lDto.Clear();
 
 				if (dt.Rows.Count > 0)
 				{
@@ -141,7 +142,7 @@ FROM deltarng";
 					}
 				}
 
-				// Publishes the combined list as the new cache; a failing query leaves the old
+				// Publishes the freshly read list as the new cache; a failing query leaves the old
 				// list untouched.
 				Persistent = obj.lDto;
 			}
@@ -239,8 +240,8 @@ FROM deltarng";
 			{
 				LimitsAndCutoffModel obj = new LimitsAndCutoffModel();
 
-				// Seeds with the current cache before appending the table, so repeated reads
-				// accumulate duplicates by Idx.
+				// Seeds with the current cache, which is cleared once the query returns, so
+				// repeated reads hold only the current table rows.
 				if (Persistent.Count > 0) obj.lDto = Persistent.ToList();
 
 				string sql
@@ -248,6 +249,7 @@ FROM deltarng";
 FROM limitcutoffvalues";
 
 				DataTable dt = conn.DtQuery(sql);
+				obj.lDto.Clear();
 
 				if (dt.Rows.Count > 0)
 				{
