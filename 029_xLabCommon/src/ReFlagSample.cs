@@ -91,6 +91,7 @@ namespace xLab.Common
             SampleModel.UpdateSample(thisSampleDto, Facility_, true, false);
             if (resetOutput)
                 resetAllOutput(thisSampleDto);
+            LockingModel.releaseLock(lock1);
             return result;
         }
 
