@@ -458,8 +458,7 @@ WHERE
                                 else if (aoe_.Status == eStatus.Modified)
                                 {
                                     aoe_.reflab_id = Dto_.ref_idx;
-                                    aoe_.aoe_idx = dbSQL.Insert(SetAoeQuery(aoe_, dbSQL, "Update reflabaoe ", false));
-                                    if (aoe_.aoe_idx > 0) aoe_.Status = eStatus.None; else return false;
+                                    if (dbSQL.Update(SetAoeQuery(aoe_, dbSQL, "Update reflabaoe ", false))) aoe_.Status = eStatus.None; else return false;
                                     if (aoe_.type == eRefLabAoeType.Cb)
                                     {
                                         foreach (RefLabCbDto cb in aoe_.Cb)
@@ -474,8 +473,7 @@ WHERE
 
                                                 case eStatus.Modified:
                                                     cb.reflabaoe_id = aoe_.aoe_idx;
-                                                    cb.cb_idx = dbSQL.Insert(SetCbQuery(cb, dbSQL, "UPDATE reflabcb ", false));
-                                                    if (cb.cb_idx > 0) cb.Status = eStatus.None; else return false;
+                                                    if (dbSQL.Update(SetCbQuery(cb, dbSQL, "UPDATE reflabcb ", false))) cb.Status = eStatus.None; else return false;
                                                     break;
 
                                                 case eStatus.Deleted:
