@@ -177,7 +177,7 @@ FROM refrngnum";
 				string sql =
 					$@"
 SELECT
-rs.rs_code, rs.rs_id, rs.rs_dp, i.inst_devid, re.icode, r.*
+rs.rs_code, rs.rs_id, rs.rs_dp AS dp, i.inst_devid, re.icode, r.*
 FROM instruments i
 LEFT JOIN resultequate re ON re.instid = i.inst_id
 LEFT JOIN resultstatic rs ON rs_id = re.rsid
@@ -185,8 +185,8 @@ LEFT JOIN refrngnum r ON r.refrng_rsid = rs.rs_id
 WHERE i.inst_devid = {instId_} AND re.icode != '' AND r.refrng_dev = -3;
 ";
 				DataTable dt = conn.DtQuery(sql);
-				// Columns map by name onto NumRefRng; rs_dp from the query has no matching
-				// property, so dp is left at zero.
+				// Columns map by name onto NumRefRng; rs_dp is aliased to dp in the query
+				// so it fills the dp property.
 				List<NumRefRng> l = dt.ConvertToList<NumRefRng>();
 
 				lDefaults.AddRange(l);
