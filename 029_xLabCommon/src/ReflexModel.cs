@@ -206,7 +206,7 @@ namespace xLab.Common
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "ReflexModel-InsertOrUpdate", ex.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "ReflexModel-InsertOrUpdate, " + ex.Message;
-                return new ReflexDto();
+                return null;
             }
         }
         /// <summary>
