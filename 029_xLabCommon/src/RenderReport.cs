@@ -91,10 +91,10 @@ namespace xLab.Common
                 Stream validationCR;
                 try
                 {
-                    // The layout comes from the "fax_cover" key even though validParms is read for
-                    // "fax_validation"; a load failure is logged and returns null instead of a
+                    // The layout comes from the "fax_validation" key, matching validParms; a load
+                    // failure is logged and returns null instead of a
                     // partial PDF.
-                    cr_val.Load(ParamSysModel.ReportFromKey("fax_cover", m_Facility));
+                    cr_val.Load(ParamSysModel.ReportFromKey("fax_validation", m_Facility));
                 }
                 catch (Exception xe)
                 {
