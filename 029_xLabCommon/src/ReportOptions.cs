@@ -175,9 +175,11 @@ namespace xLab.Common
         {
             ReportOptionParms parms = new ReportOptionParms();
             SysParamDto optsDto = SysParamsModel.GetParam(SysParamsModel.SYSReportOptions, facility_);
-            // Throws NullReferenceException if no report options row exists, unlike the flag reads
-            // below, which check for null.
-            string[] optsGroups = optsDto.sys_string.Split('|');
+            // With no report options row the groups are empty and the defaults stay, like the flag
+            // reads below.
+            string[] optsGroups = optsDto != null ? optsDto.sys_string.Split('|') : new string[0];
+            if (optsDto != null)
+            {
             string[] patientOpts = optsGroups[PatientOptions].Split('~');
             // Only a value other than "0" changes lastNameFirst, so the default from
             // ReportOptionParms stays otherwise.
@@ -250,6 +252,7 @@ namespace xLab.Common
                         parms.testSampleType = true;
                         break;
                 }
+            }
             }
 
             // Flags - don not read these (flags are read direct from Sysparm
