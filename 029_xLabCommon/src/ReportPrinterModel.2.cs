@@ -117,6 +117,9 @@ namespace xLab.Common
                         DbLastModified = lm == DBNull.Value ? DateTime.Now : (DateTime)lm;
 
                        model.Init(dt);
+                       model.lDto = model.lDto.GroupBy(p => p.rpd_id).Select(g => g.First()).ToList();
+                       foreach (var p in model.lDto)
+                           createXref(new DataView(dt, "rpd_id = " + p.rpd_id, "", DataViewRowState.CurrentRows).ToTable(), p);
                     }
 
                     // A printer row with no matching device gives a null device and throws here,
@@ -387,14 +390,17 @@ namespace xLab.Common
                                 // New links take the parent id, which is known only after the
                                 // printer insert.
                                 dc.xdl_rpid = lpid_;
-                                dbSQL.Insert(SetXlpParams(dc, dbSQL, "Insert Into xltodocloc "));
+                                dbSQL.Insert(SetXlpParams(dc, dbSQL, "Insert Into xrptodocloc "));
                                 break;
 
                             case Enums.eStatus.Update:
                                 break;
 
                             case Enums.eStatus.Deleted:
-                                dbSQL.Delete(SetXlpParams(dc, dbSQL, "Delete From xltodocloc "));
+                                dbSQL.SetAndAdd("@RID", dc.xdl_rpid, dbSQL);
+                                dbSQL.SetAndAdd("@Type", dc.xdl_type, dbSQL);
+                                dbSQL.SetAndAdd("@Dlid", dc.xdl_dlid, dbSQL);
+                                dbSQL.Delete("Delete From xrptodocloc Where xdl_rpid=@RID And xdl_type=@Type And xdl_dlid=@Dlid");
                                 break;
                         }
                     }
@@ -409,13 +415,13 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Appends the SET clause; the same parameter name is bound twice for type and dlid.
+        /// Appends the SET clause, binding each column to its own parameter.
         /// </summary>
         internal static string SetXlpParams(rDocLocDto Dto, MySqlClientProxy dbSQL, string query_)
         {
-            query_ += " Set xlp_lpid = " + dbSQL.SetAndAdd("@RID", Dto.xdl_rpid, dbSQL);
-            query_ += " ,xlp_type =  " + dbSQL.SetAndAdd("@Model", Dto.xdl_type, dbSQL);
-            query_ += " ,xlp_dlid =  " + dbSQL.SetAndAdd("@Model", Dto.xdl_dlid, dbSQL);
+            query_ += " Set xdl_rpid = " + dbSQL.SetAndAdd("@RID", Dto.xdl_rpid, dbSQL);
+            query_ += " ,xdl_type =  " + dbSQL.SetAndAdd("@Type", Dto.xdl_type, dbSQL);
+            query_ += " ,xdl_dlid =  " + dbSQL.SetAndAdd("@Dlid", Dto.xdl_dlid, dbSQL);
 
             return query_;
         }
