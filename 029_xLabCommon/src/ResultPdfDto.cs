@@ -74,8 +74,8 @@ WHERE
             }
         }
         /// <summary>
-        /// Reloads one attachment's bytes and rebuilds its PDF; unlike Read, pdfStream is not reset
-        /// first, so Word output is written into the existing stream.
+        /// Reloads one attachment's bytes and rebuilds its PDF; like Read, pdfStream is reset
+        /// first, so Word output is written into a fresh stream.
         /// </summary>
         public static ResultPdfDto RefreshResultPdf(ResultPdfDto itm)
         {
@@ -87,6 +87,7 @@ WHERE
                     byte[] buffer = dbSQL.PullAttachment(itm.file);
                     itm.stream = new MemoryStream(buffer, writable: true);
                     itm.stream.Seek(0, SeekOrigin.Begin);
+                    itm.pdfStream = new MemoryStream();
                     ToPdf(itm);
                     itm.Status = eStatus.Clean;
                     return itm;
@@ -147,6 +148,8 @@ WHERE
             switch (sExt.ToUpper())
             {
                 case ".JPG":
+                case ".JPEG":
+                case ".PNG":
                 case ".BMP":
                 case ".GIF":
                     attachment.pdfStream = APFileIO.ConvertImageToPdfStream(attachment.stream);
