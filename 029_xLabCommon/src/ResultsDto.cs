@@ -51,7 +51,7 @@ namespace xLab.Common
         public static ResultsDto Select = new ResultsDto()
         {
             rs_id = -2,
-            rs_code = BSModel.FromType(eBsAdditions.select),
+            rs_code = BSModel.FromType(eBsAdditions.Select),
             rs_name = "Select Result",
         };
 
