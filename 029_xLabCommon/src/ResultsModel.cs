@@ -266,10 +266,11 @@ SET
                     throw new Exception("Failed to insert result " + dto.rs_code);
                 }
                 dto.Status = eStatus.Added;
-                // rs_type is not copied into the cached entry, so ReadByType does not see it until
-                // the next ReadPersistent.
+                // rs_type is copied into the cached entry, so ReadByType sees it before the next
+                // ReadPersistent.
                 ResultsDto newDto = new ResultsDto() {
                     rs_id = dto.rs_id,
+                    rs_type = dto.rs_type,
                     rs_code = dto.rs_code,
                     rs_name = dto.rs_name,
                     rs_dp = dto.rs_dp,
@@ -354,9 +355,9 @@ SET
     public static List<AlphaResultView> ReadAlphaRanges(int? rsid_, int? device_, bool fDefault = false) {
         List<AlphaResultView> avList = new List<AlphaResultView>();
 
-        // This filter already requires the exact device, so every entry in the list meets the
-        // first condition in the loop.
-        List<AlphaResultView> list = AlphaResultsModel.PersistentView.FindAll(v => v.ResultId == rsid_ && v.CrossRef.x_devid == device_);
+        // This filter keeps rows for the exact device and the default rows, and the loop decides
+        // which of them are returned.
+        List<AlphaResultView> list = AlphaResultsModel.PersistentView.FindAll(v => v.ResultId == rsid_ && (v.CrossRef.x_devid == device_ || v.CrossRef.x_devid == -3));
         if (list.Count == 0)
             return avList;
         else {
