@@ -60,9 +60,9 @@ WHERE
             return lstSifDto;
         }
         /// <summary>
-        /// Inserts new codes and deletes marked codes for a sample, and leaves every other status
-        /// alone. It returns false only when a delete fails. Exceptions are logged and still return
-        /// true, and an insert's result is not checked.
+        /// Inserts new codes, marking them Edit, and deletes marked codes for a sample, and leaves
+        /// every other status alone. It returns false when a delete fails or an exception is thrown.
+        /// Exceptions are logged, and an insert's result is not checked.
         /// </summary>
         public static bool InsertOrUpdate(SampleDto sampledto)
         {
@@ -93,6 +93,7 @@ SET
                                 dbSQL.SetAndAdd("@ICD", dto.x_icd, dbSQL);
                                 dbSQL.SetAndAdd("@SEQ", dto.x_seq, dbSQL);
                                 dbSQL.Insert(sQuery);
+                                dto.Status = eStatus.Edit;
                                 break;
                             case eStatus.Delete:
                                 // Deletion matches on sample and code, so every row with that pair
@@ -116,6 +117,7 @@ AND
             catch (Exception ex)
             {
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SampleMedicationsModel-InsertOrUpdate", ex.Message);
+                return false;
             }
             return true;
         }
