@@ -21,7 +21,7 @@ namespace xLab.Common
     {
         public static List<SampleMedicationsDto> SampleMeds = new List<SampleMedicationsDto>();
         /// <summary>
-        /// Shared by every caller; FromSid and the list overload of InsertOrUpdate replace it on
+        /// Shared by every caller; FromSid and both overloads of InsertOrUpdate replace it on
         /// each call, so read it right after the call it describes.
         /// </summary>
         public static DataBaseStatus Status = new DataBaseStatus();
@@ -76,6 +76,7 @@ Where sd.sd_sid = {sid_}";
         {
             try
             {
+                Status = new DataBaseStatus();
                 using (MySqlClientProxy dbSQL = new MySqlClientProxy())
                 {
                     foreach (SampleMedicationsDto Dto in sampledto.SampleMedications)
@@ -108,9 +109,10 @@ Where sd.sd_sid = {sid_}";
             }
             catch (Exception e_)
             {
-                // Unlike the list overload, this one logs only and leaves the shared Status
-                // unchanged, so a failure here cannot be seen through Status.
+                // Like the list overload, a failure here is logged and reported through Status.
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SampleMedicationsModel-InsertOrUpdate", e_.Message);
+                Status.Status = eDbStatus.Error;
+                Status.Message = "SampleMedicationsModel-InsertOrUpdate, " + e_.Message;
 
             }
         }
