@@ -498,9 +498,15 @@ WHERE
                     dbSQL.ClearParameters();
                     dbSQL.SetAndAdd("@DT", datetime, dbSQL);
                     dbSQL.SetAndAdd("@IDX", sid, dbSQL);
-                    dbSQL.Update(Query);
-                    // RELEASE
-                    LockingModel.releaseLock(dLock);
+                    try
+                    {
+                        dbSQL.Update(Query);
+                    }
+                    finally
+                    {
+                        // RELEASE
+                        LockingModel.releaseLock(dLock);
+                    }
                 }
 
             }
@@ -542,13 +548,13 @@ AND o.o_sid = {sid_}";
         }
         /// <summary>
         /// Returns false if the sample is already locked; the locking out-parameter then holds the
-        /// lock owner. Read never returns null, so the null test does not catch an unknown id.
+        /// lock owner. An unknown id, read as a sample without s_id, also returns false.
         /// </summary>
         public static bool LockAndRead(int? Id_, LockType lockType, UserDto user, eModelFlags flags_, out LockingDto locking, out SampleDto sample)
         {
             locking = new LockingDto();
             sample = SampleModel.Read(Id_,flags_);
-            if (sample == null) return false;
+            if (sample == null || sample.s_id == null) return false;
             locking = LockingModel.Lock(sample.s_id, lockType, user);
             if (locking.Lockstatus == LockStatus.IsLocked) return false;
             return true;
@@ -1094,8 +1100,8 @@ Where o_sid ={sid_}");
         }
 
        /// <summary>
-       /// Builds a container with the test volume taken from the container volume. Example: volume
-       /// 1000 and test 250 give 750. Ordering and receiving details are copied only when the
+       /// Builds a container whose used volume is the test volume. Example: volume 1000 and test
+       /// 250 give 250 used. Ordering and receiving details are copied only when the
        /// workstation's instrument is at this facility.
        /// </summary>
        public static SampleContainerDto CreateContainer(TestsDto testDto, SampleDto sampleDto_, WorkstationDto ws, int? facility_)
@@ -1108,7 +1114,7 @@ Where o_sid ={sid_}");
                        , cont_collected = sampleDto_.s_collected
                        , cont_bycollected = sampleDto_.s_bycollected
                        , cont_vol = container.Volume
-                       , cont_usedvol = container.Volume - testDto.ts_volume
+                       , cont_usedvol = testDto.ts_volume
 						
 						
 
@@ -1116,7 +1122,7 @@ Where o_sid ={sid_}");
                    dcontainer.guid=Guid.NewGuid().ToString();
                    if (ws.Instrument.dev_facility == facility_)
                    {
-                       dcontainer.cont_dtordered = sampleDto_.s_dtreceived;
+                       dcontainer.cont_dtordered = sampleDto_.s_dtordered;
                        dcontainer.cont_orderedby = sampleDto_.s_byordered;
                        dcontainer.cont_dtreceived = sampleDto_.s_dtreceived;
                        dcontainer.cont_receivedby = sampleDto_.s_byreceived;
@@ -1420,7 +1426,7 @@ Where o_sid ={sid_}");
 			if(fPreliminary) sample_.s_status="S";
 
             // The sample row is written before containers so a new sample has its s_id.
-            InsertOrUpdate(sample_);
+            if (InsertOrUpdate(sample_) < 0) return;
             SampleContainerModel.InsertOrUpdateAll(sample_);
             
             if (fWriteResults)
@@ -1495,17 +1501,23 @@ Where o_sid ={sid_}");
                             // APPLY A LOCK TO STOP DUPLICATES ARISING
                             dLock = LockingModel.Lock(sample_.s_accno, LockType.LSample,
                                 UserModel.ReadUser("{DataServer}"));
-                            // Children are written only when the insert returns a positive id;
-                            // otherwise the sample stays New.
-                            sample_.s_id = dbSQL.Insert(setSampleQuery(sample_, dbSQL, "Insert Into samples ", true));
-                            if (sample_.s_id > 0)
+                            try
                             {
-                                sample_.Status=eStatus.NoChange;
-                                UpdateChildren(sample_, dbSQL);
+                                // Children are written only when the insert returns a positive id;
+                                // otherwise the sample stays New.
+                                sample_.s_id = dbSQL.Insert(setSampleQuery(sample_, dbSQL, "Insert Into samples ", true));
+                                if (sample_.s_id > 0)
+                                {
+                                    sample_.Status=eStatus.NoChange;
+                                    UpdateChildren(sample_, dbSQL);
+                                }
                             }
-                            // The lock taken for a new sample is released whether or not the
-                            // insert succeeded, unless an exception skips it.
-                            LockingModel.releaseLock(dLock);
+                            finally
+                            {
+                                // The lock taken for a new sample is released whether or not the
+                                // insert succeeded.
+                                LockingModel.releaseLock(dLock);
+                            }
                             break;
                         case eStatus.Update:
                             // A lock is taken only if none is held, and only that lock is released
@@ -1943,9 +1955,10 @@ SET
                 // CALCUALTE TOTAL TEST STATUS
                 foreach (var thisTest in thisCup.ctlist)
                 {
-                    // resultList is not cleared per test, so each test's status also counts
-                    // results from tests earlier in the same cup.
+                    // resultList is cleared per test, so each test's status counts only its own
+                    // results.
                     resultStatus = "O";
+                    resultList.Clear();
                     // ct_tsid is converted with Convert.ToInt32, which gives 0 for null and throws
                     // for values that do not fit an int.
                     var t = TestModel.readAllResultsForTest(Convert.ToInt32(thisTest.ct_tsid));
@@ -2021,7 +2034,7 @@ SET
             // Need to check status of all results
             var SampleList = new List<string>();
             // The sample status comes from order statuses only. With no orders the empty list
-            // gives "D".
+            // gives "O".
             foreach (var itm in thisSample.SampleOrders)
             {
                 SampleList.Add(itm.o_status);
@@ -2039,10 +2052,11 @@ SET
         /// Rolls a list of status codes into one. Order matters: all "D" gives "D"; all "V" or all
         /// "U" ignoring "D" gives that code; any "S", "R" or "V" gives "S"; any "C" gives "C"; else
         /// "O". Example: {"V","D"} gives "V", {"V","O"} gives "S", {"C","O"} gives "C". An empty
-        /// list passes the first test and returns "D".
+        /// list returns "O".
         /// </summary>
         private static string compositStatus(List<string> list)
         {
+            if (list.Count == 0) return "O";
             if (IsAllstatus(list, "D")) return "D";
             if (IsAllstatus(list, "V", true)) return "V";
             if (IsAllstatus(list, "U", true)) return "U";
@@ -2067,8 +2081,8 @@ SET
         }
 
         /// <summary>
-        /// Stores a flag composite on each cup. Both running values start once and are not reset
-        /// per cup or test, so a flag found in one cup carries into later cups.
+        /// Stores a flag composite on each cup. Both running values reset for each cup, so each
+        /// cup's composite covers only its own results.
         /// </summary>
         private static void propagateResultFlags(SampleDto thisSample)
         {
@@ -2076,6 +2090,8 @@ SET
             var testflag = "N";
             foreach (var thisCup in thisSample.cuplist)
             {
+                testflag = "N";
+                resultComposite = "N";
                 // GET THE TEST FLAGS FROM THE CUP
                 foreach (var thisTest in thisCup.ctlist)
                 {
@@ -2096,7 +2112,7 @@ SET
         }
 
         /// <summary>
-        /// Same flag roll-up as propagateResultFlags, but both values reset for each cup, so each
+        /// Same flag roll-up as propagateResultFlags; both values reset for each cup, so each
         /// cup's composite covers only its own results.
         /// </summary>
         public static void CupCompositStatus(List<CupDto> cupList)
