@@ -105,8 +105,9 @@ WHERE
                     var data = dbSQL.PullAttachment(itm.file);
                     itm.stream = new MemoryStream(data, true);
                     itm.stream.Seek(0, SeekOrigin.Begin);
-                    // pdfStream is not replaced here, so Word files are written into whatever
-                    // stream the item already holds.
+                    // DOC and DOCX conversion writes into this stream, so it must
+                    // exist before ToPdf runs.
+                    itm.pdfStream = new MemoryStream();
                     ToPdf(itm);
                     itm.Status = eStatus.eOK;
 
@@ -262,9 +263,9 @@ WHERE
                             {
                                 pdfDto_.Status = eStatus.eOK;
                                 pdfDto_.stream.Seek(0, SeekOrigin.Begin);
-                                // A successful update returns here, so the outgoing results are
-                                // not marked on this path.
-                                return dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream);
+                                // A failed push returns here, so the outgoing results are
+                                // not marked on that path.
+                                if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream)) return false;
                             }
                             break;
 
