@@ -65,6 +65,7 @@ WHERE
                 }
                 catch (Exception)
                 {    // Don't care
+                    dto = new SampleReportDto();
                 }
 
                 return dto;
