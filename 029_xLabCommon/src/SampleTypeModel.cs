@@ -165,13 +165,13 @@ namespace xLab.Common
             PersistentBroadcast.Broadcast(kvPersistent.SampleType);
         }
         /// <summary>
-        /// FindIndex gives -1 when st_idx is not cached, and RemoveAt then throws instead of adding
-        /// the entry.
+        /// FindIndex gives -1 when st_idx is not cached; nothing is removed then and the entry is
+        /// simply added.
         /// </summary>
         private static void UpdatePersistent(SampleTypeDto dto_)
         {
             int index = Persistent.FindIndex(i => i.st_idx == dto_.st_idx);
-            Persistent.RemoveAt(index);
+            if (index >= 0) Persistent.RemoveAt(index);
             AddPersistent(dto_);
         }
         internal static string setQuery(SampleTypeDto Dto_, MySqlClientProxy dbSQL, string sQuery, bool fNew)
