@@ -142,9 +142,10 @@ WHERE
                     switch (Dto_.Status)
                     {
                         case (eStatus.New):
-                            // The insert result is not checked, so the entry is marked ReadOnly
-                            // even if no row was written.
-                            msc.Insert(SetQuery(Dto_, msc, "Insert Into sexstatic ", true));
+                            // A failed insert is turned into an exception so that it is logged and
+                            // the method returns false.
+                            if (msc.Insert(SetQuery(Dto_, msc, "Insert Into sexstatic ", true)) == -1)
+                                throw new Exception("Failed to Insert: sexstatic");
                             Dto_.Status = eStatus.ReadOnly;
                             break;
                         case (eStatus.Modified):
