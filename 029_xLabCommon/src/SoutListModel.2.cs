@@ -561,9 +561,9 @@ AND
                     List<SoutListDto> list = dbSQL.DtQuery(sQuery).ConvertToList<SoutListDto>();
                     if (list.Count == 0)
                     {
-                        // The new row is written to the database but model_.Dto is not set from it
-                        // here.
+                        // The new row is written to the database and read back into model_.Dto.
                         InsertNew(sid, devid);
+                        model_.Dto = Read(sid, devid)[0];
                     }
                     else
                     {
