@@ -145,7 +145,7 @@ namespace xLab.Common
                             // Deleted entries are matched by sample and device, not so_idx, so
                             // every row for that pair goes, and the entry keeps its Deleted status
                             // afterwards.
-                            msc.Delete($"Delete From soutlist Where so_sid={dto_.so_sid} And so_devid={dto_.so_devid}");
+                            msc.Delete("Delete From soutlist Where so_sid <=> " + msc.SetAndAdd("@SID", dto_.so_sid, msc) + " And so_devid <=> " + msc.SetAndAdd("@Devid", dto_.so_devid, msc));
                             break;
                     }
                 }
