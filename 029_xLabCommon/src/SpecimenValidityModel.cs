@@ -99,11 +99,11 @@ namespace xLab.Common
                             if (dto_.dsv_idx > 0)
                             {
                                 dto_.Status = eStatus.Idle;
-                                // Ranges are written only after the parent insert succeeds, but
-                                // each range's parent index is taken from the range as it stands,
-                                // not set here from the new dsv_idx.
+                                // Ranges are written only after the parent insert succeeds, and
+                                // each range's parent index is set here from the new dsv_idx.
                                 foreach (SpecimenValidityInterp specimenValidityInterp in dto_.Interpretation)
                                 {
+                                    specimenValidityInterp.dsvi_dsv_idx = dto_.dsv_idx;
                                     // A range with index -1 or null has never been saved, so it is
                                     // inserted and receives its new key; any other index is
                                     // updated in place.
@@ -157,6 +157,7 @@ namespace xLab.Common
                     // removed validity.
                     dbSQL.Delete("Delete From drugspecimeninterp Where dsvi_dsv_idx = " + dbSQL.SetAndAdd("@Idx", dto.dsv_idx, dbSQL));
                     dbSQL.Delete("Delete From drugspecimenvalidity Where dsv_idx = " + dbSQL.SetAndAdd("@Idx", dto.dsv_idx, dbSQL));
+                    DeletePersistent(dto);
 				}
 			}
 			catch (Exception e)
