@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using prineTia.Framework;
 using xLab.Enums;
 
@@ -7,14 +8,16 @@ namespace xLab.Common
     public static class SpecimenValidityModelExtensions
     {
         /// <summary>
-        /// Each row produces a new Dto with exactly one interpretation, so a result joined to three
-        /// range rows ends up as three separate entries in lDto, and model_.Dto is left on the last
-        /// row.
+        /// Rows sharing a dsv_idx are gathered into one Dto in lDto, each row adding one
+        /// interpretation, and model_.Dto is left on the Dto of the last row.
         /// </summary>
         public static void Init(this SpecimenValidityModel model_, DataTable dt_)
         {
             foreach (DataRow row in dt_.Rows)
             {
+                model_.Dto = model_.lDto.FirstOrDefault(d => d.dsv_idx == row.ToInt("dsv_idx"));
+                if (model_.Dto == null)
+                {
                 model_.Dto = new SpecimenValidityDto
                 {
                     dsv_idx = row.ToInt("dsv_idx"),
@@ -24,6 +27,8 @@ namespace xLab.Common
                     lastmodified = row.DbToDateTime("lastmodified"),
                     Status = eStatus.EntryExist
                 };
+                model_.lDto.Add(model_.Dto);
+                }
                 // The interpretation keeps its default NewRecord status even though it was read
                 // from the database.
                 model_.Dto.Interpretation.Add(new SpecimenValidityInterp
@@ -34,8 +39,6 @@ namespace xLab.Common
                     dsvi_rnghigh = row.ToDecimal("dsvi_rnghigh"),
                     dsvi_comment = row.ToDbString("dsvi_comment")
                 });
-
-                model_.lDto.Add(model_.Dto);
             }
         }
     }
