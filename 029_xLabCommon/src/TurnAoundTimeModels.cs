@@ -24,7 +24,7 @@ namespace xLab.Common
         {
             try
             {
-                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorotyid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\n");
+                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorityid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\n");
 
                 using (MySqlClient.MySqlClientProxy DbSQL = new MySqlClient.MySqlClientProxy())
                 {
@@ -44,7 +44,7 @@ namespace xLab.Common
         {
             try
             {
-                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorotyid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\nWHERE\r\n    `testid` = @Testid\r\n");
+                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorityid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\nWHERE\r\n    `testid` = @Testid\r\n");
 
                 using (MySqlClient.MySqlClientProxy DbSQL = new MySqlClient.MySqlClientProxy())
                 {
@@ -71,7 +71,7 @@ namespace xLab.Common
         {
             try
             {
-                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorotyid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\nWHERE\r\n    `facilityid` = @Facility\r\n");
+                string Query = String.Format("\r\nSELECT\r\n    `idx`,`testid`,`priorityid`,`facilityid`,`typeid`,`time`\r\n    FROM `turnaroundtime`\r\nWHERE\r\n    `facilityid` = @Facility\r\n");
 
                 using (MySqlClient.MySqlClientProxy DbSQL = new MySqlClient.MySqlClientProxy())
                 {
