@@ -79,9 +79,8 @@ SET
                                 proxy.ClearParameters();
                                 proxy.SetAndAdd("@Code", dto_.aoeq_code);
                                 proxy.SetAndAdd("@Text", dto_.aoeq_text);
-                                // On insert the UI value is stored as its text form, while the
-                                // update passes the raw value.
-                                proxy.SetAndAdd("@UiEnum", dto_.aoeq_ui.ToString());
+                                // The UI value is passed as its raw value, as in the update.
+                                proxy.SetAndAdd("@UiEnum", dto_.aoeq_ui);
                                 proxy.SetAndAdd("@Options", dto_.aoeq_options);
                                 proxy.SetAndAdd("@Shared", dto_.aoeq_shared);
                                 proxy.SetAndAdd("@UID", dto_.aoeq_uid);
