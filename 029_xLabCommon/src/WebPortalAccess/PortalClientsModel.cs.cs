@@ -43,7 +43,7 @@ namespace xLab.Common.WebPortalAccess
 
     /// <summary>
     /// Keeps the client records in portal.clients and their databases, and holds a static in-memory
-    /// cache of loaded clients. The cache is a plain List with no locking.
+    /// cache of loaded clients. The cache is a plain List, and every access locks on the List itself.
     /// </summary>
     public class PortalClientsModel
     {
@@ -93,7 +93,8 @@ WHERE
 
                     if (dto_.db_name == LorvoLixCredentials)
                     {
-                        Persistent.Add(dto_);
+                        lock (Persistent)
+                            Persistent.Add(dto_);
                         return dto_;
                     }
 
@@ -114,7 +115,8 @@ WHERE
                     dto_.aoeq.AddRange(PortalAoeQModel.Read(dto_.db_name));
                     dto_.aoetq.AddRange(PortalAoeTestQModel.Read(dto_.db_name));
 
-                    Persistent.Add(dto_);
+                    lock (Persistent)
+                        Persistent.Add(dto_);
                 }
             }
             catch (Exception Ex_)
@@ -166,7 +168,9 @@ FROM
         /// </summary>
         public static PortalClientsDto FromClientId(string clientId_)
         {
-            PortalClientsDto dto_ = Persistent.Find(p => (p.client_id == clientId_));
+            PortalClientsDto dto_;
+            lock (Persistent)
+                dto_ = Persistent.Find(p => (p.client_id == clientId_));
             if (dto_ == null)
             {
                 dto_ = FirstRead(clientId_);
@@ -216,16 +220,21 @@ SHOW DATABASES LIKE @DbName
         {
             // When the client is not cached, the result of FirstRead is ignored and the cache is
             // searched again. An unknown client then gives an empty string.
-            if (Persistent.Count > 0)
+            lock (Persistent)
             {
-                PortalClientsDto dto_ = Persistent.Find(p => p.client_id == clientId_);
-                if (dto_ != null)
-                    return dto_.db_name;
+                if (Persistent.Count > 0)
+                {
+                    PortalClientsDto dto_ = Persistent.Find(p => p.client_id == clientId_);
+                    if (dto_ != null)
+                        return dto_.db_name;
+                }
             }
 
             FirstRead(clientId_);
 
-            PortalClientsDto fdto_ = Persistent.Find(p => p.client_id == clientId_);
+            PortalClientsDto fdto_;
+            lock (Persistent)
+                fdto_ = Persistent.Find(p => p.client_id == clientId_);
             if (fdto_ == null)
                 return string.Empty;
 
@@ -477,8 +486,7 @@ WHERE
 
         /// <summary>
         /// The database is created before the clients row, because CreateClientDb sets db_name. A
-        /// failure in InsertOrUpdateClient is not reported: the method still returns true. xClient
-        /// is not used.
+        /// failure in InsertOrUpdateClient is reported by returning false. xClient is not used.
         /// </summary>
         public static bool CreateNewClient(PortalClientsDto Dto_, PortalClientDto xClient)
         {
@@ -487,8 +495,7 @@ WHERE
                 if (!CreateClientDb(Dto_))
                     return false;
 
-                InsertOrUpdateClient(Dto_);
-                return true;
+                return InsertOrUpdateClient(Dto_);
             }
             catch (Exception Ex_)
             {
@@ -502,7 +509,9 @@ WHERE
         /// </summary>
         public static bool DeleteClient(string ClientId_)
         {
-            PortalClientsDto dto_ = Persistent.Find(p => p.client_id == ClientId_);
+            PortalClientsDto dto_;
+            lock (Persistent)
+                dto_ = Persistent.Find(p => p.client_id == ClientId_);
             if (dto_ == null)
                 return false;
 
@@ -548,13 +557,15 @@ DROP DATABASE IF EXISTS `" + dto_.db_name.Replace("`", "``") + @"`;
         /// </summary>
         static void AddPersistent(PortalClientsDto dto_)
         {
-            Persistent.Add(dto_);
+            lock (Persistent)
+                Persistent.Add(dto_);
             PersistentBroadcast.Broadcast(kvPersistent.Generic);
         }
 
         static void DeletePersistent(PortalClientsDto dto_)
         {
-            Persistent.Remove(dto_);
+            lock (Persistent)
+                Persistent.Remove(dto_);
             PersistentBroadcast.Broadcast(kvPersistent.Generic);
         }
 
@@ -564,9 +575,12 @@ DROP DATABASE IF EXISTS `" + dto_.db_name.Replace("`", "``") + @"`;
         /// </summary>
         static void UpdatePersistent(PortalClientsDto dto_)
         {
-            int idx = Persistent.FindIndex(i => i.idx == dto_.idx);
-            if (idx >= 0)
-                Persistent.RemoveAt(idx);
+            lock (Persistent)
+            {
+                int idx = Persistent.FindIndex(i => i.idx == dto_.idx);
+                if (idx >= 0)
+                    Persistent.RemoveAt(idx);
+            }
             AddPersistent(dto_);
         }
     }
