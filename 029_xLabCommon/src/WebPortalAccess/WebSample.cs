@@ -467,13 +467,13 @@ namespace xLab.Common.WebPortalAccess
     #endregion
     /// <summary>
     /// A stored hash has the form "iterations:base64 salt:base64 hash". With the constants here
-    /// that is 1000 iterations, a 24-byte salt and a 20-byte PBKDF2 output.
+    /// that is 100000 iterations, a 24-byte salt and a 20-byte PBKDF2 output.
     /// </summary>
     public class PasswordHash
     {
         public const int HashByteSize = 20;
         public const int SaltByteSize = 24;
-        public const int Pbkdf2Iterations = 1000;
+        public const int Pbkdf2Iterations = 100000;
         public const int IterationIndex = 0;
         public const int SaltIndex = 1;
         public const int Pbkdf2Index = 2;
