@@ -478,7 +478,7 @@ SET
 UPDATE
     medications
 SET
-    `code` = @Name
+    `Name` = @Name
 WHERE 
     idx = @IDX
 ";
