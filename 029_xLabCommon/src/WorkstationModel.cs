@@ -313,7 +313,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
 
         /// <summary>
         /// Removes the link rows before the workstation row. All three run on one proxy with no
-        /// transaction shown, and the cache is not changed here.
+        /// transaction shown, and the workstation is then removed from the cache.
         /// </summary>
         public static void Delete(WorkstationDto ws)
         {
@@ -325,6 +325,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                     dbSQL.Delete($"Delete From xref_wstotest Where x_wid = {ws.Id}");
                     dbSQL.Delete($"Delete From xwsres Where x_wid = {ws.Id}");
                     dbSQL.Delete($"Delete From workstations where w_id = {ws.Id}");
+                    DeletePersistent(ws);
                 }
             }
             catch (Exception ex)
@@ -356,6 +357,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                                 if (!writeWSTests(ws_, dbSQL)) return false;
                                 if (!writeWSResults(ws_, dbSQL)) return false;
 
+                                ws_.Status = eStatus.Read;
                                 AddPersistent(ws_);
                                 break;
                             }
@@ -449,7 +451,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
         
         static bool writeWSTests(WorkstationDto localWS, MySqlClientProxy dbSQL)
         {
-            foreach (var test in localWS.testlist)
+            foreach (var test in localWS.testlist.ToList())
             {
                 dbSQL.ClearParameters();
                 switch (test.Status)
@@ -474,6 +476,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                     case eStatus.Delete:
                         {
                             if (!dbSQL.Delete($"Delete From xref_wstotest Where x_wstotestid={test.WsToTestId}")) return false;
+                            localWS.testlist.Remove(test);
                             break;
                         }
                     default: break;
