@@ -297,11 +297,11 @@ namespace xLab.Common
                     sWhere = string.IsNullOrWhiteSpace(sWhere) ? "where" : sWhere + " AND";
                     sWhere = sWhere + " fax_status = " + dbSql.SetAndAdd("@Status", status, dbSql);
                 }
-                else
+                else if (start != DateTime.MinValue)
                 {
                     sWhere = string.IsNullOrWhiteSpace(sWhere) ? "where" : sWhere + " AND";
-                    sWhere = string.Format("{0} fax_dt >= '{1}' \r\nAnd fax_dt <= '{2}'", sWhere, start,
-                        end);
+                    sWhere = sWhere + " fax_dt >= " + dbSql.SetAndAdd("@StartDate", start, dbSql) +
+                             " \r\nAnd fax_dt <= " + dbSql.SetAndAdd("@EndDate", end, dbSql);
                 }
 
                 sQuery = sQuery + " " + sWhere + " Order By fax_dt ASC";
