@@ -265,15 +265,14 @@ Limit 1
 		}
 
 		/// <summary>
-		/// Both branches load the blob; with fData the query selects only fenrilia_id, so the other
-		/// fields come back unfilled.
+		/// Both branches select every column and load the blob.
 		/// </summary>
 		public static FenriliaDto FromUid( Guid Uid_, bool fData = false ) 
 		{ 
 			string sQuery = string.Empty;
 
 			if( fData )
-				sQuery = "Select fenrilia_id From dsqueue Where fenrilia_sourceUid = '" + Uid_.ToString() + "'";
+				sQuery = "Select * From dsqueue Where fenrilia_sourceUid = '" + Uid_.ToString() + "'";
 			else
 				sQuery = @"
 Select 
@@ -534,7 +533,8 @@ AND
 				
 				using( MySqlClientProxy dbSQL = new MySqlClientProxy() )
 				{
-					dbSQL.Insert( setupDSQueueQuery( dto_, dbSQL, "Insert Into archive_dsqueue ", true ) );
+					if( dbSQL.Insert( setupDSQueueQuery( dto_, dbSQL, "Insert Into archive_dsqueue ", true ) ) < 0 )
+						throw new Exception( "Failed to Archive" );
 				}
 			}
 			catch( Exception e )
