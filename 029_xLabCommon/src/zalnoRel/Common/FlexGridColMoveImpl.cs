@@ -58,7 +58,7 @@ namespace xLab.Common
                     // false, Shift+Tab wraps to the last visible column of the same row instead.
                     if (fMoveRow && row > 1 && fg.Rows.Count > 1)
                     {
-                        fg.Select(row - 1, firstVisableCol);
+                        fg.Select(row - 1, lastVisableCol);
                     }
                     else
                     {
@@ -146,7 +146,7 @@ namespace xLab.Common
                     // row before stepping back.
                     if (fMoveRow && e.Row > 1 && fg.Rows.Count > 1)
                     {
-                        fg.Select(e.Row - 1, firstVisableCol);
+                        fg.Select(e.Row - 1, lastVisableCol);
                     }
                     else
                     {
