@@ -38,13 +38,13 @@ namespace xLab.Common
             {
                 using (var connection = new MySqlClientProxy())
                 {
-                    // Rows are grouped by cpt only, so a CPT listed in several states becomes one
-                    // row whose state comes from one of them, and whose ICDS string joins the ICDs
-                    // of every state.
+                    // Rows are grouped by state and cpt, so a CPT listed in several states becomes
+                    // one row per state, whose ICDS string joins the ICDs of that state.
                     var sql = @"
+SET SESSION group_concat_max_len = @@max_allowed_packet;
 SELECT state,cpt, GROUP_CONCAT(icd) AS 'ICDS'
 FROM `commonxlab`.`medicalnecessity`
-GROUP BY cpt
+GROUP BY state,cpt
 ";
                     var dt = connection.DtQuery(sql);
                     Persistent = dt.ConvertToList<MedicalNecessityGroupDto>();
@@ -58,7 +58,7 @@ GROUP BY cpt
         }
 
         /// <summary>
-        /// Fills DictIcdMedNec from the same grouped query. The dictionary is never cleared, so a
+        /// Fills DictIcdMedNec from the rules grouped by CPT. The dictionary is never cleared, so a
         /// second call throws on the first duplicate key, and the empty catch stops loading at that
         /// point.
         /// </summary>
@@ -138,9 +138,8 @@ GROUP BY icd
             var retVal = new ResponseMedicalNecessity {IsReimbusable = true, ReasonCode = ReimbursableReasonCode.None};
             try
             {
-                // The state must equal the state stored on the grouped row, and that is only one
-                // of the states sharing the CPT, so a CPT's rules under other states are not found
-                // here.
+                // The state must equal the state stored on the grouped row; each state of a CPT
+                // has its own row.
                 var persist = Persistent.Find(p => p.cpt == cpt_ && p.state == state_);
                 if (persist == null)
                     return retVal;
