@@ -277,6 +277,7 @@ ORDER BY m.pmed_name");
                             if (connection.Update(SetQuery(dto_, connection, "Update medication ", false)))
                                 dto_.Status = eStatus.Clean;
 
+                            var removed = new List<MedToMetaboliteDto>();
                             foreach (var item in dto_.MetToMet)
                             {
                                 item.med = dto_.pmed_idx;
@@ -286,7 +287,14 @@ ORDER BY m.pmed_name");
                                     if (d !=null)
                                         dto_.Metabolites.Add(d);
                                 }
-                                InsertOrUpdateMedToMet(item);
+                                if (InsertOrUpdateMedToMet(item) && item.Status == eStatus.Delete)
+                                    removed.Add(item);
+                            }
+
+                            foreach (var link in removed)
+                            {
+                                dto_.MetToMet.Remove(link);
+                                dto_.Metabolites.RemoveAll(d => d != null && d.sdrug_idx == link.met);
                             }
 
                             UpdatePersistent(dto_);
