@@ -145,7 +145,7 @@ WHERE
                     foreach (OETestDto dto in ldto)
                         OETestModel.DeletePersistent(dto);
 
-                    PersistentBroadcast.Broadcast(kvPersistent.defaults);
+                    PersistentBroadcast.Broadcast(kvPersistent.xoets);
                 }
             }
             catch (Exception ex)
