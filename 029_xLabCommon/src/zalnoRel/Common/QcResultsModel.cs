@@ -181,8 +181,8 @@ Order By qcr_dtrun";
                 double n1 = cummulative / sd.Count;
 
                 // Rounding can make n1 - avg*avg slightly negative for values that are nearly
-                // equal. Sqrt then gives NaN, which fails the check below and is left in place.
-                qcData.sd = Math.Sqrt(n1 - avg * avg);
+                // equal, so the difference is clamped at zero before the square root.
+                qcData.sd = Math.Sqrt(Math.Max(0, n1 - avg * avg));
                 // Values under 1e-5 are treated as no spread.
                 if (qcData.sd < 0.00001)
                     qcData.sd = 0;
@@ -274,6 +274,8 @@ AND
 AND 
     qcd_instid = @Inst
 AND
+    qcr_instid = qcd_instid
+AND
     qcr_dtrun >= @DtStart 
 AND 
     qcr_dtrun <= @DtEnd
@@ -308,6 +310,8 @@ AND
     qcr_qcmid = qcd_qcmid 
 AND 
     qcd_instid = @Inst
+AND 
+    qcr_instid = qcd_instid
 And 
     qcr_dtrun >= @DtStart
 And 
