@@ -274,7 +274,7 @@ SET
                                     DLm.AddWithValue("@Fname", dto.user_fname);
                                     DLm.AddWithValue("@Lname", dto.user_lname);
                                     DLm.AddWithValue("@Fullname", $"{dto.user_fname} {dto.user_lname}");
-                                    DLm.AddWithValue("@UserName", dto.user_code);
+                                    DLm.AddWithValue("@UserName", dto.username);
                                     DLm.AddWithValue("@Password", dto.password);
                                     DLm.AddWithValue("@ActionName", dto.action_name);
                                     DLm.AddWithValue("@Permissions", dto.Permissions.Serialize());
@@ -309,7 +309,7 @@ WHERE
                                     DLm.AddWithValue("@Fname", dto.user_fname);
                                     DLm.AddWithValue("@Lname", dto.user_lname);
                                     DLm.AddWithValue("@Fullname", $"{dto.user_fname} {dto.user_lname}");
-                                    DLm.AddWithValue("@UserName", dto.user_code);
+                                    DLm.AddWithValue("@UserName", dto.username);
                                     DLm.AddWithValue("@Password", dto.password);
                                     DLm.AddWithValue("@ActionName", dto.action_name);
                                     DLm.AddWithValue("@Permissions", dto.Permissions.Serialize());
