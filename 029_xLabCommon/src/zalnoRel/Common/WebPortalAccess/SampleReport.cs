@@ -44,16 +44,19 @@ WHERE
                         idx = row.ToInt("idx").Value,
                         accno = row.ToDbString("accno"),
                     };
-                    var len = ((byte[])row["report"]).Length;
-                    dto.report = new byte[len];
-                    Buffer.BlockCopy((byte[])row["report"], 0, dto.report, 0, len);
+                    if (row["report"] != DBNull.Value)
+                    {
+                        var len = ((byte[])row["report"]).Length;
+                        dto.report = new byte[len];
+                        Buffer.BlockCopy((byte[])row["report"], 0, dto.report, 0, len);
+                    }
                     dto.Status = eStatus.Readed;
 
                     return dto;
                 }
                 catch (Exception)
                 {
-                    return dto;
+                    throw;
                 }
             }
         }
@@ -85,6 +88,7 @@ SET
                                 if (Id < 1) return false;
 
                                 dto_.idx = Id;
+                                dto_.Status = eStatus.Readed;
                                 break;
                             }
                         case eStatus.Changed:
