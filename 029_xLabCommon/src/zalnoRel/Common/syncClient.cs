@@ -156,7 +156,7 @@ namespace xLab.Common
 
             try
             {
-                m_dseSocketState.SetState(eSocketState.Closed);
+                m_dseSocketState.SetState(eSocketState.None);
 
                 m_Socket = new ClientSocket(this);// Open socket
                 initializeConnectTimer();
@@ -180,7 +180,7 @@ namespace xLab.Common
                             break;
                         // Moves the state off Timeout so the next pass through the loop does not
                         // count this same timeout again.
-                        m_dseSocketState.SetState(eSocketState.Closed);
+                        m_dseSocketState.SetState(eSocketState.None);
 
                         startConnectTimer(m_ConnectTimeoutSeconds);
                         // Blocks for m_ConnectTimeoutSeconds before resolving the host again.
@@ -195,7 +195,8 @@ namespace xLab.Common
                     if ((state == eSocketState.Connected) || (state == eSocketState.LoggedIn))
                         break;
                     // Errors
-                    if ((state == eSocketState.DnsError) || (state == eSocketState.SslException))
+                    if ((state == eSocketState.DnsError) || (state == eSocketState.SslException)
+                        || (state == eSocketState.Error) || (state == eSocketState.Closed))
                         break;
                 }
 
