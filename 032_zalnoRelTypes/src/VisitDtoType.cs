@@ -84,10 +84,11 @@ namespace xLab.Types
             target_.v_weight = v_weight;
             target_.v_billtype = v_billtype;
             target_.v_placerVisit = v_placerVisit;
-            // This throws a NullReferenceException when this visit has no VisitInsurance.
+            // Nothing is copied for insurance when this visit has no VisitInsurance.
             // Insurance values are copied into the target's existing VisitInsurance object, not
             // into a new one.
-            VisitInsurance.Copy(target_.VisitInsurance);
+            if (VisitInsurance != null)
+                VisitInsurance.Copy(target_.VisitInsurance);
         }
     }
 }
