@@ -85,7 +85,7 @@ namespace xLab.Xml
             var serializer = new XmlSerializer(typeof(T));
             // FileMode.Open throws if the file is missing; the stream closes once Deserialize
             // returns.
-            using (Stream reader = new FileStream(file_, FileMode.Open))
+            using (Stream reader = new FileStream(file_, FileMode.Open, FileAccess.Read))
             {
                 // Call the Deserialize method to restore the object's state.
                 return (T)serializer.Deserialize(reader);
