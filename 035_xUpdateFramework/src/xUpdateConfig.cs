@@ -165,7 +165,7 @@ namespace xUpdate.Framework
                                             var newDBPath = Path.Combine(downloadPath_, dbPath, dbName);
 
                                             var baseProg = elements.Element("prineTia")?.Element("progs")?.Element("extractPath")?.Value;
-                                            var newProgPath = Path.Combine(mainPath_, baseProg, "prineTiaCore.exe");
+                                            var newProgPath = Path.Combine(mainPath_, baseProg, "prineTia.Core.exe");
 
                                             // Rewrites the service's executable path and its
                                             // --db-path= argument. This happens while the service
