@@ -250,8 +250,8 @@ namespace xUpdate.Framework
             
             // Validate
             bool dbUpdateRequired = false;
-            if (string.Compare(items2[0].ver_major, sParams.ParamString("major", items2[0].ver_major), true) == -1 ||
-                string.Compare(items2[0].ver_minor, sParams.ParamString("minor", items2[0].ver_minor), true) == -1)
+            if (CompareVersionPart(items2[0].ver_major, sParams.ParamString("major", items2[0].ver_major)) < 0 ||
+                CompareVersionPart(items2[0].ver_minor, sParams.ParamString("minor", items2[0].ver_minor)) < 0)
               dbUpdateRequired = true;
 
             if (dbUpdateRequired)
@@ -446,7 +446,7 @@ namespace xUpdate.Framework
       // Instance opened before updating database
       ConfigDb.OpenInstance(Path.Combine(dbPath, dbName));
       bool runScript = false;
-      if (ConfigDb.Instance.Info.ParamString("schema_version", "0.0") != sParams.ParamString("schema_version", ""))
+      if (ConfigDb.Instance.Info.ParamString("schema_version", "0.0") != version)
       {
         controlName.rtbAdd("Backing Up " + dbPath + "\\" + dbName, false);
         BackupdbDB(dbPath, dbName);
@@ -730,6 +730,14 @@ namespace xUpdate.Framework
     #endregion Private Functions
 
     #region Local Functions
+    private static int CompareVersionPart(string a, string b)
+    {
+      int x, y;
+      if (int.TryParse(a, out x) && int.TryParse(b, out y))
+        return x.CompareTo(y);
+      return string.Compare(a, b, true);
+    }
+
     private static bool IsInsideFolder(string baseDir, string path)
     {
       string root = Path.GetFullPath(baseDir);
@@ -741,7 +749,7 @@ namespace xUpdate.Framework
     private static void LaunchCommandLineApp(string updateApp_, string application_, string db_, string sqlScript)
     {
       sqlScript = sqlScript.Replace('\\', '/');
-      string arguments = application_ + " " + db_ + " " + sqlScript;
+      string arguments = "\"" + application_ + "\" \"" + db_ + "\" \"" + sqlScript + "\"";
 
       ProcessStartInfo startInfo = new ProcessStartInfo();
       startInfo.CreateNoWindow = false;
