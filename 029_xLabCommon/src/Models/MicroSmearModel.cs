@@ -167,10 +167,9 @@ ORDER BY smr_code";
 
         static void UpdatePersistent(MicroSmearDto dto_)
         {
-            // The entry is matched by smr_code, so the code must be unchanged since load. A
-            // missing code gives -1 and RemoveAt throws after the database update has already
-            // succeeded.
-            int idx = MicroSmearModel.Persistent.FindIndex(i => i.smr_code == dto_.smr_code);
+            // The entry is matched by smr_idx, the key the database update uses, so an edited
+            // code still finds it.
+            int idx = MicroSmearModel.Persistent.FindIndex(i => i.smr_idx == dto_.smr_idx);
             MicroSmearModel.Persistent.RemoveAt(idx);
             AddPersistent(dto_);
         }
