@@ -347,9 +347,9 @@ ORDER BY t.ts_code";
 
         static private void UpdatePersistent(MicroTestDto dto_)
         {
-            // Finds the entry by ts_code, so the cached entry replaced is the one with the same
-            // code as dto_.
-            var index = Persistent.FindIndex(i => i.ts_code == dto_.ts_code);
+            // Finds the entry by ts_id, the key the database update uses, so an edited code still
+            // finds it.
+            var index = Persistent.FindIndex(i => i.ts_id == dto_.ts_id);
             Persistent.RemoveAt(index);
             AddPersistent(dto_);
         }
