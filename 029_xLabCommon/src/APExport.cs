@@ -329,7 +329,7 @@ namespace xLab.Common
                 wmResults.RecipientEntityUidType = kvKey.Receipent_GUID;
                 wmResults.SourceDeviceUid = Guid.Parse(printer.device.dev_guid);
                 wmResults.BlobType = kvKey.RenderedReport;
-                wmResults.StringBlob = data.ToString();
+                wmResults.BinaryBlob = data;
 
                 byte[] bytes = (byte[])wmResults;
 
