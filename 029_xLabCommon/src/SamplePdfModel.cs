@@ -230,16 +230,15 @@ SET
                             dbSQL.SetAndAdd("@Key", pdfDto_.key, dbSQL);
                             dbSQL.SetAndAdd("@File", pdfDto_.file, dbSQL);
                             dbSQL.SetAndAdd("@Exclude", pdfDto_.exclude, dbSQL);
+                            // Rewinds the stream so the whole file is pushed, even after it was
+                            // read for conversion. The file is pushed before the row is inserted,
+                            // so a failed push leaves no row and the record stays new.
+                            pdfDto_.stream.Seek(0, SeekOrigin.Begin);
+                            if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream)) return false;
                             pdfDto_.idx = dbSQL.Insert(insert);
-                            // A failed insert returns before the file is pushed and before the
-                            // results are marked.
+                            // A failed insert returns before the results are marked.
                             if (pdfDto_.idx < 1) return false;
                             pdfDto_.Status = eStatus.eOK;
-
-                            // Rewinds the stream so the whole file is pushed, even after it was
-                            // read for conversion.
-                            pdfDto_.stream.Seek(0, SeekOrigin.Begin);
-                            dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream);
                             break;
 
                         case eStatus.eModified:
@@ -348,15 +347,16 @@ SET
                             dbSQL.SetAndAdd("@Key", Dto.key, dbSQL);
                             dbSQL.SetAndAdd("@File", Dto.file, dbSQL);
                             dbSQL.SetAndAdd("@Exclude", Dto.exclude, dbSQL);
-                            Dto.idx = dbSQL.Insert(insert);
-                            if (Dto.idx < 1) return false;
-                            Dto.Status = eStatus.eOK;
-
+                            // The file is pushed before the row is inserted, so a failed push
+                            // leaves no row and the record stays new.
                             if (Dto.stream != null)
                             {
                                 Dto.stream.Seek(0, SeekOrigin.Begin);
-                                return dbSQL.PushAttachment(Dto.file, Dto.stream);
+                                if (!dbSQL.PushAttachment(Dto.file, Dto.stream)) return false;
                             }
+                            Dto.idx = dbSQL.Insert(insert);
+                            if (Dto.idx < 1) return false;
+                            Dto.Status = eStatus.eOK;
                             break;
 
                         case eStatus.eModified:
