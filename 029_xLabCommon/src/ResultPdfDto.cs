@@ -196,14 +196,16 @@ SET
                             dbSQL.ClearParameters();
                             dbSQL.SetAndAdd("@Key", pdfDto_.key, dbSQL);
                             dbSQL.SetAndAdd("@File", pdfDto_.file, dbSQL);
+                            // The file is pushed before the row is written, so a failed push
+                            // leaves no row and the record stays New.
+                            pdfDto_.stream.Seek(0, SeekOrigin.Begin);
+                            if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream))
+                                return false;
                             pdfDto_.idx = dbSQL.Insert(sQueryNew);
-                            // Ids below 1 count as a failed insert; the row is written before the
-                            // file, so a failed push leaves a row with no stored file.
+                            // Ids below 1 count as a failed insert.
                             if (pdfDto_.idx < 1)
                                 return false;
                             pdfDto_.Status = eStatus.Clean;
-                            pdfDto_.stream.Seek(0, SeekOrigin.Begin);
-                            dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream);
                             break;
                         case eStatus.Updt:
                             string sQuery = @"
@@ -298,15 +300,18 @@ SET
                             dbSQL.ClearParameters();
                             dbSQL.SetAndAdd("@Key", Dto.key, dbSQL);
                             dbSQL.SetAndAdd("@File", Dto.file, dbSQL);
+                            // The file is pushed before the row is written, so a failed push
+                            // leaves no row and the record stays New.
+                            if(Dto.stream != null)
+                            {
+                                Dto.stream.Seek(0, SeekOrigin.Begin);
+                                if (!dbSQL.PushAttachment(Dto.file, Dto.stream))
+                                    return false;
+                            }
                             Dto.idx = dbSQL.Insert(sQueryNew);
                             if (Dto.idx < 1)
                                 return false;
                             Dto.Status = eStatus.Clean;
-                            if(Dto.stream != null)
-                            {
-                                Dto.stream.Seek(0, SeekOrigin.Begin);
-                                return dbSQL.PushAttachment(Dto.file, Dto.stream);
-                            }
                             break;
                         case eStatus.Updt:
                             string sQuery = @"
