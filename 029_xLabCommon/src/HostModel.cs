@@ -1008,7 +1008,8 @@ AND
                 {
                     case xEnums.eStatus.Insert:
                         // hostid is taken from the item as it is, not from host_.host_id.
-                        if (dbSQL.Insert(setHostLocQuery(itm, dbSQL, "Insert Into host_toloc ", true)) > 0)
+                        itm.idx = dbSQL.Insert(setHostLocQuery(itm, dbSQL, "Insert Into host_toloc ", true));
+                        if (itm.idx > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
                         break;
                     case xEnums.eStatus.Update:
@@ -1183,7 +1184,8 @@ AND
                 {
                     case xEnums.eStatus.Insert:
                         itm.host = host_.host_id;
-                        if (dbSQL.Insert(setupHxRaceQuery(itm, dbSQL, "Insert Into hxraces ", true)) > 0)
+                        itm.idx = dbSQL.Insert(setupHxRaceQuery(itm, dbSQL, "Insert Into hxraces ", true));
+                        if (itm.idx > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
                         break;
                     case xEnums.eStatus.Update:
@@ -1218,7 +1220,8 @@ AND
                 {
                     case xEnums.eStatus.Insert:
                         itm.host = host_.host_id;
-                        if (dbSQL.Insert(setupHxLocationQuery(itm, dbSQL, "Insert Into hxlocations ", true)) > 0)
+                        itm.idx = dbSQL.Insert(setupHxLocationQuery(itm, dbSQL, "Insert Into hxlocations ", true));
+                        if (itm.idx > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
                         break;
                     case xEnums.eStatus.Update:
