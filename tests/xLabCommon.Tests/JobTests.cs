@@ -81,6 +81,23 @@ public class JobTests
     }
 
     [Fact]
+    public void IcdAddedToASavedOrderIsRemovedByTheNextSave()
+    {
+        SampleDto sample = m_Db.NewPatient("MRN-ICD", "ACC-ICD").Visits[0].Samples[0];
+        OrderDto order = sample.SampleOrders[0];
+        // Order entry adds a code to the saved order and saves; then the code is removed again and
+        // the sample saved once more, without reading it back in between.
+        order.ICDlist.Add(new OrderIcdDto { x_oid = order.o_id, x_icd = "R51" });
+        sample.Status = eStatus.Update;
+        Assert.True(SampleModel.InsertOrUpdate(sample) > 0);
+        Assert.Equal(1L, Convert.ToInt64(m_Db.Scalar($"SELECT COUNT(*) FROM xordtoicd WHERE x_oid = {order.o_id}")));
+        order.ICDlist[0].Status = eStatus.Delete;
+        sample.Status = eStatus.Update;
+        Assert.True(SampleModel.InsertOrUpdate(sample) > 0);
+        Assert.Equal(0L, Convert.ToInt64(m_Db.Scalar($"SELECT COUNT(*) FROM xordtoicd WHERE x_oid = {order.o_id}")));
+    }
+
+    [Fact]
     public void ReportRendersToFile()
     {
         m_Db.NewPatient("MRN-RPT", "ACC-RPT");
@@ -95,5 +112,22 @@ public class JobTests
             Assert.Contains("ACC-RPT", pdf);
             Assert.Contains("Doe", pdf);
         }
+    }
+
+    [Fact]
+    public void StreamPrintedOnARemotePrinterIsQueuedWithItsPdf()
+    {
+        m_Db.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9601, 'RRPT', 'Remote printer', '{5c4b3a29-1807-4f6e-9d8c-7b6a5f4e3d2c}', 7, 1, 2, 1)");
+        m_Db.Scalar("INSERT INTO reportprinters (rpd_id, rpd_devid, rpd_online) VALUES (9601, 9601, 1)");
+        DeviceModel.ReadPersistent();
+        ReportPrinterModel.ReadPersistent();
+        byte[] pdf = Encoding.ASCII.GetBytes("%PDF-1.4 report");
+
+        FenriliaDto queued = new OutputHelper(Guid.NewGuid().ToString()).printStream(new MemoryStream(pdf), ReportPrinterModel.ReadPrinterByDevId(9601), xLab.Common.FENRILIAMessageType.PrintSampleReport);
+
+        // The queued row holds the wire message for the data server, which carries the PDF.
+        byte[] data = FenriliaModel.FromQuery($"SELECT * FROM dsqueue WHERE fenrilia_sourceUID = '{queued.fenrilia_sourceUID}'", true).fenrilia_data;
+        var message = (xwmResults)xWireMessageBase.Deserialize(kvMessageType.Results, new PacketBuffer(data, prineTia.Global.xWireFormat.HeaderSize, false));
+        Assert.Equal(pdf, message.BinaryBlob);
     }
 }
