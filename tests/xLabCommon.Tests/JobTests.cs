@@ -30,6 +30,28 @@ public class JobTests
     }
 
     [Fact]
+    public void EditedFormulaIsReadAgainThroughItsKey()
+    {
+        m_Db.Scalar("INSERT INTO calcustatic (calc_rsid, calc_calc) VALUES (501, 'Result(''GLU'') * 2')");
+        BuildPersistent.GetModelFunc(kvPersistent.CALCULATED)();
+        Assert.Equal("Result('GLU') * 2", CalculatedModel.FromRsid(501).calc_calc);
+        m_Db.Scalar("UPDATE calcustatic SET calc_calc = 'Result(''GLU'') * 3' WHERE calc_rsid = 501");
+        BuildPersistent.GetModelFunc(kvPersistent.CALCULATED)();
+        Assert.Equal("Result('GLU') * 3", CalculatedModel.FromRsid(501).calc_calc);
+    }
+
+    [Fact]
+    public void AlphaCodesReadAgainPastACrossRefWhoseCodeIsGone()
+    {
+        // Result 501 has the code POS, and a cross-ref to code 72, which no longer exists.
+        m_Db.Scalar("INSERT INTO alpharesultstatic (ars_id, ars_code, ars_desc) VALUES (71, 'POS', 'Positive'); INSERT INTO xrsars (x_rsid, x_arsid) VALUES (501, 71), (501, 72)");
+        AlphaResultsModel.ReadPersistent();
+        AlphaResultsModel.ReadPersistent();
+        Assert.Equal("POS", Assert.Single(AlphaResultsModel.ViewFromRsid(501)).ars_code);
+        Assert.Single(AlphaStaticModel.Persistent, a => a.ars_code == "POS");
+    }
+
+    [Fact]
     public void UserLogsInWithTheRightsOfItsGroup()
     {
         UserDto user = UserModel.ReadUser("ADMIN");
