@@ -175,6 +175,20 @@ public class WorklistTests
     }
 
     [Fact]
+    public void CriticalResultOfASampleWithoutOrderLocationIsSavedWithNoCall()
+    {
+        // Sample 8 names no ordering location, so no call list is set up for it.
+        Ui.Order(m_xLab, 8);
+        m_xLab.Scalar("UPDATE samples SET s_orderlocation = NULL WHERE s_id = 9008");
+        var results = OpenCup("8800008", out cTestBased screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "450"));
+        Assert.Equal("CH", Flag(results, "GLU"));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
+        m_xLab.Post(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        Ui.Until(() => "450|CH|V".Equals(m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9081")));
+    }
+
+    [Fact]
     public void PrintWorklistAndLabelsToFiles()
     {
         Ui.Order(m_xLab, 3);
