@@ -171,7 +171,7 @@ Select
 * 
 FROM criticalnotification
 WHERE
-    facility = {facility_}
+    facility = {facility_?.ToString() ?? "NULL"}
 ";
 
                     var data = libConn.DtQuery(query);
