@@ -221,13 +221,13 @@ WHERE
                             dbSQL.SetAndAdd("@Key", pdfDto_.key, dbSQL);
                             dbSQL.SetAndAdd("@File", pdfDto_.file, dbSQL);
                             dbSQL.SetAndAdd("@IDX", pdfDto_.idx, dbSQL);
-                            // A successful update returns straight away and skips the requeue
-                            // below, so only inserts, deletes and failed updates reach it.
+                            // A failed push returns here, so the requeue below is skipped on
+                            // that path.
                             if (dbSQL.Update(sQuery))
                             {
                                 pdfDto_.Status = eStatus.Clean;
                                 pdfDto_.stream.Seek(0, SeekOrigin.Begin);
-                                return dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream);
+                                if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream)) return false;
                             }
                             break;
                         case eStatus.Delt:
