@@ -209,9 +209,9 @@ namespace xLab.Common
         }
         private static void UpdatePersistent(SpecimenValidityDto dto_)
         {
-            // If the record is not in the cache, FindIndex gives -1 and RemoveAt throws.
+            // If the record is not in the cache, FindIndex gives -1 and nothing is removed.
             int index = Persistent.FindIndex(i => i.dsv_idx == dto_.dsv_idx);
-            Persistent.RemoveAt(index);
+            if (index >= 0) Persistent.RemoveAt(index);
             // The replaced record goes to the end of the list, so cache order is not kept after an
             // update.
             AddPersistent(dto_);
