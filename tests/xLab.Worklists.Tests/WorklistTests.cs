@@ -54,6 +54,20 @@ public class WorklistTests
         Assert.Equal("2|A|V", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_refflag, '|', r_status) FROM results WHERE r_id = 9013"));
     }
 
+    [Fact]
+    public void ATestWhoseCupResultsAreNotInYetStaysOpen()
+    {
+        // Sample 5 without the cup results of its chemistry test: only the HIV screen is entered, validated and saved.
+        Ui.Order(m_xLab, 5);
+        m_xLab.Scalar("DELETE FROM cresults WHERE cr_idx IN (9051, 9052)");
+        var results = OpenCup("8800005", out cTestBased screen);
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "HIV"), "Result", "NEG"));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        // The chemistry order stays open, not deleted, so the sample is partly verified.
+        Assert.Equal("O,V|S", m_xLab.Scalar("SELECT CONCAT((SELECT GROUP_CONCAT(o_status ORDER BY o_id) FROM orders WHERE o_sid = 9005), '|', s_status) FROM samples WHERE s_id = 9005"));
+    }
+
     /// <summary>Patients > Order Entry: a collected and received sample of a new patient with the test of this code; its accession.</summary>
     private string OrderByScreen(string mrn_, string test_)
     {
