@@ -415,7 +415,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
 
         static bool writeWSResults(WorkstationDto localWS, MySqlClientProxy dbSQL)
         {
-            foreach(var rs in localWS.resultList)
+            foreach(var rs in localWS.resultList.ToList())
             {
                 // Each row needs its own parameter set, because every query reuses the same
                 // parameter names.
@@ -437,10 +437,10 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                             break;
                         }
                     case eStatus.Read: break;
-                    // A deleted entry stays in resultList, so saving again repeats the delete.
                     case eStatus.Delete:
                         {
                             if( !dbSQL.Delete($"Delete From xwsres Where x_id={rs.Id}")) return false;
+                            localWS.resultList.Remove(rs);
                             break;
                         }
                     default: break;
