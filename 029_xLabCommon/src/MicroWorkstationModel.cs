@@ -454,7 +454,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
         }
         private static bool writeWSResults(MicroWorkstationDto localWS, MySqlClient.MySqlClientProxy dbSQL)
         {
-            foreach (MicroWorkstationResultsDto result in localWS.resultList)
+            foreach (MicroWorkstationResultsDto result in localWS.resultList.ToList())
             {
                 dbSQL.ClearParameters();
 
@@ -480,7 +480,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                         }
                     case eStatus.NoChanges: break;
                     // A deleted result is removed by its x_id, not by ResultId.
-                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From m_xwsres Where x_id={0}", result.Id))) return false; break;
+                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From m_xwsres Where x_id={0}", result.Id))) return false; localWS.resultList.Remove(result); break;
                     case eStatus.TransmitionPending: break;
                 }
             }
@@ -488,7 +488,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
         }
         private static bool writeWSTests(MicroWorkstationDto localWS, MySqlClient.MySqlClientProxy dbSQL)
         {
-            foreach (MicroWorkstationTestsDto test in localWS.testlist)
+            foreach (MicroWorkstationTestsDto test in localWS.testlist.ToList())
             {
                 // The parameters are cleared for each test so that values from the previous
                 // statement are not reused.
@@ -513,7 +513,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                             break;
                         }
                     case eStatus.NoChanges: break;
-                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From m_xref_wstotest Where x_wstotestid={0}", test.WsToTestId))) return false; break;
+                    case eStatus.Deleted: if (!dbSQL.Delete(String.Format("Delete From m_xref_wstotest Where x_wstotestid={0}", test.WsToTestId))) return false; localWS.testlist.Remove(test); break;
                     case eStatus.TransmitionPending: break;
 
                 }
