@@ -69,6 +69,7 @@ GROUP BY state,cpt
                 using (var connection = new MySqlClientProxy())
                 {
                     var sql = @"
+SET SESSION group_concat_max_len = @@max_allowed_packet;
 SELECT state,cpt, GROUP_CONCAT(icd) AS 'ICDS'
 FROM `commonxlab`.`medicalnecessity`
 GROUP BY cpt
