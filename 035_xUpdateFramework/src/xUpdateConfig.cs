@@ -761,7 +761,7 @@ namespace xUpdate.Framework
             byte[] data = null;
             try
             {
-                fs = File.Open(file, FileMode.Open);
+                fs = File.Open(file, FileMode.Open, FileAccess.Read);
                 br = new BinaryReader(fs);
                 data = new byte[fs.Length];
                 // A single Read may return fewer bytes than requested. That case is treated as
