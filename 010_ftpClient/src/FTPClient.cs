@@ -140,7 +140,7 @@ namespace ftpClient
 				// The remote request stream is opened before the local file, so a missing local
 				// file fails after the server connection is made.
 				ftpStream = ftpRequest.GetRequestStream();
-				FileStream localFileStream = new FileStream(localFileAndPath, FileMode.Open);
+				FileStream localFileStream = new FileStream(localFileAndPath, FileMode.Open, FileAccess.Read);
 				byte[] byteBuffer = new byte[bufferSize];
 				localFileSize = localFileStream.Length;
 				int iBytes = localFileStream.Read(byteBuffer, 0, bufferSize);
