@@ -128,7 +128,7 @@ namespace xLab.Labels
             public static bool SendFileToPrinter(string szPrinterName, string szFileName)
             {
                 // Open the file.
-                FileStream fs = new FileStream(szFileName, FileMode.Open);
+                FileStream fs = new FileStream(szFileName, FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(fs);
                 Byte[] bytes = new Byte[fs.Length];
                 var success = false;
