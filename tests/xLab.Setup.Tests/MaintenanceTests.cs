@@ -206,6 +206,28 @@ public class MaintenanceTests
     }
 
     [Fact]
+    public void CptOfTwoStatesListsUnderEachStateOnlyThatStatesIcds()
+    {
+        // One CPT with a rule in Texas (FIPS 48) and one in California (06): codes of this run's own.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), cpt = "T" + run, a = "E" + run, b = "I" + run;
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{cpt}', '{a}'), ('06', '{cpt}', '{b}')");
+        try
+        {
+            // The rules as a start reads them.
+            s.Run(() => MedicalNecessityModel.ReadPersistent());
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            s.Run(() => screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44));
+            string[] cpts = s.Run(() => screen.Column("fg_Manual", "cpt")), icds = s.Run(() => screen.Column("fg_Manual", "icds"));
+            Assert.Equal(new[] { a }, Enumerable.Range(0, cpts.Length).Where(i => cpts[i] == cpt).Select(i => icds[i]));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{cpt}'");
+        }
+    }
+
+    [Fact]
     public void NewCptStoresItsListedIcdsTrimmed()
     {
         // ICDs and rules are in the server's commonxlab database (the code names it): codes of this run's own.
