@@ -280,6 +280,19 @@ public class WorklistTests
     }
 
     [Fact]
+    public void QcSdOfLikeRunsIsZero()
+    {
+        // Control Level 2 of glucose on instrument 1, run three times today with the same value.
+        m_xLab.Scalar("INSERT IGNORE INTO qcmaterial (qcm_id, qcm_name, qcm_lotno, qcm_dtstart, qcm_dtend, facility) VALUES (9002, 'Level 2', 'L2', '2020-01-01', '2099-12-31', 1)");
+        m_xLab.Scalar("INSERT IGNORE INTO qcdef (qcd_id, qcd_qcmid, qcd_rsid, qcd_instid, qcd_wid, qcd_mean, qcd_2sd, qcd_dp, effectiveDate) VALUES (9002, 9002, 1, 1, 1, '100', '10', 1, '2020-01-01')");
+        m_xLab.Scalar("INSERT IGNORE INTO qcresults (qcr_id, qcr_qcmid, qcr_rsid, qcr_instid, qcr_dtrun, qcr_result, qcr_sd, qcr_status, qcr_user) VALUES " +
+            "(9011, 9002, 1, 1, NOW() - INTERVAL 3 HOUR, '100.4', '0.4', 'A', 1), (9012, 9002, 1, 1, NOW() - INTERVAL 2 HOUR, '100.4', '0.4', 'A', 1), (9013, 9002, 1, 1, NOW() - INTERVAL 1 HOUR, '100.4', '0.4', 'A', 1)");
+        QcDataDto qc = m_xLab.Run(() => { QcDefModel.ReadPersistent(); return QcResultsModel.readQCData(9002, 1, 1, DateTime.Today.AddDays(-1), DateTime.Now); });
+        Assert.Equal(3, qc.n);
+        Assert.Equal(0d, qc.sd);
+    }
+
+    [Fact]
     public void RecalculateQcMean()
     {
         var def = xLab.Common.QcDefModel.FromControlResultInstrument(9001, 1, 1)[0];
