@@ -182,6 +182,29 @@ public class UpdaterTests
     }
 
     [Fact]
+    public void A_SQLite_database_already_at_the_schema_version_is_not_backed_up_again()
+    {
+        string folder = Path.Combine(m_env.Work, "sqlite"), log = Path.Combine(m_env.Work, "sqlite.log");
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "xPortal.db"), new byte[0]);
+        // The version file gives each value with its description after a pipe.
+        File.WriteAllText(Path.Combine(folder, "version.txt"), "schema_version=1.2|Portal schema\n");
+        File.WriteAllText(log, "");
+        var script = new xUpdateScript { dbType = "sqlite", dbName = "xPortal.db", dbPath = folder, scriptPath = folder };
+        UiThread.Call(() =>
+        {
+            var control = new xUpdateControl();
+            control.Initialize(log);
+            xUpdateHelper.Initialize(control);
+            xUpdateHelper.UpdateDatabaseInfo(script);
+            xUpdateHelper.UpdateDatabaseInfo(script);
+            prineTia.Framework.ConfigDb.CloseInstance();
+        });
+        // The first run finds no schema version and backs the database up; the second finds 1.2.
+        Assert.Single(File.ReadAllLines(log), l => l.StartsWith("Backing Up "));
+    }
+
+    [Fact]
     public void The_update_check_compares_the_local_file_time_with_the_server_and_fails_when_it_cannot_ask()
     {
         m_env.Serve("xLab/Version20/Release/reports.zip", Zip("reports.txt", "reports"));
