@@ -152,7 +152,7 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
                     // Links each device back to its instrument so code holding only the device can
                     // reach the instrument.
                     foreach (InstrumentDto dto_ in instModel.lDto)
-                        dto_.Device.instrument = dto_;
+                        if (dto_.Device != null) dto_.Device.instrument = dto_;
                     // The whole cache is replaced by the new list rather than merged, so entries
                     // added since the last read are dropped if they are no longer in the database.
                     Persistent = instModel.lDto;
