@@ -209,10 +209,9 @@ namespace xLab.Common
                                     }
                                 }
 
-                                // Sets the back-reference from device to host. This needs
-                                // host.device, which is only assigned when the device lookup above
-                                // succeeded.
-                                host.device.host = host;
+                                // Sets the back-reference from device to host when the device lookup
+                                // above succeeded.
+                                if (host.device != null) host.device.host = host;
                                 //		build Device  Relationship
 
                             }
