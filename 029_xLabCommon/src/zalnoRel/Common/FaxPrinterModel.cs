@@ -253,7 +253,9 @@ namespace xLab.Common
                     case eStatus.Update:
                         break;
                     case eStatus.Delete:
-                        if (!dbSQL.Delete(SetXfpParams(dto, dbSQL, "Delete From xfptodocloc ")))
+                        if (!dbSQL.Delete("Delete From xfptodocloc Where xdlf_fpid = " + dbSQL.SetAndAdd("@RID", fpid_, dbSQL)
+                            + " And xdlf_type = " + dbSQL.SetAndAdd("@Model", dto.xdlf_type, dbSQL)
+                            + " And xdlf_dlid = " + dbSQL.SetAndAdd("@Dlid", dto.xdif_dlid, dbSQL)))
                             throw new Exception("Failed to Delete: xfptodocloc");
                         break;
                 }
