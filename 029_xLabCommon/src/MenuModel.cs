@@ -253,7 +253,7 @@ namespace xLab.Common
             if (Dto_.Instrument.inst_type == InstrumentType.ReferenceLab)
                 menudto.m_Item = "cRefLabWorkstation";
 
-            InsertOrUpdate(menudto);
+            if (!InsertOrUpdate(menudto)) return;
 
             var groups = GroupModel.FromParent(worklists.m_id);
 
