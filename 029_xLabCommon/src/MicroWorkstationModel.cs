@@ -147,7 +147,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
 
                                 // The same de-duplication applies to results, which repeat once
                                 // per linked test.
-                                if (workstation.resultList.Find(rs => rs.ResultId == row.ToInt("x_rsid", true)) == null)
+                                if (row.ToInt("x_rsid") != null && workstation.resultList.Find(rs => rs.ResultId == row.ToInt("x_rsid", true)) == null)
                                 {
                                     MicroWorkstationResultsDto rs = new MicroWorkstationResultsDto
                                     {
