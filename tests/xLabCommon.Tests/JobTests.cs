@@ -52,6 +52,61 @@ public class JobTests
     }
 
     [Fact]
+    public void InstrumentsAndHostsLoadWhenTheirDeviceIsNotCached()
+    {
+        // Device 9901 has no devices row, so the device cache does not hold it.
+        m_Db.Scalar("INSERT INTO instruments (inst_id, inst_devid) VALUES (901, 9901)");
+        m_Db.Scalar("INSERT INTO hosts (host_id, host_devid, host_dir, host_type) VALUES (90, 9901, 0, 0)");
+        try
+        {
+            Assert.Contains(InstrumentModel.ReadPersistent(), i => i.inst_id == 901);
+            Assert.Contains(HostModel.ReadPersistent(), h => h.host_id == 90);
+            // The portal clients look up their hosts by device guid.
+            Assert.Contains(PortalClientModel.ReadPersistent(), c => c.host != null);
+        }
+        finally
+        {
+            m_Db.Scalar("DELETE FROM instruments WHERE inst_id = 901");
+            m_Db.Scalar("DELETE FROM hosts WHERE host_id = 90");
+            InstrumentModel.ReadPersistent();
+            HostModel.ReadPersistent();
+            PortalClientModel.ReadPersistent();
+        }
+    }
+
+    [Fact]
+    public void LocationListHandedOutKeepsItsRowsWhenTheCacheReloads()
+    {
+        var before = LocationModel.ReadPersistent();
+        int count = before.Count;
+        Assert.NotEqual(0, count);
+        LocationModel.ReadPersistent();
+        Assert.Equal(count, before.Count);
+    }
+
+    [Fact]
+    public void MicroWorkstationWithoutTestsLoadsWithNone()
+    {
+        m_Db.Scalar("INSERT INTO m_workstations (w_code, w_name) VALUES ('MWLOAD', 'Micro bench')");
+        MicroWorkstationDto ws = Assert.Single(MicroWorkstationModel.ReadPersistent(), w => w.Code == "MWLOAD");
+        Assert.Empty(ws.testlist);
+        Assert.Empty(ws.resultList);
+    }
+
+    [Fact]
+    public void NewMicroWorkstationSavedTwiceIsOneRowWithItsResult()
+    {
+        var ws = new MicroWorkstationDto { Code = "MWSAVE", Name = "Micro save", Status = eStatus.New };
+        ws.resultList.Add(new MicroWorkstationResultsDto { ResultId = 501, Status = eStatus.New });
+        Assert.True(MicroWorkstationModel.InsertOrUpdate(ws));
+        Assert.True(MicroWorkstationModel.InsertOrUpdate(ws));
+
+        Assert.Equal(1, Convert.ToInt32(m_Db.Scalar("SELECT COUNT(*) FROM m_workstations WHERE w_code = 'MWSAVE'")));
+        Assert.Equal(501, ws.resultList[0].ResultId);
+        Assert.Equal(ws.resultList[0].Id, Convert.ToInt32(m_Db.Scalar($"SELECT x_id FROM m_xwsres WHERE x_wid = {ws.Id} AND x_rsid = 501")));
+    }
+
+    [Fact]
     public void UserLogsInWithTheRightsOfItsGroup()
     {
         UserDto user = UserModel.ReadUser("ADMIN");

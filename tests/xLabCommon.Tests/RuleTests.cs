@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MySqlClient;
 using xLab.Common;
@@ -51,6 +52,28 @@ public class RuleTests
         Assert.Equal("mmol/L", ParamSysModel.FromType("range_params", 2)["units"]);
         Assert.Equal("mg/dL", ParamSysModel.FromType("range_params", 1)["units"]);
         Assert.Equal("crSampleReport.rpt", ParamSysModel.ReportFromKey("sample_report", 1));
+    }
+
+    [Fact]
+    public void NewLabelPrinterWithARemovedLinkSavesTheOthers()
+    {
+        var printer = new LabelPrinterDto { lpd_devid = 1, Status = eStatus.New };
+        printer.docList.Add(new lDocLocDto { xlp_type = DocLocType.Doctor, xlp_dlid = 78, Status = eStatus.New });
+        printer.loclist.Add(new lDocLocDto { xlp_type = DocLocType.Location, xlp_dlid = 5, Status = eStatus.Deleted });
+        Assert.True(LabelPrinterModel.InsertOrUpdate(printer) > 0);
+        Assert.Equal($"{(int)DocLocType.Doctor},78", m_Db.Scalar($"SELECT GROUP_CONCAT(CONCAT_WS(',', xlp_type, xlp_dlid)) FROM xltodocloc WHERE xlp_lpid = {printer.lpd_id}"));
+    }
+
+    [Fact]
+    public void FaxPrinterLinkRemovedOnUpdateIsDeleted()
+    {
+        var fax = new FaxPrinterDto { fax_devid = 1, Status = eStatus.New };
+        fax.docList.Add(new fDocLocDto { xdlf_type = DocLocType.Doctor, xdif_dlid = 79, Status = eStatus.New });
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+        fax.docList[0].Status = eStatus.Delete;
+        fax.Status = eStatus.Update;
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+        Assert.Equal(0, Convert.ToInt32(m_Db.Scalar($"SELECT COUNT(*) FROM xfptodocloc WHERE xdlf_fpid = {fax.fax_id}")));
     }
 
     [Fact]
