@@ -267,9 +267,8 @@ namespace xLab.Common
         }
         public static HostDto FromGuid(string guid_)
         {
-            // Every cached host must have a device, because p.device is dereferenced for each
-            // entry while searching.
-            return Persistent.Find(p => p.device.dev_guid == guid_);
+            // A cached host whose device is not cached has no guid and never matches.
+            return Persistent.Find(p => p.device?.dev_guid == guid_);
         }
         public static HostDto FromId(int? id_)
         {
