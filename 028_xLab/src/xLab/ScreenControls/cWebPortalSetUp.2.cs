@@ -188,7 +188,7 @@ namespace xLab.ScreenControls
 			currentxPortalDevice = DeviceModel.ReadByGuid(m_currentPortalClient.ClientUid);
             // The host is matched to the client through the device guid read from the client's
             // ClientUid.
-            currentxPortalHost = xLab.Common.HostModel.Persistent.Find(p => p.device.dev_guid == currentxPortalDevice.dev_guid);
+            currentxPortalHost = xLab.Common.HostModel.Persistent.Find(p => p.device?.dev_guid == currentxPortalDevice.dev_guid);
             m_HostDateChanged = false;
 			// The portal record is looked up by the client id in upper case.
 			m_CurrentPortal = PortalClientsModel.FromClientId(m_currentPortalClient.ClientId.ToUpper());
