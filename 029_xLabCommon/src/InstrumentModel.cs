@@ -228,7 +228,7 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
         /// </summary>
         public static List<InstrumentDto> ReadByType(kvDeviceType type_,int? facility_)
         {
-            return Persistent.FindAll(p => p.dev_facility == facility_ && p.Device.dev_type == type_);
+            return Persistent.FindAll(p => p.dev_facility == facility_ && p.Device?.dev_type == type_);
         }
         public static InstrumentDto ReadByDevice(int? devid_)
         {
@@ -244,7 +244,7 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
         }
         public static InstrumentDto ReadByGuid(string guid_)
         {
-            return Persistent.Find(inst => inst.Device.dev_guid == guid_);
+            return Persistent.Find(inst => inst.Device?.dev_guid == guid_);
         }
         public static InstrumentDto FromRefLabId(int? refId_)
         {
