@@ -203,7 +203,7 @@ WHERE i.inst_devid = {instId_} AND re.icode != '' AND r.refrng_dev = -3;
 				string sql =
 					$@"
 SELECT
-rs.rs_code, rs.rs_id, rs.rs_dp, i.inst_devid, re.icode, r.*
+rs.rs_code, rs.rs_id, rs.rs_dp AS dp, i.inst_devid, re.icode, r.*
 FROM instruments i
 LEFT JOIN resultequate re ON re.instid = i.inst_id
 LEFT JOIN resultstatic rs ON rs_id = re.rsid
@@ -228,7 +228,7 @@ AND r.refrng_dev = {instId_};
 				string sql =
 					$@"
 SELECT
-rs.rs_code, rs.rs_id, rs.rs_dp, i.inst_devid, d.dev_name, re.icode, r.*
+rs.rs_code, rs.rs_id, rs.rs_dp AS dp, i.inst_devid, d.dev_name, re.icode, r.*
 FROM instruments i
 LEFT JOIN resultequate re ON re.instid = i.inst_id
 LEFT JOIN resultstatic rs ON rs_id = re.rsid
