@@ -67,6 +67,9 @@ namespace xLab.Common
                         // time stands in as the stamp.
                         DbLastModified = dbMaxModified == DBNull.Value ? DateTime.Now : (DateTime) dbMaxModified;
                         model.Init(dt);
+                        model.lDto = model.lDto.GroupBy(p => p.fax_id).Select(g => g.First()).ToList();
+                        foreach (var p in model.lDto)
+                            createXref(new DataView(dt, "fax_id = " + p.fax_id, "", DataViewRowState.CurrentRows).ToTable(), p);
                     }
 
                     // Gives each device a link back to its fax entry, so code holding only the
@@ -133,13 +136,13 @@ namespace xLab.Common
         {
             foreach (DataRow dr in dt.Rows)
             {
-                if (!dr.ToInt("xdl_type") .HasValue)
+                if (!dr.ToInt("xdlf_type") .HasValue)
                     continue;
                 fDocLocDto tDocLoc = new fDocLocDto()
                 {
                     xdlf_fpid = dr.ToInt("xdlf_fpid"),
                     xdlf_type = (DocLocType)dr.ToInt("xdlf_type"),
-                    xdif_dlid = dr.ToInt("xdif_dlid"),
+                    xdif_dlid = dr.ToInt("xdlf_dlid"),
                     Status = eStatus.ReadFromDb
                 };
                 switch (tDocLoc.xdlf_type)
