@@ -174,6 +174,8 @@ WHERE
             switch (Path.GetExtension(attachment.file).ToUpper())
             {
                 case ".JPG":
+                case ".JPEG":
+                case ".PNG":
                 case ".BMP":
                 case ".GIF":
                     attachment.pdfStream = APFileIO.ConvertImageToPdfStream(attachment.stream);
