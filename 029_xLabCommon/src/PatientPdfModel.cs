@@ -71,10 +71,12 @@ WHERE
         public static void ToPdf(PatientPdfDto attachment)
         {
             // The extension is matched upper-cased, so ".jpg" and ".JPG" both convert. Other image
-            // types such as PNG or TIFF are not converted and are passed on as they are.
+            // types such as TIFF are not converted and are passed on as they are.
             switch(Path.GetExtension(attachment.file).ToUpper())
             {
                 case ".JPG":
+                case ".JPEG":
+                case ".PNG":
                 case ".BMP":
                 case ".GIF":
                     attachment.pdfStream = APFileIO.ConvertImageToPdfStream(attachment.stream);
