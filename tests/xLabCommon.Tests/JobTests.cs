@@ -107,6 +107,15 @@ public class JobTests
     }
 
     [Fact]
+    public void DeltaRangesReadAgainAreNotRepeated()
+    {
+        m_Db.Scalar("INSERT INTO deltarng (delta_rsid, delta_rnga, delta_typea, delta_facility) VALUES (501, 10, '%', 1)");
+        ResultsModel.ReadPersistent();
+        ResultsModel.ReadPersistent();
+        Assert.Single(ResultsModel.ReadDeltaRanges(501, 1));
+    }
+
+    [Fact]
     public void UserLogsInWithTheRightsOfItsGroup()
     {
         UserDto user = UserModel.ReadUser("ADMIN");
@@ -172,6 +181,16 @@ public class JobTests
         sample.Status = eStatus.Update;
         Assert.True(SampleModel.InsertOrUpdate(sample) > 0);
         Assert.Equal(0L, Convert.ToInt64(m_Db.Scalar($"SELECT COUNT(*) FROM xordtoicd WHERE x_oid = {order.o_id}")));
+    }
+
+    [Fact]
+    public void SampleIcdSavedTwiceIsStoredOnce()
+    {
+        SampleDto sample = m_Db.NewPatient("MRN-ICD", "ACC-ICD").Visits[0].Samples[0];
+        sample.sampleIcds.Add(new SampleIcdDto { x_icd = "E11.9", x_seq = 0 });
+        Assert.True(SampleIcdModel.InsertOrUpdate(sample));
+        Assert.True(SampleIcdModel.InsertOrUpdate(sample));
+        Assert.Equal(1L, m_Db.Scalar($"SELECT COUNT(*) FROM xsamptoicd WHERE x_sid = {sample.s_id}"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MySqlClient;
 using xLab.Common;
 using xLab.Enums;
@@ -45,6 +46,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void ReflaggedSampleIsNotLeftLocked()
+    {
+        m_Db.NewPatient("MRN-RFL", "ACC-RFL");
+        PatientDto patient = PatientModel.Read("ACC-RFL", ePatientRead.SampleAccno, eModelFlags.All);
+        SampleDto sample = patient.Visits[0].Samples[0];
+        QSCommonEnv.mUID = UserModel.ReadUser("ADMIN").UID;
+
+        Assert.True(new ReFlagSample(patient).reflag(sample, patient.pt_facility));
+        Assert.False(LockingModel.IsLocked(sample.s_id, LockType.LSample));
+    }
+
+    [Fact]
     public void FacilityParametersComeBeforeTheSharedOnes()
     {
         m_Db.Scalar("INSERT INTO paramsys (type, `key`, value, facility) VALUES ('range_params', 'units', 'mg/dL', NULL), ('range_params', 'units', 'mmol/L', 2)");
@@ -74,6 +87,27 @@ public class RuleTests
         fax.Status = eStatus.Update;
         Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
         Assert.Equal(0, Convert.ToInt32(m_Db.Scalar($"SELECT COUNT(*) FROM xfptodocloc WHERE xdlf_fpid = {fax.fax_id}")));
+    }
+
+    [Fact]
+    public void ReportOptionsOfAFacilityWithoutThemAreTheDefaults()
+    {
+        // The seed stores report options for facility 1 only.
+        ReportOptionParms parms = new ReportOptions().readReportOptions(2);
+        Assert.True(parms.lastNameFirst);
+        Assert.Equal("Sample", parms.TypeofReport);
+    }
+
+    [Fact]
+    public void ReportPrinterIsReadOnceWithBothItsDoctors()
+    {
+        var printer = new ReportPrinterDto { rpd_devid = 1, Status = eStatus.New };
+        printer.docList.Add(new rDocLocDto { xdl_type = DocLocType.Doctor, xdl_dlid = 77, Status = eStatus.New });
+        printer.docList.Add(new rDocLocDto { xdl_type = DocLocType.Doctor, xdl_dlid = 78, Status = eStatus.New });
+        Assert.True(ReportPrinterModel.InsertOrUpdate(printer) > 0);
+
+        ReportPrinterDto read = Assert.Single(ReportPrinterModel.ReadPersistent(), p => p.rpd_id == printer.rpd_id);
+        Assert.Equal("77,78", string.Join(",", read.docList.Select(d => d.xdl_dlid).OrderBy(d => d)));
     }
 
     [Fact]
