@@ -465,7 +465,7 @@ cu.cup_wid ={0} AND cu.cup_status !='O'
                     dob = si.dob,
                     collected = si.collected,
                     sex = si.sex,
-                    species = si.race,
+                    species = si.species,
                     facility = si.facility,
                     deviceId = m_Workstation.Instrument.inst_devid
                 };

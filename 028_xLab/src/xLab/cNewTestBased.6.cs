@@ -85,7 +85,7 @@ namespace xLab
         }
 
         /// <summary>
-        /// Builds the range lookup from the patient's birth date, sex, race (passed as species) and
+        /// Builds the range lookup from the patient's birth date, sex, species and
         /// facility, the collection time and the instrument device, and returns the range text and
         /// flag for the given value.
         /// </summary>
@@ -98,7 +98,7 @@ namespace xLab
                                      dob = patient.pt_dob.GetValueOrDefault(),
                                      collected = sample.s_dtcollected,
                                      sex = patient.pt_sex,
-                                     species = patient.pt_race,
+                                     species = patient.pt_species,
                                      facility = patient.pt_facility,
                                      deviceId = m_Workstation.Instrument.inst_devid
                                  };
