@@ -77,7 +77,7 @@ namespace xLab.Common
                     dob = thisPatientDto.pt_dob ?? System.DateTime.MinValue,
                     collected = sample.s_dtcollected,
                     sex = thisPatientDto.pt_sex,
-                    species = thisPatientDto.pt_race,
+                    species = thisPatientDto.pt_species,
                     facility = thisPatientDto.pt_facility,
                     deviceId = dresult.r_deviceid
                 };
