@@ -212,11 +212,11 @@ AND
     xlp_type = {(int)DocLocType.Location}";
 					itm_.loclist.AddRange(dbSQL.DtQuery(qs).ConvertToList<lDocLocDto>());
 					// Each of these lookups repeats the same search; a printer whose device is
-					// missing from DeviceModel.Persistent makes the whole load fail.
+					// missing from DeviceModel.Persistent gets empty device fields.
 					itm_.device = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid);
-					itm_.dev_name = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid).dev_name;
-					itm_.dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid).dev_facility;
-					itm_.dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid).dev_alias;
+					itm_.dev_name = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid)?.dev_name ?? string.Empty;
+					itm_.dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid)?.dev_facility;
+					itm_.dev_alias = DeviceModel.Persistent.Find(d => d.dev_id == itm.lpd_devid)?.dev_alias ?? string.Empty;
 					mod.lDto.Add(itm_);
 				}
 					// The old list is replaced only after all rows load, so readers never see a
