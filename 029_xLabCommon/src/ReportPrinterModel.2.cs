@@ -18,7 +18,7 @@ namespace xLab.Common
     {
         /// <summary>
         /// The device lookup needs DeviceModel.Persistent to be loaded first; a row whose rpd_devid
-        /// has no device throws on the dev_name and dev_facility reads. Rows repeat per joined doc
+        /// has no device gets an empty dev_name and a null dev_facility. Rows repeat per joined doc
         /// or location link, so one printer can yield several DTOs.
         /// </summary>
         public static ReportPrinterModel Init(this ReportPrinterModel model_, DataTable dt_)
@@ -39,8 +39,8 @@ namespace xLab.Common
                     lastmodified = dr.DbToDateTime("lastmodified"),
                     Status = Enums.eStatus.Clean,
                     device = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid")),
-                    dev_name = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid")).dev_name,
-                    dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid")).dev_facility,
+                    dev_name = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid"))?.dev_name ?? string.Empty,
+                    dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid"))?.dev_facility,
                 });
             }
             return model_;
@@ -66,7 +66,7 @@ namespace xLab.Common
                 rpd_online = dr.ToBool("rpd_online"),
                 lastmodified = dr.DbToDateTime("lastmodified"),
                 device = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid")),
-                dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid")).dev_facility,
+                dev_facility = DeviceModel.Persistent.Find(d => d.dev_id == dr.ToInt("rpd_devid"))?.dev_facility,
                 Status = Enums.eStatus.Clean,
             };
         }
