@@ -34,7 +34,7 @@ namespace xLab.Common
                 dto.fax_priority = dr.ToInt("fax_priority").HasValue ? (kvPriority)dr.ToInt("fax_priority").Value : 0;
                 dto.device = DeviceModel.Persistent.Find(d => d.dev_guid == dr.ToDbString("fax_destdevice"));
                 dto.dev_facility
-                    = DeviceModel.Persistent.Find(d => d.dev_guid == dr.ToDbString("fax_destdevice")).dev_facility;
+                    = DeviceModel.Persistent.Find(d => d.dev_guid == dr.ToDbString("fax_destdevice"))?.dev_facility;
 
                 var row = dto;
                 // Only queries that select fax_data return the blob, so ReadAll with fIncBlob
