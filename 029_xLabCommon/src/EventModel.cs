@@ -26,9 +26,8 @@ namespace xLab.Common
                     // returned, newest first.
                     if(type_ != 0)
                     {
-                        // Both values are put straight into the SQL text; a null facility_ leaves
-                        // "evn_facility = " with nothing after it, the query fails and the catch
-                        // returns an empty list.
+                        // Both values are put straight into the SQL text; a null facility_ reads
+                        // the events that have no facility.
                         sQuery = $@"
 SELECT
     * 
@@ -37,7 +36,7 @@ FROM
 Where
     evn_type = {(int)type_}
 AND
-    evn_facility = {facility_} 
+    evn_facility {(facility_.HasValue ? "= " + facility_.Value : "IS NULL")} 
 ORDER BY 
     evn_dt DESC";
                     }
@@ -49,7 +48,7 @@ SELECT
 FROM 
     events
 WHERE
-    evn_facility = {facility_} 
+    evn_facility {(facility_.HasValue ? "= " + facility_.Value : "IS NULL")} 
 ORDER BY 
     evn_dt DESC
 ";
