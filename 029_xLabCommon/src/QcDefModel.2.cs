@@ -239,7 +239,10 @@ ORDER BY `effectiveDate`");
         }
         private static void AddPersistent(QcDefDto dto_)
         {
-            Persistent.Add(dto_);
+            // The item is placed after the last entry whose effectiveDate is not later than its
+            // own, so Persistent stays sorted by effectiveDate.
+            int pos = Persistent.FindIndex(i => i.effectiveDate > dto_.effectiveDate);
+            Persistent.Insert(pos < 0 ? Persistent.Count : pos, dto_);
             PersistentBroadcast.Broadcast(kvPersistent.Qcdef);
         }
         private static void DeletePersistent(QcDefDto dto_)
@@ -254,11 +257,7 @@ ORDER BY `effectiveDate`");
             int idx = Persistent.FindIndex(i => i.qcd_id == dto_.qcd_id);
             // FindIndex returns -1 when the id is missing, and RemoveAt(-1) then throws.
             Persistent.RemoveAt(idx);
-            // The updated item is placed after the last entry whose effectiveDate is not later
-            // than its own, so Persistent stays sorted by effectiveDate.
-            int pos = Persistent.FindIndex(i => i.effectiveDate > dto_.effectiveDate);
-            Persistent.Insert(pos < 0 ? Persistent.Count : pos, dto_);
-            PersistentBroadcast.Broadcast(kvPersistent.Qcdef);
+            AddPersistent(dto_);
         }
     }
 }
