@@ -83,7 +83,7 @@ namespace xLab.Common
                
                 List<WgResultsdto> lResults_ = new List<WgResultsdto>();
                 // History is fetched from 12 days before to 12 days after the data point;
-                // PreviousNResults later trims it to runs at or before the point itself.
+                // PreviousNResults later trims it to runs before the point itself.
                 DateTime dtStart_ = datapointdt_.AddDays(-12);
                 DateTime dtEnd_ = datapointdt_.AddDays(12);
                 lResults_ = getQCResults(qcm, qcinst, qcrsid, dtStart_, dtEnd_, false);
@@ -465,7 +465,7 @@ Order By qcr_dtrun ASC";
 
             // Only runs dated within n_ days before the point count, so daily or less frequent
             // runs can fail the n_ count even though enough history exists.
-            var toCheck = doubleList.FindAll(l => l.qcr_dtrun >= dtPrevious && l.qcr_dtrun <= dtDataPoint);
+            var toCheck = doubleList.FindAll(l => l.qcr_dtrun >= dtPrevious && l.qcr_dtrun < dtDataPoint);
             // Fewer than n_ runs in the window gives an empty list, not a partial one.
             if (toCheck.Count < n_) return previous1;
             return toCheck.Skip(Math.Max(0, toCheck.Count() - n_)).ToList();
