@@ -59,6 +59,27 @@ public class RuleTests
     }
 
     [Fact]
+    public void WestgardRulesCompareARunWithTheRunsBeforeIt()
+    {
+        // Control 9902 (mean 100, 2 SD 10) under 41S, 31S, R4S, 22S and 2of32S: three runs at +1 SD
+        // nine and a half to eight days ago, then +3, -12 and +12 in the last day and a half.
+        using (var db = new MySqlClient.MySqlClientProxy())
+            db.NonQuery(@"
+INSERT IGNORE INTO qcdef (qcd_id, qcd_qcmid, qcd_rsid, qcd_instid, qcd_wid, qcd_mean, qcd_2sd, qcd_dp, effectiveDate) VALUES (9902, 9902, 1, 1, 1, '100', '10', 1, '2020-01-01');
+INSERT IGNORE INTO wgrules (wg_id, wg_code) VALUES (9901, '41S'), (9902, '31S'), (9903, 'R4S'), (9904, '22S'), (9905, '2Of32S');
+INSERT IGNORE INTO qcwestgard (qcw_id, qcw_instid, qcw_qcmid, qcw_wgid) VALUES (9901, 1, 9902, 9901), (9902, 1, 9902, 9902), (9903, 1, 9902, 9903), (9904, 1, 9902, 9904), (9905, 1, 9902, 9905);
+INSERT IGNORE INTO qcresults (qcr_id, qcr_qcmid, qcr_rsid, qcr_instid, qcr_dtrun, qcr_result, qcr_sd, qcr_status, qcr_user) VALUES
+(9901, 9902, 1, 1, NOW() - INTERVAL 228 HOUR, '106', '6', 'A', 1), (9902, 9902, 1, 1, NOW() - INTERVAL 216 HOUR, '106', '6', 'A', 1),
+(9903, 9902, 1, 1, NOW() - INTERVAL 192 HOUR, '106', '6', 'A', 1), (9904, 9902, 1, 1, NOW() - INTERVAL 36 HOUR, '103', '3', 'A', 1),
+(9905, 9902, 1, 1, NOW() - INTERVAL 24 HOUR, '88', '-12', 'A', 1), (9906, 9902, 1, 1, NOW() - INTERVAL 1 HOUR, '112', '12', 'A', 1)");
+        QcDefModel.ReadPersistent();
+        var runs = QcResultsModel.readQCData(9902, 1, 1, DateTime.Now.AddDays(-10), DateTime.Now).qcdataList;
+        // The third +1 SD run, after two more within two days, makes 31S; the last run, 2 SD high
+        // right after one 2 SD low, makes R4S; no other run breaks a rule.
+        Assert.Equal("||31S|||R4S", string.Join("|", runs.ConvertAll(r => r.qcr_wgviol)));
+    }
+
+    [Fact]
     public void CalculationNeedsNumericResults()
     {
         var sample = new SampleDto();
