@@ -293,16 +293,7 @@ public class DefinitionsTests
     public void CalculatedTestEvaluatesItsFormulaFromTwoResults()
     {
         Control screen = OpenCalculation("HOMA", "Result('CGLU') * Result('CINS') / 405");
-        m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
-        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
-        m_xLab.Run(() =>
-        {
-            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
-            Type(args, Row(args, "name", "CGLU"), "dispvalue", "100");
-            Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
-            Field<Button>(values, "btn_Done").PerformClick();
-        });
-        Assert.Equal("Validation Complete: Result = 2.47", Feedback(screen));
+        Assert.Equal("Validation Complete: Result = 2.47", ValidateWithGlucose100AndInsulin10(screen));
         m_xLab.Run(() => Field<Button>(screen, "btn_update").PerformClick());
         Assert.Equal("Result('CGLU') * Result('CINS') / 405", m_xLab.Scalar("SELECT calc_calc FROM calcustatic JOIN resultstatic ON rs_id = calc_rsid WHERE rs_code = 'HOMA'"));
     }
@@ -311,16 +302,7 @@ public class DefinitionsTests
     public void FormulaWithAMathFunctionAndAClosingCommentIsEvaluated()
     {
         Control screen = OpenCalculation("HOMC", "Sqrt(Result('CGLU') * Result('CINS')) // glucose times insulin");
-        m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
-        dCalcValData values = m_xLab.WaitFor<dCalcValData>();
-        m_xLab.Run(() =>
-        {
-            C1FlexGrid args = Field<C1FlexGrid>(values, "fg_args");
-            Type(args, Row(args, "name", "CGLU"), "dispvalue", "100");
-            Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
-            Field<Button>(values, "btn_Done").PerformClick();
-        });
-        Assert.Equal("Validation Complete: Result = 31.62", Feedback(screen));
+        Assert.Equal("Validation Complete: Result = 31.62", ValidateWithGlucose100AndInsulin10(screen));
         m_xLab.Run(() => Field<Button>(screen, "btn_update").PerformClick());
     }
 
@@ -328,6 +310,18 @@ public class DefinitionsTests
     public void FormulaThatDoesNotParseIsRefused()
     {
         Control screen = OpenCalculation("HOMB", "Result('CGLU') * * Result('CINS')");
+        Assert.StartsWith("Validation Error: Error parsing", ValidateWithGlucose100AndInsulin10(screen));
+
+        // Leaving the screen asks about the unsaved formula; it is not stored.
+        m_xLab.OpenMenu("Panels");
+        CommonLib.MsgBoxExit ask = m_xLab.WaitFor<CommonLib.MsgBoxExit>();
+        m_xLab.Run(() => All<Button>(ask).First(b => b.Text == "Don't Save").PerformClick());
+        Assert.Equal(0L, m_xLab.Scalar("SELECT COUNT(*) FROM calcustatic JOIN resultstatic ON rs_id = calc_rsid WHERE rs_code = 'HOMB'"));
+    }
+
+    /// <summary>Validates the screen's formula with CGLU 100 and CINS 10 and returns its feedback.</summary>
+    private string ValidateWithGlucose100AndInsulin10(Control screen)
+    {
         m_xLab.Post(() => PressValidate(Field<CommonControls.ScriptControl>(screen, "scriptControl1")));
         dCalcValData values = m_xLab.WaitFor<dCalcValData>();
         m_xLab.Run(() =>
@@ -337,13 +331,7 @@ public class DefinitionsTests
             Type(args, Row(args, "name", "CINS"), "dispvalue", "10");
             Field<Button>(values, "btn_Done").PerformClick();
         });
-        Assert.StartsWith("Validation Error: Error parsing", Feedback(screen));
-
-        // Leaving the screen asks about the unsaved formula; it is not stored.
-        m_xLab.OpenMenu("Panels");
-        CommonLib.MsgBoxExit ask = m_xLab.WaitFor<CommonLib.MsgBoxExit>();
-        m_xLab.Run(() => All<Button>(ask).First(b => b.Text == "Don't Save").PerformClick());
-        Assert.Equal(0L, m_xLab.Scalar("SELECT COUNT(*) FROM calcustatic JOIN resultstatic ON rs_id = calc_rsid WHERE rs_code = 'HOMB'"));
+        return Feedback(screen);
     }
 
     /// <summary>Two numeric results and a calculated one (code_), the Calculations screen on it with the formula typed in.</summary>

@@ -28,14 +28,34 @@ public class ImportTests
         s.Run(() => { locations.Set("tb_path", folder); locations.Press("btn_Step1Next"); locations.Press("btn_Step2Next"); locations.Press("btn_Finish"); });
         Assert.Equal("Northwest Clinic,Southeast Clinic", s.Scalar("SELECT GROUP_CONCAT(loc_name ORDER BY loc_code) FROM locations WHERE loc_code IN ('NW', 'SE')"));
 
-        string xlsx = Path.Combine(s.Folder, "physicians.xlsx");
+        dImportPhysiciansXls physicians = ImportPhysiciansXlsx("physicians.xlsx", new object[,] { { "Code", "Last", "First", "NPI" }, { "DRH", "House", "Gregory", "1234567890" }, { "DRW", "Wilson", "James", "2345678901" } },
+            "doc_code", "doc_lname", "doc_fname", "doc_upin");
+        s.Run(() => physicians.Press("btn_Save"));
+        Assert.Equal("DRH House 1234567890,DRW Wilson 2345678901", s.Scalar("SELECT GROUP_CONCAT(doc_code, ' ', doc_lname, ' ', doc_upin ORDER BY doc_code) FROM physicians WHERE doc_code LIKE 'DR%'"));
+    }
+
+    [Fact]
+    public void PhysiciansFromAnXlsxGetCodesMadeFromTheirNames()
+    {
+        dImportPhysiciansXls physicians = ImportPhysiciansXlsx("physicians-named.xlsx", new object[,] { { "Last", "First", "NPI" }, { "Hale", "Gina", "3456789012" }, { "Hart", "Gus", "4567890123" } },
+            "doc_lname", "doc_fname", "doc_upin");
+        s.Run(() => physicians.Get<RadioButton>("rb_CreateCode").Checked = true);
+        // Save: each code is made of the initials; the second, whose initials are taken, is numbered.
+        s.Post(() => physicians.Press("btn_Save"));
+        XLabSession.Until(() => s.Scalar("SELECT COUNT(*) FROM physicians WHERE doc_upin IN ('3456789012', '4567890123')").Equals(2L));
+        Assert.Equal("HG Hale,HG1 Hart", s.Scalar("SELECT GROUP_CONCAT(doc_code, ' ', doc_lname ORDER BY doc_code) FROM physicians WHERE doc_upin IN ('3456789012', '4567890123')"));
+    }
+
+    /// <summary>Writes an xlsx of cells_, opens Physicians (xlsx) on it, imports it and maps its columns to fields_.</summary>
+    private dImportPhysiciansXls ImportPhysiciansXlsx(string file_, object[,] cells_, params string[] fields_)
+    {
+        string xlsx = Path.Combine(s.Folder, file_);
         using (var package = new ExcelPackage(new FileInfo(xlsx)))
         {
             ExcelWorksheet sheet = package.Workbook.Worksheets.Add("Physicians");
-            object[,] cells = { { "Code", "Last", "First", "NPI" }, { "DRH", "House", "Gregory", "1234567890" }, { "DRW", "Wilson", "James", "2345678901" } };
-            for (int r = 0; r < 3; r++)
-                for (int c = 0; c < 4; c++)
-                    sheet.Cells[r + 1, c + 1].Value = cells[r, c];
+            for (int r = 0; r < cells_.GetLength(0); r++)
+                for (int c = 0; c < cells_.GetLength(1); c++)
+                    sheet.Cells[r + 1, c + 1].Value = cells_[r, c];
             package.Save();
         }
         s.OpenMenu("Physicians (xlsx)");
@@ -47,44 +67,10 @@ public class ImportTests
             physicians.Get<Button>("btn_Import").Enabled = true;
             physicians.Press("btn_Import");
             C1FlexGrid map = physicians.Get<C1FlexGrid>("fg_Mapping");
-            string[] fields = { "doc_code", "doc_lname", "doc_fname", "doc_upin" };
-            for (int i = 0; i < 4; i++)
-                map[i + 1, "Physician Field"] = fields[i];
-            physicians.Press("btn_Save");
+            for (int i = 0; i < fields_.Length; i++)
+                map[i + 1, "Physician Field"] = fields_[i];
         });
-        Assert.Equal("DRH House 1234567890,DRW Wilson 2345678901", s.Scalar("SELECT GROUP_CONCAT(doc_code, ' ', doc_lname, ' ', doc_upin ORDER BY doc_code) FROM physicians WHERE doc_code LIKE 'DR%'"));
-    }
-
-    [Fact]
-    public void PhysiciansFromAnXlsxGetCodesMadeFromTheirNames()
-    {
-        string xlsx = Path.Combine(s.Folder, "physicians-named.xlsx");
-        using (var package = new ExcelPackage(new FileInfo(xlsx)))
-        {
-            ExcelWorksheet sheet = package.Workbook.Worksheets.Add("Physicians");
-            object[,] cells = { { "Last", "First", "NPI" }, { "Hale", "Gina", "3456789012" }, { "Hart", "Gus", "4567890123" } };
-            for (int r = 0; r < 3; r++)
-                for (int c = 0; c < 3; c++)
-                    sheet.Cells[r + 1, c + 1].Value = cells[r, c];
-            package.Save();
-        }
-        s.OpenMenu("Physicians (xlsx)");
-        dImportPhysiciansXls physicians = s.WaitFor<dImportPhysiciansXls>();
-        s.Run(() =>
-        {
-            physicians.Set("tb_path", xlsx);
-            physicians.Get<Button>("btn_Import").Enabled = true;
-            physicians.Press("btn_Import");
-            C1FlexGrid map = physicians.Get<C1FlexGrid>("fg_Mapping");
-            string[] fields = { "doc_lname", "doc_fname", "doc_upin" };
-            for (int i = 0; i < 3; i++)
-                map[i + 1, "Physician Field"] = fields[i];
-            physicians.Get<RadioButton>("rb_CreateCode").Checked = true;
-        });
-        // Save: each code is made of the initials; the second, whose initials are taken, is numbered.
-        s.Post(() => physicians.Press("btn_Save"));
-        XLabSession.Until(() => s.Scalar("SELECT COUNT(*) FROM physicians WHERE doc_upin IN ('3456789012', '4567890123')").Equals(2L));
-        Assert.Equal("HG Hale,HG1 Hart", s.Scalar("SELECT GROUP_CONCAT(doc_code, ' ', doc_lname ORDER BY doc_code) FROM physicians WHERE doc_upin IN ('3456789012', '4567890123')"));
+        return physicians;
     }
 
     /// <summary>Writes a LabPak export folder of one file and clicks Utilities > Import > text_.</summary>
