@@ -25,21 +25,19 @@ namespace xLab.Common
             {
                 AlphaStaticModel model = new AlphaStaticModel();
 
-                // Existing entries are kept only when the table returns no rows; otherwise the
-                // list is rebuilt from the table.
-                if (Persistent.Count > 0) model.lDto = Persistent.ToList<AlphaStaticDto>();
-
                 string sQuery = "SELECT * from alpharesultstatic";
 
                 DataTable dt = dbSQL.DtQuery(sQuery);
+                // Existing entries are kept only when the table returns no rows; otherwise the
+                // list is rebuilt from the table.
                 if (dt.Rows.Count > 0)
                 {
                     if (dt.Rows.Count > 0)
                     {
-                        model.lDto = new List<AlphaStaticDto>();
                         model.Init(dt);
                     }
                 }
+                else if (Persistent.Count > 0) model.lDto = Persistent.ToList<AlphaStaticDto>();
 
                 Persistent = model.lDto;
             }
