@@ -310,10 +310,6 @@ namespace xLab.Common
                                 res.Init(dt.Rows[0]);
                                 dt_ = res.Dto.oo_dt;
                                 break;
-                            case 2:
-                                res.Init(dt.Rows[1]);
-                                dt_ = res.Dto.oo_dt;
-                                break;
                             default:
                                 // Example with four rows dated d4>d3>d2>d1, in that order:
                                 // index 1 holds d3, so d3 is returned.
