@@ -284,6 +284,7 @@ namespace xLab.Common
             switch (thisHost.device.dev_type)
             {
                 case kvDeviceType.wsKvKeyDeviceTypeInterface:
+                case kvDeviceType.wsKvKeyDeviceTypeWebLink:
                     hl7Store = _hh.renderHL7Results(thisPatient, thisHost, stream);
                     messageType = FENRILIAMessageType.HostResult;
                     // The host's defaults can override these formats. If they don't, timestamps
@@ -307,12 +308,6 @@ namespace xLab.Common
                 case kvDeviceType.wsKvKeyDeviceTypeHostIno:
                     hl7Store = _hh.renderHL7Adt(thisPatient, thisHost);
                     messageType = FENRILIAMessageType.HostAdt;
-                    hl7Store.DateTimeFormat = thisHost.hostDefaults.ParamString("default_dtformat", "yyyyMMddHHmmss");
-                    hl7Store.DateTimeFormat_Patient = thisHost.hostDefaults.ParamString("default_dobformat", "yyyyMMdd");
-                    break;
-                case kvDeviceType.wsKvKeyDeviceTypeWebLink:
-                    hl7Store = _hh.renderHL7Results(thisPatient, thisHost, stream);
-                    messageType = FENRILIAMessageType.HostResult;
                     hl7Store.DateTimeFormat = thisHost.hostDefaults.ParamString("default_dtformat", "yyyyMMddHHmmss");
                     hl7Store.DateTimeFormat_Patient = thisHost.hostDefaults.ParamString("default_dobformat", "yyyyMMdd");
                     break;
