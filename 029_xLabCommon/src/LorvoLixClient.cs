@@ -163,8 +163,6 @@ namespace xLab.Common
 
         private volatile bool dsTimerTimout = false;
 
-        private int m_responseTimeoutSec = 0;
-
         /// <summary>
         /// Host and port come from the DTO and TLS is always requested; the retry and timeout
         /// entries are passed to ClientSocketParams as strings.
@@ -356,8 +354,7 @@ namespace xLab.Common
                 m_log.Debug3("Sending Message");
                 // The message is sent before the queue record exists, so the record holds only the
                 // final outcome, never an in-flight one.
-                m_responseTimeoutSec = timeoutSec;
-                res = SendClientMessage(xwm.Serialize());
+                res = SendClientMessage(xwm.Serialize(), timeoutSec);
 
                 // The queue stores this small JSON summary, not the wire message with credentials
                 // and the report blob.
@@ -427,9 +424,9 @@ namespace xLab.Common
 
         /// <summary>
         /// Connects if needed, writes once and blocks until a callback or the timer leaves
-        /// WaitingResponse; a positive timeoutSec last given to SendWebPortalReport bounds the wait.
+        /// WaitingResponse; a positive timeoutSec bounds the wait.
         /// </summary>
-        public ApiResult SendClientMessage(byte[] bytes_)
+        public ApiResult SendClientMessage(byte[] bytes_, int timeoutSec = 0)
         {
             ApiResult res = Connect();
             if (!res.Success)
@@ -441,8 +438,8 @@ namespace xLab.Common
 
             m_log.Debug3("Setting Machine State");
             m_dsClientState.SetState(eClientState.WaitingResponse);
-            if (m_responseTimeoutSec > 0)
-                startTimer(m_responseTimeoutSec);
+            if (timeoutSec > 0)
+                startTimer(timeoutSec);
 
             m_log.Debug3("Writing to Socket");
             m_Socket.AsyncWrite(Guid.NewGuid(), bytes_);
