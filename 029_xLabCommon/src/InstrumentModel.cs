@@ -285,7 +285,7 @@ ORDER BY dev.dev_alias,te.tsid,re.rsid";
                     // cached instrument with this id is then removed.
                     Dto.Device.Status = eStatus.Deleted;
                     DeviceModel.InsertOrUpdate(Dto.Device);
-                    DeletePersistent(Persistent.Find(i => i.inst_id == Dto.inst_id) ?? Dto);
+                    DeletePersistent(Persistent.Find(i => i.inst_id == Dto.inst_id));
                 }
             }
             catch (Exception ex)

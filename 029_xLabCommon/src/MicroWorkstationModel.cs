@@ -350,7 +350,7 @@ order by ws.w_code,ts.ts_code,rs.rs_code";
                     // This removes the m_workstations row and then the cached entry.
                     String query = String.Format("Delete From m_workstations where w_id = {0}", ws.Id);
                     if (dbSql.Delete(query))
-                        DeletePersistent(ReadWorkstation(ws.Id) ?? ws);
+                        DeletePersistent(ReadWorkstation(ws.Id));
                 }
 
             }
