@@ -123,16 +123,11 @@ namespace xLab.Common
 			{
 				DeltaRangeModel obj = new DeltaRangeModel();
 
-				// Unlike the reference ranges, the existing cache is copied in first; it is cleared
-				// once the query returns, so each reload holds only the current table rows.
-				if (Persistent.Count > 0) obj.lDto = Persistent.ToList();
-
 				string sql
 					= $@"SELECT *
 FROM deltarng";
 
 				DataTable dt = conn.DtQuery(sql);
-				obj.lDto.Clear();
 
 				if (dt.Rows.Count > 0)
 				{
@@ -240,16 +235,11 @@ FROM deltarng";
 			{
 				LimitsAndCutoffModel obj = new LimitsAndCutoffModel();
 
-				// Seeds with the current cache, which is cleared once the query returns, so
-				// repeated reads hold only the current table rows.
-				if (Persistent.Count > 0) obj.lDto = Persistent.ToList();
-
 				string sql
 					= $@"SELECT *
 FROM limitcutoffvalues";
 
 				DataTable dt = conn.DtQuery(sql);
-				obj.lDto.Clear();
 
 				if (dt.Rows.Count > 0)
 				{
