@@ -353,23 +353,8 @@ SET
     }
 
     public static List<AlphaResultView> ReadAlphaRanges(int? rsid_, int? device_, bool fDefault = false) {
-        List<AlphaResultView> avList = new List<AlphaResultView>();
-
-        // This filter keeps rows for the exact device and the default rows, and the loop decides
-        // which of them are returned.
-        List<AlphaResultView> list = AlphaResultsModel.PersistentView.FindAll(v => v.ResultId == rsid_ && (v.CrossRef.x_devid == device_ || v.CrossRef.x_devid == -3));
-        if (list.Count == 0)
-            return avList;
-        else {
-            foreach (AlphaResultView l in list) {
-                if (l.CrossRef.x_devid == device_)
-                    avList.Add(l);
-                else if (l.CrossRef.x_devid == -3 && fDefault)
-                    avList.Add(l);
-            }
-
-            return avList;
-        }
+        // Rows for the exact device, and the default rows (device -3) only when fDefault is set.
+        return AlphaResultsModel.PersistentView.FindAll(v => v.ResultId == rsid_ && (v.CrossRef.x_devid == device_ || (v.CrossRef.x_devid == -3 && fDefault)));
     }
 
     static void AddPersistent(ResultsDto dto_) {
