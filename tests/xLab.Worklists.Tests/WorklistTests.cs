@@ -18,10 +18,11 @@ public class WorklistTests
         Ui.LoadWorklist(xLab_);
     }
 
-    /// <summary>Opens the worklist of workstation 1 and the results of the container of sample n.</summary>
-    private C1FlexGrid OpenSample(int n_, out cTestBased screen_)
+    /// <summary>Opens the worklist of workstation 1 and the results of the container of sample n (ordered, then changed by the SQL, if any).</summary>
+    private C1FlexGrid OpenSample(int n_, out cTestBased screen_, string change_ = null)
     {
         Ui.Order(m_xLab, n_);
+        if (change_ != null) m_xLab.Scalar(change_);
         return OpenCup("880000" + n_, out screen_);
     }
 
@@ -58,9 +59,7 @@ public class WorklistTests
     public void ATestWhoseCupResultsAreNotInYetStaysOpen()
     {
         // Sample 5 without the cup results of its chemistry test: only the HIV screen is entered, validated and saved.
-        Ui.Order(m_xLab, 5);
-        m_xLab.Scalar("DELETE FROM cresults WHERE cr_idx IN (9051, 9052)");
-        var results = OpenCup("8800005", out cTestBased screen);
+        var results = OpenSample(5, out cTestBased screen, "DELETE FROM cresults WHERE cr_idx IN (9051, 9052)");
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "HIV"), "Result", "NEG"));
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
@@ -192,9 +191,7 @@ public class WorklistTests
     public void CriticalResultOfASampleWithoutOrderLocationIsSavedWithNoCall()
     {
         // Sample 8 names no ordering location, so no call list is set up for it.
-        Ui.Order(m_xLab, 8);
-        m_xLab.Scalar("UPDATE samples SET s_orderlocation = NULL WHERE s_id = 9008");
-        var results = OpenCup("8800008", out cTestBased screen);
+        var results = OpenSample(8, out cTestBased screen, "UPDATE samples SET s_orderlocation = NULL WHERE s_id = 9008");
         m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "GLU"), "Result", "450"));
         Assert.Equal("CH", Flag(results, "GLU"));
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_ValidateAll").PerformClick());
