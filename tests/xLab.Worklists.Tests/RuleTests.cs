@@ -63,8 +63,7 @@ public class RuleTests
     {
         // Control 9902 (mean 100, 2 SD 10) under 41S, 31S, R4S, 22S and 2of32S: three runs at +1 SD
         // nine and a half to eight days ago, then +3, -12 and +12 in the last day and a half.
-        using (var db = new MySqlClient.MySqlClientProxy())
-            db.NonQuery(@"
+        m_xLab.Scalar(@"
 INSERT IGNORE INTO qcdef (qcd_id, qcd_qcmid, qcd_rsid, qcd_instid, qcd_wid, qcd_mean, qcd_2sd, qcd_dp, effectiveDate) VALUES (9902, 9902, 1, 1, 1, '100', '10', 1, '2020-01-01');
 INSERT IGNORE INTO wgrules (wg_id, wg_code) VALUES (9901, '41S'), (9902, '31S'), (9903, 'R4S'), (9904, '22S'), (9905, '2Of32S');
 INSERT IGNORE INTO qcwestgard (qcw_id, qcw_instid, qcw_qcmid, qcw_wgid) VALUES (9901, 1, 9902, 9901), (9902, 1, 9902, 9902), (9903, 1, 9902, 9903), (9904, 1, 9902, 9904), (9905, 1, 9902, 9905);
