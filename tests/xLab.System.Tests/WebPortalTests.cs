@@ -35,7 +35,11 @@ public class WebPortalTests
     }
 
     /// <summary>Web Portal, Main Laboratory, New Client with an address (and what else the user sets), Save; returns the screen.</summary>
-    private Control SaveNewClient(string id_, string name_, Action<Control> also_ = null)
+    private Control SaveNewClient(string id_, string name_, Action<Control> also_ = null) =>
+        SaveNewClient(screen_ => { FillClient(screen_, id_, name_); also_?.Invoke(screen_); });
+
+    /// <summary>Web Portal, Main Laboratory, New Client with what the user sets, Save; returns the screen.</summary>
+    private Control SaveNewClient(Action<Control> set_)
     {
         s.OpenMenu("Web Portal");
         Control screen = s.Screen;
@@ -43,8 +47,7 @@ public class WebPortalTests
         {
             screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
             screen.Aim("btn_NewClient")();
-            FillClient(screen, id_, name_);
-            also_?.Invoke(screen);
+            set_(screen);
             screen.Aim("btn_CLientSave")();
         });
         return screen;
@@ -333,16 +336,11 @@ public class WebPortalTests
         s.Run(() => { LocationModel.ReadPersistent(); PhysicianModel.ReadPersistent(); });
         try
         {
-            s.OpenMenu("Web Portal");
-            Control screen = s.Screen;
-            var loc = s.Run(() => screen.Get<xWidgets.LocationComboBoxEx>("lcb_Loc"));
-            s.Run(() =>
+            SaveNewClient(screen_ =>
             {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_Faciilities").Set(1);
-                screen.Aim("btn_NewClient")();
+                var loc = screen_.Get<xWidgets.LocationComboBoxEx>("lcb_Loc");
                 loc.Set(9826);
                 loc.Set(9827);
-                screen.Aim("btn_CLientSave")();
             });
             // The client's database holds no physician.
             Assert.Equal("0", Convert.ToString(s.Scalar("SELECT COUNT(*) FROM cl13827.physicians")));
