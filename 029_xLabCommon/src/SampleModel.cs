@@ -1409,7 +1409,7 @@ Where o_sid ={sid_}");
             // detected.
             var sampleStatus = sample_.s_status;
 			propagateStatus(sample_);
-			propagateResultFlags(sample_);
+			CupCompositStatus(sample_.cuplist);
 			var sreport = SysParamsModel.GetParam(SysParamsModel.SysReportReview, Facility_);
 			
 			// When the report-review parameter exists and is false, a sample that becomes "V" now
@@ -2084,37 +2084,6 @@ SET
         /// Stores a flag composite on each cup. Both running values reset for each cup, so each
         /// cup's composite covers only its own results.
         /// </summary>
-        private static void propagateResultFlags(SampleDto thisSample)
-        {
-            var resultComposite = "N";
-            var testflag = "N";
-            foreach (var thisCup in thisSample.cuplist)
-            {
-                testflag = "N";
-                resultComposite = "N";
-                // GET THE TEST FLAGS FROM THE CUP
-                foreach (var thisTest in thisCup.ctlist)
-                {
-                    // Only results whose test and workstation match this cup test count toward its
-                    // flag.
-                    var crlist = thisCup.crlist.FindAll(cr => (cr.cr_ctest == thisTest.ct_tsid)&& (cr.cr_wid == thisCup.cup_wid));
-                    if (crlist.Count == 0) continue;
-                    foreach (var cr in crlist)
-                    {
-                        resultComposite = resultComposit(resultComposite,cr.cr_resflag);
-                    }
-
-                    testflag = resultComposit(testflag,resultComposite);
-                }
-                thisCup.res_composit = testflag;
-
-            }
-        }
-
-        /// <summary>
-        /// Same flag roll-up as propagateResultFlags; both values reset for each cup, so each
-        /// cup's composite covers only its own results.
-        /// </summary>
         public static void CupCompositStatus(List<CupDto> cupList)
         {
             var resultComposite = "N";
@@ -2128,6 +2097,8 @@ SET
                 // GET THE TEST FLAGS FROM THE CUP
                 foreach (var thisTest in thisCup.ctlist)
                 {
+                    // Only results whose test and workstation match this cup test count toward its
+                    // flag.
                     var crlist = thisCup.crlist.FindAll(cr => (cr.cr_ctest == thisTest.ct_tsid)&& (cr.cr_wid == thisCup.cup_wid));
                     if (crlist.Count == 0) continue;
                     foreach (var cr in crlist)
