@@ -265,16 +265,11 @@ Limit 1
 		}
 
 		/// <summary>
-		/// Both branches select every column and load the blob.
+		/// Selects every column and loads the blob, with or without fData.
 		/// </summary>
 		public static FenriliaDto FromUid( Guid Uid_, bool fData = false ) 
 		{ 
-			string sQuery = string.Empty;
-
-			if( fData )
-				sQuery = "Select * From dsqueue Where fenrilia_sourceUid = '" + Uid_.ToString() + "'";
-			else
-				sQuery = @"
+			string sQuery = @"
 Select 
     *
 From 
