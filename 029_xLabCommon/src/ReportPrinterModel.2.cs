@@ -122,11 +122,9 @@ namespace xLab.Common
                            createXref(new DataView(dt, "rpd_id = " + p.rpd_id, "", DataViewRowState.CurrentRows).ToTable(), p);
                     }
 
-                    // A printer row with no matching device gives a null device and throws here,
-                    // which lands in the catch.
                     foreach (var dc in model.lDto)
                     {
-                        dc.device.reportPrinter = dc;
+                        if (dc.device != null) dc.device.reportPrinter = dc;
                     }
 
                     // Copied so later lDto changes do not reach the shared cache.

@@ -52,15 +52,17 @@ public class JobTests
     }
 
     [Fact]
-    public void InstrumentsAndHostsLoadWhenTheirDeviceIsNotCached()
+    public void InstrumentsHostsAndReportPrintersLoadWhenTheirDeviceIsNotCached()
     {
         // Device 9901 has no devices row, so the device cache does not hold it.
         m_Db.Scalar("INSERT INTO instruments (inst_id, inst_devid) VALUES (901, 9901)");
         m_Db.Scalar("INSERT INTO hosts (host_id, host_devid, host_dir, host_type) VALUES (90, 9901, 0, 0)");
+        m_Db.Scalar("INSERT INTO reportprinters (rpd_id, rpd_devid) VALUES (901, 9901)");
         try
         {
             Assert.Contains(InstrumentModel.ReadPersistent(), i => i.inst_id == 901);
             Assert.Contains(HostModel.ReadPersistent(), h => h.host_id == 90);
+            Assert.Contains(ReportPrinterModel.ReadPersistent(), p => p.rpd_id == 901);
             // The portal clients look up their hosts by device guid.
             Assert.Contains(PortalClientModel.ReadPersistent(), c => c.host != null);
         }
@@ -68,8 +70,10 @@ public class JobTests
         {
             m_Db.Scalar("DELETE FROM instruments WHERE inst_id = 901");
             m_Db.Scalar("DELETE FROM hosts WHERE host_id = 90");
+            m_Db.Scalar("DELETE FROM reportprinters WHERE rpd_id = 901");
             InstrumentModel.ReadPersistent();
             HostModel.ReadPersistent();
+            ReportPrinterModel.ReadPersistent();
             PortalClientModel.ReadPersistent();
         }
     }
