@@ -1,4 +1,4 @@
--- Menu rows of the Definitions area (issue 18): the test definition, calculation, comment, reflex,
+-- Menu rows of the Definitions area: the test definition, calculation, comment, reflex,
 -- panel, drug and micro dictionary screens under Utilities > Maintenance (506) and their imports
 -- under Utilities > Import (507), with the administrators' rights to each.
 INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`, `m_FormID`, `m_Tag`, `m_device`, `lastmodified`) VALUES

@@ -1,4 +1,4 @@
--- Menu rows of the Patients area (issue 15): inquiry, history, receiving, merges, sample PDFs, EMR
+-- Menu rows of the Patients area: inquiry, history, receiving, merges, sample PDFs, EMR
 -- results and the two dashboards under Patients (1), with the administrators' rights to each.
 INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`, `m_FormID`, `m_Tag`, `m_device`, `lastmodified`) VALUES
 (102, 'Inquiry', 'cNewPatientInquiry', 'C', 1, 2, 2, NULL, NOW()),

@@ -1,4 +1,4 @@
--- Menu rows of the Reports area (issue 17): the reports, logs, export and query screens under
+-- Menu rows of the Reports area: the reports, logs, export and query screens under
 -- Reports (2), and the export definitions and zip-and-e-mail screens under Utilities >
 -- Maintenance (506), with the administrators' rights to each.
 INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`, `m_FormID`, `m_Tag`, `m_device`, `lastmodified`) VALUES

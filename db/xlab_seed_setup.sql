@@ -1,4 +1,4 @@
--- Menu rows of the Setup area (issue 19): under Utilities (5) the database backup, integrity
+-- Menu rows of the Setup area: under Utilities (5) the database backup, integrity
 -- check and "set already output" dialogs, the Maintenance (506) screens of the reference tables,
 -- users, groups, menu order and order-entry setup, and the Import (507) dialogs; with the
 -- administrators' rights to each.

@@ -1,4 +1,4 @@
--- Menu rows of the System area (issue 20): under Utilities (5) system parameters, device setup,
+-- Menu rows of the System area: under Utilities (5) system parameters, device setup,
 -- web portal clients, instruments and hosts; under Maintenance (506) the portal clients list;
 -- with the administrators' rights to each.
 INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`, `m_FormID`, `m_Tag`, `m_device`, `lastmodified`) VALUES

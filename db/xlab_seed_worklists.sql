@@ -1,4 +1,4 @@
--- Menu rows of the worklist area (issue 16): the seeded workstation 1's worklist under Worklists
+-- Menu rows of the worklist area: the seeded workstation 1's worklist under Worklists
 -- (m_FormID is the workstation id, as MenuModel.AddWorkstation writes it) and the critical calls
 -- screen under Q.A, with the administrators' rights to them.
 INSERT IGNORE INTO `mainmenu` (`m_id`, `m_Text`, `m_Item`, `m_Type`, `m_Parent`, `m_FormID`, `m_Tag`, `m_device`, `lastmodified`) VALUES

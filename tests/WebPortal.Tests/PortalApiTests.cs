@@ -54,7 +54,7 @@ namespace WebPortal.Tests
         {
             Assert.Contains("Smith", host.Post("api/wp2/physicians/list", new { take = 10 }).body["result"].Select(p => (string)p["lastName"]));
             Assert.Contains("Aspirin", host.Post("api/wp2/medications/list", new { take = 10 }).body["result"].Select(m => (string)m["name"]));
-            // Client 100 holds no races (issue 68): the test puts one there as xLab's Web Portal screen writes it.
+            // Client 100 holds no races: the test puts one there as xLab's Web Portal screen writes it.
             using (var client = host.Client())
                 client.Execute("INSERT INTO races (`code`, `desc`, `type`) VALUES ('W', 'White', 0)");
             Assert.Contains("W", host.Get("api/wp2/races/list").body.Select(r => (string)r["code"]));

@@ -7,9 +7,9 @@ using xLab;
 using Xunit;
 using static Ui;
 
-// Procedures and the dialogs it opens (issue 51): a loaded test's Save links each result once and
+// Procedures and the dialogs it opens: a loaded test's Save links each result once and
 // unlinks a removed one; Create Test shows its whole strip and the test type and stores the test as
-// named (issue 65); Reflag stores the new flag; Print Procedures lists a test in a seeded tube with
+// named; Reflag stores the new flag; Print Procedures lists a test in a seeded tube with
 // its sample type.
 [Collection("xLab")]
 public class ProceduresTests

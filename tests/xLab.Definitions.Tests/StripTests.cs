@@ -6,7 +6,7 @@ using xLab.Common;
 using Xunit;
 using static Ui;
 
-// Every screen of the menu and every import dialog shows every item of its strips (issue 42):
+// Every screen of the menu and every import dialog shows every item of its strips:
 // each is placed (Placement Main) inside its strip, so a user can click it under Mono too.
 [Collection("xLab")]
 public class StripTests

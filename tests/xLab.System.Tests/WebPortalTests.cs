@@ -146,7 +146,7 @@ public class WebPortalTests
 
             // After the reads of a restart the client's compendium holds every test; Copy From
             // Facility links the facility's tests and Update stores their codes and their results'
-            // codes (issue 56.3). A third test of the facility is stored by the next Update, the
+            // codes. A third test of the facility is stored by the next Update, the
             // first two not again; no code is stored for an empty cell.
             string codes = $"SELECT CONCAT((SELECT GROUP_CONCAT(hxo_code ORDER BY hxo_code) FROM hxorder WHERE hxo_host = h.host_id), ';', (SELECT GROUP_CONCAT(hxr_code ORDER BY hxr_code) FROM hxresults WHERE hxr_host = h.host_id)) FROM hosts h JOIN devices ON dev_id = host_devid JOIN xportalclient ON ClientUid = dev_guid WHERE ClientId = '{id}'";
             foreach (string expected in new[] { "WP0,WP1;WPR0,WPR1", "WP0,WP1,WP2;WPR0,WPR1,WPR2" })
