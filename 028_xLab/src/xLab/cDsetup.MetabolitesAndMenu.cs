@@ -170,16 +170,14 @@ namespace xLab
                             +"ORDER BY rs_code";
 
             PatientHelper patient = new PatientHelper();
-            System.Data.DataTable mlst = patient.genericDtQuery(sqlQuery);
-            return mlst;
+            return patient.genericDtQuery(sqlQuery);
         }
         private System.Data.DataTable medicationList(int parent)
         {
             string sqlQuery= "SELECT pmed_idx, pmed_name, drugp_idx,drugp_name FROM medication LEFT JOIN xmedtodrug ON xmd_pmed_idx = pmed_idx LEFT JOIN drugparent ON drugp_idx = xmd_drugp_idx "
                 +string.Format("WHERE xmd_drugp_idx = {0}",parent);
             PatientHelper patient = new PatientHelper();
-            System.Data.DataTable mlst = patient.genericDtQuery(sqlQuery);
-            return mlst;
+            return patient.genericDtQuery(sqlQuery);
         }
 
         private void btn_RemoveMetabolite_Click(object sender, EventArgs e)

@@ -735,8 +735,6 @@ namespace xLab
         /// <returns></returns>
         private int FindRefRangeIndex(ReferenceRanges temprr)
         {
-            int retVal;
-
             // Find returns the first matching range, including one marked Deleted, so a deleted
             // range still blocks adding a duplicate of it.
             var index = thistestdata.resultsList[currentResult].referenceRangeList.Find(rr => (rr.refrng_agehigh == temprr.refrng_agehigh)
@@ -751,8 +749,7 @@ namespace xLab
             {
                 // The position is looked up again from the found object, which gives its current
                 // position in the list.
-                retVal = thistestdata.resultsList[currentResult].referenceRangeList.IndexOf(index);
-                return retVal;
+                return thistestdata.resultsList[currentResult].referenceRangeList.IndexOf(index);
             }
         }
 
