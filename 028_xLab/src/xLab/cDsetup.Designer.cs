@@ -484,7 +484,7 @@ namespace xLab
             this.btn_AddMetabolites.TabIndex = 12;
             this.btn_AddMetabolites.Text = "Add Metabolites to this Medicaion";
             this.btn_AddMetabolites.UseVisualStyleBackColor = true;
-            this.btn_AddMetabolites.Click += new System.EventHandler(this.brn_AddMetabolites_Click);
+            this.btn_AddMetabolites.Click += new System.EventHandler(this.btn_AddMetabolites_Click);
             // 
             // btn_RemoveMedication
             // 

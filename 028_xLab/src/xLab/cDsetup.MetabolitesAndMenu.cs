@@ -242,7 +242,7 @@ namespace xLab
             this.medicationChanged = false;
         }
 
-        private void brn_AddMetabolites_Click(object sender, EventArgs e)
+        private void btn_AddMetabolites_Click(object sender, EventArgs e)
         {
             this.initMedicationPositiveMetabolites(this.tb_Medication.Text);
         }

@@ -100,7 +100,7 @@ namespace xLab
             skipAlphaValidate = false;
             thisAlphs.newflag = true;
             currentAlphaResult = -1;
-            btn_AlhpaAdd.Text = "Add";
+            btn_AlphaAdd.Text = "Add";
             btn_AlphaRemove.Visible = false;
             setupDGVAlpha();
             enableAlpha();
@@ -124,7 +124,7 @@ namespace xLab
             thisAlphs = thistestdata.resultsList[currentResult].alphaResultList[row];
             // Units belong to the parent result, not to the alpha message.
             tb_AlphaUnits.Text = thistestdata.resultsList[currentResult].res.rs_units;
-            btn_AlhpaAdd.Text = "Update";
+            btn_AlphaAdd.Text = "Update";
             btn_AlphaRemove.Visible = true;
             gb_Alpha.Visible = true;
             gb_AlphaResult.Visible = true;

@@ -30,7 +30,7 @@ namespace xLab
             lbl_DeltaPrompt.Text = "Result is Delta Flagged if result deviates more than entered value from previous Result. Enter % or 'V' for value";
         }
 
-        private void DeltsaAge_Enter(object sender, EventArgs e)
+        private void DeltaAge_Enter(object sender, EventArgs e)
         {
             lbl_DeltaPrompt.Text = "Enter Age followed by modifier 'Y'ears,'M'onths, 'D'ays, or 'H'ours";
         }
@@ -321,7 +321,7 @@ namespace xLab
             lbl_DeltaError.Visible = false;
         }
 
-        private void DeltaRnageB_Validating(object sender, CancelEventArgs e)
+        private void DeltaRangeB_Validating(object sender, CancelEventArgs e)
         {
             if (tb_RangeB.Text == String.Empty)
             {
@@ -715,7 +715,7 @@ namespace xLab
                     enableAlpha();
                     enableResult();
                     gb_result.Visible = true;
-                    btn_AlhpaAdd.Focus();
+                    btn_AlphaAdd.Focus();
                     break;
 
                 case "Calculated":
@@ -932,9 +932,9 @@ namespace xLab
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btn_AlhpaAdd_Click(object sender, EventArgs e)
+        private void btn_AlphaAdd_Click(object sender, EventArgs e)
         {
-            if (btn_AlhpaAdd.Text == "Add")
+            if (btn_AlphaAdd.Text == "Add")
             {
                 setAlphaResult();
                 thistestdata.resultsList[currentResult].alphaResultList.Add(thisAlphs);
@@ -960,7 +960,7 @@ namespace xLab
 
             // initializeAlpha runs first and is expected to put the button back to "Add", so this
             // test sees the reset text, not the mode the click was made in.
-            if (btn_AlhpaAdd.Text == "Add")
+            if (btn_AlphaAdd.Text == "Add")
             {
                 tb_AlphaCode.Focus();
             }

@@ -74,7 +74,7 @@ namespace xLab
             this.gb_AlphaResult = new System.Windows.Forms.GroupBox();
             this.btn_AlphaRemove = new System.Windows.Forms.Button();
             this.mcb_Alphaflag = new xWidgets.MultiColumnComboBox();
-            this.btn_AlhpaAdd = new System.Windows.Forms.Button();
+            this.btn_AlphaAdd = new System.Windows.Forms.Button();
             this.tb_AlphaDescription = new System.Windows.Forms.TextBox();
             this.tb_AlphaCode = new System.Windows.Forms.TextBox();
             this.label28 = new System.Windows.Forms.Label();
@@ -679,7 +679,7 @@ namespace xLab
             this.tb_RangeB.Tag = "Low";
             this.tb_RangeB.Enter += new System.EventHandler(this.DeltaRange_Enter);
             this.tb_RangeB.KeyDown += new System.Windows.Forms.KeyEventHandler(this.delta_keydown);
-            this.tb_RangeB.Validating += new System.ComponentModel.CancelEventHandler(this.DeltaRnageB_Validating);
+            this.tb_RangeB.Validating += new System.ComponentModel.CancelEventHandler(this.DeltaRangeB_Validating);
             // 
             // tb_RangeA
             // 
@@ -716,7 +716,7 @@ namespace xLab
             this.tb_DeltaAgeHigh.Name = "tb_DeltaAgeHigh";
             this.tb_DeltaAgeHigh.Size = new System.Drawing.Size(47, 20);
             this.tb_DeltaAgeHigh.TabIndex = 1;
-            this.tb_DeltaAgeHigh.Enter += new System.EventHandler(this.DeltsaAge_Enter);
+            this.tb_DeltaAgeHigh.Enter += new System.EventHandler(this.DeltaAge_Enter);
             this.tb_DeltaAgeHigh.KeyDown += new System.Windows.Forms.KeyEventHandler(this.age_KeyDown);
             this.tb_DeltaAgeHigh.Validating += new System.ComponentModel.CancelEventHandler(this.DeltaAgeHigh_Validating);
             // 
@@ -736,7 +736,7 @@ namespace xLab
             this.tb_DeltaAgeLow.Name = "tb_DeltaAgeLow";
             this.tb_DeltaAgeLow.Size = new System.Drawing.Size(46, 20);
             this.tb_DeltaAgeLow.TabIndex = 0;
-            this.tb_DeltaAgeLow.Enter += new System.EventHandler(this.DeltsaAge_Enter);
+            this.tb_DeltaAgeLow.Enter += new System.EventHandler(this.DeltaAge_Enter);
             this.tb_DeltaAgeLow.KeyDown += new System.Windows.Forms.KeyEventHandler(this.age_KeyDown);
             this.tb_DeltaAgeLow.Validating += new System.ComponentModel.CancelEventHandler(this.DeltaAgeLow_Validating);
             // 
@@ -753,7 +753,7 @@ namespace xLab
             // 
             this.gb_AlphaResult.Controls.Add(this.btn_AlphaRemove);
             this.gb_AlphaResult.Controls.Add(this.mcb_Alphaflag);
-            this.gb_AlphaResult.Controls.Add(this.btn_AlhpaAdd);
+            this.gb_AlphaResult.Controls.Add(this.btn_AlphaAdd);
             this.gb_AlphaResult.Controls.Add(this.tb_AlphaDescription);
             this.gb_AlphaResult.Controls.Add(this.tb_AlphaCode);
             this.gb_AlphaResult.Controls.Add(this.label28);
@@ -795,17 +795,17 @@ namespace xLab
             this.mcb_Alphaflag.Size = new System.Drawing.Size(103, 21);
             this.mcb_Alphaflag.TabIndex = 2;
             // 
-            // btn_AlhpaAdd
+            // btn_AlphaAdd
             // 
-            this.btn_AlhpaAdd.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
-            this.btn_AlhpaAdd.Location = new System.Drawing.Point(539, 49);
-            this.btn_AlhpaAdd.Name = "btn_AlhpaAdd";
-            this.btn_AlhpaAdd.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.btn_AlhpaAdd.Size = new System.Drawing.Size(75, 23);
-            this.btn_AlhpaAdd.TabIndex = 3;
-            this.btn_AlhpaAdd.Text = "button1";
-            this.btn_AlhpaAdd.UseVisualStyleBackColor = true;
-            this.btn_AlhpaAdd.Click += new System.EventHandler(this.btn_AlhpaAdd_Click);
+            this.btn_AlphaAdd.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+            this.btn_AlphaAdd.Location = new System.Drawing.Point(539, 49);
+            this.btn_AlphaAdd.Name = "btn_AlphaAdd";
+            this.btn_AlphaAdd.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.btn_AlphaAdd.Size = new System.Drawing.Size(75, 23);
+            this.btn_AlphaAdd.TabIndex = 3;
+            this.btn_AlphaAdd.Text = "button1";
+            this.btn_AlphaAdd.UseVisualStyleBackColor = true;
+            this.btn_AlphaAdd.Click += new System.EventHandler(this.btn_AlphaAdd_Click);
             // 
             // tb_AlphaDescription
             // 

@@ -444,7 +444,7 @@ namespace xLab
                 case "Alpha":
                     gb_Alpha.Visible = true;
                     btn_AddResult.Visible = true;
-                    btn_AlhpaAdd.Text = "Add";
+                    btn_AlphaAdd.Text = "Add";
                     break;
                 case "Calculated":
                     gb_Calculated.Visible = true;

@@ -105,7 +105,7 @@ namespace xLab {
 		private System.Windows.Forms.GroupBox gb_AlphaResult;
 		private System.Windows.Forms.Button btn_AlphaRemove;
 		private xWidgets.MultiColumnComboBox mcb_Alphaflag;
-		private System.Windows.Forms.Button btn_AlhpaAdd;
+		private System.Windows.Forms.Button btn_AlphaAdd;
 		private System.Windows.Forms.TextBox tb_AlphaDescription;
 		private System.Windows.Forms.TextBox tb_AlphaCode;
 		private System.Windows.Forms.Label label28;

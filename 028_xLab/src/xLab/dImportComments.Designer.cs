@@ -279,7 +279,7 @@ namespace xLab
             this.Name = "dImportComments";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "dImportComments";
-            this.Shown += new System.EventHandler(this.dImporComments_Shown);
+            this.Shown += new System.EventHandler(this.dImportComments_Shown);
             this.gb_Progress.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.fg_Comments)).EndInit();
             this.gb_Step1.ResumeLayout(false);

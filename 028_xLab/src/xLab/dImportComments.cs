@@ -40,7 +40,7 @@ namespace xLab
             InitializeComponent();
         }
 
-        private void dImporComments_Shown(object sender, EventArgs e)
+        private void dImportComments_Shown(object sender, EventArgs e)
         {
             switch (FileType)
             {
