@@ -479,7 +479,7 @@ namespace xLab
             TestData test = new TestData();
             test.ts_code = tb_ResultCode.Text;
             test.ts_name = tb_resultName.Text;
-            test.ts_type = 2;
+            test.ts_type = (int)TestType.NORMAL_TEST;
             test.ts_primarycontainer = mcb_containers.SelectedValue as int?;
             Result result;
             Results res = new Results();

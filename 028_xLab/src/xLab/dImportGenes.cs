@@ -375,7 +375,7 @@ namespace xLab
                         {
                             ts_code = lgene.name,
                             ts_name = lgene.name,
-                            ts_type = 2,
+                            ts_type = (int)xLabShared.TestType.NORMAL_TEST,
                             ts_primarycontainer = fg_Tests.Rows[rwIdx]["containerid"].OtoInt(),
                             ts_group = tgd.idx,
                             ts_lastmodified = DateTime.Now

@@ -642,7 +642,7 @@ namespace xLab
                                       // Type and New status are set only when at least one IBX
                                       // code resolves. A panel with none keeps its status, and the
                                       // third pass skips it unless the grid marked it New.
-                                      t.ts_type = 2; //change it to an orderable test
+                                      t.ts_type = (int)TestType.NORMAL_TEST; //change it to an orderable test
                                       t.status = eStatus.New;
                                       Results r = new Results();
                                       r.status = eStatus.OK;
@@ -848,7 +848,7 @@ namespace xLab
             testdata.ts_name = fields[5];
             // OBR tests get type 2, the same value later set on panels that become orderable.
             // Panels use TESTTYPE_PANELTEST instead.
-            testdata.ts_type = RESULTTYPE_ALPHA; // orderable
+            testdata.ts_type = (int)TestType.NORMAL_TEST; // orderable
 
             if ((thisLine = sr.ReadLine()) == null) // get one more line in the file - the results
                 return null;
