@@ -121,7 +121,6 @@ namespace xLab
                     if (fg_Mapping.Rows[i]["Insurance Field"].OtoString() == "Ignore")
                         continue;
                     // The grid is offset by its header row, so grid row 3 reads sheet column 2.
-                    var bb = dr[i - 1];
                     dto[fg_Mapping.Rows[i]["Insurance Field"].ToString()] = ConvertObject(dr[i - 1]);
                 }
 

@@ -1901,8 +1901,7 @@ WHERE
 
         private SelectedTest GetFromSelectedTestList(C1FlexGrid fg_, string code_)
         {
-            var itm = m_SelectedTestList.Find(l => (l.Code == code_) && (l.tab == fg_.Name));
-            return itm;
+            return m_SelectedTestList.Find(l => (l.Code == code_) && (l.tab == fg_.Name));
         }
 
         private void fg_LabRequest_MouseUp(object sender, MouseEventArgs e)
