@@ -60,23 +60,23 @@ namespace xLab {
 						
 			tv_Menu.DataMember = "MainMenu";
 
-			var men = new C1TreeColumn();
-			men.DisplayFieldName = "m_id\\m_id\\m_id"; 
-			men.HeaderText = "m_id";
-			men.Visible = false;
-			tv_Menu.Columns.Add(men);
+			var column = new C1TreeColumn();
+			column.DisplayFieldName = "m_id\\m_id\\m_id"; 
+			column.HeaderText = "m_id";
+			column.Visible = false;
+			tv_Menu.Columns.Add(column);
 
-			men = new C1TreeColumn();
-			men.DisplayFieldName = "m_Text\\m_Text\\m_Text";
-			men.HeaderText = "Menu Item";
-			men.Width = 400;
-			tv_Menu.Columns.Add(men);
+			column = new C1TreeColumn();
+			column.DisplayFieldName = "m_Text\\m_Text\\m_Text";
+			column.HeaderText = "Menu Item";
+			column.Width = 400;
+			tv_Menu.Columns.Add(column);
 
-			men = new C1TreeColumn();
-			men.DisplayFieldName = "m_Tag\\m_Tag\\m_Tag";
-			men.HeaderText = "Order";
-			men.Styles.HorizontalAlign = HorizontalAlignment.Center;
-			tv_Menu.Columns.Add(men);
+			column = new C1TreeColumn();
+			column.DisplayFieldName = "m_Tag\\m_Tag\\m_Tag";
+			column.HeaderText = "Order";
+			column.Styles.HorizontalAlign = HorizontalAlignment.Center;
+			tv_Menu.Columns.Add(column);
 			// Rows are nested by m_Parent pointing to a parent's m_id.
 			tv_Menu.KeyField = "m_id";
 			tv_Menu.ParentKeyField = "m_Parent";

@@ -344,8 +344,8 @@ namespace xLab
                 var pclient = wph.GetFacilityClient(FacilityModel.FromId(m_facility));
                 if (pclient != null)
                 {
-                    var tvb = PortalSysTestModel.Read(pclient.clientDb);
-                    foreach (var x in tvb)
+                    var portalTests = PortalSysTestModel.Read(pclient.clientDb);
+                    foreach (var x in portalTests)
                     {
                         m_OeTests.Add(new OETestDto()
                         {
@@ -1216,13 +1216,13 @@ ORDER BY ts.ts_code
         /// </summary>
         private void UpdateClientTests()
         {
-            var tvm = wph.GetFacilityClient(FacilityModel.FromId(m_facility));
-            if (tvm == null)
+            var pclient = wph.GetFacilityClient(FacilityModel.FromId(m_facility));
+            if (pclient == null)
             {
                 return;
             }
 
-            var existingTests = PortalSysTestModel.Read(tvm.clientDb);
+            var existingTests = PortalSysTestModel.Read(pclient.clientDb);
             var maxOrder = 0;
 
             var orderTests = m_OeTests.FindAll(o => o.xoe_tab == (int)eOeTab.Lab);
@@ -1301,12 +1301,12 @@ ORDER BY ts.ts_code
                 }
 
                 // A test flagged ts_noreport is sent but kept hidden on the portal.
-                bool tvbx = true;
+                bool visible = true;
                 if (dto.ts_noreport)
                 {
-                    tvbx = false;
+                    visible = false;
                 }
-                pdto.ts_visable = tvbx;
+                pdto.ts_visable = visible;
             }
 
             // Portal tests that are no longer configured on any tab are hidden, not deleted, and
@@ -1325,7 +1325,7 @@ ORDER BY ts.ts_code
                 }
             }
 
-            PortalSysTestModel.InsertOrUpdate(tvm.clientDb, existingTests);
+            PortalSysTestModel.InsertOrUpdate(pclient.clientDb, existingTests);
         }
 
         /// <summary>
@@ -1387,8 +1387,8 @@ ORDER BY ts.ts_code
                 }
                 else
                 {
-                    var cllnt = clients.Find(c => c.ClientId == code);
-                    if ((cllnt != null) && (cllnt.ClientId != pclient.ClientId))
+                    var client = clients.Find(c => c.ClientId == code);
+                    if ((client != null) && (client.ClientId != pclient.ClientId))
                     {
                         oldDefault = localbiltype;
                     }

@@ -601,7 +601,7 @@ namespace xLab
       WebPortalAccess.WebPortalUserExt wpUser;
 
       var destinations = this.ar_Facilities.GetDestination().Cast<FacilityDto>().ToList();
-      var facilitesAdded = this.GetFacilitiesAdded();
+      var facilitiesAdded = this.GetFacilitiesAdded();
       var facilitiesRemoved = this.GetFacilitiesremoved();
       if (this.m_UpdateState)
       {
@@ -610,7 +610,7 @@ namespace xLab
         this.setUserClass(thisUser);
         bool hasWpUser = false;
 
-        foreach (var facility in facilitesAdded)
+        foreach (var facility in facilitiesAdded)
         {
           PortalClientDto client = this.wph.GetFacilityClient(facility);
           if (client == null)
@@ -681,7 +681,7 @@ namespace xLab
         // new user
         thisUser = this.setUserClass(thisUser);
         this.GetPermissions(thisUser);
-        foreach (var facility in facilitesAdded)
+        foreach (var facility in facilitiesAdded)
         {
           PortalClientDto client = this.wph.GetFacilityClient(facility);
           if (client == null)

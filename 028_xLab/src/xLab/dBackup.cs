@@ -81,8 +81,8 @@ namespace xLab
         {
             EventHelper eh = new EventHelper();
             DateTimeHandler dth = new DateTimeHandler(); 
-            List<Events> ell = eh.readEvents(eEventType.et_BackupDB);
-            if (ell.Count != 0)
+            List<Events> backupEvents = eh.readEvents(eEventType.et_BackupDB);
+            if (backupEvents.Count != 0)
             {
                 // Column 0 is hidden by the designer, so this leaves two visible columns. Names
                 // let the rows be filled by key.
@@ -93,7 +93,7 @@ namespace xLab
                 fg_Previous.Cols[2].Name = "evn_info";
                 fg_Previous.Rows[0][1] = "Date Time";
                 fg_Previous.Rows[0][2] = "Information";
-                foreach (Events el in ell)
+                foreach (Events el in backupEvents)
                 {
                     fg_Previous.Rows.Add();
                     fg_Previous.Rows[fg_Previous.Rows.Count-1]["evn_dt"] = dth.convertdbDateTime2str(el.evn_dt.Get());

@@ -192,11 +192,11 @@ namespace xLab
                             "LEFT JOIN resultstatic ON rs_id = r_rsid " +
                             string.Format("WHERE r_sid = {0} AND rs_code = '{1}'", (int)dr["s_id"], row["rs_code"].ToString().Replace("'", "''"));
                         dt1 = ph.genericDtQuery(query);
-                        bool isV = false;
+                        bool isVerified = false;
                         DataRow[] fl1 = dt1.Select("r_status = 'V'");
                         if (fl1.Length != 0)
                         {
-                            isV = true;
+                            isVerified = true;
                         }
                         if (fl1.Length > 1)
                         {
@@ -212,7 +212,7 @@ namespace xLab
                         // When any copy of the code is verified, every non-'V' copy is set to 'D',
                         // whatever its status. For example, copies in 'V', 'S' and 'R' leave only
                         // the 'V' one live.
-                        if (isV)
+                        if (isVerified)
                         {
                             // The re-read picks up the statuses just written above, so the loop
                             // below works on current rows.

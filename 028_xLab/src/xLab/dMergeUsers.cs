@@ -343,7 +343,7 @@ WHERE " + whereList + @"
                             string[] newValue = new string[maxColumns];
                             string[] columnName = new string[maxColumns];
                             string _keyColumn = string.Empty;
-                            string _keyColumNumber = string.Empty;
+                            string _keyValue = string.Empty;
                             bFoundOne = false;
                             foreach (string column in table.columns)
                             {
@@ -356,7 +356,7 @@ WHERE " + whereList + @"
                                     _keyColumn = table.keyColumn;
                                     // DataTable column names carry no backticks, so they are
                                     // stripped from the key column before the row is indexed.
-                                    _keyColumNumber = row[_keyColumn.Replace("`", "")].ToString();
+                                    _keyValue = row[_keyColumn.Replace("`", "")].ToString();
                                     columnName[columnCnt] = column;
                                     newValue[columnCnt] = m_DestinationUser.UID.ToString();
                                     columnCnt++;
@@ -396,7 +396,7 @@ UPDATE
     " + table.table + @"
     " + setList + @"
 WHERE 
-    " + _keyColumn + @" = '" + _keyColumNumber.Replace("\\", "\\\\").Replace("'", "''") + @"'
+    " + _keyColumn + @" = '" + _keyValue.Replace("\\", "\\\\").Replace("'", "''") + @"'
 ";
                                 proxy.Update(updateSQL);
                                 this.InvokeIfRequired(code => {
@@ -604,7 +604,7 @@ WHERE
                                                 // destination portal ids differ.
                                                 if (thisUser.user_id != portalUser.user_id)
                                                 {
-                                                    string qForOrderdOrCollected = @"
+                                                    string qForOrderedOrCollected = @"
 SELECT 
     `sid`,`orderedby`, `collectedby`
 FROM
@@ -616,7 +616,7 @@ OR
 ";
                                                     pClientProxy.ClearParameters();
                                                     pClientProxy.SetAndAdd("@From", thisUser.user_id, pClientProxy);
-                                                    DataTable dtRows = pClientProxy.DtQuery(qForOrderdOrCollected);
+                                                    DataTable dtRows = pClientProxy.DtQuery(qForOrderedOrCollected);
                                                     foreach (DataRow row in dtRows.Rows)
                                                     {
                                                         // Parameters are cleared for each row so values from
@@ -632,7 +632,7 @@ OR
                                                         {
                                                             row["collectedby"] = portalUser.user_id;
                                                         }
-                                                        string uQFORORDCLLCTED = @"
+                                                        string uForOrderedOrCollected = @"
 UPDATE
     `sample`
 SET
@@ -643,7 +643,7 @@ WHERE
                                                         pClientProxy.SetAndAdd("@OrderedBy", row.ToInt("orderedby", true), pClientProxy);
                                                         pClientProxy.SetAndAdd("@CollectedBy", row.ToInt("collectedby", true), pClientProxy);
                                                         pClientProxy.SetAndAdd("@SID", row.ToInt("sid", true), pClientProxy);
-                                                        pClientProxy.NonQuery(uQFORORDCLLCTED);
+                                                        pClientProxy.NonQuery(uForOrderedOrCollected);
                                                     }
                                                 }
 

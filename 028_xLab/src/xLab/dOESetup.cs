@@ -294,16 +294,16 @@ namespace xLab
 				dr["x_wid"] = Convert.DBNull;
 				dr["xoe_order"] = Convert.DBNull;
 
-				var foo = dtTS.Select($"xoe_order = {i}");
+				var savedRows = dtTS.Select($"xoe_order = {i}");
 
-				if (foo.Length == 0)
+				if (savedRows.Length == 0)
 				{
 					dtTests.Rows.Add(dr);
 				}
 				else
 				{
-					dtTests.Rows.Add(foo[0].ItemArray);
-					requestedList.Add(foo[0]["ts_code"].ToString());
+					dtTests.Rows.Add(savedRows[0].ItemArray);
+					requestedList.Add(savedRows[0]["ts_code"].ToString());
 				}
 			}
 

@@ -52,13 +52,13 @@ namespace xLab
             
             foreach (DataRow r in tt.Rows)
             {
-                string asdf = ((DateTime)r["s_dtreviewed"]).ToString("yyyy-MM-dd HH:mm:ss");
+                string reviewedAt = ((DateTime)r["s_dtreviewed"]).ToString("yyyy-MM-dd HH:mm:ss");
                 // Matches on sample, device, output type and report type so only this row's queue
                 // entry changes.
                 SQL =string.Format("Update soutlist set so_dt = '{0}' Where so_sid = {1} " +
                     "AND so_devid = {2} " +
                     "AND so_outtype={3} " +
-                    "AND so_rpttype = {4}", asdf, r["so_sid"], r["so_devid"], r["so_outtype"], r["so_rpttype"]);
+                    "AND so_rpttype = {4}", reviewedAt, r["so_sid"], r["so_devid"], r["so_outtype"], r["so_rpttype"]);
                 ph.genericNonQuery(SQL);
                 progressBar1.Value++;
 
