@@ -130,7 +130,7 @@ namespace xLab
             this.tb_BTDescription.Name = "tb_BTDescription";
             this.tb_BTDescription.Size = new System.Drawing.Size(212, 20);
             this.tb_BTDescription.TabIndex = 3;
-            this.tb_BTDescription.TextChanged += new System.EventHandler(this.billType_TestChanged);
+            this.tb_BTDescription.TextChanged += new System.EventHandler(this.billType_TextChanged);
             // 
             // tb_BTCode
             // 
@@ -139,7 +139,7 @@ namespace xLab
             this.tb_BTCode.Name = "tb_BTCode";
             this.tb_BTCode.Size = new System.Drawing.Size(100, 20);
             this.tb_BTCode.TabIndex = 2;
-            this.tb_BTCode.TextChanged += new System.EventHandler(this.billType_TestChanged);
+            this.tb_BTCode.TextChanged += new System.EventHandler(this.billType_TextChanged);
             this.tb_BTCode.Validating += new System.ComponentModel.CancelEventHandler(this.tb_BTCode_Validating);
             // 
             // label2

@@ -217,7 +217,7 @@ namespace xLab
             mBilltypeDirty = false;
             ActiveControl = tb_BTCode;
         }
-        private void billType_TestChanged(object sender, EventArgs e)
+        private void billType_TextChanged(object sender, EventArgs e)
         {
             // Set while controls are filled in code, so loading values is not counted as an edit.
             if (initialize)

@@ -80,11 +80,11 @@ namespace xLab {
 			// Rows are nested by m_Parent pointing to a parent's m_id.
 			tv_Menu.KeyField = "m_id";
 			tv_Menu.ParentKeyField = "m_Parent";
-			tv_Menu.DataSource = Initilize();
+			tv_Menu.DataSource = Initialize();
 
 		}
 
-		public System.Windows.Forms.BindingSource Initilize()
+		public System.Windows.Forms.BindingSource Initialize()
 		{
 			var bs = new System.Windows.Forms.BindingSource();
 			bs.DataSource = GetData();

@@ -664,7 +664,7 @@ namespace xLab
                 {
                     // A placed test is hidden from the orderable list, so it cannot be picked
                     // twice.
-                    OrderableVisability(test.xoe_tscode, false);
+                    OrderableVisibility(test.xoe_tscode, false);
                 }
             }
 
@@ -725,7 +725,7 @@ ORDER BY ts.ts_code
             fg_Orderable.MouseDown += Fg_Orderable_MouseDown;
         }
 
-        private void OrderableVisability(string code_, bool fVisable_)
+        private void OrderableVisibility(string code_, bool fVisible_)
         {
             if (string.IsNullOrWhiteSpace(code_))
             {
@@ -741,7 +741,7 @@ ORDER BY ts.ts_code
                 return;
             }
 
-            dr_l[0]["Visible"] = fVisable_;
+            dr_l[0]["Visible"] = fVisible_;
         }
 
         private void UpdateFgTestSelection()
@@ -822,7 +822,7 @@ ORDER BY ts.ts_code
                 m_SelectedTestList.Add(m_CurrentSelectedOrder);
             }
 
-            OrderableVisability(code, false);
+            OrderableVisibility(code, false);
         }
 
         /// <summary>
@@ -1696,7 +1696,7 @@ WHERE
             {
                 if (!tstCode.StartsWith("!"))
                 {
-                    OrderableVisability(fg_.Rows[row][col].OtoString(), true);
+                    OrderableVisibility(fg_.Rows[row][col].OtoString(), true);
                 }
                 else
                 {
@@ -2006,7 +2006,7 @@ WHERE
 
         private void btn_LabCancel_Click(object sender, EventArgs e)
         {
-            OrderableVisability(tb_LabTestCode.Text, true);
+            OrderableVisibility(tb_LabTestCode.Text, true);
             tb_LabTestCode.Text = string.Empty;
             tb_LabTestName.Text = string.Empty;
         }
@@ -2018,7 +2018,7 @@ WHERE
 
         private void btn_MicroCancel_Click(object sender, EventArgs e)
         {
-            OrderableVisability(tb_MicroTestCode.Text, true);
+            OrderableVisibility(tb_MicroTestCode.Text, true);
             tb_MicroTestCode.Text = string.Empty;
             tb_MicroTestName.Text = string.Empty;
         }
@@ -2030,7 +2030,7 @@ WHERE
 
         private void btn_SendOutCancel_Click(object sender, EventArgs e)
         {
-            OrderableVisability(tb_SendOutTestCode.Text, true);
+            OrderableVisibility(tb_SendOutTestCode.Text, true);
             tb_SendOutTestCode.Text = string.Empty;
             tb_SendOutTestName.Text = string.Empty;
         }

@@ -287,7 +287,7 @@ namespace xLab
 
       // Initialize the Available Facilities
       this.InitFacilityItems();
-      this.SetFacilitiyItems(this.m_CurrentFacilities);
+      this.SetFacilityItems(this.m_CurrentFacilities);
 
       if (this.m_WpCurrentUser != null)
       {
@@ -342,7 +342,7 @@ namespace xLab
       }
     }
 
-    private void SetFacilitiyItems(List<FacilityDto> list_)
+    private void SetFacilityItems(List<FacilityDto> list_)
     {
       this.ar_Facilities.ClearDestination();
       if (list_.Count == 0)
@@ -528,7 +528,7 @@ namespace xLab
       this.m_PermissionsChanged = false;
       this.m_CurrentFacilities = new List<FacilityDto>();
       this.InitFacilityItems();
-      this.SetFacilitiyItems(this.m_CurrentFacilities);
+      this.SetFacilityItems(this.m_CurrentFacilities);
       this.gb_Users.Text = "Creating New User";
       this.tb_code.Enabled = true;
       this.tb_code.Focus();
@@ -575,7 +575,7 @@ namespace xLab
       return result;
     }
 
-    private List<FacilityDto> GetFacilitiesremoved()
+    private List<FacilityDto> GetFacilitiesRemoved()
     {
       List<FacilityDto> result = new List<FacilityDto>();
       var destinations = this.ar_Facilities.GetDestination().Cast<FacilityDto>().ToList();
@@ -602,7 +602,7 @@ namespace xLab
 
       var destinations = this.ar_Facilities.GetDestination().Cast<FacilityDto>().ToList();
       var facilitiesAdded = this.GetFacilitiesAdded();
-      var facilitiesRemoved = this.GetFacilitiesremoved();
+      var facilitiesRemoved = this.GetFacilitiesRemoved();
       if (this.m_UpdateState)
       {
         // Update User
@@ -621,7 +621,7 @@ namespace xLab
           }
           else
           {
-            this.AddOrUpdatewpUser(client, thisUser, facility);
+            this.AddOrUpdateWpUser(client, thisUser, facility);
             hasWpUser = true;
           }
         }
@@ -654,7 +654,7 @@ namespace xLab
             PortalClientDto client = this.wph.GetFacilityClient(facility);
             if (client != null)
             {
-              this.AddOrUpdatewpUser(client, thisUser, facility);
+              this.AddOrUpdateWpUser(client, thisUser, facility);
             }
           }
         }
@@ -777,7 +777,7 @@ namespace xLab
       this.gb_UserList.Visible = true;
     }
 
-    private void AddOrUpdatewpUser(PortalClientDto client, UserDto thisUser, FacilityDto facility)
+    private void AddOrUpdateWpUser(PortalClientDto client, UserDto thisUser, FacilityDto facility)
     {
       var wpUser = WebPortalAccess.PortalUserModel.ReadbyCode(client.clientDb, thisUser.ucode);
       var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, thisUser.ULogin);

@@ -28,7 +28,7 @@ namespace xLab
         private string[] m_Results = { "`r_verifiedby`" };
         private string[] m_ContainerEvents = { "`by`" };
         private string[] m_Hxtech = { "`hxt_UID`" };
-        private string[] m_OrderCancelistory = { "`cancel_by`" };
+        private string[] m_OrderCancelHistory = { "`cancel_by`" };
         private string[] m_Qcresults = { "`qcr_user`" };
 
         public dDeleteUser(xLab.Common.UserDto user_)
@@ -57,7 +57,7 @@ namespace xLab
             this.m_Tables.Add(new UpdateTables { table = "container", columns = m_Container, keyColumn = "`cont_idx`" });
             this.m_Tables.Add(new UpdateTables { table = "containerevents", columns = m_ContainerEvents, keyColumn = "`idx`" });
             this.m_Tables.Add(new UpdateTables { table = "hxtech", columns = m_Hxtech, keyColumn = "`hxt_idx`" });
-            this.m_Tables.Add(new UpdateTables { table = "ordercancelhistory", columns = m_OrderCancelistory, keyColumn = "`idx`" });
+            this.m_Tables.Add(new UpdateTables { table = "ordercancelhistory", columns = m_OrderCancelHistory, keyColumn = "`idx`" });
             this.m_Tables.Add(new UpdateTables { table = "qcresults", columns = this.m_Qcresults, keyColumn = "`qcr_id`" });
                     
             // The handler is detached while the combo is filled, so filling it neither sets the

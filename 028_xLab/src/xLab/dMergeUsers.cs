@@ -65,7 +65,7 @@ namespace xLab
         string[] m_Results = { "`r_verifiedby`" };
         string[] m_ContainerEvents = { "`by`" };
         string[] m_Hxtech = { "`hxt_UID`" };
-        string[] m_OrderCancelistory = { "`cancel_by`" };
+        string[] m_OrderCancelHistory = { "`cancel_by`" };
         string[] m_Qcresults = { "`qcr_user`" };
 #endregion
         /// <summary>
@@ -131,7 +131,7 @@ namespace xLab
                 new UpdateTables {table = "container", columns = m_Container, keyColumn = "`cont_idx`" },
                 new UpdateTables {table = "containerevents", columns = m_ContainerEvents, keyColumn = "`idx`" },
                 new UpdateTables {table = "hxtech", columns = m_Hxtech, keyColumn = "`hxt_idx`" },
-                new UpdateTables {table = "ordercancelhistory", columns = m_OrderCancelistory, keyColumn = "`idx`" },
+                new UpdateTables {table = "ordercancelhistory", columns = m_OrderCancelHistory, keyColumn = "`idx`" },
                 new UpdateTables {table = "qcresults", columns = m_Qcresults, keyColumn = "`qcr_id`" }
             };
 
