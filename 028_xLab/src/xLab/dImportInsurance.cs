@@ -11,8 +11,7 @@ namespace xLab
     public partial class dImportInsurance : Form
     {
         /// <summary>
-        /// Field positions within a pipe-delimited record of the export file. Name through phone
-        /// match the literal indexes used when the file is parsed.
+        /// Field positions within a pipe-delimited record of the export file.
         /// </summary>
         private const int INSUR_UNIQUE = 2;
         private const int INSUR_NAME = 3;
@@ -142,13 +141,13 @@ namespace xLab
                                 if (datarow[0] != "MSH" && datarow.Length > INSUR_PHONE)
                                 {
                                     INSURANCE data = new INSURANCE();
-                                    data.ins_name.Set(datarow[3]);
-                                    data.ins_addr1.Set(datarow[4]);
-                                    data.ins_addr2.Set(datarow[5]);
-                                    data.ins_city.Set(datarow[6]);
-                                    data.ins_state.Set(datarow[7]);
-                                    data.ins_zip.Set(datarow[8]);
-                                    data.ins_phone.Set(datarow[9]);
+                                    data.ins_name.Set(datarow[INSUR_NAME]);
+                                    data.ins_addr1.Set(datarow[INSUR_ADDR1]);
+                                    data.ins_addr2.Set(datarow[INSUR_ADDR2]);
+                                    data.ins_city.Set(datarow[INSUR_CITY]);
+                                    data.ins_state.Set(datarow[INSUR_STATE]);
+                                    data.ins_zip.Set(datarow[INSUR_ZIP]);
+                                    data.ins_phone.Set(datarow[INSUR_PHONE]);
                                     data.status = eStatus.New;
                                     listof.Add(data);
                                 }
