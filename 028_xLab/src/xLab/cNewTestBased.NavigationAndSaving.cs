@@ -145,7 +145,7 @@ namespace xLab
 
             // Previous results are read again on every cup change, keyed by patient MRN and sample
             // accession.
-            m_PreviousRsults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
+            m_PreviousResults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
             setupResultsList();
             return;
         }

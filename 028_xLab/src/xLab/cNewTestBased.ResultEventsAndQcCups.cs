@@ -69,7 +69,7 @@ namespace xLab
                     // need to update the range and Flag if a formula
                     numericResult nr = TestHelper.returnNumericResult(r.result, Convert.ToInt32(rs_Result.rs_dp));
                     cRow["Result"] = nr.sResult;
-                    updateReferencRanges(row);
+                    updateReferenceRanges(row);
                 }
                 cRow["ResultChanged"] = true;
                 cRow["RChanged"] = true;
@@ -89,7 +89,7 @@ namespace xLab
         /// facility, the collection time and the instrument device, and returns the range text and
         /// flag for the given value.
         /// </summary>
-        private ReferenceRangeView updateReferencRanges(ResultInfo result, PatientDto patient, SampleDto sample, CresultsDto cr)
+        private ReferenceRangeView updateReferenceRanges(ResultInfo result, PatientDto patient, SampleDto sample, CresultsDto cr)
         {
             RangeInfo info = new RangeInfo
                                  {
@@ -112,7 +112,7 @@ namespace xLab
         /// Recomputes the flag and range text for one grid row from its current Result. Non-numeric
         /// results return early, so their flag and range stay as they are.
         /// </summary>
-        private void updateReferencRanges(int row)
+        private void updateReferenceRanges(int row)
         {
             numericResult nr = TestHelper.returnNumericResult(fg_Results.Rows[row]["Result"].ToString(), ((DresultTypeDto)ResultsModel.FromId(fg_Results.Rows[row]["cr_rsid"].OtoInt(), false)).rs_dp);
             if (nr.notNumber) return;
@@ -130,7 +130,7 @@ namespace xLab
                                   sModifier = nr.modifier
                               };
 
-            var f = updateReferencRanges(r, m_PatientDto, m_SampleDto, cres);
+            var f = updateReferenceRanges(r, m_PatientDto, m_SampleDto, cres);
 
             fg_Results.Rows[row]["Flag"] = f.rflag;
             fg_Results.Rows[row]["Reference Range"] = f.rrString;

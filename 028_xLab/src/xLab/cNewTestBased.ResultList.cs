@@ -235,9 +235,9 @@ namespace xLab
                         if (!res.notNumber)
                         {
                             ResultInfo ri = new ResultInfo { isNotNumber = res.notNumber, sResult = res.sResult, sModifier = res.modifier };
-                            var rr = updateReferencRanges(ri, m_PatientDto, m_SampleDto, crX);// update ranges;
+                            var rr = updateReferenceRanges(ri, m_PatientDto, m_SampleDto, crX);// update ranges;
                             fg_ReRun.Rows[zz][xx * 3 + 1] = rr.rflag;
-                            fg_ReRun.Rows[zz][xx * 3 + 2] = MakeRefferenceRange(rr.rlow, rr.rhigh);
+                            fg_ReRun.Rows[zz][xx * 3 + 2] = MakeReferenceRange(rr.rlow, rr.rhigh);
                             updateFlagBackground(fg_ReRun, zz, xx * 3 + 1);
                         }
                     }
@@ -274,7 +274,7 @@ namespace xLab
             btn_Previous.Visible = true;
         }
 
-        private string MakeRefferenceRange(string low, string hi)
+        private string MakeReferenceRange(string low, string hi)
         {
             // For example, ("3.5", "5.0") gives "3.5 To 5.0". ("3.5", "") gives "3.5", and ("",
             // "5.0") gives "5.0". Whitespace-only bounds count as missing.
@@ -348,11 +348,11 @@ namespace xLab
 
         ///--------------------------------------Results--------------------------------------
 
-        private void fillfgResult(bool visable_ = true)
+        private void fillfgResult(bool visible_ = true)
         {
             dsResultsSetup();
             setUpfgResults();
-            fg_Results.Visible = visable_;
+            fg_Results.Visible = visible_;
         }
 
         private bool dsResultsSetup(CupDto dto_)

@@ -381,7 +381,7 @@ namespace xLab {
                 };
                 // The reference range is checked again against the new value, so the flag and
                 // range match the freshly computed result.
-                ReferenceRangeView rf = updateReferencRanges(rfnew, m_PatientDto, m_SampleDto, cr);
+                ReferenceRangeView rf = updateReferenceRanges(rfnew, m_PatientDto, m_SampleDto, cr);
                 cr.resultdata.r_refflag = rf.rflag;
                 cr.resultdata.r_range = rf.rrString;
 
@@ -507,7 +507,7 @@ namespace xLab {
             }
             // Shows the last prior raw value and flag for this result id when one exists.
             // Otherwise both columns stay DBNull.
-            DResultDto pr = m_PreviousRsults.resultList.Find(p => p.r_rsid == currentCresult.cr_rsid);
+            DResultDto pr = m_PreviousResults.resultList.Find(p => p.r_rsid == currentCresult.cr_rsid);
             if (pr != null) {
                 rdr.FromDbItem("Previous", pr.r_raw);
                 rdr.FromDbItem("flg", pr.r_refflag);

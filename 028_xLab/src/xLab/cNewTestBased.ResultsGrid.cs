@@ -165,7 +165,7 @@ namespace xLab
             {
                 string resTxt = fg_Results.Rows[i]["result"].ToString();
                 string testCode = fg_Results.Rows[i]["Code"].ToString();
-                updateReferencRanges(i);
+                updateReferenceRanges(i);
 
                 updateFlagBackground(i, flagCol);
                 updateFlagBackground(i, dFgCOl);
@@ -204,7 +204,7 @@ namespace xLab
             gb_Doctors.Visible = true;
             // The doctor details are shown but kept read-only.
             gb_Doctors.Enabled = false;
-            inableFGResultsEvents();
+            enableFGResultsEvents();
             // Selecting after the events are reattached lets EnterCell run for the first result
             // row.
             fg_Results.Select(1, fg_Results.Cols.IndexOf("Result"));
@@ -221,7 +221,7 @@ namespace xLab
                 fg_ReRun.EnterCell -= fg_ResultsRun_EnterCell;
             }
 
-        private void inableFGResultsEvents()
+        private void enableFGResultsEvents()
         {
         
             fg_Results.CellChanged += fg_Results_CellChanged;
@@ -393,7 +393,7 @@ namespace xLab
                             CloneCr.resultdata.r_resultinfrom = "M";
                         }
 
-                        var rrd = updateReferencRanges(newOres, m_PatientDto, m_SampleDto, CloneCr);
+                        var rrd = updateReferenceRanges(newOres, m_PatientDto, m_SampleDto, CloneCr);
                         CloneCr.cr_resflag = rrd.rflag;
                         // The range is stored as text in the form "low to high", for example rlow
                         // 3.5 and rhigh 5.1 give "3.5 to 5.1".
@@ -598,7 +598,7 @@ namespace xLab
             recalc((int)row["cr_idx"], (int)row["cr_rsid"]);
             // The range is read again after recalc so the displayed range matches the recalculated
             // record.
-            Currentcr.cr_refrng = updateReferencRanges(newOres, m_PatientDto, m_SampleDto, Currentcr).rrString;
+            Currentcr.cr_refrng = updateReferenceRanges(newOres, m_PatientDto, m_SampleDto, Currentcr).rrString;
             // update existing row
             UpdateDsResults(row, Currentcr, true);
 

@@ -160,7 +160,7 @@ namespace xLab
                 return;
 
             m_FacilityDto = FacilityModel.FromId(m_PatientDto.pt_facility);
-            m_PreviousRsults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
+            m_PreviousResults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
             lb_SelectStatus.Visible = false;
             btn_BatchVerify.Visible = false;
             
@@ -212,7 +212,7 @@ namespace xLab
             if( ! LockSample(fg_SampleList.Rows[cupRow]["Accession"].ToString()) )
                 return false;
 
-            m_PreviousRsults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
+            m_PreviousResults = SampleModel.PreviousResults(m_PatientDto.pt_mrn, m_SampleDto.s_accno);
 
             m_CurrentCupDto = m_SampleDto.cuplist.Find(cup => cup.cup_idx == fg_SampleList.Rows[cupRow]["cup_idx"].OtoInt());
             if (m_CurrentCupDto == null)

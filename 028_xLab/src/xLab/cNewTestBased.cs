@@ -83,7 +83,7 @@ namespace xLab {
         private ToolStripMenuItem ToReferenceLab;
         private PatientDto m_PatientDto;
         private VisitDto m_VisitDto;
-        private SampleDto m_PreviousRsults;
+        private SampleDto m_PreviousResults;
         private FacilityDto m_FacilityDto;
         private SampleDto m_SampleDto;
         private LockingDto sLock;

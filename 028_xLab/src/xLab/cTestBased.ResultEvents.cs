@@ -59,7 +59,7 @@ namespace xLab
 
                     // Ranges are recomputed only for a successful value; this overload also
                     // returns early when the result is not a number.
-                    updateReferencRanges(row, res);
+                    updateReferenceRanges(row, res);
                 }
                 // Both change markers are set on every calculated row, whether it failed or not,
                 // so the save picks it up.
@@ -79,7 +79,7 @@ namespace xLab
         /// Works out the reference range for a result held in the object model rather than in the
         /// grid; the helper ph keeps the outcome and is returned to the caller.
         /// </summary>
-        private PatientHelper updateReferencRanges(numericResult result, Patient patient, Sample sample, cresults cr)
+        private PatientHelper updateReferenceRanges(numericResult result, Patient patient, Sample sample, cresults cr)
         {
             DateTime dob;
             // A date that cannot be parsed leaves DateTime.MinValue, so the range lookup still
@@ -114,7 +114,7 @@ namespace xLab
 		/// Works out the flag and reference range for one grid row, using the demographics on the
 		/// selected sample-list row (currentCupRow).
 		/// </summary>
-		private void updateReferencRanges(int row, Result localResult)
+		private void updateReferenceRanges(int row, Result localResult)
 		{
 			// if the result is Blank then there is no Need to update ranges
             numericResult res = TestHelper.returnNumericResult(fg_Results.Rows[row]["Result"].ToString(), localResult.rs_dp); 

@@ -396,7 +396,7 @@ namespace xLab
                 // with rs_dp 1 gives "4.3".
                 numericResult nr = TestHelper.returnNumericResult(cc.result, Convert.ToInt32(rslt.rs_dp));
                 cr.resultdata.r_raw.Set(nr.sResult);
-                PatientHelper rr = updateReferencRanges(nr, thisPatient, thisSample, cr);
+                PatientHelper rr = updateReferenceRanges(nr, thisPatient, thisSample, cr);
                 
                 cr.resultdata.r_refflag.Set(rr.rflag);
                 cr.resultdata.r_range.Set(ph.rrString);

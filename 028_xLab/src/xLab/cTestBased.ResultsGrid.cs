@@ -158,7 +158,7 @@ namespace xLab
 
 			// Events are reattached before the selection so that EnterCell and nextRow act on the
 			// final selected cell.
-			inableFGResultsEvents();
+			enableFGResultsEvents();
 			fg_Results.Select(fg_Results.Rows.Count - 1, fg_Results.Cols.IndexOf("Result"));
 			nextRow();
 			fg_Results.AutoSizeCols();
@@ -180,7 +180,7 @@ namespace xLab
 		/// Attaches BeforeEdit, which disableFGResultsEvents never detaches, so each call adds one
 		/// more BeforeEdit handler.
 		/// </summary>
-		private void inableFGResultsEvents()
+		private void enableFGResultsEvents()
 		{
 			fg_Results.CellChanged += new RowColEventHandler(fg_Results_CellChanged);
 			fg_Results.CellChecked += new RowColEventHandler(fg_Results_CellChecked);
@@ -369,7 +369,7 @@ namespace xLab
 
 						// The reference range is rebuilt for the numeric result after the range
 						// and flag were cleared above.
-						updateReferencRanges(e.Row, rslt);
+						updateReferenceRanges(e.Row, rslt);
 
 						break;
 					case ResultTypes.DrugPanel:
