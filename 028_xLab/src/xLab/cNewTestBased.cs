@@ -317,7 +317,7 @@ namespace xLab {
 
             // This mask is tested against the instrument attributes; if any of its bits is set the
             // workstation offers a "To Instrument" upload.
-            if ((m_Workstation.Instrument.inst_attributes & 3584) != 0) {
+            if ((m_Workstation.Instrument.inst_attributes & InstAttributes.DWN_Mask) != 0) {
                 m_HasDownload = true;
             } else {
                 m_HasDownload = false;
