@@ -59,7 +59,6 @@ namespace xLab
                 _Work["qccr_rsid"] = _qcr.qccr_rsid;
 
                 double sd;
-                double Mean = 0;
                 QcDefDto qcd;
                 string viol = string.Empty;
                 

@@ -32,7 +32,7 @@ namespace xLab
         /// </summary>
         private void clearFgResults()
         {
-            fg_Results.SetDataBinding((object)null, "");
+            fg_Results.SetDataBinding(null, "");
             fg_Results.Rows.Count = 1;
             currentResultRow = -1;
         }

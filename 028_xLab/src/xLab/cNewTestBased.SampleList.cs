@@ -139,8 +139,6 @@ namespace xLab
             // changed.
             if (index == fg_SampleList.Cols.IndexOf("Tests"))
             {
-                int x = fg_SampleList.Cols["Tests"].Left;
-                int y = fg_SampleList.Rows[row_].Top;
                 return;
             }
 
