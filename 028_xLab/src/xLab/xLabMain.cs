@@ -59,7 +59,7 @@ namespace xLab
             }
             m_splash.Show();
             m_menu = new xMainMenu(this, m_splash) { Name = "xMainMenu", Dock = DockStyle.Top };
-            m_menu.menuevent += new EventHandler<MenuEventArges>(m_menu_menuevent);
+            m_menu.menuevent += new EventHandler<MenuEventArgs>(m_menu_menuevent);
             m_statusLine = new StatusLine { Name = "StatusLine", Dock = DockStyle.Bottom };
             QSCommonEnv.dSetStatus = m_statusLine.setStatus;
             QSCommonEnv.dRefreshStatus = m_statusLine.setupStatusLine;
@@ -84,7 +84,7 @@ namespace xLab
         }
 
         /// <summary>F entries: the form the menu made is shown beside this window.</summary>
-        private void m_menu_menuevent(object sender, MenuEventArges e)
+        private void m_menu_menuevent(object sender, MenuEventArgs e)
         {
             // After the click has run its course, since the menu is replaced.
             if (e.form is dLogin)

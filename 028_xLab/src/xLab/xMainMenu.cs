@@ -15,9 +15,9 @@ namespace xLab
     public partial class xMainMenu : UserControl
     {
         private System.Windows.Forms.Form main { get; set; }
-        public event EventHandler<MenuEventArges> menuevent;
+        public event EventHandler<MenuEventArgs> menuevent;
 
-        protected virtual void menufired(MenuEventArges e)
+        protected virtual void menufired(MenuEventArgs e)
         {
             if (menuevent != null)
             {
@@ -194,7 +194,7 @@ namespace xLab
                         tmpForm.newform.ShowDialog();
                         break;
                     case "F":
-                        MenuEventArges mArgs = new MenuEventArges();
+                        MenuEventArgs mArgs = new MenuEventArgs();
                         mArgs.form = tmpForm.newform;
                         menufired(mArgs);
                         break;
@@ -293,7 +293,7 @@ namespace xLab
         }
     }
 
-    public class MenuEventArges : EventArgs
+    public class MenuEventArgs : EventArgs
     {
         /// <summary>
         /// Set only for F entries. Subscribers receive the form to show.
