@@ -21,41 +21,25 @@ namespace xLab {
             } else {
                 this.ckb_emailAuto.Checked = false;
             }
-            int? nullable = this.m_currentEmail.email_attributes.Get();
             // Each test below checks a box unless the value is present and its bit is 0. A null
             // email_attributes therefore checks every box and selects the per-sample option.
-            int? nullable2 = nullable.HasValue ? new int?(nullable.GetValueOrDefault() & 1) : null; nullable = nullable2.HasValue ? new int?(nullable2.GetValueOrDefault()) : null;
-            int? nullable3 = nullable;
-            int num = 0;
-            if (!((nullable3.GetValueOrDefault() == num) && nullable3.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 1) != 0) {
                 this.ckb_emailIntrim.Checked = true;
             } else {
                 this.ckb_emailIntrim.Checked = false;
             }
-            int? nullable4 = this.m_currentEmail.email_attributes.Get();
-            int? nullable5 = nullable4.HasValue ? new int?(nullable4.GetValueOrDefault() & 2) : null; nullable4 = nullable5.HasValue ? new int?(nullable5.GetValueOrDefault()) : null;
-            int? nullable6 = nullable4;
-            int num2 = 0;
-            if (!((nullable6.GetValueOrDefault() == num2) && nullable6.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 2) != 0) {
                 this.ckb_emailFinal.Checked = true;
             } else {
                 this.ckb_emailFinal.Checked = false;
             }
-            int? nullable7 = this.m_currentEmail.email_attributes.Get();
-            int? nullable8 = nullable7.HasValue ? new int?(nullable7.GetValueOrDefault() & 4) : null; nullable7 = nullable8.HasValue ? new int?(nullable8.GetValueOrDefault()) : null;
-            int? nullable9 = nullable7;
-            int num3 = 0;
             // Per-sample (4) is tested before cumulative (8). If both bits are set, only the
             // per-sample option is shown.
-            if (!((nullable9.GetValueOrDefault() == num3) && nullable9.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 4) != 0) {
                 this.rb_emailSample.Checked = true;
                 this.rb_emailCum.Checked = false;
             } else {
-                int? nullable10 = this.m_currentEmail.email_attributes.Get();
-                int? nullable11 = nullable10.HasValue ? new int?(nullable10.GetValueOrDefault() & 8) : null; nullable10 = nullable11.HasValue ? new int?(nullable11.GetValueOrDefault()) : null;
-                int? nullable12 = nullable10;
-                int num4 = 0;
-                if (!((nullable12.GetValueOrDefault() == num4) && nullable12.HasValue)) {
+                if ((this.m_currentEmail.email_attributes.Get() & 8) != 0) {
                     this.rb_emailCum.Checked = true;
                     this.rb_emailSample.Checked = false;
                 } else {
@@ -63,47 +47,27 @@ namespace xLab {
                     this.rb_emailSample.Checked = false;
                 }
             }
-            int? nullable13 = this.m_currentEmail.email_attributes.Get();
-            int? nullable14 = nullable13.HasValue ? new int?(nullable13.GetValueOrDefault() & 32) : null; nullable13 = nullable14.HasValue ? new int?(nullable14.GetValueOrDefault()) : null;
-            int? nullable15 = nullable13;
-            int num5 = 0;
-            if (!((nullable15.GetValueOrDefault() == num5) && nullable15.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 32) != 0) {
                 this.ckb_emailOrderingPhysician.Checked = true;
             } else {
                 this.ckb_emailOrderingPhysician.Checked = false;
             }
-            int? nullable16 = this.m_currentEmail.email_attributes.Get();
-            int? nullable17 = nullable16.HasValue ? new int?(nullable16.GetValueOrDefault() & 64) : null; nullable16 = nullable17.HasValue ? new int?(nullable17.GetValueOrDefault()) : null;
-            int? nullable18 = nullable16;
-            int num6 = 0;
-            if (!((nullable18.GetValueOrDefault() == num6) && nullable18.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 64) != 0) {
                 this.ckb_emailPrimaryPhysician.Checked = true;
             } else {
                 this.ckb_emailPrimaryPhysician.Checked = false;
             }
-            int? nullable19 = this.m_currentEmail.email_attributes.Get();
-            int? nullable20 = nullable19.HasValue ? new int?(nullable19.GetValueOrDefault() & 0x80) : null; nullable19 = nullable20.HasValue ? new int?(nullable20.GetValueOrDefault()) : null;
-            int? nullable21 = nullable19;
-            int num7 = 0;
-            if (!((nullable21.GetValueOrDefault() == num7) && nullable21.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 0x80) != 0) {
                 this.ckb_emailCopyTo.Checked = true;
             } else {
                 this.ckb_emailCopyTo.Checked = false;
             }
-            int? nullable22 = this.m_currentEmail.email_attributes.Get();
-            int? nullable23 = nullable22.HasValue ? new int?(nullable22.GetValueOrDefault() & 0x100) : null; nullable22 = nullable23.HasValue ? new int?(nullable23.GetValueOrDefault()) : null;
-            int? nullable24 = nullable22;
-            int num8 = 0;
-            if (!((nullable24.GetValueOrDefault() == num8) && nullable24.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 0x100) != 0) {
                 this.ckb_emailDrawLocation.Checked = true;
             } else {
                 this.ckb_emailDrawLocation.Checked = false;
             }
-            int? nullable25 = this.m_currentEmail.email_attributes.Get();
-            int? nullable26 = nullable25.HasValue ? new int?(nullable25.GetValueOrDefault() & 0x200) : null; nullable25 = nullable26.HasValue ? new int?(nullable26.GetValueOrDefault()) : null;
-            int? nullable27 = nullable25;
-            int num9 = 0;
-            if (!((nullable27.GetValueOrDefault() == num9) && nullable27.HasValue)) {
+            if ((this.m_currentEmail.email_attributes.Get() & 0x200) != 0) {
                 this.ckb_emailPatientLocation.Checked = true;
             } else {
                 this.ckb_emailPatientLocation.Checked = false;
