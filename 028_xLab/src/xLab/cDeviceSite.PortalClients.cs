@@ -566,9 +566,7 @@ namespace xLab
 
         private bool isAttributesValid()
         {
-            bool isValid = true;            
-
-            return isValid;
+            return true;
         }
         #endregion
 

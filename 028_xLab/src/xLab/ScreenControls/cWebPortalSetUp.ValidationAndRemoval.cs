@@ -172,8 +172,7 @@ namespace xLab.ScreenControls
 
         private bool isAttributesValid()
         {
-            bool retVal = true;
-            return retVal;
+            return true;
         }
 
 
