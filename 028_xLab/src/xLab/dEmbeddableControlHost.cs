@@ -29,7 +29,7 @@ namespace xLab
         {
             uc = new TControl();
             uc.InitControl();
-            if (uc as UserControl is UserControl uc_form)
+            if (uc is UserControl uc_form)
             {
                 Controls.Add(uc_form);
             }
@@ -38,7 +38,7 @@ namespace xLab
         void dBase_FormClosing(object sender, FormClosingEventArgs e)
         {
             uc.isDirty();
-            if (uc as UserControl is UserControl uc_form)
+            if (uc is UserControl uc_form)
             {
                 Controls.Remove(uc_form);
             }
