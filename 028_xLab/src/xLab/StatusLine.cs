@@ -38,7 +38,7 @@ namespace xLab {
                 button.Name = statusLine.sl_name;
                 button.Text = statusLine.sl_text;
                 button.Tag = statusLine;
-                button.Click += new EventHandler(temp_Click);
+                button.Click += new EventHandler(statusLabel_Click);
                 button.BorderSides = ToolStripStatusLabelBorderSides.All;
                 button.BorderStyle = Border3DStyle.SunkenInner;
                 // These start in the INACTIVE colours used by setStatus.
@@ -60,7 +60,7 @@ namespace xLab {
         }
 
 
-        private void temp_Click(object sender, EventArgs e) {
+        private void statusLabel_Click(object sender, EventArgs e) {
             ToolStripItem button = (ToolStripItem)sender;
 
             if (button.Tag == null) {
