@@ -9,14 +9,14 @@ namespace xLab {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class cReceiveSamplesCpntainers {
+    internal class cReceiveSamplesContainers {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal cReceiveSamplesCpntainers() {
+        internal cReceiveSamplesContainers() {
         }
         
         /// <summary>
@@ -26,7 +26,7 @@ namespace xLab {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("xLab.cReceiveSamplesCpntainers", typeof(cReceiveSamplesCpntainers).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("xLab.cReceiveSamplesContainers", typeof(cReceiveSamplesContainers).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
