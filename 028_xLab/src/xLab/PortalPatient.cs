@@ -27,17 +27,13 @@ namespace xLab
         public PortalPatientLookupDTO LookupData { get; set; }
         public System.Collections.Generic.List<PortalPatient> GetPatientDetails_List(int count)
         {
-            var tempList = new System.Collections.Generic.List<PortalPatient>();
-
-            return tempList;
+            return new System.Collections.Generic.List<PortalPatient>();
         }
         public System.Collections.Generic.List<PortalPatient> GetPatientDetailsList_FromQuery(PortalClientDto client_, string sql_)
         {
-            var _data = new System.Collections.Generic.List<PortalPatient>();
             using (var mysql_ = new MySqlClient.MySqlClientProxy(client_.clientDb))
             {
-                _data = mysql_.DtQuery(sql_).ConvertToList<PortalPatient>();
-                return _data;
+                return mysql_.DtQuery(sql_).ConvertToList<PortalPatient>();
             }
         }
         public System.Collections.Generic.List<PortalPatient> GetPatientDetailsList_FromQuery(PortalClientDto client_, int offset_, int limit_)
@@ -47,11 +43,9 @@ namespace xLab
             if (string.IsNullOrWhiteSpace(sql_))
                 return new System.Collections.Generic.List<PortalPatient>();
 
-            var _data = new System.Collections.Generic.List<PortalPatient>();
             using (var mysql_ = new MySqlClient.MySqlClientProxy(client_.clientDb))
             {
-                _data = mysql_.DtQuery(sql_).ConvertToList<PortalPatient>();
-                return _data;
+                return mysql_.DtQuery(sql_).ConvertToList<PortalPatient>();
             }
         }
 
