@@ -79,7 +79,7 @@ namespace xLab
             {
                 // moved from xFindPatients db search
                 // requirements 3.4.1 #1026
-                if (!validatRequired(gb_Patient, defaults.patientDefaults))
+                if (!validateRequired(gb_Patient, defaults.patientDefaults))
                 {
                     e.Cancel = true;
                     lbl_ErrorFeedback.Text = "Please check for Errors";

@@ -143,7 +143,7 @@ namespace xLab
                     // the user.
                     return "failvalidate";
                 }              
-                validatedIDC();
+                validatedICD();
             }
 
             // Don't select the last row - just a snap shot state
@@ -157,7 +157,7 @@ namespace xLab
             }
 
             // Validate Patient Controls.
-            if (!validatRequired(gb_Patient, defaults.patientDefaults))
+            if (!validateRequired(gb_Patient, defaults.patientDefaults))
             {               
                 return "failvalidate";
             }
@@ -238,7 +238,7 @@ namespace xLab
             // shows.
             if (thisSample != null)
             {
-                if (!validatRequired(gb_Sample, defaults.sampleDefaults))
+                if (!validateRequired(gb_Sample, defaults.sampleDefaults))
                 {
                     // This call runs only so that the collected-date errors are marked as well.
                     // Its result does not matter here because the save already fails.
@@ -876,7 +876,7 @@ namespace xLab
         /// Checks the visible, required fields of one group against its defaults. It marks every
         /// failing control, not just the first, and returns false if any failed.
         /// </summary>
-        private bool validatRequired(Control thisGroup, List<Defaults.fields> thisdefaults)
+        private bool validateRequired(Control thisGroup, List<Defaults.fields> thisdefaults)
         {
             bool retval = true;
             MultiColumnComboBox mcb_;

@@ -214,7 +214,7 @@ namespace xLab
             // required-field defaults.
             if (m_CurrentTab == this.tabPage_Demographics && e.TabPage != this.tabPage_Demographics )
             {
-                if (!validatRequired(this.gb_Patient, xLab.Common.DefaultsModel.FromGroup("PATIENT", xLab.Common.QSCommonEnv.Facility.Value, false)) )
+                if (!validateRequired(this.gb_Patient, xLab.Common.DefaultsModel.FromGroup("PATIENT", xLab.Common.QSCommonEnv.Facility.Value, false)) )
                 {
                     e.Cancel = true;
                     lbl_ErrorFeedback.Text = "Please check for Errors";

@@ -345,7 +345,7 @@ namespace xLab
 		/// It returns false if any field fails, and it checks all fields instead of stopping at the
 		/// first failure.
 		/// </summary>
-		private bool validatRequired(System.Windows.Forms.Control thisGroup, List<DefaultDto> thisdefaults)
+		private bool validateRequired(System.Windows.Forms.Control thisGroup, List<DefaultDto> thisdefaults)
 		{
 			bool passed = true;
 			foreach (Control ctl in thisGroup.Controls)
@@ -668,7 +668,7 @@ namespace xLab
 
 		/// <summary>
 		/// This returns true when a required question is left blank, which is the reverse sense of
-		/// validatRequired. It also returns false when no reference lab is set.
+		/// validateRequired. It also returns false when no reference lab is set.
 		/// </summary>
 		private bool ValidateAoe()
 		{

@@ -429,7 +429,7 @@ namespace xLab {
             if (!newSample) {
 				// Required patient fields are checked against the PATIENT defaults of the session
 				// facility, and only when a sample is not already new.
-				if (!validatRequired(gb_Patient, DefaultsModel.FromGroup("PATIENT", QSCommonEnv.Facility.Value, false)))
+				if (!validateRequired(gb_Patient, DefaultsModel.FromGroup("PATIENT", QSCommonEnv.Facility.Value, false)))
 					return;
             }
 
@@ -542,7 +542,7 @@ namespace xLab {
         }
 
         private void tb_DG1_P1_Validated(object sender, EventArgs e) {
-            this.validatedIDC();
+            this.validatedICD();
         }
 
         private void tb_DG1_P1_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
@@ -589,7 +589,7 @@ namespace xLab {
             return true;
         }
 
-        private void validatedIDC() {
+        private void validatedICD() {
             if (currentIcdTb == null)
                 return;
 
@@ -709,7 +709,7 @@ namespace xLab {
                 this.fg_TestICD.Rows[row][col] = lookUp.selectedICD;
                 // A value picked outside the editor does not go through ValidateEdit, so the
                 // change is recorded here directly.
-                updateIDC(row, col, lookUp.selectedICD);
+                updateICD(row, col, lookUp.selectedICD);
             }
         }
 
@@ -735,12 +735,12 @@ namespace xLab {
                 return;
             }
 
-            updateIDC(row, col, icdCode);
+            updateICD(row, col, icdCode);
             savingFlag = icdValidating.Valid;
         }
 
         // keep name consistency
-        private void updateIDC(int nRow, int nCol, string code) {
+        private void updateICD(int nRow, int nCol, string code) {
             // The existing code for the cell is always removed first, so clearing the cell deletes
             // it and a new code replaces it instead of adding a second entry.
             deleteICD(nRow, nCol);

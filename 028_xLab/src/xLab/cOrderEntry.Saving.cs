@@ -48,7 +48,7 @@ namespace xLab
 				{
 					return "failvalidate";
 				}
-				validatedIDC();
+				validatedICD();
 			}
 
 			if (fg_TestICD.Rows.Count > 1)
@@ -67,7 +67,7 @@ namespace xLab
 				tb_VisitId.Text = "<AUTO>";
 			}
 
-			if (!validatRequired(gb_Patient, DefaultsModel.FromGroup("PATIENT", (int)m_facility)))
+			if (!validateRequired(gb_Patient, DefaultsModel.FromGroup("PATIENT", (int)m_facility)))
 			{
 				return "failvalidate";
 			}
@@ -76,13 +76,13 @@ namespace xLab
 			// changed.
 			if (m_SampleState == eOeState.Changed)
 			{
-				if (!validatRequired(gb_visit, DefaultsModel.FromGroup("VISIT", (int)m_facility)))
+				if (!validateRequired(gb_visit, DefaultsModel.FromGroup("VISIT", (int)m_facility)))
 				{
 					tabContol_OrderEntry.SelectedTab = tabPage_Insurance;
 					return "failvalidate";
 				}
 
-				if (!validatRequired(gb_Sample, DefaultsModel.FromGroup("SAMPLE", (int)m_facility)))
+				if (!validateRequired(gb_Sample, DefaultsModel.FromGroup("SAMPLE", (int)m_facility)))
 				{
 					tabContol_OrderEntry.SelectedTab = tab_Sample;
 					return "failvalidate";
@@ -160,7 +160,7 @@ namespace xLab
 			/*maintin the  sample class from controls*/
 			if (m_Sample != null && m_SampleState == eOeState.Changed)
 			{
-				if (!validatRequired(gb_Sample, DefaultsModel.FromGroup("SAMPLE", (int)QSCommonEnv.Facility)))
+				if (!validateRequired(gb_Sample, DefaultsModel.FromGroup("SAMPLE", (int)QSCommonEnv.Facility)))
 				{
 					HasErrorCollected(m_Sample);
 					tabContol_OrderEntry.SelectedTab = tab_Sample;

@@ -140,7 +140,7 @@ namespace xLab
         /// <summary>
         /// Sets the visibility of the group box if one or more of its contents is visible.
         /// </summary>
-        private void SetGbVisability(GroupBox gb)
+        private void SetGbVisibility(GroupBox gb)
         {
             foreach (Control c in gb.Controls)
             {

@@ -1030,7 +1030,7 @@ namespace xLab
 
                 fg_TestICD.Rows[nRow][nCol] = f.selectedICD;
 
-                updateIDC(nRow, nCol, f.selectedICD);
+                updateICD(nRow, nCol, f.selectedICD);
             }
         }
 
@@ -1057,14 +1057,14 @@ namespace xLab
                     return;
                 }
             }
-            updateIDC(nRow, nCol, newCode);
+            updateICD(nRow, nCol, newCode);
         }
 
         /// <summary>
         /// Replaces a slot: the old code is removed from the order first, then the new one is added
         /// unless it is empty.
         /// </summary>
-        private void updateIDC(int nRow, int nCol, string code)
+        private void updateICD(int nRow, int nCol, string code)
         {
             deleteICD(nRow, nCol);
             if (code != string.Empty)

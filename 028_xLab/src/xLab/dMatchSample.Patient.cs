@@ -285,7 +285,7 @@ namespace xLab
 		/// </summary>
 		private void AddSample_Click(object sender, EventArgs e)
 		{
-            if (!this.validatRequired(gb_Patient, this.defaults.patientDefaults))
+            if (!this.validateRequired(gb_Patient, this.defaults.patientDefaults))
                 return;
 
 			if (!rb_UseAuto.Checked && !rb_UseEntered.Checked && !rb_UseUnmatched.Checked )

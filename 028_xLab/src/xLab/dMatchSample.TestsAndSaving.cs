@@ -192,7 +192,7 @@ namespace xLab
 		private string saveAll()
 		{
 			string msg = string.Empty;
-			if (!validatRequired(gb_Patient, defaults.patientDefaults))
+			if (!validateRequired(gb_Patient, defaults.patientDefaults))
 			{
 				return "failvalidate";
 			}
@@ -206,7 +206,7 @@ namespace xLab
 			if (thisSample != null)
 			{
 
-				if (!validatRequired(gb_Sample, defaults.sampleDefaults))
+				if (!validateRequired(gb_Sample, defaults.sampleDefaults))
 				{
 					return "failvalidate";
 				}
@@ -649,7 +649,7 @@ namespace xLab
 
 		}
 		// look at all required fields and set error if not set
-		private Boolean validatRequired(Control thisGroup, List<Defaults.fields> thisdefaults)
+		private Boolean validateRequired(Control thisGroup, List<Defaults.fields> thisdefaults)
 		{
 			Boolean bolOK = true;
 			// Every control is checked, not just up to the first failure, so all missing fields
@@ -809,7 +809,7 @@ namespace xLab
 			// Leaving demographics is blocked until the required patient fields pass.
 			if (currentTab == tabPage_Demographics)
 			{
-				if (!validatRequired(gb_Patient, defaults.patientDefaults))
+				if (!validateRequired(gb_Patient, defaults.patientDefaults))
 				{
 					e.Cancel = true;
 					lbl_ErrorFeedback.Text = "Please check for Errors";
