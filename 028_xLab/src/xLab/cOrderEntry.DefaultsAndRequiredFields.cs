@@ -352,7 +352,7 @@ namespace xLab
 			{
 				if (ctl.Tag != null)
 				{
-					DefaultDto ctlDefualt = findDefault(thisdefaults, ctl.Tag.ToString());
+					DefaultDto ctlDefault = findDefault(thisdefaults, ctl.Tag.ToString());
 					string controlType = ctl.GetType().Name;
 					// The match is on the exact runtime type name, so a subclass of any of these
 					// types is never checked.
@@ -362,11 +362,11 @@ namespace xLab
 						case "RichTestBox":
 							break;
 						case "TextBox":
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (ctl.Text == string.Empty))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (ctl.Text == string.Empty))
 							{
-								if (ctlDefualt.def_errortext == string.Empty)
-									ctlDefualt.def_errortext = "Error";
-								err.SetError(ctl, ctlDefualt.def_errortext);
+								if (ctlDefault.def_errortext == string.Empty)
+									ctlDefault.def_errortext = "Error";
+								err.SetError(ctl, ctlDefault.def_errortext);
 								passed = false;
 								break;
 							}
@@ -374,11 +374,11 @@ namespace xLab
 							break;
 						case "LocationComboBoxEx":
 							var locCtl = (xWidgets.LocationComboBoxEx)ctl;
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (locCtl.SelectedValue == null || (int)locCtl.SelectedValue < 0))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (locCtl.SelectedValue == null || (int)locCtl.SelectedValue < 0))
 							{
-								if (ctlDefualt.def_errortext == string.Empty)
-									ctlDefualt.def_errortext = "Location Required";
-								err.SetError(ctl, ctlDefualt.def_errortext);
+								if (ctlDefault.def_errortext == string.Empty)
+									ctlDefault.def_errortext = "Location Required";
+								err.SetError(ctl, ctlDefault.def_errortext);
 								passed = false;
 								break;
 							}
@@ -388,21 +388,21 @@ namespace xLab
 							// Date and time failures take their text from the last parse error,
 							// not from def_errortext. These branches also never clear an earlier
 							// error.
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (!((xWidgets.DateTextBox)ctl).IsValid()))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (!((xWidgets.DateTextBox)ctl).IsValid()))
 							{
 								err.SetError(ctl, DateError.GetLastDateError());
 								passed = false;
 							}
 							break;
 						case "TimeTextBox":
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (!((xWidgets.TimeTextBox)ctl).IsValid()))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (!((xWidgets.TimeTextBox)ctl).IsValid()))
 							{
 								err.SetError(ctl, TimeError.GetLastTimeError());
 								passed = false;
 							}
 							break;
 						case "DateTimeTextBox":
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (!((xWidgets.DateTimeTextBox)ctl).IsValid()))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (!((xWidgets.DateTimeTextBox)ctl).IsValid()))
 							{
 								err.SetError(ctl, DateError.GetLastDateError() + " - " + TimeError.GetLastTimeError());
 								passed = false;
@@ -411,11 +411,11 @@ namespace xLab
 						case "GenericComboBoxEx":
 							var gcb = (xWidgets.GenericComboBoxEx)ctl;
 							// Index 0 counts as missing, as well as -1.
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && (gcb.SelectedIndex < 1))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && (gcb.SelectedIndex < 1))
 							{
-								if (ctlDefualt.def_errortext == string.Empty)
-									ctlDefualt.def_errortext = "Missing Required Field";
-								err.SetError(ctl, ctlDefualt.def_errortext);
+								if (ctlDefault.def_errortext == string.Empty)
+									ctlDefault.def_errortext = "Missing Required Field";
+								err.SetError(ctl, ctlDefault.def_errortext);
 								passed = false;
 								break;
 							}
@@ -423,14 +423,14 @@ namespace xLab
 							break;
 						case "PhysicianComboBoxEx":
 							var pcb = (xWidgets.PhysicianComboBoxEx)ctl;
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required))
 							{
 								if(pcb.SelectedValue == null || (int)pcb.SelectedValue < 0)
                                 {
 
-									if (ctlDefualt.def_errortext == string.Empty)
-										ctlDefualt.def_errortext = "Physician Required";
-									err.SetError(ctl, ctlDefualt.def_errortext);
+									if (ctlDefault.def_errortext == string.Empty)
+										ctlDefault.def_errortext = "Physician Required";
+									err.SetError(ctl, ctlDefault.def_errortext);
 									passed = false;
 									break;
 								}
@@ -439,11 +439,11 @@ namespace xLab
 							break;
 						case "MultiColumnComboBox":
 							xWidgets.MultiColumnComboBox mccb = (xWidgets.MultiColumnComboBox)ctl;
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required) && ((mccb.SelectedIndex == -1)))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required) && ((mccb.SelectedIndex == -1)))
 							{
-								if (ctlDefualt.def_errortext == string.Empty)
-									ctlDefualt.def_errortext = "Required Field";
-								err.SetError(ctl, ctlDefualt.def_errortext);
+								if (ctlDefault.def_errortext == string.Empty)
+									ctlDefault.def_errortext = "Required Field";
+								err.SetError(ctl, ctlDefault.def_errortext);
 								passed = false;
 								break;
 							}
@@ -451,7 +451,7 @@ namespace xLab
 							break;
 						case "MaskedTextBox":
 							MaskedTextBox mtb = (MaskedTextBox)ctl;
-							if ((ctlDefualt != null) && (ctlDefualt.def_visable) && (ctlDefualt.def_required))
+							if ((ctlDefault != null) && (ctlDefault.def_visable) && (ctlDefault.def_required))
                             {
 								string tag = (String)mtb.Tag;
 								switch(tag)
@@ -472,7 +472,7 @@ namespace xLab
 										mtb.TextMaskFormat = MaskFormat.IncludePromptAndLiterals;
 										if (string.IsNullOrEmpty(text))
 										{
-											err.SetError(ctl, ctlDefualt.def_errortext);
+											err.SetError(ctl, ctlDefault.def_errortext);
 											passed = false;
 										}
 										else
