@@ -110,7 +110,6 @@ namespace xLab.Common
                 cb.Bs = ModelBs.MakeBs(Persistent,opts);
             }
 
-            // issue 35636
             // Change the default display member, value member, and Drop Down Columns 
 
             if (!string.IsNullOrEmpty(DisplayMember)) cb.DisplayMember=DisplayMember; 
