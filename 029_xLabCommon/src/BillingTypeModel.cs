@@ -94,8 +94,7 @@ namespace xLab.Common
     {
       try
       {
-        var result = Persistent.Find(b => b.bt_id == id_);
-        return result;
+        return Persistent.Find(b => b.bt_id == id_);
       }
       finally
       { }

@@ -113,8 +113,7 @@ namespace xLab.Common
         {
 
             // Matches by idx against the shared cache, so a row not yet loaded returns null.
-            var f = Persistent.Find(p => p.idx == dr.ToInt("idx",true));
-            return f;
+            return Persistent.Find(p => p.idx == dr.ToInt("idx",true));
         }
         /// <summary>
         /// With no opts, the drop-down offers only the Select sentinel as an extra entry; otherwise
@@ -170,7 +169,7 @@ namespace xLab.Common
                             {
                                 // The id from the insert is written back onto the DTO before the
                                 // cache add, so cached rows carry their real key.
-                                dto_.idx = (int)dbSQL.Insert(setQuery(dto_, dbSQL, "Insert Into faxrecipients ", true));
+                                dto_.idx = dbSQL.Insert(setQuery(dto_, dbSQL, "Insert Into faxrecipients ", true));
                                 if (dto_.idx < 0) return -1;
                                 AddPersistent(dto_);
                                 break;

@@ -153,7 +153,7 @@ AND
                         {
                             case eStatus.insert:
                                 {
-                                    dto_.bs_id = (int)dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into billschedule ", true));
+                                    dto_.bs_id = dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into billschedule ", true));
                                     if (dto_.bs_id < 0) return false;
                                     // Marked read after saving so a second call with the same list
                                     // does not insert it again.
