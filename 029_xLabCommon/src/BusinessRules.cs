@@ -104,7 +104,7 @@ namespace xLab.Common
                                 };
                                 refList.Add(dataRefSample);
 
-                                SampleContainerDto dContainer = GetSampeContainerFromOrder(order, sample_);
+                                SampleContainerDto dContainer = GetSampleContainerFromOrder(order, sample_);
                                 // The reference index is set on both container and order before
                                 // the cups are built. ProcessCup skips ReferenceLab workstations
                                 // but still builds cups on any others that list the test.
@@ -192,7 +192,7 @@ namespace xLab.Common
             TestsDto test = TestModel.FromTid(order_.o_testid);
             InstrumentDto instrument = ws.Instrument;
             bool parent = false;
-            SampleContainerDto dContainer = GetSampeContainerFromOrder(order_, sampleDto_);
+            SampleContainerDto dContainer = GetSampleContainerFromOrder(order_, sampleDto_);
             if (dContainer == null)
                 return;
 
@@ -516,7 +516,7 @@ namespace xLab.Common
         /// Unsaved orders (New or Undefined status) find their container by GUID, others by container
         /// index. A found container is linked back to the order; otherwise null is returned.
         /// </summary>
-        public static SampleContainerDto GetSampeContainerFromOrder(OrderDto order_, SampleDto sampleDto_)
+        public static SampleContainerDto GetSampleContainerFromOrder(OrderDto order_, SampleDto sampleDto_)
         {
             SampleContainerDto dContainer = null;
             if (order_.Status == eStatus.Undefined || order_.Status == eStatus.New)

@@ -33,7 +33,7 @@ namespace xLab.Common
         private int m_ConnectTimeoutSeconds;
         private int m_MessageSentTimeoutMin;
 
-        private volatile bool dsTimerTimout = false;
+        private volatile bool dsTimerTimeout = false;
 
         public Guid SenderGuid;
 
@@ -68,7 +68,7 @@ namespace xLab.Common
             // waits the same for a version reply.
             m_MessageSentTimeoutMin = 1;
 
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
 
             m_log = log_;
 
@@ -173,7 +173,7 @@ namespace xLab.Common
 
                                 // Waits m_ConnectTimeoutSeconds (3 s) for dsTimeout to set the
                                 // flag, then resolves again.
-                                while (!dsTimerTimout)
+                                while (!dsTimerTimeout)
                                     System.Threading.Thread.Sleep(50);
 
                                 m_Socket.ResolveHost(new ClientSocketParams(paramDic_));
@@ -305,7 +305,7 @@ namespace xLab.Common
 
                     System.Threading.Thread.Sleep(50);
 
-                    if (!dsTimerTimout) { continue; }
+                    if (!dsTimerTimeout) { continue; }
 
                     apiResult.Success = false;
                     apiResult.Error = "DataServer failed to Ack login";
@@ -346,7 +346,7 @@ namespace xLab.Common
             if (m_Socket != null)
             {
                 m_Socket.Disconnect(false);
-                distroyTimer();
+                destroyTimer();
             }
         }
         #endregion
@@ -427,7 +427,7 @@ namespace xLab.Common
 
 
         #region "Private Methods - Timers "
-        private void distroyTimer()
+        private void destroyTimer()
         {
             if (m_WsHeartBeatTimer != null)
             {
@@ -445,7 +445,7 @@ namespace xLab.Common
         {
             // The flag is shared by every wait loop, so it must be cleared before a new wait
             // begins.
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
 
             TimerCallback timercallback = new TimerCallback(dsTimeout);
             ConnectTimer = new Timer(timercallback, null, Timeout.Infinite, Timeout.Infinite);
@@ -453,7 +453,7 @@ namespace xLab.Common
 
         private void startConnectTimer(int seconds_)
         {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
 
             ConnectTimer.Change(seconds_ * 1000, Timeout.Infinite);
         }
@@ -462,21 +462,21 @@ namespace xLab.Common
         {
             if (ConnectTimer == null)
             {
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             }
             else
             {
                 ConnectTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             }
         }
 
         /// <summary>
-        /// Timer callback, thread-pool thread. Wakes whichever loop is polling dsTimerTimout.
+        /// Timer callback, thread-pool thread. Wakes whichever loop is polling dsTimerTimeout.
         /// </summary>
         private void dsTimeout(object obj)
         {
-            dsTimerTimout = true;
+            dsTimerTimeout = true;
             m_dsClientState.SetState(eClientState.Timeout);
         }
         private bool RequestVersion()
@@ -515,7 +515,7 @@ namespace xLab.Common
 
                 System.Threading.Thread.Sleep(50);
 
-                if (!dsTimerTimout) { continue; }
+                if (!dsTimerTimeout) { continue; }
 
                 retVal = false;
                 break;

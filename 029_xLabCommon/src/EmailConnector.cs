@@ -144,7 +144,7 @@ namespace xLab.Common
                 UserState us = new UserState { que = que, email = ema, };
 
                 // A new SmtpClient per send; the callback reports back through UserState.
-                smpt.SendCompleted += new SendCompletedEventHandler(sendCompletCallBack);
+                smpt.SendCompleted += new SendCompletedEventHandler(sendCompleteCallBack);
 
                 smpt.SendAsync(ema, us);
 
@@ -166,7 +166,7 @@ namespace xLab.Common
             return mem;
         }
 
-        private void sendCompletCallBack(Object sender, AsyncCompletedEventArgs e)
+        private void sendCompleteCallBack(Object sender, AsyncCompletedEventArgs e)
         {
             UserState us = (UserState)e.UserState;
 

@@ -69,7 +69,7 @@ namespace xLab.Common {
                 dsTimerTimout = false;
             }
         }
-        private void DistroyTimer() {
+        private void DestroyTimer() {
             if (ConnectTimer != null) {
                 ConnectTimer.Dispose();
                 ConnectTimer = null;
@@ -208,7 +208,7 @@ namespace xLab.Common {
         public void Disconnect() {
             if (m_Socket != null) {
                 m_Socket.Disconnect(false);
-                DistroyTimer();
+                DestroyTimer();
             }
         }
         public enum eClientState {

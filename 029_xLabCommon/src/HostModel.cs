@@ -184,7 +184,7 @@ namespace xLab.Common
                                 if (dtHxRelationship.AsEnumerable().Where(row => row.Field<int>("hxrel_host") == itm.hid).Any())
                                 {
                                     var lp = dtHxRelationship.AsEnumerable().Where(row => row.Field<int>("hxrel_host") == itm.hid).CopyToDataTable();
-                                    host.x_relationship = createHxRelpationships(lp);
+                                    host.x_relationship = createHxRelationships(lp);
                                 }
                                 if (dtHxTechCode.AsEnumerable().Where(row => row.Field<int>("hxt_host") == itm.hid).Any())
                                 {
@@ -411,7 +411,7 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
         /// methods skip them until they are changed. The medication and AOE builders leave Status
         /// at its default.
         /// </summary>
-        internal static List<HxRelationshipDto> createHxRelpationships(DataTable dt)
+        internal static List<HxRelationshipDto> createHxRelationships(DataTable dt)
         {
             List<HxRelationshipDto> items = new List<HxRelationshipDto>();
             foreach (DataRow dr in dt.Rows)
