@@ -233,7 +233,7 @@ namespace xLab.Common
         /// Parses the HL7 format, falling back to the current culture. It returns MinValue on failure,
         /// which the convertdb methods show as empty.
         /// </summary>
-        public DateTime HL7ContvertDataTime(String mDateTimeToConvert)
+        public DateTime HL7ConvertDateTime(String mDateTimeToConvert)
         {
             DateTime dt;
             try

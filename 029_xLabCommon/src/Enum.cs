@@ -87,11 +87,10 @@ namespace xLab.Common {
 
 	/// <summary>
 	/// Bit masks meant to be OR-ed into one int, so each constant must stay a distinct power of
-	/// two. Test with (value &amp; xFinal) != 0. The name xiIterim keeps its spelling because
-	/// callers use it.
+	/// two. Test with (value &amp; xFinal) != 0.
 	/// </summary>
 	public static class xOutPutFlags {
-		public const int xiIterim				= (1);
+		public const int xInterim				= (1);
 		public const int xFinal					= (1 << 1);
 		public const int xSamp					= (1 << 2);
 		public const int xCum					= (1 << 3);

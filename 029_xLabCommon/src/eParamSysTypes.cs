@@ -136,11 +136,7 @@ namespace xLab.Common
         public const string commentFontSize      = "comment_font_size";
         public const string patientInfoFontSize = "patient_font_size";
         public const string requesterInfoFontSize = "requester_font_size";
-        /// <summary>
-        /// The constant name says Into while the key is sample_font_size; the key is what gets
-        /// stored.
-        /// </summary>
-        public const string sampleIntoFontSize = "sample_font_size";
+        public const string sampleInfoFontSize = "sample_font_size";
         public const string practiceInfoFontSize = "practice_font_size";
         public const string patientInfoFont     = "patient_font";
         public const string requesterInfoFont = "requester_font";
