@@ -129,7 +129,7 @@ namespace xLab.Common
         /// <summary>
         /// Writes a header row in row 1 and data from row 2; every cell is stored as text.
         /// </summary>
-        public static void ExportExcellXlsx(DataTable dt, string workSheetName_, string fileName_, string filePath_)
+        public static void ExportExcelXlsx(DataTable dt, string workSheetName_, string fileName_, string filePath_)
         {
 
             using (ExcelPackage package = new ExcelPackage())
@@ -175,7 +175,7 @@ namespace xLab.Common
 
         }
         /// <summary>
-        /// Same layout as ExportExcellXlsx, always on a sheet named Billing Report.
+        /// Same layout as ExportExcelXlsx, always on a sheet named Billing Report.
         /// </summary>
         public static void GenerateExcel(DataTable dt, string filename)
         {

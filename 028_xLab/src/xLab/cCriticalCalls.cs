@@ -483,7 +483,7 @@ WHERE
                     // to the same folder get the same name.
                     string fileName = "Critical_Call_Audit" + DateTime.Now.ToString("HHmmss") + ".xlsx";
                     // Exports the whole table, including the idx column that the grid hides.
-                    APExport.ExportExcellXlsx(dtAudit, "Audit", fileName, fb.SelectedPath);
+                    APExport.ExportExcelXlsx(dtAudit, "Audit", fileName, fb.SelectedPath);
                     lbl_AuditExport.Visible = true;
                 }
                 
