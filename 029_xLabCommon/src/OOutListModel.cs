@@ -62,7 +62,7 @@ namespace xLab.Common
             OOutListModel.Update(so);
         }
 
-        public static void ResetReportedDataTime(int sid, int devid)
+        public static void ResetReportedDateTime(int sid, int devid)
         {
             // Every verified order of the sample is processed. Each of its rows for the device is
             // set back to pending and saved one at a time.
@@ -590,7 +590,7 @@ AND oo.oo_idx IS NOT NULL
         /// <summary>
         /// Unlike InsertOrUpdate, this does no device or target checks and ignores Deleted entries.
         /// </summary>
-        public static void InserOrUpdateAll(List<OOutListDto> lDto)
+        public static void InsertOrUpdateAll(List<OOutListDto> lDto)
         {
             try
             {
@@ -884,7 +884,7 @@ AND
             return true;
         }
 
-        public static void SetDevice_ReportedDataTime(int devid_, int oid_, DateTime datetime_, Boolean fUpdate = false)
+        public static void SetDevice_ReportedDateTime(int devid_, int oid_, DateTime datetime_, Boolean fUpdate = false)
         {
             // Only rows for this device are considered. If any exist and fUpdate is false, nothing
             // is changed.
@@ -929,7 +929,7 @@ AND
                 List<int> lOid = OOutListModel.Read(sid);
                 foreach (int oid in lOid)
                 {
-                    OOutListModel.SetDevice_ReportedDataTime(devid, oid, DateTime.Now, true);
+                    OOutListModel.SetDevice_ReportedDateTime(devid, oid, DateTime.Now, true);
                 }
             }
             catch (Exception ex)

@@ -405,7 +405,7 @@ WHERE
             {
                 oo.oo_oid = dto_.o_id;
             }
-            OOutListModel.InserOrUpdateAll(dto_.OutList);
+            OOutListModel.InsertOrUpdateAll(dto_.OutList);
 
 
         }

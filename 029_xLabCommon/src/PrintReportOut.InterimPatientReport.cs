@@ -18,7 +18,7 @@ namespace xLab.Common
 		/// them. Only printer, host and fax DTOs are handled; any other type returns an empty
 		/// PatientDto rather than null.
 		/// </summary>
-		public PatientDto GetIntiumPatientReport(object device_)
+		public PatientDto GetInterimPatientReport(object device_)
         {
             PatientDto pDto = null;
 			// Declared dynamic so each branch can read its own DTO's members by name; a misspelled

@@ -37,7 +37,7 @@ namespace xLab.Common
         /// Builds the query for results queued on one report printer, host link or e-mail device,
         /// with rows grouped by sample.
         /// </summary>
-        public String GetIntrimQuery(object device_) {
+        public String GetInterimQuery(object device_) {
             dynamic a;
             DeviceDto device = null; int flags = 0, devid = -1;
             string dt = string.Empty;

@@ -264,7 +264,7 @@ WHERE
                             if (s.Status == eStatus.Clean)
                                 s.Status = eStatus.Updt;
                         }
-                        SoutListModel.InserOrUpdateAll(sample_);
+                        SoutListModel.InsertOrUpdateAll(sample_);
                     }
                 }
             }

@@ -1811,7 +1811,7 @@ Where idx = " +
             // Default outputs are added before the output list is written so they are saved in
             // this call.
             CreateOutListItems(sample_);
-            SoutListModel.InserOrUpdateAll(sample_);
+            SoutListModel.InsertOrUpdateAll(sample_);
 
             // WRITE OOUT  ENTRIES 
             CreateOoutList(sample_);

@@ -308,7 +308,7 @@ WHERE
                             if (s.Status == eStatus.eOK)
                                 s.Status = eStatus.eModified;
                         }
-                        SoutListModel.InserOrUpdateAll(sample_);
+                        SoutListModel.InsertOrUpdateAll(sample_);
 
                     }
                 }

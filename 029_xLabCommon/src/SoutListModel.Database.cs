@@ -45,7 +45,7 @@ namespace xLab.Common
         /// For every output device where this sample already went out as a report, queue an amended
         /// report: add one if none exists, otherwise clear its sent time so it is sent again.
         /// </summary>
-        public static void SampleAmmendedChanges(int sid_)
+        public static void SampleAmendedChanges(int sid_)
         {
             var devices = DeviceModel.ReadAllOutputDevices();
             foreach(var device in devices)
@@ -63,7 +63,7 @@ namespace xLab.Common
                         var ammitem = soutlistAll.Find(s => s.so_outtype == OutType.Ammended );
                         if( ammitem == null)
                         {
-                            InsertNewAmmended(sid_, device.dev_id);
+                            InsertNewAmended(sid_, device.dev_id);
                         }
                         else
                         {
@@ -243,7 +243,7 @@ AND
             model_.AddNew(sid_, OutType.Report, devid_);
         }
 
-        static public void InsertNewAmmended(int? sid_, int? devid_)
+        static public void InsertNewAmended(int? sid_, int? devid_)
         {
             var model_ = new SoutListModel();
             model_.AddNew(sid_, OutType.Ammended, devid_);
@@ -254,7 +254,7 @@ AND
         /// reference lab or portal device are silently left unsaved when the sample has no
         /// reference lab or order location, or no matching lab or portal client is found.
         /// </summary>
-        public static void InserOrUpdateAll(SampleDto sampledto)
+        public static void InsertOrUpdateAll(SampleDto sampledto)
         {
             try
             {
@@ -595,7 +595,7 @@ AND
         /// Clears the sent time of the first entry for the sample and device so it is sent again;
         /// nothing happens when no entry exists.
         /// </summary>
-        public static void ResetReportedDataTime(int sid, int devid)
+        public static void ResetReportedDateTime(int sid, int devid)
         {
             try
             {
