@@ -176,7 +176,7 @@ ORDER BY s.src_code";
             }
         }
 
-        public static bool InserOrUpdate(MicroSourceDto dto_)
+        public static bool InsertOrUpdate(MicroSourceDto dto_)
         {
             using (var dbSql = new MySqlClientProxy())
             {

@@ -627,7 +627,7 @@ AND oo.oo_idx IS NOT NULL
             }
         }
 
-        public static void InserOrUpdate(OOutListDto Dto_)
+        public static void InsertOrUpdate(OOutListDto Dto_)
         {
             try
             {

@@ -234,7 +234,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         // with.
         if ( m_CurrentSourceRow > 0 )
             m_CurrentSourceDto.Status = Enums.eStatus.Updated;
-        MicroSourceModel.InserOrUpdate(m_CurrentSourceDto);
+        MicroSourceModel.InsertOrUpdate(m_CurrentSourceDto);
         // The panel is hidden and the grid is rebuilt from the model, so the grid shows what was
         // written rather than what was typed.
         gb_Source.Visible = false;
@@ -332,7 +332,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentAntibioticDto.a_name = tb_AntiBioticName.Text;
         if ( m_CurrentAntibioticRow > 0 )
             m_CurrentAntibioticDto.Status = Enums.eStatus.Updated;
-        MicroAntibioticModel.InserOrUpdate ( m_CurrentAntibioticDto );
+        MicroAntibioticModel.InsertOrUpdate ( m_CurrentAntibioticDto );
         gb_Antibiotic.Visible = false;
         PopulateFgAntibiotics();
         }
@@ -434,7 +434,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentClassDto.oc_reportable = ckb_ClassReportable.Checked;
         if ( m_CurrentClassRow > 0 )
             m_CurrentClassDto.Status = Enums.eStatus.Updated;
-        MicroOrgClassModel.InserOrUpdate ( m_CurrentClassDto );
+        MicroOrgClassModel.InsertOrUpdate ( m_CurrentClassDto );
         gb_OrgClass.Visible = false;
         PopulateFgClass();
 
@@ -536,7 +536,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentOrganismDto.org_class = gcb_OrgClass.SelectedRow.ToDbString("oc_code");
         if ( m_CurrentOrganismRow > 0 )
             m_CurrentOrganismDto.Status = Enums.eStatus.Updated;
-        MicroOrganismModel.InserOrUpdate ( m_CurrentOrganismDto );
+        MicroOrganismModel.InsertOrUpdate ( m_CurrentOrganismDto );
         gb_Organism.Visible = false;
         PopulateFgOrganism ();
         }
@@ -641,7 +641,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentMicCodeDto.mc_order = ntb_MicOrder.Value;
         if ( m_CurrentMicCodeRow > 0 )
             m_CurrentMicCodeDto.Status = Enums.eStatus.Updated;
-        MicroMicCodeModel.InserOrUpdate ( m_CurrentMicCodeDto );
+        MicroMicCodeModel.InsertOrUpdate ( m_CurrentMicCodeDto );
         gb_MicCode.Visible = false;
         PopulateFgMicCodes();
         }
@@ -789,7 +789,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentMicSenseDto.mr_value = dto.mr_value;
         if (m_CurrentMicSenseRow > 0)
             m_CurrentMicSenseDto.Status = Enums.eStatus.Updated;
-        MicroMicSenseModel.InserOrUpdate(m_CurrentMicSenseDto);
+        MicroMicSenseModel.InsertOrUpdate(m_CurrentMicSenseDto);
         gb_MicSense.Visible = false;
         PopulateFgMicSens();
         }
@@ -905,7 +905,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentSmearDto.smr_class = MicroOrgClassModel.FromDataRow(gcb_SmearClass.SelectedRow).oc_code;
         if ( m_CurrentSmearRow > 0 )
             m_CurrentSmearDto.Status = Enums.eStatus.Updated;
-        MicroSmearModel.InserOrUpdate ( m_CurrentSmearDto );
+        MicroSmearModel.InsertOrUpdate ( m_CurrentSmearDto );
         gb_Smear.Visible = false;
         PopulateFgSmear ();
         }
@@ -1009,7 +1009,7 @@ public partial class MicroDictionary : UserControl, IControlInit
         m_CurrentMediaDto.m_name = tb_MediaName.Text;
         if ( m_CurrentMediaRow > 0 )
             m_CurrentMediaDto.Status = Enums.eStatus.Updated;
-        MicroMediaModel.InserOrUpdate ( m_CurrentMediaDto );
+        MicroMediaModel.InsertOrUpdate ( m_CurrentMediaDto );
         gb_Media.Visible = false;
         PopulateFgMedia ();
         }

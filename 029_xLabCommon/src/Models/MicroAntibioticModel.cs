@@ -178,7 +178,7 @@ ORDER BY a_code";
             }
         }
 
-        public static bool InserOrUpdate(MicroAntibioticDto dto_)
+        public static bool InsertOrUpdate(MicroAntibioticDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {

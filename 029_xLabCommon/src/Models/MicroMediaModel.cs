@@ -174,7 +174,7 @@ ORDER BY m_code";
                 return false;
             }
         }
-        public static bool InserOrUpdate(MicroMediaDto dto_)
+        public static bool InsertOrUpdate(MicroMediaDto dto_)
         {
             using (MySqlClient.MySqlClientProxy dbSQL = new MySqlClient.MySqlClientProxy())
             {

@@ -225,7 +225,7 @@ ORDER BY mc_code";
                 return false;
             }
         }
-        public static bool InserOrUpdate(MicroMicCodeDto dto_)
+        public static bool InsertOrUpdate(MicroMicCodeDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {
@@ -495,7 +495,7 @@ FROM
                 return false;
             }
         }
-        public static bool InserOrUpdate(MicroMicSenseDto dto_)
+        public static bool InsertOrUpdate(MicroMicSenseDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {
@@ -766,7 +766,7 @@ ORDER BY org_code";
                 return false;
             }
         }
-        public static bool InserOrUpdate(MicroOrganismDto dto_)
+        public static bool InsertOrUpdate(MicroOrganismDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {

@@ -253,7 +253,7 @@ ORDER BY oc_code";
             }
         }
 
-        public static bool InserOrUpdate(MicroOrgClassDto dto_)
+        public static bool InsertOrUpdate(MicroOrgClassDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {

@@ -232,7 +232,7 @@ ORDER BY smr_code";
             }
         }
 
-        public static bool InserOrUpdate(MicroSmearDto dto_)
+        public static bool InsertOrUpdate(MicroSmearDto dto_)
         {
             using (MySqlClientProxy dbSQL = new MySqlClientProxy())
             {
