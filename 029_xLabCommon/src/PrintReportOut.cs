@@ -89,7 +89,7 @@ WHERE
         /// in status "V" whose results are all "D" or "V" are included; if none qualify an empty
         /// list is returned without touching the device.
         /// </summary>
-        public List<FenriliaDto> outputReportIntrim(PatientDto patient_, object device_, RReportType rtype, List<object> oList = null)
+        public List<FenriliaDto> outputReportInterim(PatientDto patient_, object device_, RReportType rtype, List<object> oList = null)
         {
 
 

@@ -297,7 +297,7 @@ namespace xLab
                 }
                 else
                 {
-                    fenriliaThreads = printreport.outputReportIntrim(
+                    fenriliaThreads = printreport.outputReportInterim(
                         m_patient, emailhelper, RReportType.IntrimAO, arguments);
                 }
                 // Only the first returned item is queued to the email handler.
@@ -385,7 +385,7 @@ namespace xLab
                     }
                     else
                     {
-                        printreport.outputReportIntrim(
+                        printreport.outputReportInterim(
                             m_patient, host, RReportType.IntrimAO, null);
                     }
                     break;
