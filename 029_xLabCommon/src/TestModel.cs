@@ -158,7 +158,7 @@ Order By ts.ts_code"));
         /// Writes the default limits and cut-offs of a result (limitcutoffvalues) by their Status:
         /// Adding ones are inserted (and get their ids), Modified ones updated, Deleted ones removed.
         /// </summary>
-        public static void InserOrUpdateLimitCutoff(List<LimitCutoffValuesDto> limits_)
+        public static void InsertOrUpdateLimitCutoff(List<LimitCutoffValuesDto> limits_)
         {
             using (var dbSQL = new MySqlClientProxy())
             {

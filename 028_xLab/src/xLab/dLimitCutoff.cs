@@ -234,7 +234,7 @@ namespace xLab {
 				// Default ranges go straight to the database. Instrument entries are only merged
 				// into m_Results.LimitCutoffValues by Idx.
 				if (fg.Device.dev_id==-3) {	//default ranges
-					TestModel.InserOrUpdateLimitCutoff(fg.CurrentLimits);
+					TestModel.InsertOrUpdateLimitCutoff(fg.CurrentLimits);
 				} else {
 					foreach (LimitCutoffValuesDto dr in fg.CurrentLimits) {
 						// New placeholders that were never edited match no case and are dropped,
