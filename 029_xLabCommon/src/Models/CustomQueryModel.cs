@@ -43,7 +43,7 @@ FROM
                             idx = item.ToInt("idx"),
                             qName = item.ToDbString("qname"),
                             qquery = item.ToDbString("qquery"),
-                            Status = (eStatus)((int)eStatus.Reference)
+                            Status = eStatus.Reference
                         });
                     }
 
@@ -94,7 +94,7 @@ WHERE
                             idx = item.ToInt("idx"),
                             qName = item.ToDbString("qname"),
                             qquery = item.ToDbString("qquery"),
-                            Status = (eStatus)((int)eStatus.Reference)
+                            Status = eStatus.Reference
                         });
                     }
                     // Zero matches and duplicate names both give null, so callers cannot tell a
