@@ -213,8 +213,7 @@ AND
                     connection.SetAndAdd(@"@Cpt", cpt_, connection);
                     connection.SetAndAdd(@"@State", state_, connection);
                     var dt = connection.DtQuery(sql);
-                    var retVal = dt.ConvertToList<MedicalNecessityMapDto>();
-                    return retVal;
+                    return dt.ConvertToList<MedicalNecessityMapDto>();
                 }
             }
             catch (Exception)

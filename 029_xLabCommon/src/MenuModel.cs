@@ -180,14 +180,12 @@ namespace xLab.Common
 
         public static MenuDto FromItem(string itm_)
         {
-            var o = Persistent.Find(p => p.m_Item == itm_);
-            return o;
+            return Persistent.Find(p => p.m_Item == itm_);
         }
 
         public static MenuDto FromId(int? id_)
         {
-            var o = Persistent.Find(p => p.m_id == id_);
-            return o;
+            return Persistent.Find(p => p.m_id == id_);
         }
 
         public static void AddWorkstation(MicroWorkstationDto Dto_)

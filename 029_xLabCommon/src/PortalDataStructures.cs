@@ -78,8 +78,7 @@ namespace xLab.Common
             // The folder is two levels named from bits 8-15 and 24-31 of the hash, each as two
             // lowercase hex digits, so a name always maps to the same one of 65,536 subfolders. A
             // hash of 0x12345678 gives baseDir\56\12.
-            string folder = System.IO.Path.Combine(baseDir, ((hash >> (8)) & 0xff).ToString("x2"),((hash >> (24)) & 0xff).ToString("x2"));
-            return folder;
+            return System.IO.Path.Combine(baseDir, ((hash >> (8)) & 0xff).ToString("x2"),((hash >> (24)) & 0xff).ToString("x2"));
         }
         /// <summary>
         /// Computed here instead of string.GetHashCode so that folder paths stay the same across

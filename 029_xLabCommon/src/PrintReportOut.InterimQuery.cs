@@ -101,8 +101,7 @@ namespace xLab.Common
             };
 
             // Ordering by s_id keeps each sample's rows together.
-            string finalQuery = mysqlQuery + "\r\nOrder By s.s_id;";
-            return finalQuery;
+            return mysqlQuery + "\r\nOrder By s.s_id;";
         }
     }
     #endregion

@@ -154,8 +154,7 @@ WHERE (rs.lastmodified >= '" + DbLastModified.ToMySqlDateTimeString() + @"' OR r
     public static ResultsDto FromId(int? Id_, bool fRead = false) {
         if (fRead) ReadPersistent();
 
-        ResultsDto dto = Persistent.Find(r => r.rs_id == Id_);
-        return dto;
+        return Persistent.Find(r => r.rs_id == Id_);
     }
 
     public static ResultsDto FromCode(string code_) {

@@ -120,8 +120,7 @@ FROM
 WHERE
     `sex_exclude` IS FALSE";
 
-                    DataTable dt = msc.DtQuery(sQuery);
-                    return dt;
+                    return msc.DtQuery(sQuery);
                 }
             }
             catch (Exception e_)

@@ -242,8 +242,7 @@ SELECT
 ";
                 using (var db_ = new MySqlClientProxy())
                 {
-                    var ret_ = db_.DtQuery(sqlstmt).ConvertToList<TurnaroundTypeDto>();
-                    return ret_;
+                    return db_.DtQuery(sqlstmt).ConvertToList<TurnaroundTypeDto>();
                 }
             }
             catch (Exception e_)

@@ -149,8 +149,7 @@ FROM
                     if (table.Rows.Count == 0)
                         return new List<PortalClientsDto>();
 
-                    List<PortalClientsDto> list = table.ConvertToList<PortalClientsDto>();
-                    return list;
+                    return table.ConvertToList<PortalClientsDto>();
                 }
             }
             catch (Exception Ex_)

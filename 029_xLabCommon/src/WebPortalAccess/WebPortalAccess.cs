@@ -157,8 +157,7 @@ WHERE
                     _proxy.ClearParameters();
                     _proxy.SetAndAdd("@Client", ClientId);
 
-                    string _sVal = _proxy.GetScalarString(_qry);
-                    return _sVal;
+                    return _proxy.GetScalarString(_qry);
                 }
             }
             catch (Exception _ex_)
