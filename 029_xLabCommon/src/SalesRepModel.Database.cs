@@ -160,9 +160,9 @@ Order By r.lastname";
 
             // A rep linked to the same location more than once would appear twice, so the comparer
             // collapses duplicates.
-            var result = Persistent.SelectMany(f => f.rep2loc, (foo, bar) => new { foo, bar })
-                                  .Where(t => t.bar.locId == location_)
-                                  .Select(t => t.foo)
+            var result = Persistent.SelectMany(f => f.rep2loc, (rep, link) => new { rep, link })
+                                  .Where(t => t.link.locId == location_)
+                                  .Select(t => t.rep)
                                   .Distinct(new SalesRepDtoComparer());
 
             return result.ToList();
