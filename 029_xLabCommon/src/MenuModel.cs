@@ -9,7 +9,7 @@ using xWidgets;
 
 namespace xLab.Common
 {
-    public static class MenuModelExtenstions
+    public static class MenuModelExtensions
     {
         public static void Init(this MenuModel model_, DataTable dt_)
         {

@@ -10,9 +10,9 @@ using xLab.Enums;
 namespace xLab.Common
 {
     /// <summary>
-    /// OrdereCancelModelExtensions
+    /// OrderCancelModelExtensions
     /// </summary>
-    public static class OrdereCancelModelExtensions
+    public static class OrderCancelModelExtensions
     {
         /// <summary>
         /// Appends one Loaded entry per row to lDto without clearing it, so calling Init twice on

@@ -498,7 +498,7 @@ WHERE
 
         #endregion Private Variables 
     }
-    public static class PhysicianModelExtenstions
+    public static class PhysicianModelExtensions
     {
         #region Methods (2) 
 

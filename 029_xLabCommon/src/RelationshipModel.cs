@@ -34,7 +34,7 @@ namespace xLab.Common
 
         public static RelationshipDto Default = new RelationshipDto() { rel_id = -3, rel_code = BsModel.BSModel.FromType(eBsAdditions.Default), rel_codecode = "Default Relationship" };
     }
-    public static class RelationhsipModelExtensions
+    public static class RelationshipModelExtensions
     {
         public static void Init(this RelationshipModel model_, DataTable dt_)
         {

@@ -39,7 +39,7 @@ namespace xLab.Common
      /// <summary>
      /// One violated rule, shown as its code and its id.
      /// </summary>
-     public class WgViolationsDtp
+     public class WgViolationsDto
     {
                 public string strWG { get; set; }
         public Nullable<Int32> wgid { get; set; }
