@@ -18,7 +18,7 @@ namespace xLab.Common
         /// Appends one Loaded entry per row to lDto without clearing it, so calling Init twice on
         /// the same model duplicates entries. The id comes from column idx.
         /// </summary>
-        public static void Init(this OrdereCancelModel model_, DataTable dt_)
+        public static void Init(this OrderCancelModel model_, DataTable dt_)
         {
             foreach (DataRow row in dt_.Rows)
             {
@@ -36,7 +36,7 @@ namespace xLab.Common
             }
         }
     }
-    public class OrdereCancelModel
+    public class OrderCancelModel
 	{
         public OrderCancelDto Dto { get; set; }
         public List<OrderCancelDto> lDto { get; set; } = new List<OrderCancelDto>();
@@ -57,7 +57,7 @@ From ordercancelhistory
 Where cancel_sid = {sid_.Value}
 ";
 
-                    var model = new OrdereCancelModel();
+                    var model = new OrderCancelModel();
                     DataTable dt = dbSQL.DtQuery(qry);
                     model.Init(dt);
                     return model.lDto;

@@ -366,7 +366,7 @@ namespace xLab
 												  cancel_orderid = localOrder.o_id,
 												  cancel_sid = m_Sample.s_id
 											  };
-					OrdereCancelModel.InsertOrUpdate(localOrderCancel);
+					OrderCancelModel.InsertOrUpdate(localOrderCancel);
 				}
 				else
 				{
