@@ -362,8 +362,7 @@ namespace Update20
         }
         private string Unix(string path)
         {
-            var r = path.Replace('\\', '/');
-            return r;
+            return path.Replace('\\', '/');
         }
         public static string oUrl = Environment.GetEnvironmentVariable("XUPDATE_URL") ?? "http://www.updates.example/downloads/";
         public DateTime LastModified(string filepath_)

@@ -310,8 +310,7 @@ WHERE 1=1
             var clientDb = apidb.Client(clientId_);
             try
             {
-                var row = await clientDb.QueryFirstOrDefaultAsync<Sample>("SELECT * FROM `sample` WHERE `sid` = @samplePk", new { samplePk = samplePk_ });
-                return row;
+                return await clientDb.QueryFirstOrDefaultAsync<Sample>("SELECT * FROM `sample` WHERE `sid` = @samplePk", new { samplePk = samplePk_ });
             }
             finally { if (clientDb != null) { clientDb.Dispose(); } }
         }

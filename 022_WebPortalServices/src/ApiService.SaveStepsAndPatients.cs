@@ -327,8 +327,7 @@ SELECT * FROM patient WHERE 1=1
         public async Task<Patient> GetPatientById(string clientId_, string patientId_)
         {
             using var clientDb = apidb.Client(clientId_);
-            var row = await clientDb.QueryFirstOrDefaultAsync<Patient>("SELECT * FROM `patient` WHERE `patient_id` = @patientId", new { patientId = patientId_ });
-            return row;
+            return await clientDb.QueryFirstOrDefaultAsync<Patient>("SELECT * FROM `patient` WHERE `patient_id` = @patientId", new { patientId = patientId_ });
         }
 
         public async Task<ApiResponse<InsertOrUpdateResp>> InsertOrUpdatePatient(string clientId_, MasterPatientObject mpo_)
@@ -429,8 +428,7 @@ WHERE 1=1
         {
             using var clientDb = apidb.Client(clientId_);
             var row = await clientDb.GetAsync<PhysicianEntity>(model_);
-            var vm = row.ToViewModel();
-            return vm;
+            return row.ToViewModel();
         }
     }
 }

@@ -13,8 +13,7 @@ namespace WebPortal.Services
 			var hc = GetDeterministicHashCode ( name );
 			// Takes bits 8-15 and 24-31 of the hash as two lowercase hex names, giving 256 x 256
 			// folders; a hash of 0x12345678 yields baseDir/56/12.
-			var dl = Path.Combine ( baseDir, ( ( hc >> 8 ) & 0xff ).ToString ( HexNotation ), ( ( hc >> 24 ) & 0xff ).ToString ( HexNotation ) );
-			return dl;
+			return Path.Combine ( baseDir, ( ( hc >> 8 ) & 0xff ).ToString ( HexNotation ), ( ( hc >> 24 ) & 0xff ).ToString ( HexNotation ) );
 		}
 
 		///<Summary>	This approx. taken from MS's String.GetHashCode (https://referencesource.microsoft.com/mscorlib/non-openbcl/system/string.cs.html#bb24ede5fb11d186)

@@ -34,8 +34,7 @@ namespace WebPortal.UI.Pages
 		/// </summary>
 		public string GetSetting(string key_, string default_)
 		{
-			var ret = SystemSettings.FirstOrDefault((itm) => string.Compare(itm.name, key_, true) == 0)?.value ?? default_;
-			return ret;
+			return SystemSettings.FirstOrDefault((itm) => string.Compare(itm.name, key_, true) == 0)?.value ?? default_;
 		}
 	}
 }

@@ -58,8 +58,7 @@ namespace WebPortal.UI.Api.Controllers
             MemoryStream ms = new MemoryStream(file.file_data, false);
             // Range requests are turned off, so the whole PDF is always sent. Example: sid 123 is
             // saved as report-123.pdf.
-            FileStreamResult fsr = new FileStreamResult(ms, "application/pdf") { FileDownloadName = "report-" + sid_ + ".pdf", EnableRangeProcessing = false };
-            return fsr;
+            return new FileStreamResult(ms, "application/pdf") { FileDownloadName = "report-" + sid_ + ".pdf", EnableRangeProcessing = false };
         }
     }
 }

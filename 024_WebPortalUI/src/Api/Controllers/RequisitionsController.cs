@@ -57,8 +57,7 @@ namespace WebPortal.UI.Api.Controllers
             MemoryStream ms = new MemoryStream(file.file_data, false);
             // Example: sid 123 is served as requisition-123.pdf. Range requests are off, so the
             // full body is always sent.
-            FileStreamResult fsr = new FileStreamResult(ms, "application/pdf") { FileDownloadName = "requisition-" + sid_ + ".pdf", EnableRangeProcessing = false };
-            return fsr;
+            return new FileStreamResult(ms, "application/pdf") { FileDownloadName = "requisition-" + sid_ + ".pdf", EnableRangeProcessing = false };
         }
     }
 }
