@@ -189,7 +189,7 @@ namespace xLab.Labels
         private int resolution = 200;
         
         private int runningVerticalDots = 5;
-        private int barcodeHight = 50;
+        private int barcodeHeight = 50;
         private int fontSize = 22;
         private int barcodeWidth;
          private string F0;
@@ -230,7 +230,7 @@ namespace xLab.Labels
         public void initLabel()  //To create ZPL Script
         {
             runningVerticalDots = 5;
-            barcodeHight = 50;
+            barcodeHeight = 50;
             fontSize = 22;
         }
 
@@ -1241,9 +1241,9 @@ namespace xLab.Labels
                         throw new ArgumentException(name + " Parameter has incorrect Hex specifier");
                     }
 
-                    var temp2 = Convert.ToInt32(temp[0]);
-                    var temp3 = Convert.ToInt32(temp[1]);
-                    string hex = string.Format("{0:X}{1:X}", temp2, temp3);
+                    var firstCharCode = Convert.ToInt32(temp[0]);
+                    var secondCharCode = Convert.ToInt32(temp[1]);
+                    string hex = string.Format("{0:X}{1:X}", firstCharCode, secondCharCode);
                     Args.Result = hex;
                 }
                     break;
@@ -1462,7 +1462,7 @@ namespace xLab.Labels
                     {
                         // This cast expects an int from NCalc. The live handler uses
                         // Convert.ToInt32 instead.
-                        barcodeHight = (int)Args.Parameters[2];
+                        barcodeHeight = (int)Args.Parameters[2];
                     }
 
                     string Pre_;
@@ -1472,15 +1472,15 @@ namespace xLab.Labels
                     switch (Args.Parameters[1].ToString().ToUpper())
                     {
                         case "BC39":
-                            Pre_ = "^B3N,N," + barcodeHight.ToString() + ",Y";
+                            Pre_ = "^B3N,N," + barcodeHeight.ToString() + ",Y";
                             break;
 
                         case "BCS2OF5":
-                            Pre_ = "^B1N,N," + barcodeHight.ToString() + ",Y";
+                            Pre_ = "^B1N,N," + barcodeHeight.ToString() + ",Y";
                             break;
 
                         case "BC128":
-                            Pre_ = "^BCN," + barcodeHight.ToString() + ",Y,N,Y";
+                            Pre_ = "^BCN," + barcodeHeight.ToString() + ",Y,N,Y";
                             break;
 
                         default:
@@ -1670,9 +1670,9 @@ namespace xLab.Labels
                         throw new ArgumentException(name + " Parameter has incorrect Hex specifier");
                     }
 
-                    var temp2 = Convert.ToInt32(temp[0]);
-                    var temp3 = Convert.ToInt32(temp[1]);
-                    string hex = string.Format("{0:X}{1:X}", temp2, temp3);
+                    var firstCharCode = Convert.ToInt32(temp[0]);
+                    var secondCharCode = Convert.ToInt32(temp[1]);
+                    string hex = string.Format("{0:X}{1:X}", firstCharCode, secondCharCode);
                     Args.Result = hex;
                 }
                     break;
@@ -1949,10 +1949,10 @@ namespace xLab.Labels
                         //30 parameter for barcode height
                         //50 paramter for barcode hor
 
-                    barcodeHight = 50;
+                    barcodeHeight = 50;
                     if (Args.Parameters.Length == 3)
                     {
-                        barcodeHight = Convert.ToInt32(Args.Parameters[2]);
+                        barcodeHeight = Convert.ToInt32(Args.Parameters[2]);
                     }
 
                     string Pre_;
@@ -1961,15 +1961,15 @@ namespace xLab.Labels
                     switch (Args.Parameters[1].ToString().ToUpper())
                     {
                         case "BC39":
-                            Pre_ = string.Format("^B3N,N,{0},Y", barcodeHight);
+                            Pre_ = string.Format("^B3N,N,{0},Y", barcodeHeight);
                             break;
 
                         case "BCS2OF5":
-                            Pre_ = string.Format("^B1N,N,{0},Y", barcodeHight);
+                            Pre_ = string.Format("^B1N,N,{0},Y", barcodeHeight);
                             break;
 
                         case "BC128":
-                            Pre_ = string.Format("^BCN,{0},Y", barcodeHight);
+                            Pre_ = string.Format("^BCN,{0},Y", barcodeHeight);
                             break;
 
                         default:
