@@ -46,7 +46,7 @@ namespace UpdateVersion19
         ManagerTextStyle.TextStyleManager tsm;
         List<xCopyApps> m_CopyApps = new List<xCopyApps>();
         string m_ProgramDataPath = string.Empty;
-        string m_TorsaLorProgamDataPath = string.Empty;
+        string m_TorsaLorProgramDataPath = string.Empty;
         string m_ProgramFilesPath = string.Empty;
         string m_TorsaLorProgramPath = string.Empty;
         string m_xLabXlm = string.Empty;

@@ -22,7 +22,7 @@ namespace WebPortal.Types
 		/// Samples[0] are ever touched, so the tree must already hold them where these paths are
 		/// used.
 		/// </summary>
-		public static Patient UpdatePatiendObj(Patient obj, DiffContextContainer mods)
+		public static Patient UpdatePatientObj(Patient obj, DiffContextContainer mods)
 		{
 			if (mods.IsEmpty)
 				return null;

@@ -4,7 +4,7 @@ using WebPortal.Types.Crypto;
 
 namespace WebPortal.UI.Extensions
 {
-	public static class IConfigurationExtentions
+	public static class IConfigurationExtensions
 	{
 		private const string SecretKey = "<encryption-key>";
 

@@ -31,7 +31,7 @@ namespace WebPortal.UI.Api.Controllers
         /// Paging and filter options come in the body, so this lookup is a POST.
         /// </summary>
         [HttpPost("patients/{patientId}/visits")]
-        public async Task<ActionResult> GetVisistsForPatient([FromRoute(Name = "patientId")] string patientId_, [FromBody] VisitListReqModel model_) {
+        public async Task<ActionResult> GetVisitsForPatient([FromRoute(Name = "patientId")] string patientId_, [FromBody] VisitListReqModel model_) {
             // The patient id from the route is always paired with the caller's client id, keeping
             // visits scoped to that client.
             string clientId = User.GetClientId();
