@@ -645,7 +645,7 @@ namespace InstallWsV20
             }
 
 
-            if (((object)m_Device != null) && (m_Device.Status == eStatus.Insert))
+            if ((m_Device != null) && (m_Device.Status == eStatus.Insert))
             {
                 m_Device.Status = eStatus.Delete;
                 m_LogP.rtbAdd("Removing Device", false);
@@ -655,7 +655,7 @@ namespace InstallWsV20
             // The instrument is removed only when its flag is set and an instrument exists.
             if (flags_.HasFlag(eErrorCodes.Instrument))
             {
-                if ((object)m_Instrument != null)
+                if (m_Instrument != null)
                 {
                     m_Instrument.Status = eStatus.Delete;
                     m_LogP.rtbAdd("Removing Instrument", false);
