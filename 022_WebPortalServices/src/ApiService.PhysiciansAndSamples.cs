@@ -271,7 +271,7 @@ WHERE 1=1
             if (model_.Sorted?.Length > 0)
             {
                 var sortField = model_.Sorted[0];
-                string? field = lg(sortField.Name);
+                string? field = SampleGridSortColumn(sortField.Name);
                 if (field != null)
                 {
                     string dir = sortField.Direction switch { "ascending" => "ASC", "descending" => "DESC", _ => "ASC" };

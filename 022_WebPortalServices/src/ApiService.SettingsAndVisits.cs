@@ -150,7 +150,7 @@ namespace WebPortal.Services
         /// <summary>
         /// Maps a sample grid field to its column; other fields give null and are not sorted on.
         /// </summary>
-        private string lg(string sortField_) => sortField_ switch
+        private string SampleGridSortColumn(string sortField_) => sortField_ switch
         {
             "sampleRn" => "Sample_id",
             "status" => "Status",
