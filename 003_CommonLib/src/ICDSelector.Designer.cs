@@ -90,7 +90,7 @@ namespace CommonLib
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "ICDSelector";
             this.Text = "ICDDelector";
-            this.Load += new System.EventHandler(this.ICDDelector_Load);
+            this.Load += new System.EventHandler(this.ICDSelector_Load);
             this.Shown += new System.EventHandler(this.ICDSelector_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.fg_icd)).EndInit();
             this.ResumeLayout(false);

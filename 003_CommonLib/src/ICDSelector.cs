@@ -23,7 +23,7 @@ namespace CommonLib
             sICD = icd;
         }
 
-        private void ICDDelector_Load(object sender, EventArgs e)
+        private void ICDSelector_Load(object sender, EventArgs e)
         {
             this.Location = OwnerControl.PointToScreen(new Point());
         }
