@@ -119,7 +119,7 @@ public class ControlTests : IDisposable
         Ui.Field<Button>(script, "btn_Validate").PerformClick();
 
         Assert.Equal("Age() * 2", validated);
-        Assert.Equal("Age() * 2", script.Retreve());
+        Assert.Equal("Age() * 2", script.Retrieve());
         Assert.Equal("Result = 42", Ui.Field<Label>(script, "lbl_Feedback").Text);
         Assert.True(changed > 0);
     }

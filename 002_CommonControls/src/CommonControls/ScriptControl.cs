@@ -81,7 +81,7 @@ namespace CommonControls
             rtb_Script.Text = script ?? string.Empty;
         }
 
-        public string Retreve()
+        public string Retrieve()
         {
             return rtb_Script.Text;
         }

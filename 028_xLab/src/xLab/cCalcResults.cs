@@ -371,7 +371,7 @@ namespace xLab
 
             // Saving marks both the result and its calculation as VALIDATED, whether or not
             // validation was run on this script.
-            currentResult.calculation.calc_cal = scriptControl1.Retreve();
+            currentResult.calculation.calc_cal = scriptControl1.Retrieve();
             currentResult.status = eStatus.VALIDATED;
             currentResult.calculation.status = eStatus.VALIDATED;
 

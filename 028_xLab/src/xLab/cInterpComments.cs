@@ -351,7 +351,7 @@ namespace xLab
                 scriptControl1.Focus();
                 return;
             }
-            string script = scriptControl1.Retreve();
+            string script = scriptControl1.Retrieve();
             int CPos = script.ToUpper().IndexOf("THEN");
             interpComment.ic_script.Set(script.Substring(0, CPos));
             // Adding 4 skips the four letters of "Then". The same index works on the original
@@ -427,7 +427,7 @@ namespace xLab
         /// </summary>
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string script = scriptControl1.Retreve();
+            string script = scriptControl1.Retrieve();
             // An empty editor means there is no rule to save.
             if (script == string.Empty)
             {

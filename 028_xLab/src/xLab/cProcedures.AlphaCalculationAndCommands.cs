@@ -194,7 +194,7 @@ namespace xLab
                 {
                     thistestdata.resultsList[changedCalculation].calculation = thisCalc;
                 }
-                thistestdata.resultsList[changedCalculation].calculation.calc_cal = scriptControl1.Retreve();
+                thistestdata.resultsList[changedCalculation].calculation.calc_cal = scriptControl1.Retrieve();
                 if (thistestdata.resultsList[changedCalculation].calculation.status == eStatus.Valid)
                 {
                     thistestdata.resultsList[changedCalculation].calculation.status = eStatus.Modified;
@@ -222,7 +222,7 @@ namespace xLab
             Functions dll = new Functions();
             try
             {
-                List<Varg> vargs = dll.getVargList(scriptControl1.Retreve(), out vfa, tb_ResultCode.Text);
+                List<Varg> vargs = dll.getVargList(scriptControl1.Retrieve(), out vfa, tb_ResultCode.Text);
                 if (vfa.ErrorTxt.ToString() != string.Empty)
                 {
                     throw new Exception(vfa.ErrorTxt.ToString());
@@ -234,7 +234,7 @@ namespace xLab
                 {
                     return;
                 }
-                vfa = dll.validateExpression(scriptControl1.Retreve(), dPop._list);
+                vfa = dll.validateExpression(scriptControl1.Retrieve(), dPop._list);
                 if (vfa.ErrorTxt != null && vfa.ErrorTxt.ToString() != string.Empty)
                 {
                     throw new Exception(vfa.ErrorTxt.ToString());
@@ -249,7 +249,7 @@ namespace xLab
                 return;
             }
 
-            thisCalc.calc_cal = scriptControl1.Retreve();
+            thisCalc.calc_cal = scriptControl1.Retrieve();
             // A result without a calculation takes thisCalc, and its text is then set below.
             if (thistestdata.resultsList[currentResult].calculation == null)
             {

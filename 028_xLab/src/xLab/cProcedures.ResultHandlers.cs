@@ -307,7 +307,7 @@ namespace xLab
                         thisResult.x_order = x;
                         // The script is taken from the editor at add time; later edits to the
                         // script go through checkCalcChanged.
-                        thisCalc.calc_cal = scriptControl1.Retreve(); // retrieve script
+                        thisCalc.calc_cal = scriptControl1.Retrieve(); // retrieve script
                         thisResults.calculation = thisCalc;
                         thisResults.res = thisResult;
                         thisResults.status = eStatus.New;

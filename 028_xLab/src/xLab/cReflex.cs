@@ -364,7 +364,7 @@ namespace xLab
             }
             // An edited rule keeps its name and only its script changes. A new rule takes its name
             // from the name box, checked earlier by btn_OK_Click.
-            string script = scriptControl1.Retreve();
+            string script = scriptControl1.Retrieve();
             if (CurrentRule != -1)
             {
                 xLabShared.Reflex rfe = fg_ReflexList.Rows[CurrentRule]["object"] as Reflex;

@@ -222,7 +222,7 @@ namespace xLab
 
         private void btn_update_Click(object sender, EventArgs e)
         {
-            currentResult.calculation.calc_cal = scriptControl1.Retreve();
+            currentResult.calculation.calc_cal = scriptControl1.Retrieve();
             // Both the result and its calculation are marked Modified before saving.
             currentResult.status = eStatus.Modified;
             currentResult.calculation.status = eStatus.Modified;
