@@ -2436,7 +2436,7 @@ CREATE TABLE IF NOT EXISTS `xwsres` (
   PRIMARY KEY (`x_id`)
 ) DEFAULT CHARSET=utf8;
 
--- DashBoard.2.cs asks the server whether a container is reported, from three counts: the
+-- DashBoard.SampleStatus.cs asks the server whether a container is reported, from three counts: the
 -- sample's orders, those orders with a reported out-list row, the sample's reported out-list
 -- rows. Reported means a sample report went out, or every order was reported; the screen
 -- compares the answer with the text 'false'.

@@ -199,7 +199,7 @@ INSERT IGNORE INTO `testtypestatic` (`tt_idx`, `tt_code`, `tt_name`) VALUES
 
 -- The order-entry template of facility -3, which Order Entry Setup copies to a facility (Copy
 -- From "Default"): one row for each tagged control that order entry gives its defaults to
--- (cOrderEntry.setAttributes, validatRequired): group PATIENT the patient box, VISIT the visit,
+-- (cOrderEntry.setAttributes, validateRequired): group PATIENT the patient box, VISIT the visit,
 -- guarantor and insurance boxes, SAMPLE the sample box. def_name is the field; the label text and
 -- tab order are the screen's own; none is required, each is shown unless the screen hides it. The
 -- fields that take a default from a list follow in the next statement.

@@ -17,14 +17,14 @@ namespace xLab.Common
         /// Starts unsignalled. The shown code never calls Set on it, so whichever code finishes
         /// loading must signal it, or every read of ModelDict blocks.
         /// </summary>
-        public static ManualResetEvent PersistenLoaded { get; } = new ManualResetEvent(false);
+        public static ManualResetEvent PersistentLoaded { get; } = new ManualResetEvent(false);
         public static Dictionary<kvPersistent, Func<Object>> ModelDict
         {
             get
             {
                 // Blocks the caller until loading is signalled, so no reader sees a half-filled
                 // dictionary.
-                PersistenLoaded.WaitOne();
+                PersistentLoaded.WaitOne();
                 return s_ModelDict;
             }
         }

@@ -23,12 +23,12 @@ namespace xLab
         /// <summary>
         /// The environment every screen reads: the data folder (%ProgramData%\TorsaLor\xLab), this
         /// client's identity (its Application.id, as UpdateGuid writes it), the loggers, the cached
-        /// tables, whose readers wait on PersistenLoaded, the e-mail queue, and this client's label flags and printers.
+        /// tables, whose readers wait on PersistentLoaded, the e-mail queue, and this client's label flags and printers.
         /// Runs once per process.
         /// </summary>
         public static void SetEnvironment()
         {
-            if (BuildPersistent.PersistenLoaded.WaitOne(0))
+            if (BuildPersistent.PersistentLoaded.WaitOne(0))
                 return;
             QSCommonEnv.programDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TorsaLor", "xLab");
             string idFile = Path.Combine(QSCommonEnv.programDataPath, "Application.id");
@@ -41,7 +41,7 @@ namespace xLab
             BuildPersistent.ReadMicroPersistent();
             // The web portal's client database script and client list (the Web Portal screen).
             xLab.Common.WebPortalAccess.WebStartup.Initialize(StartUp.gs_log);
-            BuildPersistent.PersistenLoaded.Set();
+            BuildPersistent.PersistentLoaded.Set();
             // The e-mail queue (Inquiry's and Call Criticals' e-mails) sends through the first server read.
             QSCommonEnv.emailHandler = new eMailConnector(StartUp.gs_log);
             // This workstation's client row (InstallWsV20 registers it under the same GUID) holds
