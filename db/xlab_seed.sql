@@ -23,7 +23,7 @@ INSERT IGNORE INTO `groups` (`grp_id`, `grp_name`, `grp_permissions`, `lastmodif
 INSERT IGNORE INTO `users` (`UID`, `ucode`, `UFname`, `ULname`, `ULogin`, `UPassword`, `UPermission`, `ugroup`, `ustartup`, `facility`, `uDNU`, `Permissions`, `allow_autoadd`, `lastmodified`) VALUES
 (1, 'ADMIN', 'System', 'Administrator', 'admin', 'admin', '0', 1, NULL, 1, 0, 0, 0, NOW());
 
--- The menu (Class1.cs xMainMenu): top level m_Parent = 0; m_Type C = screen hosted in the main
+-- The menu (xMainMenu.cs): top level m_Parent = 0; m_Type C = screen hosted in the main
 -- form, P = dialog, F = form the main form shows (Log Out: dLogin), B = help file; m_item = class
 -- name under namespace xLab. m_device WORKLIST marks the parent that
 -- MenuModel.AddWorkstation/RemoveWorkstation add worklists under. Only entries whose class is in
