@@ -19,7 +19,7 @@ namespace xLab.Common {
         private Timer ConnectTimer;
         private int m_ConnectTimeoutSeconds;
         private int m_MessageSentTimeoutMin;
-        private volatile bool dsTimerTimout;
+        private volatile bool dsTimerTimeout;
         private xWireParseState m_ps;
         public Guid EventServerGuid;
 
@@ -48,7 +48,7 @@ namespace xLab.Common {
         /// timer is replaced without being disposed.
         /// </summary>
         private void initializeConnectTimer() {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             TimerCallback TCB = new TimerCallback(dsTimeout);
             ConnectTimer = new Timer(TCB, null, Timeout.Infinite, Timeout.Infinite);
         }
@@ -57,16 +57,16 @@ namespace xLab.Common {
         /// first so a stale expiry is not seen as a new one.
         /// </summary>
         private void startConnectTimer(int seconds_) {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             ConnectTimer.Change(seconds_ * 1000, Timeout.Infinite);
 
         }
         private void stopConnectTimer() {
             if (ConnectTimer == null) {
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             } else {
                 ConnectTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             }
         }
         private void DestroyTimer() {
@@ -80,7 +80,7 @@ namespace xLab.Common {
         /// Login wait on.
         /// </summary>
         private void dsTimeout(Object obj) {
-            dsTimerTimout = true;
+            dsTimerTimeout = true;
             m_dsClientState.SetState(eClientState.Timeout);
         }
         /// <summary>
@@ -118,7 +118,7 @@ namespace xLab.Common {
                         m_dseSocketState.SetState(eSocketState.None);
                         startConnectTimer(m_ConnectTimeoutSeconds);
                         // Waits out the pause in full before resolving the host again.
-                        while (!dsTimerTimout) {
+                        while (!dsTimerTimeout) {
                             System.Threading.Thread.Sleep(50);
                         }
                         m_Socket.ResolveHost(new ClientSocketParams(paramDic_));
@@ -190,7 +190,7 @@ namespace xLab.Common {
                         break;
                     }
                     System.Threading.Thread.Sleep(50);
-                } while (!dsTimerTimout);
+                } while (!dsTimerTimeout);
                 // Checked again after the loop because the timer may fire just as the reply
                 // arrives.
                 if (!m_dsResponseStatus.GetStatus()) {

@@ -161,7 +161,7 @@ namespace xLab.Common
 
         private System.Threading.Timer dsTimer;
 
-        private volatile bool dsTimerTimout = false;
+        private volatile bool dsTimerTimeout = false;
 
         /// <summary>
         /// Host and port come from the DTO and TLS is always requested; the retry and timeout
@@ -186,7 +186,7 @@ namespace xLab.Common
             m_dsClientState = new DsClientState();
             m_ps = new xWireParseState();
             m_Progress = string.Empty;
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
 
             m_log = log_;
 
@@ -244,7 +244,7 @@ namespace xLab.Common
                         // waits.
                         startTimer(3);
 
-                        while (!dsTimerTimout) Thread.Sleep(50);
+                        while (!dsTimerTimeout) Thread.Sleep(50);
                         m_Socket.ResolveHost(new ClientSocketParams(paramDic_));
                         continue;
                     }
@@ -489,14 +489,14 @@ namespace xLab.Common
 
         private void initializeTimer()
         {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             System.Threading.TimerCallback timerCallback = dsTimeout;
             dsTimer = new Timer(timerCallback, null, Timeout.Infinite, Timeout.Infinite);
         }
 
         private void startTimer(int seconds_)
         {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             dsTimer.Change(seconds_ * 1000, Timeout.Infinite);
         }
 
@@ -504,11 +504,11 @@ namespace xLab.Common
         {
             if (dsTimer == null)
             {
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
                 return;
             }
             dsTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
         }
 
         /// <summary>
@@ -517,7 +517,7 @@ namespace xLab.Common
         /// </summary>
         private void dsTimeout(object obj)
         {
-            dsTimerTimout = true;
+            dsTimerTimeout = true;
             m_dsClientState.SetState(eClientState.Timeout);
         }
 

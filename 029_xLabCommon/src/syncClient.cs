@@ -69,7 +69,7 @@ namespace xLab.Common
         /// Volatile because the timer callback sets it on a thread-pool thread while Connect or
         /// Login reads it in a loop.
         /// </summary>
-        private volatile bool dsTimerTimout;
+        private volatile bool dsTimerTimeout;
 
         // Working Reception Buffer Automation
         xWireParseState m_ps = new xWireParseState();
@@ -94,7 +94,7 @@ namespace xLab.Common
 
         private void initializeConnectTimer()
         {
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             TimerCallback initCallBack = new TimerCallback(dsTimeout);
             // A due time of -1 creates the timer disarmed; startConnectTimer arms it.
             ConnectTimer = new Timer(initCallBack, null, -1, -1);
@@ -104,7 +104,7 @@ namespace xLab.Common
         {
             // Clears the flag before arming, so an expiry left over from an earlier wait does not
             // end this one at once.
-            dsTimerTimout = false;
+            dsTimerTimeout = false;
             // 30 seconds -> 30000ms
             ConnectTimer.Change(seconds_ * 1000, -1);
         }
@@ -112,18 +112,18 @@ namespace xLab.Common
         {
             if (ConnectTimer == null)
             {
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             }
             else
             {
                 // A due time of -1 disarms the timer without disposing it, so it can be started
                 // again.
                 ConnectTimer.Change(-1, -1);
-                dsTimerTimout = false;
+                dsTimerTimeout = false;
             }
         }
 
-        private void DistroyTimer()
+        private void DestroyTimer()
         {
             if (ConnectTimer != null)
             {
@@ -137,7 +137,7 @@ namespace xLab.Common
         /// </summary>
         private void dsTimeout(object obj)
         {
-            dsTimerTimout = true;
+            dsTimerTimeout = true;
             m_dsClientState.SetState(eClientState.Timeout);
         }
 
@@ -184,7 +184,7 @@ namespace xLab.Common
 
                         startConnectTimer(m_ConnectTimeoutSeconds);
                         // Blocks for m_ConnectTimeoutSeconds before resolving the host again.
-                        while (!dsTimerTimout)
+                        while (!dsTimerTimeout)
                             Thread.Sleep(50);
 
                         // Retry
@@ -276,7 +276,7 @@ namespace xLab.Common
                     }
                     System.Threading.Thread.Sleep(50);
 
-                    if (dsTimerTimout)
+                    if (dsTimerTimeout)
                     {
                         result.Success = false;
                         result.Error = "SyncServer failed to Ack login";
@@ -293,7 +293,7 @@ namespace xLab.Common
             if (m_Socket != null)
             {
                 m_Socket.Disconnect(false);
-                DistroyTimer();
+                DestroyTimer();
             }
         }
 
