@@ -267,7 +267,7 @@ WHERE 1=1
 ");
 
             // Only the first sort column is used. The column name goes into the SQL text only
-            // after lg maps it to a non-null value, and the direction is limited to ASC or DESC.
+            // after SampleGridSortColumn maps it to a non-null value, and the direction is limited to ASC or DESC.
             if (model_.Sorted?.Length > 0)
             {
                 var sortField = model_.Sorted[0];
