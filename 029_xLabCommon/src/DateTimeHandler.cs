@@ -28,7 +28,7 @@ namespace xLab.Common
             return DateTime.Now.ToString(getTimeFormat());
         }
 
-        public string ReturnCurrentDataTime()
+        public string ReturnCurrentDateTime()
         {
             return DateTime.Now.ToString(String.Format("{0} {1}", getDateFormat(), getTimeFormat()));
         }

@@ -29,7 +29,7 @@ namespace xLabShared
 
         public string ReturnCurrentDate() { return DateTime.Now.ToString(getDateFormat(), Format); }
         public string ReturnCurrentTime() { return DateTime.Now.ToString(getTimeFormat(), Format); }
-        public string ReturnCurrentDataTime() { return DateTime.Now.ToString(getDateFormat() + " " + getTimeFormat(), Format); }
+        public string ReturnCurrentDateTime() { return DateTime.Now.ToString(getDateFormat() + " " + getTimeFormat(), Format); }
         public string DateToString(DateTime date_) { return date_.ToString(getDateFormat(), Format); }
 
         /// <summary>The value as the database takes it ("2024-01-31 13:05:00").</summary>

@@ -804,7 +804,7 @@ namespace xLab
                     mtb_ = (MaskedTextBox)cntrl;
                     if (thisfield.value.ToUpper() == "NOW")
                     {
-                        mtb_.Text = dth.ReturnCurrentDataTime();
+                        mtb_.Text = dth.ReturnCurrentDateTime();
                     }
                     else
                     {

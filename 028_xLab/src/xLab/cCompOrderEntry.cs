@@ -627,7 +627,7 @@ namespace xLab
             // The ordering user and creating user both default to the current user, and the create
             // time defaults to now.
             mcb_OrderedBy.SelectedValue = globalData.mUID;
-            tb_dtcreate.Text = dth.ReturnCurrentDataTime();
+            tb_dtcreate.Text = dth.ReturnCurrentDateTime();
             mcb_ByCreate.SelectedValue = globalData.mUID;
             // The save buttons stay hidden until an edit or the "<AUTO>" lab number reveals them.
             btn_SampleSave.Visible = false;

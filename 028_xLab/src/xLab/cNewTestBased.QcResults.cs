@@ -246,7 +246,7 @@ namespace xLab
             dsQCResults.Tables["qcr"].Rows[iCurrentRow - 1]["Changed"] = true;
             QCcupResultsChanged = true;
 
-            fg_QCResults.Rows[iCurrentRow]["Run Date Time"] = dth.ReturnCurrentDataTime();
+            fg_QCResults.Rows[iCurrentRow]["Run Date Time"] = dth.ReturnCurrentDateTime();
 
             QcResultsModel.getQCSD(DateTime.Now, thisQCM.qcm_id
                 , currentQCCup.qcc_instid

@@ -218,7 +218,7 @@ namespace xLab
 					case "mtbdt":
 						MaskedTextBox mtbdt = (MaskedTextBox)ctl;
 						if (thisfield.def_value.ToUpper() == "NOW")
-							mtbdt.Text = dth.ReturnCurrentDataTime();
+							mtbdt.Text = dth.ReturnCurrentDateTime();
 						else
 							mtbdt.Text = thisfield.def_value;
 						break;

@@ -504,7 +504,7 @@ namespace xLab
             initFGMedications();
 
             cbexg_OrderedBy.SetDisplayMember(QSCommonEnv.mUID.Value);
-            tb_dtcreate.Text = dth.ReturnCurrentDataTime();
+            tb_dtcreate.Text = dth.ReturnCurrentDateTime();
             mcb_ByCreate.SelectedValue = Common.QSCommonEnv.mUID;
 
             sampleInitialize = false;

@@ -562,7 +562,7 @@ namespace xLab
 					break;
 				case "mtbdt":
 					thisMTB = (MaskedTextBox)thisControl;
-					if (thisfield.value.ToUpper() == "NOW") { thisMTB.Text = dth.ReturnCurrentDataTime(); }
+					if (thisfield.value.ToUpper() == "NOW") { thisMTB.Text = dth.ReturnCurrentDateTime(); }
 					else
 					{
 						thisMTB.Text = thisfield.value;

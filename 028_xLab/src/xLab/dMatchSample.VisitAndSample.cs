@@ -465,7 +465,7 @@ namespace xLab
 
             // Ordered By and Created By default to the logged-in user.
             mcb_OrderedBy.SelectedValue = globalData.mUID;
-            tb_dtcreate.Text = dth.ReturnCurrentDataTime();
+            tb_dtcreate.Text = dth.ReturnCurrentDateTime();
             mcb_ByCreate.SelectedValue = globalData.mUID;
 
             sampleInitialize = false;
