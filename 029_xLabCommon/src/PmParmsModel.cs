@@ -99,7 +99,7 @@ namespace xLab.Common
         /// is reused. An exception stops the loop, leaving earlier pairs written and later ones
         /// not, and is only logged.
         /// </summary>
-        public static void InserOrReplaceParams(xParamDictionary params_, string module, int? facility_ = null)
+        public static void InsertOrReplaceParams(xParamDictionary params_, string module, int? facility_ = null)
         {
             try
             {

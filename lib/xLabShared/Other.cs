@@ -245,7 +245,7 @@ namespace xLabShared
         }
 
         /// <summary>Replaces the module's values with the dictionary's.</summary>
-        public bool InserOrReplaceParams(xParamDictionary params_, string module_)
+        public bool InsertOrReplaceParams(xParamDictionary params_, string module_)
         {
             using (var dbSQL = new MySqlClientProxy())
             {

@@ -235,7 +235,7 @@ namespace xLab
 
 			// The whole parameter set is written back under the PainManagement section, including
 			// keys this screen never edits.
-			parmh.InserOrReplaceParams(parms, "PainManagement");
+			parmh.InsertOrReplaceParams(parms, "PainManagement");
 		}
 
 		/// <summary>
