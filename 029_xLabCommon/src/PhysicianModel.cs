@@ -475,7 +475,7 @@ WHERE
             sQuery += " ,doc_prefix =  " + dbSQL.SetAndAdd("@Prefix", Dto.doc_prefix, dbSQL);
             
             sQuery += " ,doc_state =  " + dbSQL.SetAndAdd("@State", Dto.doc_state, dbSQL);
-            sQuery += " ,doc_suffix =  " + dbSQL.SetAndAdd("@Suffix", Dto.doc_suffix.Trunicate(30), dbSQL);
+            sQuery += " ,doc_suffix =  " + dbSQL.SetAndAdd("@Suffix", Dto.doc_suffix.Truncate(30), dbSQL);
             
             sQuery += " ,doc_upin =  " + dbSQL.SetAndAdd("@Upin", Dto.doc_upin, dbSQL);
             sQuery += " ,doc_zip =  " + dbSQL.SetAndAdd("@Zip", Dto.doc_zip, dbSQL);

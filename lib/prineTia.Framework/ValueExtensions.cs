@@ -176,7 +176,7 @@ namespace prineTia.Framework
         }
 
         /// <summary>At most length_ characters from the left.</summary>
-        public static string Trunicate(this string value_, int length_)
+        public static string Truncate(this string value_, int length_)
         {
             return value_ == null || value_.Length <= length_ ? value_ : value_.Substring(0, length_);
         }

@@ -235,7 +235,7 @@ namespace xLab
 
                 // The reason is the sample's copy of the order's result, which the save writes.
                 DResultDto reason = m_Sample.resultList.Find(r => r.r_id == thisOrder.Results[0].r_id);
-                reason.r_comment = dialog.ReasonText.Trunicate(4096);
+                reason.r_comment = dialog.ReasonText.Truncate(4096);
                 reason.Status = Enums.eStatus.Update;
 
                 rejStream = reportengine.RenderSampleRejectReport(m_Patient, m_facility, dialog.ReasonText,false);
@@ -362,7 +362,7 @@ namespace xLab
                 r_dtresultin = DateTime.Now,
                 r_dtverified = DateTime.Now,
                 r_verifiedby = QSCommonEnv.mUID,
-                r_comment = thisEditor.ReasonText.Trunicate(4096), 
+                r_comment = thisEditor.ReasonText.Truncate(4096), 
                 r_type = Enums.ResultTypes.Text
             };
             // The same result and order objects go into two lists each, so a later change to one
