@@ -136,10 +136,10 @@ namespace xLabShared
         public const string Started = "S";
         public const string Verified = "V";
         public const string Deleted = "D";
-        public const string Reruning = "R";
+        public const string Rerunning = "R";
         public const string E_Type = "E";
         public const string Unverified = "U";
-        public const string Correctted = "X";
+        public const string Corrected = "X";
         public const string Overriding = "Z";
     }
 

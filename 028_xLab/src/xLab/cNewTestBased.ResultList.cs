@@ -406,7 +406,7 @@ namespace xLab
                     switch (currentCresult.resultdata.r_status)
                     {
                         case QSNames.Overriding:
-                        case QSNames.Correctted:
+                        case QSNames.Corrected:
                             if (currentCresult.resultdata.r_type == ResultTypes.Calculation)
                             {
                                 doallcalc(currentCresult);
@@ -434,7 +434,7 @@ namespace xLab
                             break;
                         // Rerunning results are added without the duplicate check, so each rerun
                         // gets its own row.
-                        case QSNames.Reruning:
+                        case QSNames.Rerunning:
                             t = this.m_crTestList.Find(z => z.cridx == currentCresult.cr_idx);
                             addtodsResults(currentCresult, false, t.testlist);
                             break;
