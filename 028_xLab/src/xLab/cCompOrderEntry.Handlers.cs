@@ -373,7 +373,7 @@ namespace xLab
         private void ckb_Collected_CheckedChanged(object sender, EventArgs e)
         {
             string _errstring = string.Empty;
-            // 1137 if control key pressed, we are resetting the display from the database, don't do the validation
+            // if control key pressed, we are resetting the display from the database, don't do the validation
             if (ckboxskip || sampleInitialize)
             {
                 return;
@@ -417,7 +417,7 @@ namespace xLab
                 // labels for printing. A sample already stored as collected does not set the flag
                 // again.
                 if (!newSample)
-                { // 1142 requirement, if newSample, no samples yet, so no cups
+                { // if newSample, no samples yet, so no cups
                     if (!thisSample.s_collected.Get())
                     {
                         fPrintLabels = true;
@@ -431,7 +431,7 @@ namespace xLab
                 // has status S or V. The cup check is made first, and the checkbox is put back to
                 // checked.
                 if (!newSample)
-                { // 1142 requirement, if newSample, no samples yet, so no cups
+                { // if newSample, no samples yet, so no cups
                     _errstring = string.Empty;
                     if (ph.genericCountQuery(String.Format("Select Count(*) From Cups where cup_sid = {0}", thisSample.s_id.Get())) > 0)
                     {

@@ -21,8 +21,7 @@ namespace xLab {
             } else {
                 this.ckb_emailAuto.Checked = false;
             }
-            // Each test below checks a box unless the value is present and its bit is 0. A null
-            // email_attributes therefore checks every box and selects the per-sample option.
+            // Each test below checks a box when its bit is set; an unset value reads as 0.
             if ((this.m_currentEmail.email_attributes.Get() & 1) != 0) {
                 this.ckb_emailIntrim.Checked = true;
             } else {
