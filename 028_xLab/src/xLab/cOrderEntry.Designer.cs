@@ -530,7 +530,7 @@ namespace xLab
             this.gb_Patient.TabIndex = 0;
             this.gb_Patient.TabStop = false;
             this.gb_Patient.Text = "Patient Information";
-            this.gb_Patient.TextChanged += new System.EventHandler(this.gb_Patient_TestChanged);
+            this.gb_Patient.TextChanged += new System.EventHandler(this.gb_Patient_TextChanged);
             // 
             // lbl_EthnicGroup
             // 

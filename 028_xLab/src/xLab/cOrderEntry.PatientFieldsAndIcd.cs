@@ -407,7 +407,7 @@ namespace xLab {
             }
         }
 
-        private void gb_Patient_TestChanged(object sender, EventArgs e) {
+        private void gb_Patient_TextChanged(object sender, EventArgs e) {
             if (this.patientInitialize)
                 return;
             //No patient change

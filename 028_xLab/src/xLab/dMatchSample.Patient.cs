@@ -23,7 +23,7 @@ namespace xLab
 		/// </summary>
 		private bool populatePatient(string mrn)
 		{
-			// Set before any control is filled so that gb_Patient_TestChanged ignores these
+			// Set before any control is filled so that gb_Patient_TextChanged ignores these
 			// programmatic edits and does not mark the record dirty. It is reset only at the end,
 			// so both early returns leave it set.
 			patientInitialize = true;
@@ -260,7 +260,7 @@ namespace xLab
 			return false;
 		}
 
-		private void gb_Patient_TestChanged(object sender, EventArgs e)
+		private void gb_Patient_TextChanged(object sender, EventArgs e)
 		{
 			if (patientInitialize)
 				return;
