@@ -214,7 +214,11 @@ INSERT INTO samples (s_accno, s_visit, s_status, s_dtordered) VALUES (@accno, @v
 
             var http = new System.Net.Http.HttpClient { BaseAddress = host.Http.BaseAddress };
             Assert.Equal(HttpStatusCode.Unauthorized, host.Post("api/xlab/patient/refresh", refresh, http).status);
+            // Only the token the portal makes from client 100's LORVOLIX credential is let in.
             http.DefaultRequestHeaders.Add("X-LORVOLIX-TOKEN", "token");
+            Assert.Equal(HttpStatusCode.Unauthorized, host.Post("api/xlab/patient/refresh", refresh, http).status);
+            http.DefaultRequestHeaders.Remove("X-LORVOLIX-TOKEN");
+            http.DefaultRequestHeaders.Add("X-LORVOLIX-TOKEN", Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("100:lorvolix-100")));
             Assert.Equal(HttpStatusCode.OK, host.Post("api/xlab/patient/refresh", refresh, http).status);
             using (var xlab = host.XLab())
                 xlab.Execute("UPDATE patient SET pt_fname = 'Leilani' WHERE pt_mrn = @mrn", new { mrn });
