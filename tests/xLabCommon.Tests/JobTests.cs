@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
 using prineTia.Framework;
 using xLab.Common;
+using xLab.Common.WebPortalAccess;
 using xLab.Enums;
 using xLabShared;
 using Xunit;
@@ -229,5 +232,33 @@ public class JobTests
         byte[] data = FenriliaModel.FromQuery($"SELECT * FROM dsqueue WHERE fenrilia_sourceUID = '{queued.fenrilia_sourceUID}'", true).fenrilia_data;
         var message = (xwmResults)xWireMessageBase.Deserialize(kvMessageType.Results, new PacketBuffer(data, prineTia.Global.xWireFormat.HeaderSize, false));
         Assert.Equal(pdf, message.BinaryBlob);
+    }
+
+    [Fact]
+    public void PortalUsersMadeAgainKeepTheirChosenPasswordAndNewOnesGetTheDefault()
+    {
+        // A web portal client's database, made from the template as the Web Portal screen makes it.
+        string client = m_Db.Name + "_cl";
+        m_Db.Scalar($"CREATE DATABASE {client}");
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {client} < '{Path.Combine(TestDatabase.Root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
+            p.WaitForExit();
+        m_Db.Scalar("INSERT INTO physicians (doc_code, doc_fname, doc_lname) VALUES ('PUDOC', 'Ann', 'Lee')");
+        try
+        {
+            var rep = new SalesRepDto { code = "PUREP", firstname = "Rita", lastname = "Rep" };
+            // New sales rep, physician and location users get the first-login default, #code#.
+            var users = new List<WebPortalUserExt> { PortalUserModel.CreateOrUpdateSalesRepUser(rep, client), PortalUserModel.CreateOrUdatePhysicianUser("PUDOC", client), PortalUserModel.CreateOrUpdateLocationUser("PULOC", client) };
+            Assert.All(users, u => Assert.True(PasswordHash.ValidatePassword("#" + u.user_code + "#", u.password), u.user_code));
+            Assert.True(PortalUserModel.InsertOrUpdate(client, users));
+            // Each then chooses a password on the portal; made again, the user keeps it.
+            m_Db.Scalar($"UPDATE {client}.user SET password = '{PasswordHash.HashPassword("chosen")}' WHERE user_code LIKE 'PU%'");
+            foreach (WebPortalUserExt again in new[] { PortalUserModel.CreateOrUpdateSalesRepUser(rep, client), PortalUserModel.CreateOrUdatePhysicianUser("PUDOC", client), PortalUserModel.CreateOrUpdateLocationUser("PULOC", client) })
+                Assert.True(PasswordHash.ValidatePassword("chosen", again.password), again.user_code);
+        }
+        finally
+        {
+            m_Db.Scalar($"DROP DATABASE {client}");
+            m_Db.Scalar("DELETE FROM physicians WHERE doc_code = 'PUDOC'");
+        }
     }
 }

@@ -159,7 +159,8 @@ WHERE
                 };
             }
             string PlainNew = "#" + repDto.code + "#";
-            dto.password = PasswordHash.HashPassword(PlainNew);
+            // The default is for a user without a password only; a stored one is kept.
+            if (string.IsNullOrEmpty(dto.password)) dto.password = PasswordHash.HashPassword(PlainNew);
 
             if (paramDictionary.Count == 0 || paramDictionary["portal_version"] == "V2.1.0")
             {
@@ -197,7 +198,8 @@ WHERE
             }
             string PlainNew = "#" + recPhysi.doc_password + "#";
             if (string.IsNullOrWhiteSpace(recPhysi.doc_password)) PlainNew = "#" + recPhysi.doc_code + "#";
-            dto.password = PasswordHash.HashPassword(PlainNew);
+            // The default is for a user without a password only; a stored one is kept.
+            if (string.IsNullOrEmpty(dto.password)) dto.password = PasswordHash.HashPassword(PlainNew);
 
             if (paramDictionary.Count == 0 || paramDictionary["portal_version"] != "V2.1.0")
             {
@@ -233,7 +235,8 @@ WHERE
                 };
             }
             string PlainNew = "#" + LocationCode_ + "#";
-            dto.password = PasswordHash.HashPassword(PlainNew);
+            // The default is for a user without a password only; a stored one is kept.
+            if (string.IsNullOrEmpty(dto.password)) dto.password = PasswordHash.HashPassword(PlainNew);
 
             dto.action_name = "/portal/inbox";
             dto.acl = WebPortalUser.eACL.Inbox | WebPortalUser.eACL.Dashboard | WebPortalUser.eACL.Logout;
