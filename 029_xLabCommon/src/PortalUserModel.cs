@@ -253,7 +253,8 @@ WHERE
             {
                 return true;
             }
-            PhysicianDto phy = PhysicianModel.FromCode(PhysicianCode_, false);
+            // A physician added on the portal is not in xLab: its user gets the code alone.
+            PhysicianDto phy = PhysicianModel.FromCode(PhysicianCode_, false) ?? new PhysicianDto { doc_code = PhysicianCode_ };
 
             user = new WebPortalUser();
 

@@ -234,14 +234,20 @@ public class JobTests
         Assert.Equal(pdf, message.BinaryBlob);
     }
 
-    [Fact]
-    public void PortalUsersMadeAgainKeepTheirChosenPasswordAndNewOnesGetTheDefault()
+    /// <summary>A web portal client's database, made from the template as the Web Portal screen makes it.</summary>
+    private string NewPortalClientDb(string suffix_)
     {
-        // A web portal client's database, made from the template as the Web Portal screen makes it.
-        string client = m_Db.Name + "_cl";
+        string client = m_Db.Name + suffix_;
         m_Db.Scalar($"CREATE DATABASE {client}");
         using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {client} < '{Path.Combine(TestDatabase.Root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
             p.WaitForExit();
+        return client;
+    }
+
+    [Fact]
+    public void PortalUsersMadeAgainKeepTheirChosenPasswordAndNewOnesGetTheDefault()
+    {
+        string client = NewPortalClientDb("_cl");
         m_Db.Scalar("INSERT INTO physicians (doc_code, doc_fname, doc_lname) VALUES ('PUDOC', 'Ann', 'Lee')");
         try
         {
@@ -259,6 +265,24 @@ public class JobTests
         {
             m_Db.Scalar($"DROP DATABASE {client}");
             m_Db.Scalar("DELETE FROM physicians WHERE doc_code = 'PUDOC'");
+        }
+    }
+
+    [Fact]
+    public void PhysicianAddedOnThePortalGetsAPortalUserOfItsCode()
+    {
+        // The portal's Physicians page adds a physician that xLab's physicians table does not hold.
+        string client = NewPortalClientDb("_cp");
+        m_Db.Scalar($"INSERT INTO {client}.physicians (Physician_code, Physician_upin, Physician_lname, Physician_fname) VALUES ('PORTALDOC', 'NPIPD', 'Portal', 'Added')");
+        try
+        {
+            WebPortalUserExt user = PortalUserModel.CreateOrUdatePhysicianUser("PORTALDOC", client);
+            Assert.Equal("PORTALDOC PORTALDOC", user.user_code + " " + user.username);
+            Assert.True(PasswordHash.ValidatePassword("#PORTALDOC#", user.password));
+        }
+        finally
+        {
+            m_Db.Scalar($"DROP DATABASE {client}");
         }
     }
 }

@@ -179,7 +179,8 @@ WHERE
 
         public static WebPortalUserExt CreateOrUdatePhysicianUser(string PhysicianCode_, string clientId_)
         {
-            PhysicianDto recPhysi = PhysicianModel.FromCodeR(PhysicianCode_);
+            // A physician added on the portal is not in xLab: its user gets the code alone.
+            PhysicianDto recPhysi = PhysicianModel.FromCodeR(PhysicianCode_) ?? new PhysicianDto { doc_code = PhysicianCode_ };
             xParamDictionary paramDictionary = ParamSysModel.FromTypeKey("web_portal", "portal_version", QSCommonEnv.Facility);
 
             //Find User
