@@ -36,14 +36,15 @@ namespace xLab
 
             using (Process process = Process.Start(startInfo))
             {
-                process.WaitForExit();
-                ExitCode = process.ExitCode;
+                // Read before the wait: a long output would fill the pipe and stop the tool.
                 using (System.IO.StreamReader streamReader = process.StandardOutput)
                 {
                     strOutput = streamReader.ReadToEnd();
                     // The tool's output replaces the change text passed to the constructor.
                     rtb_Changes.Text = strOutput;
                 }
+                process.WaitForExit();
+                ExitCode = process.ExitCode;
             }
 
             // Exit code 0 closes with nothing shown. 2 offers Install or Remind. 1 shows the
