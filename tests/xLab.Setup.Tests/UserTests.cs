@@ -148,4 +148,67 @@ public class UserTests
             s.OpenMenu("Users");
         }
     }
+
+    /// <summary>Gives facility 1 a web-portal client, whose database is made from the template, for body_ (given that database).</summary>
+    private void WithPortalClient(Action<string> body_)
+    {
+        string client = "9" + Guid.NewGuid().ToString("N").Substring(0, 8), db = "cl" + client;
+        s.Scalar($"CREATE DATABASE {db}");
+        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {db} < '{Path.Combine(TestDatabase.Root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
+            p.WaitForExit();
+        s.Scalar($"INSERT INTO xportalclient (ClientId, ClientUid, Name, facility) VALUES ('{client}', '{client}', 'Portal Client', 1)");
+        try
+        {
+            body_(db);
+        }
+        finally
+        {
+            s.Scalar($"DROP DATABASE {db}");
+            s.Scalar($"DELETE FROM xportalclient WHERE ClientId = '{client}'");
+            s.OpenMenu("Users");
+        }
+    }
+
+    /// <summary>Puts the user on the screen in facility 1 with this portal login and these portal passwords, and saves (call on the UI thread).</summary>
+    private static void SavePortalUser(Control users_, string login_, string password_, string confirm_)
+    {
+        users_.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none);
+        AddRemoveItems facilities = users_.Get<AddRemoveItems>("ar_Facilities");
+        ListBox source = facilities.Controls[0].Controls.OfType<ListBox>().First();
+        FacilityDto facility = FacilityModel.FromId(1);
+        source.SelectedIndex = source.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == facility.fcode + "," + facility.fname);
+        facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
+        users_.Set("tb_WpLogin", login_);
+        users_.Set("tb_CreateWpPassword", password_);
+        users_.Set("tb_ConfirmPw", confirm_);
+        users_.Press("btn_SaveUpdate");
+    }
+
+    [Fact]
+    public void UpdatedPortalUserWithUnmatchedPasswordsIsNotSaved()
+    {
+        WithPortalClient(db =>
+        {
+            Control users = NewUser("WPM", "wpmatch");
+            s.Run(() => SavePortalUser(users, "wpmatch", "secret", "secret"));
+            s.Run(() =>
+            {
+                C1FlexGrid list = users.Get<C1FlexGrid>("fg_Users");
+                int row = list.FindRow("WPM", 1, list.Cols["Code"].Index);
+                UserClick.Aim(list, new System.Drawing.Point(list.Cols["Code"].Left + 3, list.Rows[row].Top + 3))();
+            });
+            s.Run(() =>
+            {
+                users.Set("tb_Lname", "Renamed");
+                users.Set("tb_ChangeWpUserPassword", "new1");
+                users.Set("tb_ConfirmPw", "new2");
+                users.Press("btn_SaveUpdate");
+            });
+            Assert.Equal("Passwords do not match", s.Run(() => users.Field<ErrorProvider>("err").GetError(users.Get<Control>("tb_ConfirmPw"))));
+            Assert.True(s.Run(() => users.Get<GroupBox>("gb_Users").Visible));
+            Assert.False(s.Run(() => users.Get<Label>("lbl_gbFeedBack").Visible));
+            Assert.Equal("Clerk", s.Scalar("SELECT ULname FROM users WHERE ucode = 'WPM'"));
+            Assert.True(PasswordHash.ValidatePassword("secret", (string)s.Scalar($"SELECT password FROM {db}.user WHERE user_code = 'WPM'")));
+        });
+    }
 }

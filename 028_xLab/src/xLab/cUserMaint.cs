@@ -621,7 +621,11 @@ namespace xLab
           }
           else
           {
-            this.AddOrUpdateWpUser(client, thisUser, facility);
+            if (!this.AddOrUpdateWpUser(client, thisUser, facility))
+            {
+              return;
+            }
+
             hasWpUser = true;
           }
         }
@@ -652,9 +656,9 @@ namespace xLab
           foreach (var facility in destinations)
           {
             PortalClientDto client = this.wph.GetFacilityClient(facility);
-            if (client != null)
+            if (client != null && !this.AddOrUpdateWpUser(client, thisUser, facility))
             {
-              this.AddOrUpdateWpUser(client, thisUser, facility);
+              return;
             }
           }
         }
@@ -777,7 +781,7 @@ namespace xLab
       this.gb_UserList.Visible = true;
     }
 
-    private void AddOrUpdateWpUser(PortalClientDto client, UserDto thisUser, FacilityDto facility)
+    private bool AddOrUpdateWpUser(PortalClientDto client, UserDto thisUser, FacilityDto facility)
     {
       var wpUser = WebPortalAccess.PortalUserModel.ReadbyCode(client.clientDb, thisUser.ucode);
       var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, thisUser.ULogin);
@@ -785,7 +789,7 @@ namespace xLab
       {
         var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
         this.err.SetError(this.tb_Login, message);
-        return;
+        return false;
       }
 
       if (other != null)
@@ -794,7 +798,7 @@ namespace xLab
         {
           var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
           this.err.SetError(this.tb_Login, message);
-          return;
+          return false;
         }
       }
 
@@ -806,13 +810,13 @@ namespace xLab
           if (string.IsNullOrWhiteSpace(this.tb_CreateWpPassword.Text))
           {
             this.err.SetError(this.tb_CreateWpPassword, "You must specifiy a password");
-            return;
+            return false;
           }
 
           if (string.Compare(this.tb_CreateWpPassword.Text, this.tb_ConfirmPw.Text) != 0)
           {
             this.err.SetError(this.tb_ConfirmPw, "Passwords do not match");
-            return;
+            return false;
           }
 
           uP = PasswordHash.HashPassword(this.tb_CreateWpPassword.Text);
@@ -824,7 +828,7 @@ namespace xLab
             if (string.Compare(this.tb_ChangeWpUserPassword.Text, this.tb_ConfirmPw.Text) != 0)
             {
               this.err.SetError(this.tb_ConfirmPw, "Passwords do not match");
-              return;
+              return false;
             }
 
             uP = PasswordHash.HashPassword(this.tb_ChangeWpUserPassword.Text);
@@ -856,7 +860,7 @@ namespace xLab
           if (string.Compare(this.tb_ChangeWpUserPassword.Text, this.tb_ConfirmPw.Text) != 0)
           {
             this.err.SetError(this.tb_ConfirmPw, "Passwords do not match");
-            return;
+            return false;
           }
 
           wpUser.password = PasswordHash.HashPassword(this.tb_ChangeWpUserPassword.Text);
@@ -875,6 +879,7 @@ namespace xLab
 
       WebPortalAccess.PortalUserModel.InsertOrUpdate(client.clientDb, wpUser);
       this.AddToUserToFacility(thisUser, facility);
+      return true;
     }
 
     private void RemoveFromUserToFacility(UserDto thisUser, FacilityDto facility)
