@@ -134,6 +134,7 @@ public class UserTests
                 facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
                 users.Set("tb_WpLogin", "wpuser");
                 users.Set("tb_CreateWpPassword", "secret");
+                users.Set("tb_ConfirmPw", "secret");
                 users.Get<CheckBox>("ckb_InBox").Checked = true;
                 users.Press("btn_SaveUpdate");
             });
@@ -173,15 +174,56 @@ public class UserTests
     private static void SavePortalUser(Control users_, string login_, string password_, string confirm_)
     {
         users_.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none);
+        AddFacility1(users_);
+        users_.Set("tb_WpLogin", login_);
+        users_.Set("tb_CreateWpPassword", password_);
+        users_.Set("tb_ConfirmPw", confirm_);
+        users_.Press("btn_SaveUpdate");
+    }
+
+    /// <summary>Moves facility 1 to the user's facilities (call on the UI thread).</summary>
+    private static void AddFacility1(Control users_)
+    {
         AddRemoveItems facilities = users_.Get<AddRemoveItems>("ar_Facilities");
         ListBox source = facilities.Controls[0].Controls.OfType<ListBox>().First();
         FacilityDto facility = FacilityModel.FromId(1);
         source.SelectedIndex = source.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == facility.fcode + "," + facility.fname);
         facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
-        users_.Set("tb_WpLogin", login_);
-        users_.Set("tb_CreateWpPassword", password_);
-        users_.Set("tb_ConfirmPw", confirm_);
-        users_.Press("btn_SaveUpdate");
+    }
+
+    [Fact]
+    public void NewPortalUserWithAnEmptyOrUnconfirmedPasswordIsRefused()
+    {
+        WithPortalClient(db =>
+        {
+            Control users = NewUser("WPN", "wpnew");
+            ErrorProvider err = s.Run(() => users.Field<ErrorProvider>("err"));
+            s.Run(() => SavePortalUser(users, "wpnew", "", ""));
+            Assert.Equal("You must specifiy a password", s.Run(() => err.GetError(users.Get<Control>("tb_CreateWpPassword"))));
+            s.Run(() => { users.Set("tb_CreateWpPassword", "secret"); users.Set("tb_ConfirmPw", "secrit"); users.Press("btn_SaveUpdate"); });
+            Assert.Equal("Passwords do not match", s.Run(() => err.GetError(users.Get<Control>("tb_ConfirmPw"))));
+            Assert.Equal(0L, s.Scalar($"SELECT COUNT(*) FROM {db}.user WHERE user_code = 'WPN'"));
+            Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM users WHERE ucode = 'WPN'"));
+
+            s.Run(() => { users.Set("tb_ConfirmPw", "secret"); users.Press("btn_SaveUpdate"); });
+            Assert.True(PasswordHash.ValidatePassword("secret", (string)s.Scalar($"SELECT password FROM {db}.user WHERE user_code = 'WPN'")));
+            Assert.Equal("User Record Saved!", s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text));
+
+            // The next new user, after this portal user was opened, is asked for a password to create.
+            s.Run(() =>
+            {
+                C1FlexGrid list = users.Get<C1FlexGrid>("fg_Users");
+                int row = list.FindRow("WPN", 1, list.Cols["Code"].Index);
+                UserClick.Aim(list, new System.Drawing.Point(list.Cols["Code"].Left + 3, list.Rows[row].Top + 3))();
+            });
+            s.Run(() =>
+            {
+                users.Press("brn_Cancel");
+                UserClick.Aim(users.Get<Button>("btn_NewUser"))();
+                AddFacility1(users);
+            });
+            Assert.True(s.Run(() => users.Get<TextBox>("tb_CreateWpPassword").Visible));
+        });
     }
 
     [Fact]

@@ -525,6 +525,7 @@ namespace xLab
     {
       this.m_UpdateState = false;
       this.m_CurrentUser = new UserDto();
+      this.m_WpCurrentUser = null;
       this.m_PermissionsChanged = false;
       this.m_CurrentFacilities = new List<FacilityDto>();
       this.InitFacilityItems();
@@ -712,6 +713,18 @@ namespace xLab
                 this.err.SetError(this.tb_Login, message);
                 return;
               }
+            }
+
+            if (string.IsNullOrWhiteSpace(this.tb_CreateWpPassword.Text))
+            {
+              this.err.SetError(this.tb_CreateWpPassword, "You must specifiy a password");
+              return;
+            }
+
+            if (string.Compare(this.tb_CreateWpPassword.Text, this.tb_ConfirmPw.Text) != 0)
+            {
+              this.err.SetError(this.tb_ConfirmPw, "Passwords do not match");
+              return;
             }
 
             wpUser = new WebPortalAccess.WebPortalUserExt();
