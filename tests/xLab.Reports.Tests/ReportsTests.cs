@@ -190,6 +190,25 @@ public class ReportsTests
     }
 
     [Fact]
+    public void TestingAQueryThatIsNotASelectRunsNothing()
+    {
+        m_xLab.Scalar("INSERT INTO queries (idx, qname, qquery) VALUES (7503, 'Facility names', 'SELECT fname FROM facilities')");
+        Control screen = m_xLab.Open("Custom Query");
+        RichTextBox sql = Field<RichTextBox>(screen, "rtb_SqlQuery");
+        m_xLab.Run(() =>
+        {
+            Field<TabControl>(screen, "Tab_Control").SelectedTab = Field<TabPage>(screen, "tab_CreateEdit");
+            C1FlexGrid queries = Field<C1FlexGrid>(screen, "fg_Queries");
+            Ui.Click(queries, Ui.Row(queries, "Name", "Facility names"), "Name");
+            sql.Text = "UPDATE queries SET qname = 'Changed' WHERE idx = 7503";
+            Field<Button>(screen, "btn_TestQuery").PerformClick();
+        });
+        Assert.Equal("Facility names", m_xLab.Scalar("SELECT qname FROM queries WHERE idx = 7503"));
+        Assert.Equal("All queries must begin with SELECT", m_xLab.Run(() => Field<ErrorProvider>(screen, "err").GetError(sql)));
+        Assert.False(m_xLab.Run(() => Field<GroupBox>(screen, "gb_TestQuery").Visible));
+    }
+
+    [Fact]
     public void ZipAndEmailSendsTheFolderToTheMailServer()
     {
         string source = Directory.CreateDirectory(Path.Combine(m_xLab.Folder, "outbox")).FullName;

@@ -215,6 +215,15 @@ FROM
 
         private void btn_TestQuery_Click(object sender, EventArgs e)
         {
+            // The rule Verify checks: only a query that begins with SELECT runs.
+            err.SetError(rtb_SqlQuery, "");
+            if (!rtb_SqlQuery.Text.TrimStart(' ').StartsWith(
+                    "SELECT", StringComparison.InvariantCultureIgnoreCase))
+            {
+                err.SetError(
+                    rtb_SqlQuery, "All queries must begin with SELECT");
+                return;
+            }
             DataTable dt = GenericQueryModel.DtQuery(rtb_SqlQuery.Text);
             fg_TestQuery.DataSource = dt;
             fg_TestQuery.AutoSizeCols();
