@@ -277,6 +277,30 @@ public class WorklistTests
     }
 
     [Fact]
+    public void TypedDobIsTheValueOfItsArgument()
+    {
+        var dob = new xLab.Common.Varg { vType = xLab.Common.VargType.Patient, vName = "DOB", vDispItem = "DOB(" };
+        m_xLab.Post(() => new dCalcValData(new System.Collections.Generic.List<xLab.Common.Varg> { dob }).ShowDialog());
+        dCalcValData dialog = m_xLab.WaitFor<dCalcValData>();
+        var args = Ui.Field<C1FlexGrid>(dialog, "fg_args");
+        string typed = m_xLab.Run(() => prineTia.Framework.DateTimeExtensions.ToDate(new DateTime(1966, 3, 24), QSCommonEnv.DateTimeFormat));
+        try
+        {
+            m_xLab.Run(() => Ui.Type(args, 1, "dispvalue", typed));
+            m_xLab.Post(() => Ui.Field<Button>(dialog, "btn_Done").PerformClick());
+            Ui.Until(() => !m_xLab.Run(() => dialog.Visible));
+            Assert.False(dialog.cancel);
+            Assert.Equal(typed, dob.vValue);
+        }
+        finally
+        {
+            // A Done that finds no value leaves its message up.
+            m_xLab.Run(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != m_xLab.Main && f != dialog).ToList().ForEach(f => f.Close()));
+            m_xLab.Run(() => dialog.Close());
+        }
+    }
+
+    [Fact]
     public void QcSdOfLikeRunsIsZero()
     {
         // Control Level 2 of glucose on instrument 1, run three times today with the same value.

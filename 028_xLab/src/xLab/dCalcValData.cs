@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using xLabShared;
 using xLab.Common;
+using prineTia.Framework;
 using TestHelper = xLabShared.TestHelper;
 using PatientHelper = xLabShared.PatientHelper;
 
@@ -106,7 +107,7 @@ namespace xLab
                     decimal dob;
                     switch(s)
                     {
-                        // A bad Age, Weight or Height shows a message, but the edit stands and
+                        // A bad Age, Weight, Height or DOB shows a message, but the edit stands and
                         // value keeps its earlier content.
                         case "Age":
                             if (int.TryParse(fg_args.Rows[e.Row][e.Col].ToString(), out a))
@@ -127,8 +128,15 @@ namespace xLab
                             else
                                 MessageBox.Show(string.Format("Not a valid value for {0}", fg_args.Rows[e.Row]["name"].ToString()));
                             break;
-                        // DOB and any other name not listed here leave value unchanged.
+                        // A DOB is kept as the patient's DOB is given to a calculation: the date
+                        // as text in the product's date format. Any other name not listed here
+                        // leaves value unchanged.
                         case "DOB":
+                            DateTime? date = fg_args.Rows[e.Row][e.Col].ToString().ToDateTime(QSCommonEnv.DateTimeFormat);
+                            if (date != null)
+                                fg_args.Rows[e.Row]["value"] = date.ToDate(QSCommonEnv.DateTimeFormat);
+                            else
+                                MessageBox.Show(string.Format("Not a valid value for {0}", fg_args.Rows[e.Row]["name"].ToString()));
                             break;
                         
                     }
