@@ -255,4 +255,37 @@ public class MaintenanceTests
             s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}')");
         }
     }
+
+    [Fact]
+    public void ClickingACptRowOpensItInTheEditor()
+    {
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), cpt = "T" + run, a = "E" + run, b = "I" + run;
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{cpt}', '{a}'), ('48', '{cpt}', '{b}')");
+        try
+        {
+            s.Run(() => MedicalNecessityModel.ReadPersistent());
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
+                ClickCpt(screen, cpt);
+                Assert.True(screen.Get<GroupBox>("gb_CptIcd").Visible);
+                Assert.Equal(cpt, screen.Get<TextBox>("tb_CPT").Text);
+                Assert.Equal($"{a},{b}", string.Join(",", screen.Get<TextBox>("tb_Icd").Text.Split(',').Select(i => i.Trim()).OrderBy(i => i)));
+            });
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{cpt}'");
+        }
+    }
+
+    /// <summary>A user's click on the CPT's row of the Medical Necessity grid (on the UI thread).</summary>
+    private static void ClickCpt(Control screen_, string cpt_)
+    {
+        var grid = screen_.Get<C1FlexGrid>("fg_Manual");
+        int row = Array.IndexOf(screen_.Column("fg_Manual", "cpt"), cpt_) + grid.Rows.Fixed;
+        UserClick.Aim(grid, new System.Drawing.Point(grid.Cols["cpt"].Left + 3, grid.Rows[row].Top + 3))();
+    }
 }

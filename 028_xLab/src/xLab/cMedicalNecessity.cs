@@ -109,7 +109,7 @@ namespace xLab
             m_CurrentMap = new MedicalNecessityMapDto();
             m_CurrentMap.state = m_State;
             m_CurrentMap.cpt = cpt;
-            m_CurrentMap.icd = fg_Manual.Rows[m_row]["icd"].OtoString();
+            m_CurrentMap.icd = fg_Manual.Rows[m_row]["icds"].OtoString();
             m_CurrentMap.Status = eStatus.Active;
             // The grid narrows to 412 px, ending at x=427, so it sits left of the edit box at
             // x=465.
