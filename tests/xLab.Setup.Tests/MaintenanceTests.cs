@@ -281,6 +281,39 @@ public class MaintenanceTests
         }
     }
 
+    [Fact]
+    public void NewCptAfterCancellingAnEditStoresAllItsIcds()
+    {
+        // CPT x has ICDs a and b; the new CPT y is given b and c.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), x = "T" + run, y = "U" + run, a = "E" + run, b = "I" + run, c = "K" + run;
+        s.Scalar($"INSERT INTO commonxlab.icd (icd_code, icd_desc) VALUES ('{a}', 'Diabetes'), ('{b}', 'Hypertension'), ('{c}', 'Asthma')");
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}'), ('48', '{x}', '{b}')");
+        try
+        {
+            s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
+            s.Run(() => MedicalNecessityModel.ReadPersistent());
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
+                ClickCpt(screen, x);
+                screen.Press("btn_Cancel");
+                screen.Press("btn_AddNew");
+                screen.Set("tb_CPT", y);
+                screen.Set("tb_Icd", b + ", " + c);
+                screen.Press("btn_SaveUpdate");
+            });
+            Assert.Equal($"{b}|{c}", s.Scalar($"SELECT GROUP_CONCAT(icd ORDER BY icd SEPARATOR '|') FROM commonxlab.medicalnecessity WHERE cpt = '{y}' AND state = '48'"));
+            Assert.Equal($"{a}|{b}", s.Scalar($"SELECT GROUP_CONCAT(icd ORDER BY icd SEPARATOR '|') FROM commonxlab.medicalnecessity WHERE cpt = '{x}' AND state = '48'"));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt IN ('{x}', '{y}')");
+            s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}', '{c}')");
+        }
+    }
+
     /// <summary>A user's click on the CPT's row of the Medical Necessity grid (on the UI thread).</summary>
     private static void ClickCpt(Control screen_, string cpt_)
     {

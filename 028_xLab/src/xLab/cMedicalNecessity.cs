@@ -401,6 +401,7 @@ namespace xLab
 
         private void btn_AddNew_Click(object sender, EventArgs e)
         {
+            m_CurrentMap = null;
             fg_Manual.Location = new System.Drawing.Point(15, 42);
             fg_Manual.Size = new System.Drawing.Size(412, 516);
             gb_CptIcd.Text = "New CPT";
