@@ -33,8 +33,8 @@ namespace xLab.Common
             foreach (DataRow dr in dt_.Rows)
             {
                 // Rows are appended to lDto without clearing it, so calling Init twice on the same
-                // model duplicates every priority. Each row is marked modified rather than
-                // unchanged.
+                // model duplicates every priority. Each row is marked Read, as it stands in the
+                // table, so saving it untouched writes nothing.
                 model_.lDto.Add(new PriorityDto()
                 {
                     idx = dr.ToInt("idx", true),
@@ -43,7 +43,7 @@ namespace xLab.Common
                     backcolor = dr.ToDbString("backcolor"),
                     forecolor = dr.ToDbString("forecolor"),
                     font = dr.ToDbString("font"),
-                    Status = eStatus.modified
+                    Status = eStatus.Read
                 });
             }
         }

@@ -314,6 +314,24 @@ public class MaintenanceTests
         }
     }
 
+    [Fact]
+    public void OpenedPriorityIsSavedWithItsNewDescription()
+    {
+        s.Scalar("INSERT INTO priority (idx, code, `desc`) VALUES (9661, 'PE', 'Pre-op')");
+        s.OpenMenu("Priorities");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            var grid = screen.Get<C1FlexGrid>("fg_Priorities");
+            int row = Array.IndexOf(screen.Column("fg_Priorities", "code"), "PE") + grid.Rows.Fixed;
+            UserClick.Aim(grid, new System.Drawing.Point(grid.Cols["code"].Left + 3, grid.Rows[row].Top + 3))();
+            screen.Set("tb_Desc", "Pre-operative");
+            UserClick.Aim(screen.Get<Button>("btn_Save"))();
+            Assert.False(screen.Get<GroupBox>("gb_Priority").Visible);
+        });
+        Assert.Equal("Pre-operative", s.Scalar("SELECT GROUP_CONCAT(`desc`) FROM priority WHERE code = 'PE'"));
+    }
+
     /// <summary>A user's click on the CPT's row of the Medical Necessity grid (on the UI thread).</summary>
     private static void ClickCpt(Control screen_, string cpt_)
     {

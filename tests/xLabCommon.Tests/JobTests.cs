@@ -285,4 +285,15 @@ public class JobTests
             m_Db.Scalar($"DROP DATABASE {client}");
         }
     }
+
+    [Fact]
+    public void PriorityReadAndSavedUntouchedLeavesItsRowAsItIs()
+    {
+        m_Db.Scalar("INSERT INTO priority (idx, code, `desc`) VALUES (9701, 'UT', 'Urgent')");
+        PriorityDto priority = PriorityModel.ReadAll().Single(p => p.code == "UT");
+        // Meanwhile another workstation renames it; saving the copy read before changes nothing.
+        m_Db.Scalar("UPDATE priority SET `desc` = 'Urgent care' WHERE idx = 9701");
+        Assert.True(PriorityModel.InsertOrUpdate(priority));
+        Assert.Equal("Urgent care", m_Db.Scalar("SELECT `desc` FROM priority WHERE idx = 9701"));
+    }
 }

@@ -73,6 +73,8 @@ namespace xLab
             {
                 this.m_CurrentPriority.code = this.tb_Code.Text;
                 this.m_CurrentPriority.desc = this.tb_Desc.Text;
+                // A priority read from the table is written only once it is marked Modified.
+                if (this.m_CurrentPriority.Status == eStatus.Active) this.m_CurrentPriority.Status = eStatus.Modified;
                 PriorityModel.InsertOrUpdate(this.m_CurrentPriority);
                 this.gb_Priority.Visible = false;
                 this.SetupFgPriorities();
