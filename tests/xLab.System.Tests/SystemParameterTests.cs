@@ -59,4 +59,22 @@ public class SystemParameterTests
         Assert.Equal(error_, error);
         Assert.NotEqual(days_, Convert.ToString(s.Scalar("SELECT sys_int FROM sysparms WHERE sys_key = 'BackupCheck' AND facility = 1")));
     }
+
+    [Fact]
+    public void ReportOptionsShowTheSampleAndScreenOrdersInTheirOwnBoxes()
+    {
+        // A system with neither pain management nor drug screen: the sample report comes first, the screen second.
+        s.Scalar("INSERT INTO paramsys (type, `key`, value) VALUES ('report_order', 'xl_sample', '1'), ('report_order', 'xl_screen', '2')");
+        try
+        {
+            s.OpenMenu("System Parameters");
+            Control screen = s.Screen;
+            Assert.Equal("1", s.Run(() => screen.Get<Control>("ntb_XL_Sample").Text));
+            Assert.Equal("2", s.Run(() => screen.Get<Control>("ntb_DrugScreenOrder").Text));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM paramsys WHERE type = 'report_order'");
+        }
+    }
 }

@@ -734,9 +734,9 @@ namespace xLab
                 rb_XL_Screen_Screen.Checked = reportType.ParamBool("xl_screen", "false");
 
                 if (rb_XL_Screen_Legacy.Checked)
-                    ntb_XL_Sample.Text = orderSetting.ParamString("legacy_screen", "0");
+                    ntb_DrugScreenOrder.Text = orderSetting.ParamString("legacy_screen", "0");
                 else
-                    ntb_XL_Sample.Text = orderSetting.ParamString("xl_screen", "0");
+                    ntb_DrugScreenOrder.Text = orderSetting.ParamString("xl_screen", "0");
 
                 string _base = footerHeader.ParamString("base_sample", "Neither");
                 switch (_base)
