@@ -315,6 +315,35 @@ public class MaintenanceTests
     }
 
     [Fact]
+    public void IcdTakenOffAnEditedCptIsNoLongerStored()
+    {
+        // CPT x has ICDs a and b; the user leaves only a in its list.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), x = "T" + run, a = "E" + run, b = "I" + run;
+        s.Scalar($"INSERT INTO commonxlab.icd (icd_code, icd_desc) VALUES ('{a}', 'Diabetes'), ('{b}', 'Hypertension')");
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}'), ('48', '{x}', '{b}')");
+        try
+        {
+            s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
+            s.Run(() => MedicalNecessityModel.ReadPersistent());
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            s.Run(() =>
+            {
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
+                ClickCpt(screen, x);
+                screen.Set("tb_Icd", a);
+                screen.Press("btn_SaveUpdate");
+            });
+            Assert.Equal(a, s.Scalar($"SELECT GROUP_CONCAT(icd ORDER BY icd SEPARATOR '|') FROM commonxlab.medicalnecessity WHERE cpt = '{x}' AND state = '48'"));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{x}'");
+            s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}')");
+        }
+    }
+
+    [Fact]
     public void OpenedPriorityIsSavedWithItsNewDescription()
     {
         s.Scalar("INSERT INTO priority (idx, code, `desc`) VALUES (9661, 'PE', 'Pre-op')");

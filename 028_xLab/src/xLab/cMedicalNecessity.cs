@@ -464,8 +464,7 @@ namespace xLab
             if (m_CurrentMap != null)
             {
                 // The edit path merges with the stored rows through BuildMap instead of inserting
-                // the typed list alone. That lets ICDs that are no longer listed be saved with
-                // status Unknown.
+                // the typed list alone. That lets ICDs that are no longer listed be deleted.
                 var fullMap = BuildMap(m_State, m_CurrentMap.cpt);
                 foreach (var icd in icds)
                 {
@@ -513,16 +512,16 @@ namespace xLab
         }
 
         /// <summary>
-        /// Loads every stored ICD for this state and CPT and marks each one Unknown. The caller
+        /// Loads every stored ICD for this state and CPT and marks each one Delete. The caller
         /// then sets back to Active only the ICDs still listed, so an ICD removed from the text box
-        /// is saved with status Unknown rather than left Active.
+        /// is deleted rather than left Active.
         /// </summary>
         private List<MedicalNecessityMapDto> BuildMap(string state_, string cpt_)
         {
             var fullMaps = MedicalNecessityModel.ByCpt(state_, cpt_);
             foreach (var map in fullMaps)
             {
-                map.Status = eStatus.Unknown;
+                map.Status = eStatus.Delete;
             }
             return fullMaps;
         }
