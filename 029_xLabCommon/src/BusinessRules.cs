@@ -272,15 +272,14 @@ namespace xLab.Common
 
             CupDto cup = null;
             // An unsaved container is matched by GUID and workstation. A saved one is matched by
-            // container id on any workstation, ignoring deleted cups. A cup found on another
-            // workstation leads to a new one below.
+            // container id and workstation, ignoring deleted cups.
             if (dContainer.cont_idx == null)
             {
                 cup = sampleDto_.cuplist.Find(c => c.container_guid == order_.containerGUID && c.cup_wid == ws.Id);
             }
             else
             {
-                cup = sampleDto_.cuplist.Find(c => c.cup_containerid == dContainer.cont_idx && c.Status != eStatus.deleted);
+                cup = sampleDto_.cuplist.Find(c => c.cup_containerid == dContainer.cont_idx && c.cup_wid == ws.Id && c.Status != eStatus.deleted);
             }
 
             // A deleted order with no live cup has nothing to remove.

@@ -7,7 +7,8 @@ using xLab.Common;
 /// seeded Red top (a result each, linked as Procedures links them) put on the seed's manual
 /// worklist by the README's two statements, in the facility's order-entry Lab tab, a label script
 /// for its instrument, a label printer whose device is a file, a location and a physician linked
-/// to it in phytolocs (as TallaVik's import links them). The caches are read
+/// to it in phytolocs (as TallaVik's import links them), and a fourth test put on the manual
+/// worklist and on a second one of the facility. The caches are read
 /// again as the program's refresh does.
 /// </summary>
 public static class OeData
@@ -29,7 +30,13 @@ public static class OeData
         string worklist = string.Concat(File.ReadAllLines(Path.Combine(TestDatabase.Root, "README.md")).Select(l => l.Trim()).Where(l => l.StartsWith("INSERT INTO xref_wstotest") || l.StartsWith("INSERT INTO xwsres")));
         foreach (string code in new[] { "OEGLU", "OENA", "OEK" })
             s_.Scalar(worklist.Replace("'GLU'", $"'{code}'"));
-        s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2)");
+        s_.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer, ts_volume) VALUES (9414, 'OECA', 'Calcium', 1, 101, 100)");
+        s_.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (9414, 'OECA', 'Calcium', 1)");
+        s_.Scalar("INSERT INTO xtsrs (x_ts, x_rs) VALUES (9414, 9414)");
+        s_.Scalar("INSERT INTO workstations (w_id, w_code, w_name, w_instrument, w_facility, w_status, w_type, w_referenceby, w_download, w_labelscount, w_allowaddtests, lastmodified) VALUES (942, 'MAN2', 'Manual Worklist 2', 1, 1, 1, 3, 1, 0, 1, 1, NOW())");
+        s_.Scalar("INSERT INTO xref_wstotest (x_wid, x_testid) VALUES (1, 9414), (942, 9414)");
+        s_.Scalar("INSERT INTO xwsres (x_wid, x_rsid) VALUES (1, 9414), (942, 9414)");
+        s_.Scalar("INSERT INTO xoets (xoe_facility, xoe_tab, xoe_tscode, xoe_tsname, xoe_order) VALUES (1, 1, 'OEGLU', 'Glucose', 0), (1, 1, 'OENA', 'Sodium', 1), (1, 1, 'OEK', 'Potassium', 2), (1, 1, 'OECA', 'Calcium', 3)");
         s_.Scalar("INSERT INTO lblscript (lbl_facility, lbl_inst, lbl_name, lbl_script) VALUES (1, 1, 'Specimen', 'PatName(12,''PLNFN'')\nLabNo(8,''RJZF'')\nTube() TestList(3)')");
         s_.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_type, dev_status, dev_location, dev_dir, dev_facility) VALUES (941, 'OELBL', '" + PrinterFile + "', 8, 1, 1, 2, 1)");
         s_.Scalar("INSERT INTO labels (lpd_id, lpd_devid, lpd_model) VALUES (941, 941, 'ZPL')");

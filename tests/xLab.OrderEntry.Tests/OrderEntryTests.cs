@@ -137,6 +137,22 @@ public class OrderEntryTests : IDisposable
     }
 
     [Fact]
+    public void FoundAgainASampleWhoseTestIsOnTwoWorklistsKeepsOneCupOnEach()
+    {
+        string accno = NewPatient("OE1011", "OECA");
+        string Cups() => string.Join(",", m_xLab.Rows($"SELECT CONCAT(w_code, ':', COUNT(*)) FROM cups JOIN samples ON s_id = cup_sid JOIN workstations ON w_id = cup_wid WHERE s_accno = '{accno}' GROUP BY w_code ORDER BY w_code"));
+        Assert.Equal("MAN1:1,MAN2:1", Cups());
+        // Each save of the found sample applies the rules again.
+        for (int i = 0; i < 2; i++)
+        {
+            FindAgain(accno);
+            Menu("saveToolStripMenuItem");
+            Assert.Equal("MAN1:1,MAN2:1", Cups());
+        }
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
     public void LabelsOfAFoundSampleGoToTheLabelPrinter()
     {
         string accno = NewPatient("OE1004", "OEGLU", "OENA");
