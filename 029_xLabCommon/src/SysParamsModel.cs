@@ -386,8 +386,8 @@ namespace xLab.Common
                     dto.sys_decimal = (decimal)value;
                 else
                     throw new Exception("Invalid value type");
-                // Re-adds the row at the end of Persistent. This is looked up by sys_id, so a
-                // cached row not yet saved is matched by its id.
+                // Re-adds the row at the end of Persistent. This is looked up by sys_id; a
+                // cached row not yet saved has no id of its own and is matched as the same object.
                 UpdatePersistent(dto);
                 return dto;
             }
@@ -457,12 +457,13 @@ namespace xLab.Common
             Persistent.Add(dto_);
         }
         /// <summary>
-        /// If no cached row has this sys_id, FindIndex returns -1 and RemoveAt throws.
+        /// A row not yet saved (no sys_id, or the -1 of a failed insert) is found as the same
+        /// object. If no cached row matches, FindIndex returns -1 and RemoveAt throws.
         /// </summary>
         private static void UpdatePersistent(SysParamDto dto_)
         {
             //-------------------------
-            var indexOf = Persistent.FindIndex(i => i.sys_id == dto_.sys_id);
+            var indexOf = Persistent.FindIndex(i => dto_.sys_id > 0 ? i.sys_id == dto_.sys_id : i == dto_);
             Persistent.RemoveAt(indexOf);
             AddPersistent(dto_);
         }

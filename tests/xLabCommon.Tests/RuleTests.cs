@@ -118,4 +118,16 @@ public class RuleTests
         Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
         Assert.Equal($"{fax.fax_id},{(int)DocLocType.Doctor},77", m_Db.Scalar("SELECT CONCAT_WS(',', xdlf_fpid, xdlf_type, xdlf_dlid) FROM xfptodocloc"));
     }
+
+    [Fact]
+    public void NewParameterChangedBeforeItIsSavedLeavesTheOtherNewOnesInPlace()
+    {
+        SysParamsModel.AddOrUpdate("HandA", "a", 7);
+        SysParamsModel.AddOrUpdate("HandB", "b", 7);
+        SysParamsModel.AddOrUpdate("HandB", "b2", 7);
+        Assert.Equal("HandA=a,HandB=b2", string.Join(",", SysParamsModel.ReadSysParams(7).Select(p => p.sys_key + "=" + p.sys_string)));
+        SysParamsModel.InsertOrUpdate(SysParamsModel.ReadSysParams(7));
+        SysParamsModel.Persistent.RemoveAll(p => p.facility == 7);
+        Assert.Equal("HandA=a,HandB=b2", m_Db.Scalar("SELECT GROUP_CONCAT(CONCAT(sys_key, '=', sys_string) ORDER BY sys_key) FROM sysparms WHERE facility = 7"));
+    }
 }
