@@ -96,9 +96,11 @@ namespace xLab.Common
         /// </summary>
         public static DResultDto Init(this DResultsModel model_, DataRow dr)
         {
-            // A null result from FromRid is not checked, so the rs_code read in the initializer
-            // throws for an unknown r_rsid.
+            // A row whose r_rsid does not resolve to a test gives null, as the table overloads
+            // drop it.
             ResultsDto dtoRes = TestModel.FromRid(dr.ToInt("r_rsid", true), false);
+            if (dtoRes == null)
+                return null;
 
             DResultDto dr_ = new DResultDto
             {
@@ -171,9 +173,10 @@ namespace xLab.Common
         {
             foreach (DataRow r in dt_.Rows)
             {
-                // Unlike InitNoTest, a null test lookup is not skipped here, so reading rs_code
-                // below would throw for a row whose r_rsid has no test.
+                // As in InitNoTest, a row whose r_rsid does not resolve to a test is dropped.
                 ResultsDto dtoRes = TestModel.FromRid(r.ToInt("r_rsid", true), false);
+                if (dtoRes == null)
+                    continue;
                 DResultDto dResultDto = new DResultDto
                 {
                     r_id = r.ToInt("r_id", true),

@@ -130,4 +130,19 @@ public class RuleTests
         SysParamsModel.Persistent.RemoveAll(p => p.facility == 7);
         Assert.Equal("HandA=a,HandB=b2", m_Db.Scalar("SELECT GROUP_CONCAT(CONCAT(sys_key, '=', sys_string) ORDER BY sys_key) FROM sysparms WHERE facility = 7"));
     }
+
+    [Fact]
+    public void SampleWithAResultNotCachedReadsWithItsOtherResults()
+    {
+        // A result added to the test in the database after the caches were read (by another
+        // workstation), and a row of it on the sample.
+        SampleDto saved = m_Db.NewPatient("MRN-NOC", "ACC-NOC").Visits[0].Samples[0];
+        m_Db.Scalar("INSERT INTO resultstatic (rs_id, rs_code, rs_name, rs_type) VALUES (502, 'GLU2', 'Glucose 2h', 1)");
+        m_Db.Scalar($"INSERT INTO xtsrs (x_ts, x_rs, x_order) VALUES ({XLabCommonDb.TestId}, 502, 2)");
+        m_Db.Scalar($"INSERT INTO results (r_sid, r_rsid, r_status) VALUES ({saved.s_id}, 501, 'O'), ({saved.s_id}, 502, 'O')");
+
+        PatientDto read = PatientModel.Read("ACC-NOC", ePatientRead.SampleAccno, eModelFlags.All);
+        SampleDto sample = Assert.Single(Assert.Single(read.Visits).Samples);
+        Assert.Equal("GLU", string.Join(",", sample.resultList.Select(r => r.rs_code)));
+    }
 }
