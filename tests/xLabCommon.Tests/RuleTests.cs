@@ -145,4 +145,16 @@ public class RuleTests
         SampleDto sample = Assert.Single(Assert.Single(read.Visits).Samples);
         Assert.Equal("GLU", string.Join(",", sample.resultList.Select(r => r.rs_code)));
     }
+
+    [Fact]
+    public void FaxPrinterIsReadOnceWithItsDoctorAndLocation()
+    {
+        var fax = new FaxPrinterDto { fax_devid = 1, Status = eStatus.New };
+        fax.docList.Add(new fDocLocDto { xdlf_type = DocLocType.Doctor, xdif_dlid = 77, Status = eStatus.New });
+        fax.locList.Add(new fDocLocDto { xdlf_type = DocLocType.Location, xdif_dlid = 5, Status = eStatus.New });
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+
+        FaxPrinterDto read = Assert.Single(FaxPrinterModel.ReadPersistent(), p => p.fax_id == fax.fax_id);
+        Assert.Equal("77|5", string.Join(",", read.docList.Select(d => d.xdif_dlid)) + "|" + string.Join(",", read.locList.Select(d => d.xdif_dlid)));
+    }
 }
