@@ -345,8 +345,8 @@ FROM
             }
         }
 		/// <summary>
-		/// Only New and Updated are handled. Errors are swallowed, and the dto Status is reset to
-		/// None only after a successful insert.
+		/// Only New and Updated are handled. Errors are logged, and the dto Status is reset to None
+		/// only after a successful insert or update, so a failed save leaves it New or Updated.
 		/// </summary>
 		public static void InsertOrUpdate(CommentDto dto_)
         {
@@ -383,14 +383,14 @@ WHERE
 							dbSQL.AddWithValue("@Code", dto_.cmt_code);
 							dbSQL.AddWithValue("@Comment", dto_.cmt_cmt);
 							dbSQL.AddWithValue("@Type", dto_.cmt_type);
-							dbSQL.Update(sQuery1);
+							if (dbSQL.Update(sQuery1)) dto_.Status = eStatus.None;
 							break;
 					}
 				}
 			}
 			catch(Exception ex)
             {
-
+				xLog.logEvnt(xLogger.ErrorType.Database, "CommentModel-InsertOrUpdate", ex.Message);
             }
 		}
     }

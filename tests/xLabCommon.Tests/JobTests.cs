@@ -154,6 +154,20 @@ public class JobTests
     }
 
     [Fact]
+    public void CommentSavedAndEditedIsMarkedSaved()
+    {
+        // The comment's Status is how a caller tells a saved comment from one the database did not take.
+        var comment = new CommentDto { cmt_code = "CMTSAVE", cmt_cmt = "Hemolysed", cmt_type = CommType.ctGeneral };
+        CommentModel.InsertOrUpdate(comment);
+        Assert.Equal(eStatus.None, comment.Status);
+        comment.cmt_cmt = "Lipemic";
+        comment.Status = eStatus.Updated;
+        CommentModel.InsertOrUpdate(comment);
+        Assert.Equal(eStatus.None, comment.Status);
+        Assert.Equal("Lipemic", m_Db.Scalar("SELECT cmt_cmt FROM comments WHERE cmt_code = 'CMTSAVE'"));
+    }
+
+    [Fact]
     public void PatientVisitSampleAndOrderSaveAndReadBack()
     {
         PatientDto saved = m_Db.NewPatient("MRN-SAVE", "ACC-SAVE");
