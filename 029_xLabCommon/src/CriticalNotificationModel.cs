@@ -78,8 +78,7 @@ WHERE
 
                         item.emailaddress = model.InitEmail(data);
                     }
-                    // With no match the result is null, while a database failure gives an empty
-                    // object instead, so callers must handle both.
+                    // With no match the result is null, as it is on a database failure.
                     if (model.lDto.Count == 0) return null;
                     return model.lDto[0];
                 }
@@ -87,7 +86,7 @@ WHERE
             catch (Exception ex) {
                 // The log tag here differs from the one used by the other read methods.
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "CustomReport-ReadPersistent", ex.Message);
-                return new CriticalNotificationDto();
+                return null;
             }//catch
         }
 
