@@ -117,8 +117,8 @@ namespace xLab.Common
 
         public static List<GroupDto> Persistent = new List<GroupDto>();
         /// <summary>
-        /// Reset at the start of each read and set to Error on failure; stores and save errors do
-        /// not touch it.
+        /// Reset at the start of each read and each save, and set to Error when that read or save
+        /// fails.
         /// </summary>
         public static DataBaseStatus Status = new DataBaseStatus();
 
@@ -323,25 +323,25 @@ ORDER BY g.grp_name");
             PersistentBroadcast.Broadcast(kvPersistent.GROUPS);
         }
         /// <summary>
-        /// The group must already be cached under the same grp_id, or RemoveAt(-1) throws.
-        /// InsertOrUpdate only logs that exception.
+        /// The cached entry with the same grp_id is replaced; a group not yet cached is added.
         /// </summary>
         static void UpdatePersistent(GroupDto dto_)
         {
             var idx = Persistent.FindIndex(i => i.grp_id == dto_.grp_id);
-            Persistent.RemoveAt(idx);
+            if (idx >= 0) Persistent.RemoveAt(idx);
             AddPersistent(dto_);
         }
 
         /// <summary>
-        /// Returns nothing; failures are only logged and never reach the caller or Status. Rows
-        /// written before a failure stay written, and a group whose Status is neither NEW nor EDIT
-        /// is ignored.
+        /// Returns nothing; a failure is logged and sets Status to Error. Rows written before a
+        /// failure stay written, and the group is OK only once all of its rows are, so a save
+        /// again writes what is left. A group whose Status is neither NEW nor EDIT is ignored.
         /// </summary>
         public static void InsertOrUpdate(GroupDto dto_)
         {
             try
             {
+                Status = new DataBaseStatus();
                 using (MySqlClientProxy dbSQL = new MySqlClientProxy())
                 {
                     dbSQL.ClearParameters();
@@ -355,7 +355,9 @@ ORDER BY g.grp_name");
                             if (dto_.grp_id < 0)
                                 throw new Exception("Failed to insert Group " + dto_.grp_name);
 
-                            dto_.Status = eStatus.OK;
+                            // The group row is written, so until its links are too a save again
+                            // goes on as an edit.
+                            dto_.Status = eStatus.EDIT;
 
                             // Associate the group with its menu items within cross reference table, xgrptomenu.
                             foreach (var g2f in dto_.GroupToMenu)
@@ -373,6 +375,7 @@ ORDER BY g.grp_name");
                             }
 
                             // Add to Persistent.
+                            dto_.Status = eStatus.OK;
                             AddPersistent(dto_);
 
                             break;
@@ -382,8 +385,6 @@ ORDER BY g.grp_name");
 
                             if (!dbSQL.Update(SetQuery(dto_, dbSQL, "Update groups ", false)))
                                 throw new Exception("Failed to Update Group " + dto_.grp_name);
-
-                            dto_.Status = eStatus.OK;
 
                             // Associate the group with its menu items within cross reference table, xgrptomenu.
                             foreach (var x in dto_.GroupToMenu.ToList())
@@ -418,6 +419,7 @@ ORDER BY g.grp_name");
                                 }
                             }
                             // Update in Persistent.
+                            dto_.Status = eStatus.OK;
                             UpdatePersistent(dto_);
 
                             break;
@@ -427,6 +429,8 @@ ORDER BY g.grp_name");
             catch (Exception ex)
             {
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "GroupModel-InsertOrUpdate", ex.Message);
+                Status.Status = eDbStatus.Error;
+                Status.Message = "GroupModel-InsertOrUpdate, " + ex.Message;
             }
         }
     }

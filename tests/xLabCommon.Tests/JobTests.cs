@@ -168,6 +168,23 @@ public class JobTests
     }
 
     [Fact]
+    public void GroupMadeOnTheUserGroupsScreenIsCachedWhenSavedThroughTheModel()
+    {
+        // The User Groups screen writes its rows itself, so the group cache does not hold this one.
+        m_Db.Scalar("INSERT INTO `groups` (grp_id, grp_name) VALUES (71, 'Night shift')");
+        int menu = Convert.ToInt32(m_Db.Scalar("SELECT m_ID FROM mainmenu WHERE m_Parent <> 0 LIMIT 1"));
+        var group = new GroupDto { grp_id = 71, grp_name = "Night shift", Status = eStatus.EDIT };
+        group.GroupToMenu.Add(new GroupToMenuDto { x_menu = menu });
+
+        GroupModel.InsertOrUpdate(group);
+
+        Assert.Equal(eDbStatus.None, GroupModel.Status.Status);
+        Assert.Equal(eStatus.OK, group.Status);
+        Assert.Same(group, GroupModel.FromId(71));
+        Assert.Equal(1L, Convert.ToInt64(m_Db.Scalar("SELECT COUNT(*) FROM xgrptomenu WHERE x_grp = 71")));
+    }
+
+    [Fact]
     public void PatientVisitSampleAndOrderSaveAndReadBack()
     {
         PatientDto saved = m_Db.NewPatient("MRN-SAVE", "ACC-SAVE");
