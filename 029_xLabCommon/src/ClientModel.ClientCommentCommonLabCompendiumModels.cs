@@ -170,12 +170,12 @@ namespace xLab.Common
 							break;
 
 						case eStatus.Delete:
-							// A failed delete is silent. The cache entry and the Status value are
-							// left unchanged.
+							// A failed delete leaves the cache entry and is reported in Status.
 							if (dbSQL.Delete(string.Format("Delete From xclient Where xclient_id = {0}", dto_.xclient_id)))
 							{
 								DeletePersistent(dto_);
 							}
+							else throw new Exception("Failed to Delete: " + dto_.xclient_code);
 							break;
 					}
 				}
