@@ -33,7 +33,7 @@ namespace CommonLib
         // The caller's PhysicianDtos, when it passed those.
         private IList callerDocs;
 
-        /// <summary>The caller's list after the choice: its DOCSELECTs, or its PhysicianDtos.</summary>
+        /// <summary>The caller's list after the choice: its DOCSELECTs (after Cancel, a copy of them as they were), or its PhysicianDtos.</summary>
         public dynamic SelectedDocs { get { return callerDocs ?? (object)docs; } }
         private Control caller { get; set; }
 
@@ -43,7 +43,7 @@ namespace CommonLib
         public PhysicianSelector(List<DOCSELECT> ThisDoc, Control Caller)
         {
             InitializeComponent();
-            this.CurrentSelected = ThisDoc;
+            this.CurrentSelected = ThisDoc.Select(d => new DOCSELECT { doc_id = d.doc_id, doc_name = d.doc_name, status = d.status }).ToList();
             this.docs = ThisDoc;
             caller = Caller;
         }

@@ -93,6 +93,34 @@ public class SelectorTests : IDisposable
     }
 
     [Fact]
+    public void PhysicianSelector_cancel_leaves_the_copy_to_physicians_as_they_were()
+    {
+        int gray = m_Db.Insert("INSERT INTO physicians (doc_code, doc_fname, doc_lname, doc_middlename) VALUES ('GRA', 'Meredith', 'Gray', '')");
+        int house = m_Db.Insert("INSERT INTO physicians (doc_code, doc_fname, doc_lname, doc_middlename) VALUES ('HOU', 'Gregory', 'House', '')");
+        // As Order Entry passes its PhysicianDtos, and as Match Sample and Complete Order Entry pass their DOCSELECTs.
+        var copyTo = new List<PhysicianDto> { new PhysicianDto { doc_id = gray, fullName = "Meredith Gray", Status = eStatus.Unchanged } };
+        var docs = new List<xLabShared.DOCSELECT> { new xLabShared.DOCSELECT { doc_id = gray, doc_name = "Gray, Meredith", status = eStatus.Unchanged } };
+        var dtoDlg = new PhysicianSelector(copyTo, m_Field);
+        var docDlg = new PhysicianSelector(docs, m_Field);
+        foreach (var dlg in new[] { dtoDlg, docDlg })
+            Ui.ShowDialog(dlg, () =>
+            {
+                var grid = Ui.Field<C1FlexGrid>(dlg, "fg_Docs");
+                Ui.Click(grid, grid.FindRow(gray, 1, 1), grid.Cols["Name"].Index);
+                Ui.Click(grid, grid.FindRow(house, 1, 1), grid.Cols["Name"].Index);
+                Ui.Field<Button>(dlg, "btn_Cancle").PerformClick();
+            });
+        Assert.Same(copyTo, dtoDlg.SelectedDocs);
+        Assert.Single(copyTo);
+        Assert.Equal(gray, copyTo[0].doc_id);
+        Assert.Equal(eStatus.Unchanged, copyTo[0].Status);
+        List<xLabShared.DOCSELECT> kept = docDlg.SelectedDocs;
+        Assert.Single(kept);
+        Assert.Equal(gray, kept[0].doc_id);
+        Assert.Equal(eStatus.Unchanged, kept[0].status);
+    }
+
+    [Fact]
     public void MedicationSelector_adds_the_medication_checked_with_the_age_typed_as_hours()
     {
         int aspirin = m_Db.Insert("INSERT INTO medication (pmed_name) VALUES ('Aspirin')");
