@@ -166,6 +166,14 @@ ORDER BY ver_dt DESC";
                             btn_Start.Enabled = false;
                             return;
                         }
+                        // The newest migration applied; only the scripts named after it run.
+                        string scriptSchemaRead = @"
+SELECT schema_version FROM xLab.versions
+WHERE schema_version IS NOT NULL
+ORDER BY schema_version DESC";
+                        DataTable dtSchema = await cs.DtQueryAsync(m_DbRootCn, scriptSchemaRead);
+                        if (dtSchema.Rows.Count > 0)
+                            m_SchemaVersion = dtSchema.Rows[0].ToDbString("schema_version");
                         // This label is set from the worker thread without InvokeIfRequired.
                         lbl_Warning.Text = "\r\nWARNING BEFORE PROCEEDING:  \r\nYou are Updating the xLab Server.  It is essential that\r\nALL Workstations (both local and remote) are logged out!\r\nYou must also update ALL workstations (both local and remote).";
                     }
@@ -291,16 +299,17 @@ ORDER BY ver_dt DESC";
             });            
         }
         /// <summary>
-        /// retreive all the scripts in the database migration folder
+        /// retreive the scripts in the database migration folder whose names come after the
+        /// current schema version, in name order
         /// </summary>
         public static List<string> GetUpdateScripts(string path, string currentVersion)
         {
             List<string> scripts = new List<string>();
             foreach (string fn in Directory.GetFiles(path, "*.sql"))
             {
-                scripts.Add(fn);
-
                 var script = Path.GetFileNameWithoutExtension(fn);
+                if (string.Compare(script, currentVersion, StringComparison.Ordinal) > 0)
+                    scripts.Add(fn);
             }
             scripts.Sort(StringComparer.Ordinal);
             return scripts;

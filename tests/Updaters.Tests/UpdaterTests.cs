@@ -138,6 +138,42 @@ public class UpdaterTests
     }
 
     [Fact]
+    public void UpdateV19_runs_only_the_scripts_after_the_schema_version_already_applied()
+    {
+        string table = "upd19_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        string v19 = Path.Combine(TorsaLor, "Version19");
+        string scripts = Path.Combine(v19, "DbMigrationScripts", "DbMigrationScripts", "migrations", "v19.0.0");
+        if (Directory.Exists(scripts)) Directory.Delete(scripts, true);
+        Write(Path.Combine(scripts, "v19_1_create.sql"), $"CREATE TABLE {table} (n INT);");
+        Write(Path.Combine(scripts, "v19_2_fill.sql"), $"INSERT INTO {table} VALUES (2);");
+        Write(Path.Combine(v19, "xLab", "xLab", "xLab.exe"), "new xLab");
+        Write(Path.Combine(v19, "xLabHelp", "xLabHelp", "help.txt"), "help");
+        Write(Path.Combine(v19, "Reports", "Reports", "report.txt"), "report");
+        Write(Path.Combine(m_env.ProgramFiles, "xLab", "bin", "xLab.exe"), "old xLab");
+        // The database already has the first migration: its table, and its name as the schema version.
+        Exec($"CREATE TABLE xlab.{table} (n INT); INSERT INTO xlab.versions (ver_major, ver_minor, ver_build, ver_revision, ver_dt, ver_who, schema_version) VALUES ('19', '0', '0', '0', NOW(), 'test_updaters', 'v19_1_create')");
+        try
+        {
+            using (var app = new App<UpdateV19>(typeof(UpdateV19).Assembly.GetType("UpdateVersion19.Program")))
+            {
+                Assert.True(app.WaitFor(() => app.F<Button>("btn_Start").Enabled, 30));
+                app.Click("btn_Start");
+                app.WaitFor(() => app.F<Button>("btn_Done").Enabled, 60);
+                string progress = app.Text("rtb_Progress");
+                Assert.True(progress.Contains("UPDATE COMPLETE!"), progress);
+                Assert.DoesNotContain("v19_1_create", progress);
+                app.Exit();
+            }
+            Assert.Equal("2", Convert.ToString(Scalar($"SELECT GROUP_CONCAT(n) FROM xlab.{table}")));
+        }
+        finally
+        {
+            Directory.Delete(scripts, true);
+            Exec($"DROP TABLE IF EXISTS xlab.{table}; DELETE FROM xlab.versions WHERE ver_who = 'test_updaters'");
+        }
+    }
+
+    [Fact]
     public void WP2Updater_runs_the_newer_client_scripts_and_creates_physician_users()
     {
         string id = Guid.NewGuid().ToString("N").Substring(0, 7);
