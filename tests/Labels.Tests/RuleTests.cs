@@ -87,6 +87,7 @@ public class RuleTests
         VisitInsuranceDto ins = patient.Visits[0].insurance;
         ins.vins_pinsurance = 1; ins.vins_ppolicy = "P-1"; ins.vins_pgroup = "PG"; ins.vins_pplancode = "PPC"; ins.vins_prelationship = 91;
         ins.vins_sinsurance = 2; ins.vins_spolicy = "S-2"; ins.vins_sgroup = "SG"; ins.vins_splancode = "SPC"; ins.vins_srelationship = 92;
+        ins.vins_pfname = "Al"; ins.vins_plname = "Bo"; ins.vins_sfname = "Cy"; ins.vins_slname = "Di";
         sample.SampleOrders.Add(new OrderDto { o_containerid = 10, o_status = "O", cs_name = "Red top", ts_name = "Iron", ts_code = "FE" });
         sample.SampleOrders.Add(new OrderDto { o_containerid = 11, o_status = "D", cs_name = "Blue top", ts_name = "Ferritin", ts_code = "FERR" });
         sample.SampleOrders.Add(new OrderDto { o_containerid = 12, o_status = "O", cs_name = "Gold top", ts_name = "Zinc", ts_code = "ZN" });
@@ -98,8 +99,8 @@ public class RuleTests
             Render.RenderRequisition("100", "Requisition.rpt", patient).CopyTo(pdf);
             text = Encoding.ASCII.GetString(pdf.ToArray());
         }
-        // Each insurer with its own policy, group, plan and relationship.
-        foreach (string value in new[] { "P-1", "PG", "PPC", "SELF", "S-2", "SG", "SPC", "SPOUSE" })
+        // Each insurer with its own policy, group, plan, insured name and relationship.
+        foreach (string value in new[] { "P-1", "PG", "PPC", "Al", "Bo", "SELF", "S-2", "SG", "SPC", "Cy", "Di", "SPOUSE" })
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, "\\b" + value + "\\b"));
         // Containers are numbered in order of first use; a deleted order's container and test drop out.
         Assert.Contains("1 | 1 | Red top", text);
