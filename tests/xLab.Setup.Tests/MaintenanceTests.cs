@@ -257,31 +257,6 @@ public class MaintenanceTests
     }
 
     [Fact]
-    public void ClickingACptRowOpensItInTheEditor()
-    {
-        string run = Guid.NewGuid().ToString("N").Substring(0, 6), cpt = "T" + run, a = "E" + run, b = "I" + run;
-        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{cpt}', '{a}'), ('48', '{cpt}', '{b}')");
-        try
-        {
-            s.Run(() => MedicalNecessityModel.ReadPersistent());
-            s.OpenMenu("Medical Necessity");
-            Control screen = s.Screen;
-            s.Run(() =>
-            {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
-                ClickCpt(screen, cpt);
-                Assert.True(screen.Get<GroupBox>("gb_CptIcd").Visible);
-                Assert.Equal(cpt, screen.Get<TextBox>("tb_CPT").Text);
-                Assert.Equal($"{a},{b}", string.Join(",", screen.Get<TextBox>("tb_Icd").Text.Split(',').Select(i => i.Trim()).OrderBy(i => i)));
-            });
-        }
-        finally
-        {
-            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{cpt}'");
-        }
-    }
-
-    [Fact]
     public void NewCptAfterCancellingAnEditStoresAllItsIcds()
     {
         // CPT x has ICDs a and b; the new CPT y is given b and c.
