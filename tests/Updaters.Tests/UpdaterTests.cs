@@ -106,26 +106,11 @@ public class UpdaterTests
     public void UpdateV19_backs_up_and_runs_its_scripts_in_name_order()
     {
         string table = "upd19_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        string v19 = Path.Combine(TorsaLor, "Version19");
-        string scripts = Path.Combine(v19, "DbMigrationScripts", "DbMigrationScripts", "migrations", "v19.0.0");
-        Write(Path.Combine(scripts, "v19_2_fill.sql"), $"INSERT INTO {table} VALUES (2);");
-        Write(Path.Combine(scripts, "v19_1_create.sql"), $"CREATE TABLE {table} (n INT);");
-        Write(Path.Combine(v19, "xLab", "xLab", "xLab.exe"), "new xLab");
-        Write(Path.Combine(v19, "xLabHelp", "xLabHelp", "help.txt"), "help");
-        Write(Path.Combine(v19, "Reports", "Reports", "report.txt"), "report");
-        Write(Path.Combine(m_env.ProgramFiles, "xLab", "bin", "xLab.exe"), "old xLab");
         Exec("INSERT INTO xlab.versions (ver_major, ver_minor, ver_build, ver_revision, ver_dt, ver_who) VALUES ('19', '0', '0', '0', NOW(), 'test_updaters')");
         try
         {
-            using (var app = new App<UpdateV19>(typeof(UpdateV19).Assembly.GetType("UpdateVersion19.Program")))
-            {
-                Assert.True(app.WaitFor(() => app.F<Button>("btn_Start").Enabled, 30));
-                app.Click("btn_Start");
-                app.WaitFor(() => app.F<Button>("btn_Done").Enabled, 60);
-                string progress = app.Text("rtb_Progress");
-                Assert.True(progress.Contains("UPDATE COMPLETE!"), progress);
-                app.Exit();
-            }
+            string progress = RunUpdateV19(table);
+            Assert.True(progress.Contains("UPDATE COMPLETE!"), progress);
             Assert.Equal(2, Convert.ToInt32(Scalar($"SELECT n FROM xlab.{table}")));
             Assert.Equal("new xLab", File.ReadAllText(Path.Combine(m_env.ProgramFiles, "xLab", "bin", "xLab.exe")));
             Assert.Equal("old xLab", File.ReadAllText(Path.Combine(Common, "xLabProgramBackup", "xLab", "bin", "xLab.exe")));
@@ -141,35 +126,41 @@ public class UpdaterTests
     public void UpdateV19_runs_only_the_scripts_after_the_schema_version_already_applied()
     {
         string table = "upd19_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        string v19 = Path.Combine(TorsaLor, "Version19");
-        string scripts = Path.Combine(v19, "DbMigrationScripts", "DbMigrationScripts", "migrations", "v19.0.0");
-        if (Directory.Exists(scripts)) Directory.Delete(scripts, true);
-        Write(Path.Combine(scripts, "v19_1_create.sql"), $"CREATE TABLE {table} (n INT);");
-        Write(Path.Combine(scripts, "v19_2_fill.sql"), $"INSERT INTO {table} VALUES (2);");
-        Write(Path.Combine(v19, "xLab", "xLab", "xLab.exe"), "new xLab");
-        Write(Path.Combine(v19, "xLabHelp", "xLabHelp", "help.txt"), "help");
-        Write(Path.Combine(v19, "Reports", "Reports", "report.txt"), "report");
-        Write(Path.Combine(m_env.ProgramFiles, "xLab", "bin", "xLab.exe"), "old xLab");
         // The database already has the first migration: its table, and its name as the schema version.
         Exec($"CREATE TABLE xlab.{table} (n INT); INSERT INTO xlab.versions (ver_major, ver_minor, ver_build, ver_revision, ver_dt, ver_who, schema_version) VALUES ('19', '0', '0', '0', NOW(), 'test_updaters', 'v19_1_create')");
         try
         {
-            using (var app = new App<UpdateV19>(typeof(UpdateV19).Assembly.GetType("UpdateVersion19.Program")))
-            {
-                Assert.True(app.WaitFor(() => app.F<Button>("btn_Start").Enabled, 30));
-                app.Click("btn_Start");
-                app.WaitFor(() => app.F<Button>("btn_Done").Enabled, 60);
-                string progress = app.Text("rtb_Progress");
-                Assert.True(progress.Contains("UPDATE COMPLETE!"), progress);
-                Assert.DoesNotContain("v19_1_create", progress);
-                app.Exit();
-            }
+            string progress = RunUpdateV19(table);
+            Assert.True(progress.Contains("UPDATE COMPLETE!"), progress);
+            Assert.DoesNotContain("v19_1_create", progress);
             Assert.Equal("2", Convert.ToString(Scalar($"SELECT GROUP_CONCAT(n) FROM xlab.{table}")));
         }
         finally
         {
-            Directory.Delete(scripts, true);
             Exec($"DROP TABLE IF EXISTS xlab.{table}; DELETE FROM xlab.versions WHERE ver_who = 'test_updaters'");
+        }
+    }
+
+    /// <summary>Lays out version 19's files, with the two migration scripts (written out of name order) on table_, runs UpdateV19 from its start to Done and returns its progress text.</summary>
+    private string RunUpdateV19(string table_)
+    {
+        string v19 = Path.Combine(TorsaLor, "Version19");
+        string scripts = Path.Combine(v19, "DbMigrationScripts", "DbMigrationScripts", "migrations", "v19.0.0");
+        if (Directory.Exists(scripts)) Directory.Delete(scripts, true);
+        Write(Path.Combine(scripts, "v19_2_fill.sql"), $"INSERT INTO {table_} VALUES (2);");
+        Write(Path.Combine(scripts, "v19_1_create.sql"), $"CREATE TABLE {table_} (n INT);");
+        Write(Path.Combine(v19, "xLab", "xLab", "xLab.exe"), "new xLab");
+        Write(Path.Combine(v19, "xLabHelp", "xLabHelp", "help.txt"), "help");
+        Write(Path.Combine(v19, "Reports", "Reports", "report.txt"), "report");
+        Write(Path.Combine(m_env.ProgramFiles, "xLab", "bin", "xLab.exe"), "old xLab");
+        using (var app = new App<UpdateV19>(typeof(UpdateV19).Assembly.GetType("UpdateVersion19.Program")))
+        {
+            Assert.True(app.WaitFor(() => app.F<Button>("btn_Start").Enabled, 30));
+            app.Click("btn_Start");
+            app.WaitFor(() => app.F<Button>("btn_Done").Enabled, 60);
+            string progress = app.Text("rtb_Progress");
+            app.Exit();
+            return progress;
         }
     }
 

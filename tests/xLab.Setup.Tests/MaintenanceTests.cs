@@ -265,14 +265,8 @@ public class MaintenanceTests
         s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}'), ('48', '{x}', '{b}')");
         try
         {
-            s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
-            s.Run(() => MedicalNecessityModel.ReadPersistent());
-            s.OpenMenu("Medical Necessity");
-            Control screen = s.Screen;
-            s.Run(() =>
+            EditCpt(x, screen =>
             {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
-                ClickCpt(screen, x);
                 screen.Press("btn_Cancel");
                 screen.Press("btn_AddNew");
                 screen.Set("tb_CPT", y);
@@ -298,14 +292,8 @@ public class MaintenanceTests
         s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}'), ('48', '{x}', '{b}')");
         try
         {
-            s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
-            s.Run(() => MedicalNecessityModel.ReadPersistent());
-            s.OpenMenu("Medical Necessity");
-            Control screen = s.Screen;
-            s.Run(() =>
+            EditCpt(x, screen =>
             {
-                screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
-                ClickCpt(screen, x);
                 screen.Set("tb_Icd", a);
                 screen.Press("btn_SaveUpdate");
             });
@@ -336,11 +324,20 @@ public class MaintenanceTests
         Assert.Equal("Pre-operative", s.Scalar("SELECT GROUP_CONCAT(`desc`) FROM priority WHERE code = 'PE'"));
     }
 
-    /// <summary>A user's click on the CPT's row of the Medical Necessity grid (on the UI thread).</summary>
-    private static void ClickCpt(Control screen_, string cpt_)
+    /// <summary>Reads the ICD and Medical Necessity caches, opens Medical Necessity on Texas, clicks the CPT's row as a user does and hands the screen to edit_ (on the UI thread).</summary>
+    private void EditCpt(string cpt_, Action<Control> edit_)
     {
-        var grid = screen_.Get<C1FlexGrid>("fg_Manual");
-        int row = Array.IndexOf(screen_.Column("fg_Manual", "cpt"), cpt_) + grid.Rows.Fixed;
-        UserClick.Aim(grid, new System.Drawing.Point(grid.Cols["cpt"].Left + 3, grid.Rows[row].Top + 3))();
+        s.Run(() => BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.ICD)());
+        s.Run(() => MedicalNecessityModel.ReadPersistent());
+        s.OpenMenu("Medical Necessity");
+        Control screen = s.Screen;
+        s.Run(() =>
+        {
+            screen.Get<xWidgets.GenericComboBoxEx>("gcb_LoadState").Set(44);
+            var grid = screen.Get<C1FlexGrid>("fg_Manual");
+            int row = Array.IndexOf(screen.Column("fg_Manual", "cpt"), cpt_) + grid.Rows.Fixed;
+            UserClick.Aim(grid, new System.Drawing.Point(grid.Cols["cpt"].Left + 3, grid.Rows[row].Top + 3))();
+            edit_(screen);
+        });
     }
 }

@@ -115,23 +115,13 @@ public class UserTests
     [Fact]
     public void UserOfAFacilityWithAPortalClientGetsAPortalUser()
     {
-        // Facility 1 gets a web-portal client, whose database is made from the template.
-        string client = "9" + Guid.NewGuid().ToString("N").Substring(0, 8), db = "cl" + client;
-        s.Scalar($"CREATE DATABASE {db}");
-        using (var p = Process.Start(new ProcessStartInfo("bash", $"-c \"mariadb -h 127.0.0.1 -u xlab -pxlab {db} < '{Path.Combine(TestDatabase.Root, "db", "portal_client.sql")}'\"") { UseShellExecute = false }))
-            p.WaitForExit();
-        s.Scalar($"INSERT INTO xportalclient (ClientId, ClientUid, Name, facility) VALUES ('{client}', '{client}', 'Portal Client', 1)");
-        try
+        WithPortalClient(db =>
         {
             Control users = NewUser("WPU", "wpuser");
             s.Run(() =>
             {
                 users.Get<GenericComboBoxEx>("gcb_UserGroup").Set(1, eBsAdditions.none);
-                AddRemoveItems facilities = users.Get<AddRemoveItems>("ar_Facilities");
-                ListBox source = facilities.Controls[0].Controls.OfType<ListBox>().First();
-                FacilityDto facility = FacilityModel.FromId(1);
-                source.SelectedIndex = source.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == facility.fcode + "," + facility.fname);
-                facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
+                AddFacility1(users);
                 users.Set("tb_WpLogin", "wpuser");
                 users.Set("tb_CreateWpPassword", "secret");
                 users.Set("tb_ConfirmPw", "secret");
@@ -141,13 +131,7 @@ public class UserTests
             Assert.Equal("WPU wpuser 4", s.Scalar($"SELECT CONCAT(user_code, ' ', username, ' ', permissions) FROM {db}.user WHERE user_code = 'WPU'"));
             Assert.True(PasswordHash.ValidatePassword("secret", (string)s.Scalar($"SELECT password FROM {db}.user WHERE user_code = 'WPU'")));
             Assert.Equal(1, s.Scalar("SELECT usertofacility.facility FROM usertofacility JOIN users ON UID = userid WHERE ucode = 'WPU'"));
-        }
-        finally
-        {
-            s.Scalar($"DROP DATABASE {db}");
-            s.Scalar($"DELETE FROM xportalclient WHERE ClientId = '{client}'");
-            s.OpenMenu("Users");
-        }
+        });
     }
 
     /// <summary>Gives facility 1 a web-portal client, whose database is made from the template, for body_ (given that database).</summary>
