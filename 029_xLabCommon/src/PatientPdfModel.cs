@@ -164,10 +164,10 @@ WHERE
                     "SampleModel-Read", ex.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SampleModel-Read, " + ex.Message;
+                return false;
             }
-            // Reached after an update, after an exception, and for any status other than New or
-            // Modified, so true here does not mean a write succeeded; callers check Status for
-            // database errors.
+            // Reached after an update and for any status other than New or Modified; an exception
+            // returns false above.
             return true;
         }
         public static string AttachmentFullPath(string sourceFile,string key_)
