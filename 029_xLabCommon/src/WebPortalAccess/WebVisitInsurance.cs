@@ -51,9 +51,8 @@ namespace xLab.Common.WebPortalAccess
         public String ssex { get; set; }
         public Int32 srelationship { get; set; }
         /// <summary>
-        /// Returns null when no row matches and also when the query or the mapping throws, because
-        /// every exception is swallowed. Callers therefore cannot tell a missing row apart from a
-        /// database failure.
+        /// Returns null when no row matches. When the query or the mapping throws, the exception
+        /// goes on to the caller, so a database failure is not taken for a missing row.
         /// </summary>
         public WebVisitInsurance Read(String client, int idx_)
         {
@@ -71,13 +70,13 @@ namespace xLab.Common.WebPortalAccess
 
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
 
             return rc;
         }
         /// <summary>
         /// Builds a fresh instance and leaves this one untouched. A .Value call on a null int
-        /// column throws, and Read turns that into a null result.
+        /// column throws, and Read passes that on to its caller.
         /// </summary>
         WebVisitInsurance SetClass(DataRow row_)
         {
