@@ -86,7 +86,7 @@ namespace xLab.Common
 					{
 						case eStatus.New:
 							{
-								dto_.email_id = dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into email ", true));
+								dto_.email_id = dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into emaillog ", true));
 								if (dto_.email_id < 0)
 									return -1;
 							}
@@ -97,7 +97,7 @@ namespace xLab.Common
 
 						case eStatus.Update:
 							{
-								if (!dbSQL.Update(SetQuery(dto_, dbSQL, "Update email ", false)))
+								if (!dbSQL.Update(SetQuery(dto_, dbSQL, "Update emaillog ", false)))
 									return -1;
 							}
 							dto_.Status = eStatus.Read;
@@ -105,7 +105,7 @@ namespace xLab.Common
 
 						case eStatus.Delete:
 							{
-								if (!dbSQL.Delete($@"Delete From email Where email_id={dto_.email_id}"))
+								if (!dbSQL.Delete($@"Delete From emaillog Where email_id={dto_.email_id}"))
 									return -1;
 							}
 							break;
