@@ -221,14 +221,16 @@ WHERE
                             dbSQL.SetAndAdd("@Key", pdfDto_.key, dbSQL);
                             dbSQL.SetAndAdd("@File", pdfDto_.file, dbSQL);
                             dbSQL.SetAndAdd("@IDX", pdfDto_.idx, dbSQL);
-                            // A failed push returns here, so the requeue below is skipped on
-                            // that path.
+                            // A failed update or push returns here, so the requeue below is
+                            // skipped on those paths.
                             if (dbSQL.Update(sQuery))
                             {
                                 pdfDto_.Status = eStatus.Clean;
                                 pdfDto_.stream.Seek(0, SeekOrigin.Begin);
                                 if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream)) return false;
                             }
+                            else
+                                return false;
                             break;
                         case eStatus.Delt:
                             string sQueryD = @"
@@ -333,7 +335,7 @@ WHERE
                                 Dto.stream.Seek(0, SeekOrigin.Begin);
                                 return dbSQL.PushAttachment(Dto.file ,Dto.stream);
                             }
-                            break;
+                            return false;
                         case eStatus.Delt:
                             string sQueryD = @"
 DELETE FROM
