@@ -327,4 +327,46 @@ public class JobTests
         Assert.True(PriorityModel.InsertOrUpdate(priority));
         Assert.Equal("Urgent care", m_Db.Scalar("SELECT `desc` FROM priority WHERE idx = 9701"));
     }
+
+    [Fact]
+    public void PatientPdfWithNoFileToStoreIsNotReportedSaved()
+    {
+        // A new attachment whose file was never read in: storing it throws, and no row is written.
+        var pdf = new PatientPdfDto { key = "MRN-PDF", file = "scan.pdf", Status = eStatus.New };
+        Assert.False(PatientPdfModel.InsertOrUpdate(pdf));
+        Assert.Equal(eDbStatus.Error, PatientPdfModel.Status.Status);
+    }
+
+    [Fact]
+    public void VisitInsuranceOfAClientWithNoDatabaseIsAnErrorNotAMissingRow()
+    {
+        Assert.ThrowsAny<Exception>(() => new WebVisitInsurance().Read(m_Db.Name + "_nocl", 1));
+    }
+
+    [Fact]
+    public void EmailLogEntrySavedIsReadBackAndLeavesTheEmailDevicesAlone()
+    {
+        var entry = new EmailLogDto { email_to = "ward@example.test", email_status = eEmailStatus.Queued, email_message = "Final report", email_facility = 1 };
+        Assert.True(EmailLogModel.InsertOrUpdate(entry) > 0);
+        Assert.Contains(EmailLogModel.Read(new ReadLimit(), 1), e => e.email_id == entry.email_id && e.email_to == "ward@example.test");
+        Assert.Equal(0L, Convert.ToInt64(m_Db.Scalar("SELECT COUNT(*) FROM email WHERE email_devid IS NULL")));
+    }
+
+    [Fact]
+    public void HostIsReadWithItsMedicationRows()
+    {
+        m_Db.Scalar("INSERT INTO hosts (host_id, host_devid, host_dir, host_type) VALUES (91, 9902, 0, 0)");
+        m_Db.Scalar("INSERT INTO hxmedications (hxm_idx, hxm_host, hxm_medid, hxm_icode) VALUES (71, 91, 5, 'WARF')");
+        try
+        {
+            HostDto host = Assert.Single(HostModel.ReadPersistent(), h => h.host_id == 91);
+            Assert.Equal(71, Assert.Single(host.x_medications).hxm_idx);
+        }
+        finally
+        {
+            m_Db.Scalar("DELETE FROM hxmedications WHERE hxm_idx = 71");
+            m_Db.Scalar("DELETE FROM hosts WHERE host_id = 91");
+            HostModel.ReadPersistent();
+        }
+    }
 }
