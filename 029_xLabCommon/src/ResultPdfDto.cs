@@ -354,6 +354,7 @@ WHERE
                 xLog.logEvnt(xLogger.ErrorType.Database, "SampleModel-Read", ex.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SampleModel-Read, " + ex.Message;
+                return false;
             }
             return true;
         }

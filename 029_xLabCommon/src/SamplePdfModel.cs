@@ -206,8 +206,7 @@ WHERE
 
         /// <summary>
         /// Saves one attachment row according to its status and then marks the sample's outgoing
-        /// results for resending. Errors are logged but true is still returned, so callers must
-        /// check Status to find a failure.
+        /// results for resending. Errors are logged, set Status and return false.
         /// </summary>
         public static bool InsertOrUpdate(SamplePdfDto pdfDto_, SampleDto sample_)
         {
@@ -268,6 +267,8 @@ WHERE
                                 // not marked on that path.
                                 if (!dbSQL.PushAttachment(pdfDto_.file, pdfDto_.stream)) return false;
                             }
+                            else
+                                return false;
                             break;
 
                         case eStatus.eDeleted:
@@ -318,6 +319,7 @@ WHERE
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SampleModel-Read", e.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SampleModel-Read, " + e.Message;
+                return false;
             }
             return true;
         }
@@ -386,7 +388,7 @@ WHERE
                                 Dto.stream.Seek(0, SeekOrigin.Begin);
                                 return dbSQL.PushAttachment(Dto.file, Dto.stream);
                             }
-                            break;
+                            return false;
 
                         case eStatus.eDeleted:
                             string delete =
@@ -407,6 +409,7 @@ WHERE
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "SampleModel-Read", e.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "SampleModel-Read, " + e.Message;
+                return false;
             }
             return true;
         }

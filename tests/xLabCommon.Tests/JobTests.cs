@@ -329,12 +329,14 @@ public class JobTests
     }
 
     [Fact]
-    public void PatientPdfWithNoFileToStoreIsNotReportedSaved()
+    public void AttachmentsWithNoFileToStoreAreNotReportedSaved()
     {
-        // A new attachment whose file was never read in: storing it throws, and no row is written.
+        // Attachments whose file was never read in: storing them throws, so nothing is stored.
         var pdf = new PatientPdfDto { key = "MRN-PDF", file = "scan.pdf", Status = eStatus.New };
         Assert.False(PatientPdfModel.InsertOrUpdate(pdf));
         Assert.Equal(eDbStatus.Error, PatientPdfModel.Status.Status);
+        Assert.False(SamplePdfModel.InsertOrUpdate(new SamplePdfDto { key = "ACC-PDF", file = "req.pdf", Status = eStatus.New }, new SampleDto()));
+        Assert.False(ResultPdfModel.InsertOrUpdate(new ResultPdfDto { idx = 1, key = "1", file = "result.pdf", Status = eStatus.Updt }));
     }
 
     [Fact]
