@@ -47,9 +47,9 @@ namespace xLab.Common
                 else
                 {
                     m_log.Debug3("Unable to lock sample");
-                    // A failed sample lock stops the whole batch, not just this cup. Cups after it
-                    // in the list are not attempted.
-                    return;
+                    // A sample locked by another user skips only this cup; the cups after it in
+                    // the list are still attempted.
+                    continue;
                 }
             }
         }

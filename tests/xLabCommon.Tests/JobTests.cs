@@ -371,4 +371,33 @@ public class JobTests
             HostModel.ReadPersistent();
         }
     }
+
+    [Fact]
+    public void HL7OrderDownloadPassesOverACupWhoseSampleIsLockedAndSendsTheNext()
+    {
+        // The seeded instrument takes test GLUT for download.
+        var equate = new TestEquateDto { tsid = XLabCommonDb.TestId, icode = "GLUT", download = true };
+        InstrumentModel.ReadInstrument(1).TestEqu.Add(equate);
+        QSCommonEnv.CurrentUser = UserModel.ReadUser("ADMIN");
+        var cups = new List<CupDto>();
+        foreach (string accno in new[] { "ACC-HL7A", "ACC-HL7B" })
+        {
+            var cup = new CupDto { cup_idx = 9811 + cups.Count, cup_id = accno, cup_instrument = 1, cup_sid = m_Db.NewPatient("MRN-" + accno, accno).Visits[0].Samples[0].s_id };
+            cup.ctlist.Add(new CtestsDto { ct_tsid = XLabCommonDb.TestId, ct_dtdwn = DateTime.MinValue });
+            cups.Add(cup);
+        }
+        // Another user has the first cup's sample open.
+        LockingDto other = LockingModel.Lock(cups[0].cup_sid, xLab.Common.LockType.LSample, new UserDto { UID = 12 });
+        try
+        {
+            new DownloadHL7Orders(new Logger(xLogger.Instance)).DownloadCups(cups);
+            Assert.Equal(0L, Convert.ToInt64(m_Db.Scalar("SELECT COUNT(*) FROM dsqueue WHERE fenrilia_typeid = 9811")));
+            Assert.Equal(1L, Convert.ToInt64(m_Db.Scalar("SELECT COUNT(*) FROM dsqueue WHERE fenrilia_typeid = 9812")));
+        }
+        finally
+        {
+            LockingModel.releaseLock(other);
+            InstrumentModel.ReadInstrument(1).TestEqu.Remove(equate);
+        }
+    }
 }
