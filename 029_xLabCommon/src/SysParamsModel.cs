@@ -409,8 +409,7 @@ namespace xLab.Common
                 QSCommonEnv.DateTimeFormat.ShortDatePattern = dtDate.sys_string;
                 DateTimeFormat.ShortDatePattern = dtDate.sys_string;
             }
-            // This match is on sys_field, not on sys_key as the date lookup above is.
-            var dtTime = Persistent.Find(s => s.sys_field == SYStimeformat);
+            var dtTime = Persistent.Find(s => s.sys_key == SYStimeformat);
             if (dtTime == null)
             {
                 QSCommonEnv.DateTimeFormat.ShortTimePattern = "HH:mm";

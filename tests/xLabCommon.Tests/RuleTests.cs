@@ -157,4 +157,21 @@ public class RuleTests
         FaxPrinterDto read = Assert.Single(FaxPrinterModel.ReadPersistent(), p => p.fax_id == fax.fax_id);
         Assert.Equal("77|5", string.Join(",", read.docList.Select(d => d.xdif_dlid)) + "|" + string.Join(",", read.locList.Select(d => d.xdif_dlid)));
     }
+
+    [Fact]
+    public void TimeFormatParameterIsAppliedWhenTheParametersAreRead()
+    {
+        m_Db.Scalar("UPDATE sysparms SET sys_string = 'AM/PM' WHERE sys_key = 'TimeFormat'");
+        try
+        {
+            SysParamsModel.ReadPersistent();
+            Assert.Equal("hh:mm tt", SysParamsModel.DateTimeFormat.ShortTimePattern);
+        }
+        finally
+        {
+            m_Db.Scalar("UPDATE sysparms SET sys_string = '24 hour' WHERE sys_key = 'TimeFormat'");
+            SysParamsModel.ReadPersistent();
+        }
+    }
+
 }
