@@ -57,8 +57,8 @@ namespace xLab.Common
             {
                 device = (FaxPrinterDto)device_;
                 _device = device.device;
-                // Fax devices always take the bit-16 path, so they get interim reports and ignore
-                // doctor and location lists.
+                // Fax devices always take the bit-16 path, so they ignore doctor and location
+                // lists.
                 rpdFlags = 16;
                 DeviceId = (int)device.device.dev_id;
                 lastUpdatedDateResult = device.fax_dt.ToString("yyyy-MM-dd 00:00:00");
@@ -128,7 +128,7 @@ namespace xLab.Common
                 if (lastCommand != string.Empty) whereCommand += " " + lastCommand;
 
                 if (reviewRequired) whereCommand += " AND s_reviewed = TRUE ";
-                pDto = PatientModel.Read(null, _device.dev_facility, ePatientRead.FinalReport, eModelFlags.All, whereCommand);
+                pDto = PatientModel.Read(null, _device.dev_facility, ePatientRead.IntrimReport, eModelFlags.All, whereCommand);
             }
             return pDto;
         }
