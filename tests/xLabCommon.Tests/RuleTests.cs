@@ -174,4 +174,12 @@ public class RuleTests
         }
     }
 
+    [Fact]
+    public void ResultRowWhoseResultIsNotCachedBuildsNoSingleResult()
+    {
+        // A result added in the database after the caches were read.
+        m_Db.Scalar("INSERT INTO results (r_sid, r_rsid, r_status) VALUES (0, 9903, 'O')");
+        using (var dbSQL = new MySqlClientProxy())
+            Assert.Null(new DResultsModel().Init(dbSQL.DtQuery("SELECT * FROM results WHERE r_rsid = 9903").Rows[0]));
+    }
 }
