@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using OfficeOpenXml;
 using xLab;
 using xLab.Common;
 using Xunit;
@@ -303,6 +304,47 @@ public class MaintenanceTests
         {
             s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{x}'");
             s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}')");
+        }
+    }
+
+    [Fact]
+    public void FrequencyGivenToAnImportedRuleAlreadyStoredIsSaved()
+    {
+        // CPT x has ICD a in Texas (FIPS 48); the sheet lists that pair again.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), x = "T" + run, a = "E" + run, xlsx = Path.Combine(s.Folder, "necessity-" + run + ".xlsx");
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}')");
+        using (var package = new ExcelPackage(new FileInfo(xlsx)))
+        {
+            package.Workbook.Worksheets.Add("Map").Cells["A1:B2"].Value = new object[,] { { "CPT", "ICD" }, { x, a } };
+            package.Save();
+        }
+        try
+        {
+            s.OpenMenu("Medical Necessity");
+            Control screen = s.Screen;
+            var grid = s.Run(() => screen.Get<C1FlexGrid>("fg_Maping"));
+            s.Run(() =>
+            {
+                screen.Get<TabControl>("tabControl1").SelectedTab = screen.Get<TabPage>("tab_Import");
+                screen.Get<ComboBox>("cb_ImportVendor").SelectedIndex = 1;
+                // The file as Browse picks it: shown in the box and kept by the screen.
+                screen.Set("tb_ImportFile", xlsx);
+                typeof(cMedicalNecessity).GetField("m_ImportFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(screen, xlsx);
+                screen.Get<xWidgets.GenericComboBoxEx>("gcb_State").Set(44);
+                screen.Press("btn_Import");
+            });
+            XLabSession.Until(() => s.Run(() => grid.Visible));
+            s.Run(() =>
+            {
+                grid.Select(Array.IndexOf(screen.Column("fg_Maping", "cpt"), x) + grid.Rows.Fixed, grid.Cols["frequency"].Index);
+                Type(grid, "30d");
+                screen.Press("btn_save");
+            });
+            Assert.Equal(720, Convert.ToInt32(s.Scalar($"SELECT frequency FROM commonxlab.medicalnecessity WHERE cpt = '{x}'")));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{x}'");
         }
     }
 

@@ -386,7 +386,7 @@ namespace xLab
                     // the copy above it changes what the comparison sees.
                     if (item.Status == eStatus.Active)
                     {
-                        if (item.frequency != obj.frequency || item.experimental != obj.experimental)
+                        if (item.frequency != fg_Maping.Rows[i]["frequency"].OtoString().FromAge(true) || item.experimental != fg_Maping.Rows[i]["experimental"].OtoBool())
                             item.Status = eStatus.Changed;
                     }
                     item.experimental = fg_Maping.Rows[i]["experimental"].OtoBool();
