@@ -80,6 +80,7 @@ namespace xLab
             // returned at least one of each.
             m_visit = m_patient.Visits[0];
             m_sample = m_visit.Samples[0];
+            sid = m_sample.s_id.Value;
             // we really only need to know if there is results
             if (m_sample.SampleOrders
                 .FindAll(o => o.o_status == "V" 
