@@ -248,6 +248,7 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
                         newRow["s_id"] = dataRow.ToInt("s_id");
                         newRow["Test"] = dataRow.ToDbString("Test");
                         newRow["Canceled"] = dataRow.ToDbDateTime("cancel_timestamp").ToDateTime(QSCommonEnv.DateTimeFormat);
+                        orderTable.Rows.Add(newRow);
 
                     }
                     
