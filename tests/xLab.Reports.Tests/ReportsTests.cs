@@ -327,6 +327,21 @@ public class ReportsTests
     }
 
     [Fact]
+    public void PrintDrugsClearUnticksTheSectionsTicked()
+    {
+        m_xLab.OpenMenu("Print Drugs");
+        xLab.dPrintDrugs dialog = m_xLab.WaitFor<xLab.dPrintDrugs>();
+        bool ticked = m_xLab.Run(() =>
+        {
+            Field<CheckBox>(dialog, "ckb_Drugs").Checked = true;
+            UserClick.Aim(Field<ToolStripMenuItem>(dialog, "clearToolStripMenuItem"))();
+            return Field<CheckBox>(dialog, "ckb_Drugs").Checked;
+        });
+        m_xLab.Run(() => dialog.Close());
+        Assert.False(ticked);
+    }
+
+    [Fact]
     public void TestCompendiumExportKeepsANameWithACommaInOneField()
     {
         m_xLab.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name) VALUES (7951, 'GLUF', 'Glucose, fasting')");
