@@ -56,6 +56,15 @@ public class WorklistTests
     }
 
     [Fact]
+    public void InvalidAlphaCodeLeavesTheResultAsItWas()
+    {
+        var results = OpenSample(6, out cTestBased screen);
+        m_xLab.Post(() => Ui.Type(results, Ui.Find(results, "Code", "HIV"), "Result", "XYZ"));
+        Ui.Answer(m_xLab, "", "OK");
+        Assert.Equal("", m_xLab.Run(() => Convert.ToString(results[Ui.Find(results, "Code", "HIV"), "Result"])));
+    }
+
+    [Fact]
     public void ATestWhoseCupResultsAreNotInYetStaysOpen()
     {
         // Sample 5 without the cup results of its chemistry test: only the HIV screen is entered, validated and saved.

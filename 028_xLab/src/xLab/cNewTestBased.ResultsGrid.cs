@@ -543,11 +543,12 @@ namespace xLab
 
             bool ok = UpdateEditedResult(Currentcr, resultStatic, newOres, dr);
 
-            // Cancelling the edit keeps the grid from committing text that ValidateResultChange
-            // rejected.
+            // The grid has already committed the text that ValidateResultChange rejected, so the
+            // cell gets back the result the cup still holds.
             if (!ok)
             {
                 e.Cancel = true;
+                fg_Results.Rows[nRow]["Result"] = ResultInfo.returnDisplayableResult(Currentcr.cr_rsid, Currentcr.resultdata.r_raw, Currentcr.resultdata.r_refflag, QSCommonEnv.Facility, m_deviceid).sResult;
                 return false;
             }
             r.r_deviceid = m_deviceid;
