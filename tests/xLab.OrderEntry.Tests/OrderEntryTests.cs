@@ -153,6 +153,29 @@ public class OrderEntryTests : IDisposable
     }
 
     [Fact]
+    public void DeletedPanelWhoseTestIsOffTheWorklistsStaysDeletedWhenReselected()
+    {
+        // Two panels of the found sample, each holding OEGLU and a test no order-entry tab lists
+        // (so taking one off deselects no test: the other still holds them).
+        m_xLab.Scalar("INSERT INTO teststatic (ts_id, ts_code, ts_name, ts_type, ts_primarycontainer) VALUES (9415, 'OEPNX', 'Not ordered', 1, 101)");
+        m_xLab.Scalar("INSERT INTO panels (pan_id, pan_code, pan_name, facility) VALUES (9415, 'OEPAN', 'Order panel', 1), (9416, 'OEPAN2', 'Order panel 2', 1)");
+        m_xLab.Scalar("INSERT INTO xpantotest (x_panid, x_testid) VALUES (9415, 9411), (9415, 9415), (9416, 9411), (9416, 9415)");
+        m_xLab.Run(() => PanelModel.ReadPersistent());
+        string accno = NewPatient("OE1012", "OEGLU");
+        m_xLab.Scalar($"INSERT INTO xpantosid (xpan_id, xpan_sid) SELECT pan_id, s_id FROM samples, panels WHERE s_accno = '{accno}' AND pan_id IN (9415, 9416)");
+        FindAgain(accno);
+        m_xLab.Run(() => Find<TabControl>("tabContol_OrderEntry").SelectedTab = Find<TabPage>("tab_Sample"));
+        ClickCell(Find<C1FlexGrid>("fg_Panels"), "Order panel");
+        ClickCell(Find<C1FlexGrid>("fg_Panels"), "Order panel");
+        // "One or more Tests in Order panel are not assigned to a Worklist, you cannot select Order panel"
+        Form warning = WaitForBox("Warning");
+        m_xLab.Run(() => warning.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "OK").PerformClick());
+        var sample = (SampleDto)typeof(cOrderEntry).GetField("m_Sample", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_xLab.Screen);
+        Assert.Equal(xLab.Enums.eStatus.Deleted, m_xLab.Run(() => sample.panels.Single(p => p.xpan_id == 9415).Status));
+        Assert.Null(m_Fault);
+    }
+
+    [Fact]
     public void LabelsOfAFoundSampleGoToTheLabelPrinter()
     {
         string accno = NewPatient("OE1004", "OEGLU", "OENA");

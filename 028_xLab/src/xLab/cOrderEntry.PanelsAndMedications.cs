@@ -228,12 +228,6 @@ namespace xLab
       else
       {
         SamplePanelDto thisSPan = m_Sample.panels.Find(p => p.xpan_id == Convert.ToInt32(fg_Panels.Rows[nRow]["pan_id"]));
-        // A panel previously marked Deleted is revived as ForceUpdate rather than re-added, so the
-        // sample keeps one entry per panel id.
-        if (thisSPan != null && thisSPan.Status == eStatus.Deleted)//you can force it to be updated
-        {
-          thisSPan.Status = eStatus.ForceUpdate;
-        }
         //check to to see if all panel test are assigned to an assay in the worklist if not remove panel from selected panels
         if (!allTestsOnWorklist(thisPanel))
         {
@@ -262,6 +256,12 @@ namespace xLab
             panel = thisPanel
           };
           m_Sample.panels.Add(thisSPan);
+        }
+        // A panel previously marked Deleted is revived as ForceUpdate rather than re-added, so the
+        // sample keeps one entry per panel id.
+        if (thisSPan != null && thisSPan.Status == eStatus.Deleted)//you can force it to be updated
+        {
+          thisSPan.Status = eStatus.ForceUpdate;
         }
 
         thisRow.Style = cspSelected;
