@@ -82,9 +82,8 @@ namespace TallaVik
             // several codes.
             m_LocationList = itemlist.GroupBy(x => x.Name).Select(x => x.First()).ToList<Fields>();
             SetupLocationsFg(m_LocationList);
-            // Keeps only NPIs that occur on exactly one row, so a doctor listed at two locations
-            // is left out entirely.
-            m_physicianList = itemlist.GroupBy(x => x.Npi).Where(x => x.Count() == 1).Select(x => x.First()).ToList<Fields>();
+            // One row per NPI; a doctor listed at several locations is linked to each of them below.
+            m_physicianList = itemlist.GroupBy(x => x.Npi).Select(x => x.First()).ToList<Fields>();
             SetupPhysicianFg(m_physicianList);
         }
 
@@ -191,9 +190,8 @@ namespace TallaVik
                             lastModified = DateTime.Now
                         };
                         PhysicianModel.InsertOrUpdate(dto);
-                        // Matches rows by location code, not NPI, so every row at this doctor's
-                        // location adds one link.
-                        var ph2LocList = itemlist.FindAll(l => l.Apu == phy.Apu);
+                        // Every row with this doctor's NPI adds one link to its location.
+                        var ph2LocList = itemlist.FindAll(l => l.Npi == phy.Npi);
                         foreach (Fields item in ph2LocList)
                         {
                             // The links use dto.doc_id, so they are built only after the first

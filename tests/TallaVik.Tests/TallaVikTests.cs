@@ -71,7 +71,7 @@ public class TallaVikTests : IClassFixture<TallaVikDb>
         }
     }
 
-    string Linked(string npi) => (string)m_db.Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', doc_lname, doc_fname, loc_code, loc_name)) FROM physicians JOIN phytolocs ON docid = doc_id JOIN locations ON loc_id = locId WHERE doc_upin = '" + npi + "'");
+    string Linked(string npi) => (string)m_db.Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', doc_lname, doc_fname, loc_code, loc_name) ORDER BY loc_code) FROM physicians JOIN phytolocs ON docid = doc_id JOIN locations ON loc_id = locId WHERE doc_upin = '" + npi + "'");
 
     [Fact]
     public void Imports_the_locations_physicians_and_their_links()
@@ -79,6 +79,14 @@ public class TallaVikTests : IClassFixture<TallaVikDb>
         Import("North Clinic,N100,Smith,Anna,1111111111", "South Clinic,S200,Jones,Bob,2222222222");
         Assert.Equal("Smith Anna N100 North Clinic", Linked("1111111111"));
         Assert.Equal("Jones Bob S200 South Clinic", Linked("2222222222"));
+    }
+
+    [Fact]
+    public void A_doctor_on_two_rows_is_imported_once_with_a_link_to_each_location()
+    {
+        Import("Hill Clinic,H700,Black,Gus,7777777777", "Bay Clinic,B800,Black,Gus,7777777777", "Bay Clinic,B800,Brown,Hal,8888888888");
+        Assert.Equal("Black Gus B800 Bay Clinic,Black Gus H700 Hill Clinic", Linked("7777777777"));
+        Assert.Equal("Brown Hal B800 Bay Clinic", Linked("8888888888"));
     }
 
     /// <summary>The code skips a row whose location code or NPI is blank: nothing of it is saved.</summary>
