@@ -132,8 +132,8 @@ namespace CommonLib
         }
 
         /// <summary>
-        /// Only Sender and Output hosts are listed, and both branches require HostResults or
-        /// AllOutput. A HostCharges dialog therefore adds no host rows.
+        /// Sender and Output hosts are listed for HostResults or AllOutput, Charges hosts for
+        /// HostCharges.
         /// </summary>
         private void hostList(dPrintDialogType _type)
         {
@@ -160,6 +160,14 @@ namespace CommonLib
                     if (_type == dPrintDialogType.HostResults || _type == dPrintDialogType.AllOutput)
                     {
                         dr["dType"] = kvDeviceType.Output;
+                    }
+                    else continue;
+                }
+                else if (sh.host_type == HostType.Charges)
+                {
+                    if (_type == dPrintDialogType.HostCharges)
+                    {
+                        dr["dType"] = kvDeviceType.OutboundCharges;
                     }
                     else continue;
                 }

@@ -72,6 +72,29 @@ public class DialogTests
     }
 
     [Fact]
+    public void The_output_for_charges_lists_the_charges_hosts_and_returns_the_one_chosen()
+    {
+        int chargesDev = m_Db.Insert($"INSERT INTO devices (dev_name, dev_alias, dev_type) VALUES ('Billing Host', 'BH1', {(int)kvDeviceType.OutboundCharges})");
+        m_Db.Exec($"INSERT INTO hosts (host_devid, host_type) VALUES ({chargesDev}, {(int)HostType.Charges})");
+        int senderDev = m_Db.Insert($"INSERT INTO devices (dev_name, dev_alias, dev_type) VALUES ('Order Host', 'OH1', {(int)kvDeviceType.Sender})");
+        m_Db.Exec($"INSERT INTO hosts (host_devid, host_type) VALUES ({senderDev}, {(int)HostType.Sender})");
+        var box = new TextBox();
+
+        OutPutDevice chosen = UiWait.OnDialog<dPrintDialog, OutPutDevice>(
+            () => new OutPutDeviceHelper().selectOutPutDevice(box, dPrintDialogType.HostCharges),
+            dlg =>
+            {
+                var grid = Ui.Field<C1FlexGrid>(dlg, "fg_device");
+                Assert.Equal(new[] { "Billing Host" }, Enumerable.Range(1, grid.Rows.Count - 1).Select(r => (string)grid[r, "dName"]));
+                Ui.Click(grid, 1, grid.Cols["dName"].Index);
+                Ui.Field<Button>(dlg, "btn_OK").PerformClick();
+            });
+        Assert.Equal(kvDeviceType.OutboundCharges, chosen.type);
+        Assert.Equal(chargesDev, chosen.devid);
+        Assert.Equal("Billing Host", box.Text);
+    }
+
+    [Fact]
     public void dSelectPrinter_returns_the_label_printer_clicked_and_makes_it_the_workstation_default()
     {
         GlobalData.Instance.xLabGUID = Guid.NewGuid().ToString();
