@@ -445,7 +445,8 @@ namespace xLab.Labels
                         }
                     }
 
-                    if (isComment)
+                    // A line that opens the comment keeps its text before the marker.
+                    if (isComment && dblQuote == -1)
                     {
                         if (dblQuoteEnd == -1)
                         {
@@ -453,8 +454,8 @@ namespace xLab.Labels
                         }
 
                         isComment = false;
-                        raw = raw.Substring(dblQuoteEnd);
-                        if (raw == "*/")
+                        raw = raw.Substring(dblQuoteEnd + 2);
+                        if (raw.Length == 0)
                         {
                             continue;
                         }

@@ -46,6 +46,28 @@ public class RuleTests
             + "^FO10,93^BY3,3.0^BCN,50,Y^FD4711^FS\n^FO10,93^BY2,3.0^B3N,N,30,Y^FDMRN-1^FS\n^XZ\n", zpl.Replace("\r", ""));
     }
 
+    [Fact]
+    public void TextAfterTheCloseOfABlockCommentIsPrinted()
+    {
+        LabelsToPrint label;
+        vFunctionArgs args;
+        string zpl = LabelsFor(out label, "/* two lines\n of comment */ Sex()").CreateZplLabel(eLabelCreateType.Creation, label, out args);
+
+        Assert.Null(args.ErrorTxt);
+        Assert.Equal("^XA\n^FO10,5^A0,22,22^FDF^FS\n^XZ\n", zpl.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void TextBeforeTheOpenOfABlockCommentIsPrinted()
+    {
+        LabelsToPrint label;
+        vFunctionArgs args;
+        string zpl = LabelsFor(out label, "Sex() /* two lines\n of comment */").CreateZplLabel(eLabelCreateType.Creation, label, out args);
+
+        Assert.Null(args.ErrorTxt);
+        Assert.Equal("^XA\n^FO10,5^A0,22,22^FDF^FS\n^XZ\n", zpl.Replace("\r", ""));
+    }
+
     [Theory]
     [InlineData("PatName(7,'PLNFI'", "Unbalanced Parens': PatName(7,'PLNFI'")]
     [InlineData("Sex() 'F", "You are missing a Closing ': Sex() 'F")]
