@@ -38,8 +38,8 @@ namespace xUpdate.Framework
             m_DownloadList = new List<xUpdateDownload>();
             m_ExtractList = new List<xUpdateExtract>();
             m_ScriptList = new List<xUpdateScript>();
-            // Default remote subfolder for products whose cases do not set their own. This value
-            // is the one in force before the first case that overwrites it.
+            // Default remote subfolder; prineTia, xEmr and xPortal set it again for themselves,
+            // so a product read after xLab, dataserver or QueryServer does not take theirs.
             if (fBeta)
                 osVer = "Beta";
             else
@@ -71,6 +71,7 @@ namespace xUpdate.Framework
                     {
                         case "prineTia":
                             {
+                                osVer = fBeta ? "Beta" : "AnyCPU";
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
@@ -207,6 +208,7 @@ namespace xUpdate.Framework
                         // ****************************************************************************
                         case "xEmr":
                             {
+                                osVer = fBeta ? "Beta" : "AnyCPU";
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
@@ -309,6 +311,7 @@ namespace xUpdate.Framework
                         // ****************************************************************************
                         case "xPortal":
                             {
+                                osVer = fBeta ? "Beta" : "AnyCPU";
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
@@ -408,8 +411,8 @@ namespace xUpdate.Framework
 
                                 // This will determine if we have to do a Queing
                                 xUpdateHelper.controlName.rtbAdd("Checking if xLab exists");
-                                // osVer has already been set for xLab at this point. If xLab is
-                                // not installed, that value still applies to later elements.
+                                // osVer has already been set for xLab at this point; the
+                                // revisions, help and reports elements take the same value.
                                 if (xUpdateHelper.ApplicationExists(processData.progExtract.dstPath, "xLab.exe"))
                                 {
 
@@ -476,6 +479,7 @@ namespace xUpdate.Framework
                         case "revisions":
                             {
                                 // xLab Updater
+                                osVer = GetVersionPath(fBeta, "xLab");
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
                                 queueItems(processData);
@@ -497,6 +501,7 @@ namespace xUpdate.Framework
                         // ****************************************************************************
                         case "help":
                             {
+                                osVer = GetVersionPath(fBeta, "xLab");
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
                                 queueItems(processData);
@@ -519,6 +524,7 @@ namespace xUpdate.Framework
                         case "reports":
                             {
                                 // xLab Updater
+                                osVer = GetVersionPath(fBeta, "xLab");
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
                                 queueItems(processData);
@@ -621,8 +627,7 @@ namespace xUpdate.Framework
                         case "QueryServer":
                             {
                                 // QueryServer always uses the Version20 folders, with no
-                                // Version.ini check. The value stays in osVer for any element
-                                // processed after this one.
+                                // Version.ini check.
                                 if (fBeta)
                                     osVer = "Version20/Beta";
                                 else
@@ -787,9 +792,9 @@ namespace xUpdate.Framework
 
         /// <summary>
         /// Shared by every call to xmlProcess to build both ftpPath values, so it must be set
-        /// before xmlProcess runs for an element. The xLab, dataserver and QueryServer cases
-        /// overwrite it, and the value carries over to every element read after them in the same
-        /// pass. Initialize resets it only at its start.
+        /// before xmlProcess runs for an element. Each product case sets it first: prineTia, xEmr
+        /// and xPortal to the default, xLab and its revisions, help and reports to xLab's folder,
+        /// dataserver and QueryServer to their own.
         /// </summary>
         private static string osVer;
 

@@ -232,6 +232,25 @@ public class UpdaterTests
     }
 
     [Fact]
+    public void A_product_listed_after_QueryServer_is_checked_in_its_own_version_folder()
+    {
+        m_env.Serve("xEmr/AnyCPU/xEmr.zip", Zip("xEmr.txt", "new xEmr"));
+        Write(Path.Combine(m_env.Work, "xEmrProg", "xEmr.exe"), "old xEmr");
+        string config = Path.Combine(m_env.Work, "xUpdate-config.xml");
+        Write(config, "<xUpdate><QueryServer><progs><extractPath>NoQueryServer</extractPath></progs></QueryServer><xEmr><progs><ftpPath>xEmr</ftpPath>"
+            + "<fileName>xEmr.zip</fileName><downloadPath>TorsaLor/xEmrDownload</downloadPath><extractPath>xEmrProg</extractPath></progs></xEmr></xUpdate>");
+        UiThread.Call(() =>
+        {
+            var control = new xUpdateControl();
+            control.Initialize(Path.Combine(m_env.Work, "config.log"));
+            xUpdateHelper.Initialize(control);
+            WebDownload.Initialize(control);
+            Assert.True(xUpdateConfig.Initialize(config, msg_ => false));
+        });
+        Assert.Equal(Path.Combine("xEmr", "AnyCPU"), xUpdateConfig.m_DownloadList.Last().ftpPath);
+    }
+
+    [Fact]
     public void The_update_check_compares_the_local_file_time_with_the_server_and_fails_when_it_cannot_ask()
     {
         m_env.Serve("xLab/Version20/Release/reports.zip", Zip("reports.txt", "reports"));
