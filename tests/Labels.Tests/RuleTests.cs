@@ -46,23 +46,15 @@ public class RuleTests
             + "^FO10,93^BY3,3.0^BCN,50,Y^FD4711^FS\n^FO10,93^BY2,3.0^B3N,N,30,Y^FDMRN-1^FS\n^XZ\n", zpl.Replace("\r", ""));
     }
 
-    [Fact]
-    public void TextAfterTheCloseOfABlockCommentIsPrinted()
+    /// <summary>Script text after a block comment's close, or before its open, is printed.</summary>
+    [Theory]
+    [InlineData("/* two lines\n of comment */ Sex()")]
+    [InlineData("Sex() /* two lines\n of comment */")]
+    public void TextBesideABlockCommentIsPrinted(string script_)
     {
         LabelsToPrint label;
         vFunctionArgs args;
-        string zpl = LabelsFor(out label, "/* two lines\n of comment */ Sex()").CreateZplLabel(eLabelCreateType.Creation, label, out args);
-
-        Assert.Null(args.ErrorTxt);
-        Assert.Equal("^XA\n^FO10,5^A0,22,22^FDF^FS\n^XZ\n", zpl.Replace("\r", ""));
-    }
-
-    [Fact]
-    public void TextBeforeTheOpenOfABlockCommentIsPrinted()
-    {
-        LabelsToPrint label;
-        vFunctionArgs args;
-        string zpl = LabelsFor(out label, "Sex() /* two lines\n of comment */").CreateZplLabel(eLabelCreateType.Creation, label, out args);
+        string zpl = LabelsFor(out label, script_).CreateZplLabel(eLabelCreateType.Creation, label, out args);
 
         Assert.Null(args.ErrorTxt);
         Assert.Equal("^XA\n^FO10,5^A0,22,22^FDF^FS\n^XZ\n", zpl.Replace("\r", ""));
