@@ -370,4 +370,17 @@ public class DefinitionsTests
         PressValidate(script_);
         return script_.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Label>()).Single().Text;
     });
+
+    [Fact]
+    public void ASecondRangeWithBlankAgesAndSexIsRefusedAsAmbiguous()
+    {
+        // Blank ages and sex stand for 0 to 120 years and any sex, in the range stored as in the one typed.
+        Control screen = NewTestWithANumericResult("NTEST4", "NRES4");
+        m_xLab.Run(() => AddRange(screen, "", "", ""));
+        m_xLab.Post(() => AddRange(screen, "", "", ""));
+        Form refused = m_xLab.WaitForCaption("");
+        m_xLab.Run(() => refused.Close());
+        m_xLab.Run(() => Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem").PerformClick());
+        Assert.Equal(1L, m_xLab.Scalar("SELECT COUNT(*) FROM refrngnum JOIN resultstatic ON rs_id = refrng_rsid WHERE rs_code = 'NRES4'"));
+    }
 }

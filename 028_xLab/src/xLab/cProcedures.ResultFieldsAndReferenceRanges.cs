@@ -318,8 +318,8 @@ namespace xLab
             {
                 // The duplicate check uses a candidate with defaults filled in: a blank age low
                 // counts as "0", a blank age high as "120" and a blank sex as "U". setRefRange
-                // stores the raw text instead, so a range saved with a blank sex keeps "" and is
-                // not matched by a later blank entry, whose candidate sex is "U".
+                // stores the raw text instead, so FindRefRangeIndex reads a stored blank with the
+                // same defaults.
                 int index = FindRefRangeIndex(setTempRefRange());
 
                 if (index < 0)
@@ -737,9 +737,9 @@ namespace xLab
         {
             // Find returns the first matching range, including one marked Deleted, so a deleted
             // range still blocks adding a duplicate of it.
-            var index = thistestdata.resultsList[currentResult].referenceRangeList.Find(rr => (rr.refrng_agehigh == temprr.refrng_agehigh)
-                       && (rr.refrng_agelow == temprr.refrng_agelow)
-                       && (rr.refrng_sex == temprr.refrng_sex)
+            var index = thistestdata.resultsList[currentResult].referenceRangeList.Find(rr => ((rr.refrng_agehigh ?? TestHelper.convertAge("120")) == temprr.refrng_agehigh)
+                       && ((rr.refrng_agelow ?? TestHelper.convertAge("0")) == temprr.refrng_agelow)
+                       && ((string.IsNullOrEmpty(rr.refrng_sex) ? "U" : rr.refrng_sex) == temprr.refrng_sex)
                        && (rr.refrng_species == temprr.refrng_species));
             if (index == null)
             {
