@@ -11,8 +11,9 @@ using xLab.Enums;
 namespace xLab.Common
 {
     /// <summary>
-    /// One row of refsamples, joined with sample, visit and patient data for display; only idx,
-    /// instid, sid, uploaded, recieved and status are written back.
+    /// One row of refsamples, joined with sample, visit and patient data for display, and with
+    /// each container (cup) of the sample on the reference lab's instrument, one row for each; only
+    /// idx, instid, sid, uploaded, recieved and status are written back.
     /// </summary>
     public class RefsamplesDto
     {
@@ -39,6 +40,12 @@ namespace xLab.Common
         public string MRN { get; set; }
 
         public string Sex { get; set; }
+
+        public int? cup_idx { get; set; }
+
+        public string ContainerId { get; set; }
+
+        public DateTime Collected { get; set; }
 
         /// <summary>
         /// Read marks rows EXISTING; InsertOrUpdate inserts only for NEW and updates only for
@@ -71,7 +78,8 @@ SELECT
     r.idx,r.instid,r.status,
     CONCAT(p.pt_lname,',',p.pt_fname,' ',p.pt_mi) AS 'Patient', 
     p.pt_dob AS 'DOB', p.pt_sex AS 'Sex', p.pt_mrn AS 'MRN',
-    s.s_accno AS 'Accession', s.s_id AS 'Sid',
+    s.s_accno AS 'Accession', s.s_id AS 'Sid', s.s_dtcollected AS 'Collected',
+    c.cup_idx, c.cup_id AS 'ContainerId',
     r.uploaded AS 'Uploaded',
     r.recieved AS 'Received',
 
@@ -85,6 +93,7 @@ FROM refsamples r
 LEFT JOIN samples s ON s.s_id = r.sid
 LEFT JOIN visit v ON v.v_id = s.s_visit
 LEFT JOIN patient p ON p.pt_mrn = v.v_ptmrn
+LEFT JOIN cups c ON c.cup_sid = r.sid AND c.cup_instrument = r.instid
 WHERE
     r.instid = {0}
 ", instid_);
@@ -131,6 +140,9 @@ WHERE
                             DOB = dr.DbToDateTime("DOB"),
                             MRN = dr.ToDbString("MRN"),
                             Sex = dr.ToDbString("Sex"),
+                            cup_idx = dr.ToInt("cup_idx"),
+                            ContainerId = dr.ToDbString("ContainerId"),
+                            Collected = dr.DbToDateTime("Collected"),
 
                             status = dr.ToDbString("status"),
                             Status = eStatus.EXISTING

@@ -352,4 +352,32 @@ public class WorklistTests
         Assert.Equal("New lot", m_xLab.Scalar("SELECT comment FROM qcdcomments WHERE qcm_id = 9001"));
         Assert.Equal("1|-9", m_xLab.Scalar("SELECT GROUP_CONCAT(qcr_sd ORDER BY qcr_id SEPARATOR '|') FROM qcresults WHERE qcr_qcmid = 9001"));
     }
+
+    [Fact]
+    public void ReferenceLabDownloadAndLabelsListTheContainerOfTheSentSample()
+    {
+        // Reference lab workstation 9301 (SpecNet; its instrument and device 9301) under Worklists; sample 9, its cup on that workstation, is sent to it, and sample 1, whose cup is on workstation 1.
+        Ui.Order(m_xLab, 9);
+        m_xLab.Scalar("INSERT IGNORE INTO devices (dev_id, dev_alias, dev_name, dev_guid, dev_type, dev_status, dev_location, dev_facility) VALUES (9301, 'REFLAB1', 'Reference Lab 1', '{9e4f5263-bf71-4a0c-93a4-5b6c7d8e9fa0}', 16, 1, 1, 1);"
+            + " INSERT IGNORE INTO instruments (inst_id, inst_devid, inst_type, inst_referenceby) VALUES (9301, 9301, 3, 1);"
+            + " INSERT IGNORE INTO workstations (w_id, w_code, w_name, w_instrument, w_facility, w_status, w_type, w_referenceby, w_labelprinter, w_labelscript, w_labelscount) VALUES (9301, 'REF1', 'Reference Lab 1', 9301, 1, 1, 17, 1, 9002, 9002, 1);"
+            + " INSERT IGNORE INTO mainmenu (m_id, m_Text, m_Item, m_Type, m_Parent, m_FormID) VALUES (9301, 'Reference Lab 1', 'cRefLabWorkstation', 'C', 3, 9301);"
+            + " INSERT IGNORE INTO xgrptomenu (x_id, x_grp, x_menu) VALUES (9301, 1, 9301);"
+            + " UPDATE cups SET cup_wid = 9301, cup_instrument = 9301 WHERE cup_idx = 9009;"
+            + " INSERT IGNORE INTO refsamples (idx, instid, sid, status) VALUES (9301, 9301, 9009, ''), (9302, 9301, 9001, '')");
+        DeviceModel.ReadPersistent();
+        InstrumentModel.ReadPersistent();
+        WorkstationModel.ReadPersistent();
+        m_xLab.OpenMenu("Log Out");
+        Assert.True(m_xLab.LogIn("admin", "admin"));
+        m_xLab.OpenMenu("Reference Lab 1");
+        var screen = (cRefLabWorkstation)m_xLab.Screen;
+        // Download and Print Labels, as their strip items do.
+        foreach (string handler in new[] { "download_Click", "LabelPrint_Click" })
+            m_xLab.Post(() => typeof(cRefLabWorkstation).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty }));
+        Form download = m_xLab.WaitFor<dReDownload>(), labels = m_xLab.WaitFor<dWorklistLabels>();
+        Ui.Until(() => m_xLab.Run(() => Ui.Field<C1FlexGrid>(download, "fg_ReDownload").Rows.Count == 2 && Ui.Field<C1FlexGrid>(labels, "fg_ReDownload").Rows.Count == 2));
+        Assert.Equal("9009 C8800009", m_xLab.Run(() => Ui.Field<C1FlexGrid>(download, "fg_ReDownload")[1, "cup_idx"] + " " + Ui.Field<C1FlexGrid>(labels, "fg_ReDownload")[1, "ContainerId"]));
+        m_xLab.Run(() => { labels.Close(); download.Close(); });
+    }
 }

@@ -109,6 +109,8 @@ namespace xLab
 			// Row 0 is the grid's fixed header row, so data rows start at 1.
 			for (int i = 1; i < fg_SampleList.Rows.Count; i++)
 			{
+				// A sample with no container on this instrument has no label to print.
+				if (fg_SampleList.Rows[i]["cup_idx"] is DBNull) continue;
 				var redownload = new ReDownload
 				                 {
 				                 	cup_idx = (int)fg_SampleList.Rows[i]["cup_idx"],
@@ -179,6 +181,8 @@ namespace xLab
 				// Row 0 is the grid's fixed header row, so data rows start at 1.
 				for (int i = 1; i < fg_SampleList.Rows.Count; i++)
 				{
+					// A sample with no container on this instrument has nothing to download.
+					if (fg_SampleList.Rows[i]["cup_idx"] is DBNull) continue;
 					var redownload = new ReDownload
 					                 {
 					                 	cup_idx = (int)fg_SampleList.Rows[i]["cup_idx"],
@@ -212,11 +216,15 @@ namespace xLab
 		{
 			dtAccList = new DataTable("AccList");
 			dtAccList.Columns.Add("object", typeof(RefsamplesDto));
+			dtAccList.Columns.Add("cup_idx", typeof(int));
+			dtAccList.Columns.Add("cup_sid", typeof(int));
+			dtAccList.Columns.Add("Container ID", typeof(string));
 			dtAccList.Columns.Add("Accession", typeof(string));
 			dtAccList.Columns.Add("Patient", typeof(string));
 			dtAccList.Columns.Add("MRN", typeof(string));
 			dtAccList.Columns.Add("DOB", typeof(string));
 			dtAccList.Columns.Add("Sex", typeof(string));
+			dtAccList.Columns.Add("Collected", typeof(string));
 			dtAccList.Columns.Add("Uploaded", typeof(string));
 			dtAccList.Columns.Add("Recieved", typeof(string));
 
@@ -236,6 +244,9 @@ namespace xLab
 			{
 				DataRow dr = dtAccList.NewRow();
 				dr["object"] = s;
+				dr.FromDbItem("cup_idx", s.cup_idx);
+				dr.FromDbItem("cup_sid", s.sid);
+				dr["Container ID"] = s.ContainerId;
 				dr["Accession"] = s.Accession;
 				dr["Patient"] = s.Patient;
 				dr["MRN"] = s.MRN;
@@ -244,6 +255,7 @@ namespace xLab
 				// Dates are stored as formatted strings, so grid sorting on these columns is
 				// textual.
 				dr["DOB"] = s.DOB.ToDate(QSCommonEnv.DateTimeFormat);
+				dr["Collected"] = s.Collected.ToDateTime(QSCommonEnv.DateTimeFormat);
 				dr["Uploaded"] = s.uploaded.ToDateTime(QSCommonEnv.DateTimeFormat);
 				dr["Recieved"] = s.recieved.ToDateTime(QSCommonEnv.DateTimeFormat);
 				dtAccList.Rows.Add(dr);
@@ -258,8 +270,11 @@ namespace xLab
 			var dvm = new DataViewManager(dsAccList);
 			// The member name must match the table name set in CreateTable.
 			fg_SampleList.SetDataBinding(dvm, "AccList");
-			// The "object" column keeps the whole RefsamplesDto with its row but is never shown.
+			// The "object" column keeps the whole RefsamplesDto with its row but is never shown, nor
+			// are the ids of the container and the sample.
 			fg_SampleList.Cols["object"].Visible = false;
+			fg_SampleList.Cols["cup_idx"].Visible = false;
+			fg_SampleList.Cols["cup_sid"].Visible = false;
 			fg_SampleList.AutoResize = true;
 			fg_SampleList.ExtendLastCol = true;
 		}
