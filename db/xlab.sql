@@ -493,9 +493,12 @@ CREATE TABLE IF NOT EXISTS `email` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `emaillog` (
-  `emaillog_id` INT NOT NULL AUTO_INCREMENT,
+  `email_id` INT NOT NULL AUTO_INCREMENT,
   `email_facility` INT DEFAULT NULL,
-  PRIMARY KEY (`emaillog_id`)
+  `email_message` TEXT,
+  `email_status` INT DEFAULT NULL,
+  `email_to` VARCHAR(255) DEFAULT NULL,
+  PRIMARY KEY (`email_id`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `emailserver` (

@@ -419,7 +419,7 @@ namespace xLab.Labels
                     raw = raw.Trim();
                     dblQuote = raw.IndexOf("/*");
                     dblQuoteEnd = raw.IndexOf("*/");
-                    if (dblQuote != -1)
+                    if (dblQuote != -1 && !isComment)
                     {
                         if ((dblQuote == 0) && (dblQuoteEnd == -1))
                         {
@@ -444,9 +444,9 @@ namespace xLab.Labels
                             }
                         }
                     }
-
-                    // A line that opens the comment keeps its text before the marker.
-                    if (isComment && dblQuote == -1)
+                    // A line read inside a comment is skipped up to its close; a line that opens
+                    // the comment keeps its text before the marker.
+                    else if (isComment)
                     {
                         if (dblQuoteEnd == -1)
                         {

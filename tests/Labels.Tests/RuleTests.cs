@@ -46,10 +46,12 @@ public class RuleTests
             + "^FO10,93^BY3,3.0^BCN,50,Y^FD4711^FS\n^FO10,93^BY2,3.0^B3N,N,30,Y^FDMRN-1^FS\n^XZ\n", zpl.Replace("\r", ""));
     }
 
-    /// <summary>Script text after a block comment's close, or before its open, is printed.</summary>
+    /// <summary>Script text after a block comment's close, or before its open, is printed; an open
+    /// marker inside the comment is part of it.</summary>
     [Theory]
     [InlineData("/* two lines\n of comment */ Sex()")]
     [InlineData("Sex() /* two lines\n of comment */")]
+    [InlineData("Sex() /* two lines\n of /* comment */")]
     public void TextBesideABlockCommentIsPrinted(string script_)
     {
         LabelsToPrint label;
