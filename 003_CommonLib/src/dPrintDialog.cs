@@ -173,7 +173,7 @@ namespace CommonLib
                 }
                 else continue;
 
-                // Sender and Output hosts both get the "Host Results" label.
+                // Every listed host gets the "Host Results" label.
                 dr["dTypeName"] = "Host Results";
                 dr["dID"] = sh.host_Devid;
                 dr["dName"] = sh.device.dev_name.Get();

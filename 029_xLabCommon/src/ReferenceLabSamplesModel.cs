@@ -59,9 +59,10 @@ namespace xLab.Common
         public ReferenceLabSamplesModel() { }
         public RefsamplesDto Dto { get; set; }
         /// <summary>
-        /// Returns the refsamples rows for one instid, optionally limited to the given status
-        /// values. An empty status_ list means no status filter. Any exception is logged and gives
-        /// an empty list, the same result as finding no rows.
+        /// Returns the refsamples rows for one instid, one for each cup of the sample on that
+        /// instrument, optionally limited to the given status values. An empty status_ list means
+        /// no status filter. Any exception is logged and gives an empty list, the same result as
+        /// finding no rows.
         /// </summary>
         public static List<RefsamplesDto> Read(int? instid_, List<string> status_)
         {

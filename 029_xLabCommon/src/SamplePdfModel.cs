@@ -206,7 +206,8 @@ WHERE
 
         /// <summary>
         /// Saves one attachment row according to its status and then marks the sample's outgoing
-        /// results for resending. Errors are logged, set Status and return false.
+        /// results for resending. An exception is logged, sets Status and returns false; a failed
+        /// write returns false.
         /// </summary>
         public static bool InsertOrUpdate(SamplePdfDto pdfDto_, SampleDto sample_)
         {
