@@ -61,7 +61,8 @@ public class WorklistTests
         var results = OpenSample(6, out cTestBased screen);
         m_xLab.Post(() => Ui.Type(results, Ui.Find(results, "Code", "HIV"), "Result", "XYZ"));
         Ui.Answer(m_xLab, "", "OK");
-        Assert.Equal("", m_xLab.Run(() => Convert.ToString(results[Ui.Find(results, "Code", "HIV"), "Result"])));
+        // The handler puts the result back once the message box has closed.
+        Ui.Until(() => m_xLab.Run(() => Convert.ToString(results[Ui.Find(results, "Code", "HIV"), "Result"])) == "");
     }
 
     [Fact]
