@@ -44,6 +44,7 @@ namespace xUpdate.Framework
                 osVer = "Beta";
             else
                 osVer = "AnyCPU";
+            string defaultVer = osVer;
 
             xUpdateHelper.controlName.rtbAdd("Reading XML File: " + fullFilePath);
 
@@ -71,7 +72,7 @@ namespace xUpdate.Framework
                     {
                         case "prineTia":
                             {
-                                osVer = fBeta ? "Beta" : "AnyCPU";
+                                osVer = defaultVer;
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
@@ -208,7 +209,7 @@ namespace xUpdate.Framework
                         // ****************************************************************************
                         case "xEmr":
                             {
-                                osVer = fBeta ? "Beta" : "AnyCPU";
+                                osVer = defaultVer;
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
@@ -311,7 +312,7 @@ namespace xUpdate.Framework
                         // ****************************************************************************
                         case "xPortal":
                             {
-                                osVer = fBeta ? "Beta" : "AnyCPU";
+                                osVer = defaultVer;
                                 xProcess processData = new xProcess();
                                 xmlProcess(l1, processData);
 
