@@ -73,8 +73,8 @@ WHERE
         }
 
         /// <summary>
-        /// Returns true when an exception is swallowed or the status is not New, Edit or Delete, so
-        /// true does not prove a write happened.
+        /// Returns false when a write fails or throws, and true when the status is not New, Edit or
+        /// Delete, so true does not prove a write happened.
         /// </summary>
         public static bool InsertOrUpdate(SampleReportDto dto_)
         {
@@ -146,7 +146,8 @@ WHERE
                     }
                 }
                 catch (Exception)
-                {   // Don't care
+                {
+                    return false;
                 }
 
                 return true;
