@@ -318,9 +318,9 @@ namespace xLab.Common
                     {
                         case eStatus.Insert:
                             dto_.sys_id = dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into sysparms ", true));
-                            // A result of zero is not caught here, unlike the check in the list
-                            // overload, so the row is still marked Persistent and cached.
-                            if (dto_.sys_id < 0) return;
+                            // A result of zero or less is a failed insert, as in the list
+                            // overload: the row stays in Insert status and is not cached.
+                            if (dto_.sys_id <= 0) return;
                             dto_.Status = eStatus.Persistent;
                             LastModified = true;
                             AddPersistent(dto_);
