@@ -563,7 +563,9 @@ AND
 			sQuery += " ,fenrilia_sourceUID = " + dbSQL.SetAndAdd( "@SourceUID", Dto_.fenrilia_sourceUID, dbSQL );
 			sQuery += " ,fenrilia_facility = " + dbSQL.SetAndAdd( "@Facility", Dto_.fenrilia_facility, dbSQL );
 			
-			sQuery += " ,fenrilia_data = @DataBlob";
+			// A record read without its bytes has no data; its stored blob is left as it is.
+			if( Dto_.fenrilia_data != null )
+				sQuery += " ,fenrilia_data = @DataBlob";
 			
 			// The blob is stored compressed and passed separately from the named parameters.
 			byte[] compressedDoc = Compression.Compress( Dto_.fenrilia_data );

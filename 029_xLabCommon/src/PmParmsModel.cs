@@ -97,12 +97,13 @@ namespace xLab.Common
         /// Writes every pair in params_: a missing module/name/facility key inserts a row, an
         /// existing one updates its value. Parameters are cleared per pair because one connection
         /// is reused. An exception stops the loop, leaving earlier pairs written and later ones
-        /// not, and is only logged.
+        /// not; it is logged and false returned, as it is when an update fails.
         /// </summary>
-        public static void InsertOrReplaceParams(xParamDictionary params_, string module, int? facility_ = null)
+        public static bool InsertOrReplaceParams(xParamDictionary params_, string module, int? facility_ = null)
         {
             try
             {
+                var saved = true;
                 using (MySqlClientProxy dbSQL = new MySqlClientProxy())
                 {
 
@@ -142,12 +143,14 @@ namespace xLab.Common
                                 dto.Status = eStatus.Ok;
                                 UpdatePersistent(dto);
                             }
+                            else saved = false;
                         }
                     }
                 }
+                return saved;
             }
             catch (Exception ex)
-            { QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "PainManagementModel-InsertOrUpdate", ex.Message); }
+            { QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "PainManagementModel-InsertOrUpdate", ex.Message); return false; }
         }
 
         private static string SetQuery(ParamsPmDto Dto, MySqlClientProxy dbSQL, string query, bool fNew = false)

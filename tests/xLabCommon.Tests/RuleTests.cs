@@ -182,4 +182,35 @@ public class RuleTests
         using (var dbSQL = new MySqlClientProxy())
             Assert.Null(new DResultsModel().Init(dbSQL.DtQuery("SELECT * FROM results WHERE r_rsid = 9903").Rows[0]));
     }
+
+    // Issue 96 finds 52 and 63 (q1).
+
+    [Fact]
+    public void ParametersTheDatabaseDidNotTakeAreNotReportedSaved()
+    {
+        // The params table is out of reach while the pairs are saved.
+        m_Db.Scalar("RENAME TABLE params TO params_away");
+        try
+        {
+            var pairs = new prineTia.Framework.xParamDictionary { ["NoAna_Rx"] = "a", ["NoRx_Ana"] = "b" };
+            Assert.False(PmParmsModel.InsertOrReplaceParams(pairs, "PainManagement"));
+        }
+        finally
+        {
+            m_Db.Scalar("RENAME TABLE params_away TO params");
+        }
+    }
+
+    [Fact]
+    public void QueueRecordReadWithoutItsDataKeepsItWhenAnErrorIsAdded()
+    {
+        byte[] data = System.Text.Encoding.ASCII.GetBytes("HL7 order message");
+        var queued = new FenriliaDto { fenrilia_data = data, fenrilia_status = FENRILIAStatus.New, fenrilia_facility = 1 };
+        FenriliaModel.InsertOrUpdate(queued);
+        // As a queue listing reads it: without the data.
+        FenriliaModel.AddException(FenriliaModel.Read(queued.fenrilia_id.Value), "Device offline", FENRILIAStatus.Error);
+        FenriliaDto read = FenriliaModel.Read(queued.fenrilia_id.Value, true);
+        Assert.Equal("Device offline", read.fenrilia_exceptions);
+        Assert.Equal(data, read.fenrilia_data);
+    }
 }
