@@ -757,7 +757,8 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
                         itm.hxm_host = host_.host_id;
                         // An item is only marked ReadFromDb when Insert returns a positive value,
                         // so a failed insert is retried on the next save.
-                        if (dbSQL.Insert(setHxMedicationsQuery(itm, dbSQL, "Insert Into hxmedications ", true)) > 0)
+                        itm.hxm_idx = dbSQL.Insert(setHxMedicationsQuery(itm, dbSQL, "Insert Into hxmedications ", true));
+                        if (itm.hxm_idx > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
                         break;
                     case xEnums.eStatus.Update:
@@ -1057,7 +1058,7 @@ AND
             sQuery += " ,hxm_medid =  " + dbSQL.SetAndAdd("@RelId", Dto.hxm_medid, dbSQL);
             sQuery += " ,hxm_icode =  " + dbSQL.SetAndAdd("@Code", Dto.hxm_icode, dbSQL);
             if (!fNew)
-                sQuery += " Where hxm_idx = @HostID";
+                sQuery += " Where hxm_idx = " + dbSQL.SetAndAdd("@IDX", Dto.hxm_idx, dbSQL);
             return sQuery;
         }
         internal static string setHxRelationshipQuery(HxRelationshipDto Dto, MySqlClientProxy dbSQL, string sQuery, bool fNew)
