@@ -1568,12 +1568,18 @@ Where o_sid ={sid_}");
 SELECT
     *
 FROM
-    `aoesample`
+    `sampleaoe`
 WHERE
     `sid` = @Sid";
                     dbSQL.ClearParameters();
                     dbSQL.SetAndAdd("@Sid", sid_, dbSQL);
-                    return dbSQL.DtQuery(sQuery).ConvertToList<SampleAoeDto>();
+                    var list = dbSQL.DtQuery(sQuery).ConvertToList<SampleAoeDto>();
+                    foreach (var Dto in list)
+                    {
+                        Dto.Status = eStatus.NoChange;
+                    }
+
+                    return list;
 
                 }
 
