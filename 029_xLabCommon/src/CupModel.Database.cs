@@ -678,10 +678,9 @@ namespace xLab.Common
                                         break;
                                 }
                                 // This runs for every reference mode, not only Container. If no
-                                // container has this cup's guid, SampleContainer is null and the
-                                // save fails with an exception.
+                                // container has this cup's guid, the cup keeps its cup_containerid.
                                 var SampleContainer = dtoSample.containerList.Find(c => c.guid == dto_.container_guid);
-                                dto_.cup_containerid = SampleContainer.cont_idx;
+                                dto_.cup_containerid = SampleContainer?.cont_idx ?? dto_.cup_containerid;
                                 dto_.cup_idx = dbSQL.Insert(SetQuery(dto_, dbSQL, "Insert Into cups ", true));
                                 if (dto_.cup_idx < 0)
                                     throw new Exception("Failed to Insert Cup: " + dto_.cup_id);
