@@ -35,6 +35,9 @@ namespace xLab.Common
 
         private volatile bool dsTimerTimeout = false;
 
+        // The last login sent, sent again when the heartbeat reconnects.
+        private byte[] m_LoginMessage;
+
         public Guid SenderGuid;
 
         public DsClient(Logger log_, DataServerDto Service_)
@@ -283,7 +286,7 @@ namespace xLab.Common
 
             // The login is queued asynchronously; without fWantAck_ success is reported as soon as
             // it is written.
-            m_Socket.AsyncWrite(Guid.NewGuid(), Login.Serialize());
+            m_Socket.AsyncWrite(Guid.NewGuid(), m_LoginMessage = Login.Serialize());
 
 
             if (fWantAck_)
@@ -402,11 +405,12 @@ namespace xLab.Common
 
                     QSCommonEnv.dSetStatus.Invoke("DateServer", StatusState.Error);
 
-                    // Only reconnects; no login is sent again after this.
+                    // Reconnects, then sends the last login again on the new socket.
                     var result = Connect();
 
                     if (result.Success)
                     {
+                        m_Socket.AsyncWrite(Guid.NewGuid(), m_LoginMessage);
                         CreateWsHeartBeatTimer(m_WsHeartBeatTimeOutMin * 60);
                         SetWsHeartBeatTimer(m_WsHeartBeatTimeOutMin * 60);
                     }
