@@ -400,4 +400,69 @@ public class JobTests
             InstrumentModel.ReadInstrument(1).TestEqu.Remove(equate);
         }
     }
+
+    // Issue 96: finds 60, 61 and 74 (q2).
+
+    [Fact]
+    public void HostMedicationMarkedUpdateIsSavedToItsOwnRow()
+    {
+        // The seed's host 100 has medication row 71; row 100 (the host's id) belongs to another host.
+        m_Db.Scalar("INSERT INTO hxmedications (hxm_idx, hxm_host, hxm_medid, hxm_icode) VALUES (71, 100, 5, 'WARF'), (100, 90, 6, 'ASA')");
+        try
+        {
+            HostDto host = HostModel.ReadPersistent().Find(h => h.host_id == 100);
+            hxMedicationDto med = Assert.Single(host.x_medications);
+            med.hxm_icode = "COUM";
+            med.Status = eStatus.Update;
+            host.Status = eStatus.Update;
+            Assert.True(HostModel.InsertOrUpdate(host));
+            Assert.Equal("100|5|COUM", m_Db.Scalar("SELECT CONCAT_WS('|', hxm_host, hxm_medid, hxm_icode) FROM hxmedications WHERE hxm_idx = 71"));
+            Assert.Equal("90|6|ASA", m_Db.Scalar("SELECT CONCAT_WS('|', hxm_host, hxm_medid, hxm_icode) FROM hxmedications WHERE hxm_idx = 100"));
+            // A medication added and then changed is updated in the row its save inserted.
+            var added = new hxMedicationDto { hxm_medid = 8, hxm_icode = "HEP", Status = eStatus.Insert };
+            host.x_medications.Add(added);
+            Assert.True(HostModel.InsertOrUpdate(host));
+            added.hxm_icode = "ENOX";
+            added.Status = eStatus.Update;
+            Assert.True(HostModel.InsertOrUpdate(host));
+            Assert.Equal("ENOX", m_Db.Scalar("SELECT GROUP_CONCAT(hxm_icode) FROM hxmedications WHERE hxm_medid = 8"));
+        }
+        finally
+        {
+            m_Db.Scalar("DELETE FROM hxmedications WHERE hxm_host IN (90, 100)");
+            HostModel.ReadPersistent();
+        }
+    }
+
+    [Fact]
+    public void SampleAnswersSavedAreReadBackAndSavedAgainInPlace()
+    {
+        SampleDto sample = m_Db.NewPatient("MRN-AOE", "ACC-AOE").Visits[0].Samples[0];
+        sample.SampleAoe.Add(new SampleAoeDto { reflabaoe_id = 7, value = "12" });
+        sample.Status = eStatus.Update;
+        Assert.True(SampleModel.InsertOrUpdate(sample) > 0);
+
+        SampleDto read = PatientModel.Read("ACC-AOE", ePatientRead.SampleAccno, eModelFlags.All).Visits[0].Samples[0];
+        SampleAoeDto answer = Assert.Single(read.SampleAoe);
+        Assert.Equal(7, answer.reflabaoe_id);
+        Assert.Equal("12", answer.value);
+        // A save that does not show the answers leaves them as they are; order entry marks a shown
+        // answer Modified and saves the sample again.
+        read.Status = eStatus.Update;
+        Assert.True(SampleModel.InsertOrUpdate(read) > 0);
+        answer.value = "14";
+        answer.Status = eStatus.Modified;
+        read.Status = eStatus.Update;
+        Assert.True(SampleModel.InsertOrUpdate(read) > 0);
+        Assert.Equal("14", m_Db.Scalar($"SELECT GROUP_CONCAT(value) FROM sampleaoe WHERE sid = {sample.s_id}"));
+    }
+
+    [Fact]
+    public void NewAccessionCupWithoutAContainerIsSaved()
+    {
+        SampleDto sample = m_Db.NewPatient("MRN-CUPA", "ACC-CUPA").Visits[0].Samples[0];
+        sample.cuplist.Add(new CupDto { cup_referenceby = (int)xLab.Common.WorkstationRefBy.Accession, cup_wid = 1, cup_instrument = 1, cup_status = "O", Status = eStatus.Add });
+        Assert.True(CupModel.InsertOrUpdate(sample));
+        Assert.Equal("ACC-CUPA", m_Db.Scalar($"SELECT cup_id FROM cups WHERE cup_sid = {sample.s_id}"));
+    }
 }
