@@ -98,15 +98,19 @@ namespace CommonLib
             {
                 sql = new MySQLHelper();
 
-                strSql = "Select doc_id,doc_code As 'Code',CONCAT(doc_fname,' ',doc_lname,' ',doc_middlename) As 'Name' from physicians Order By doc_lname";
+                strSql = "Select doc_id,doc_code As 'Code',CONCAT_WS(' ',doc_fname,doc_lname,doc_middlename) As 'Name' from physicians Order By doc_lname";
 
                 dt = sql.dtQuery(strSql);
 
             }
             catch (Exception ex)
             {
-                // If the query fails, the error is only logged and the grid gets an empty table.
+                // If the query fails, the error is only logged and the grid gets an empty table
+                // with the query's columns, which the set-up below looks up.
                 logger.logEvnt(xLogger.ErrorType.NRM, "DocSelect", ex.Message.ToString());
+                dt.Columns.Add("doc_id");
+                dt.Columns.Add("Code");
+                dt.Columns.Add("Name");
             }
             finally
             {

@@ -167,4 +167,40 @@ public class SelectorTests : IDisposable
         });
         Assert.Equal("F5", dlg.selectedKey);
     }
+
+    [Fact]
+    public void PhysicianSelector_opens_empty_when_the_physicians_cannot_be_read()
+    {
+        var copyTo = new List<PhysicianDto> { new PhysicianDto { doc_id = 5, fullName = "Meredith Gray", Status = eStatus.Unchanged } };
+        var dlg = new PhysicianSelector(copyTo, m_Field);
+        m_Db.Exec("RENAME TABLE physicians TO physicians_away");
+        try
+        {
+            Ui.ShowDialog(dlg, () =>
+            {
+                Assert.Equal(1, Ui.Field<C1FlexGrid>(dlg, "fg_Docs").Rows.Count);
+                Ui.Field<Button>(dlg, "btn_Accept").PerformClick();
+            });
+        }
+        finally
+        {
+            m_Db.Exec("RENAME TABLE physicians_away TO physicians");
+        }
+        Assert.Equal(eStatus.Unchanged, Assert.Single(copyTo).Status);
+    }
+
+    [Fact]
+    public void PhysicianSelector_names_a_physician_without_a_middle_name()
+    {
+        int cuddy = m_Db.Insert("INSERT INTO physicians (doc_code, doc_fname, doc_lname, doc_middlename) VALUES ('CUD', 'Lisa', 'Cuddy', NULL)");
+        var copyTo = new List<PhysicianDto>();
+        var dlg = new PhysicianSelector(copyTo, m_Field);
+        Ui.ShowDialog(dlg, () =>
+        {
+            var grid = Ui.Field<C1FlexGrid>(dlg, "fg_Docs");
+            Ui.Click(grid, grid.FindRow(cuddy, 1, 1), grid.Cols["Name"].Index);
+            Ui.Field<Button>(dlg, "btn_Accept").PerformClick();
+        });
+        Assert.Equal("Lisa Cuddy", Assert.Single(copyTo).fullName);
+    }
 }
