@@ -70,6 +70,8 @@ namespace WebPortal.Services
             SaveOperationBundle sob,
             OrderViewModel ovm)
         {
+            // An order removed again before the sample was saved was never stored: nothing to add.
+            if (ovm.delPending) return;
             var sample = sob.Model.Sample;
             var order = ovm.ToEntity();
             // Every test order copies fasting, ordering provider, order time and status from its
@@ -96,6 +98,8 @@ namespace WebPortal.Services
             SaveOperationBundle sob,
             SampleMedication sm)
         {
+            // Likewise a medication removed again before the sample was saved.
+            if (sm.delPending) return;
             var sample = sob.Model.Sample;
             sm.sid = sample.sid;
             // The stored hours value is derived from the text field sHrs each time, on insert and
@@ -191,8 +195,8 @@ namespace WebPortal.Services
             {
                 foreach (var to in tos)
                 {
-                    // New orders are checked first, so an order with no id is inserted even if it
-                    // is also flagged for deletion; only stored orders can be removed.
+                    // New orders are checked first; one also flagged for deletion is passed over
+                    // by TryAddTestOrder, since only stored orders can be removed.
                     if (to.id <= 0) await TryAddTestOrder(sob, to);
                     else if (to.delPending) await TryRemoveTestOrder(sob, to);
                     else await TryModifyTestOrder(sob, to);
@@ -204,7 +208,7 @@ namespace WebPortal.Services
                 foreach (var sm in meds)
                 {
                     // Same order of checks as for test orders: an unsaved medication flagged for
-                    // deletion is still inserted.
+                    // deletion is passed over.
                     if (sm.idx <= 0) await TryAddMedication(sob, sm);
                     else if (sm.delPending) await TryRemoveMedication(sob, sm);
                     else await TryModifyMedication(sob, sm);

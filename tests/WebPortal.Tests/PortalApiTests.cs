@@ -228,5 +228,28 @@ INSERT INTO samples (s_accno, s_visit, s_status, s_dtordered) VALUES (@accno, @v
             var row = client.QuerySingle("SELECT p.Patient_fname, p.Patient_race, v.Room, vi.grelationship, COUNT(s.Sid) AS samples FROM patient p JOIN visit v ON v.Patientid = p.Patient_id JOIN visitinsurance vi ON vi.visit = v.Idx JOIN sample s ON s.Visit_id = v.Idx WHERE p.Patient_mrn = @mrn GROUP BY p.Patient_id", new { mrn });
             Assert.Equal(("Leilani", "W", "7", "S", 1L), ((string)row.Patient_fname, (string)row.Patient_race, (string)row.Room, (string)row.grelationship, (long)row.samples));
         }
+
+        [Fact]
+        public void Order_and_medication_removed_before_the_save_are_not_saved()
+        {
+            using var client = host.Client();
+            var aspirin = client.ExecuteScalar<int>("SELECT Idx FROM medications WHERE Name = 'Aspirin'");
+            var meds = JArray.FromObject(new[] { new { med_id = aspirin, sHrs = "2d", delPending = true } });
+            var order = JObject.FromObject(Order(Unique("Del"), new object[] { new { testId = 1, icdIds = new[] { 1 } }, new { testId = 2, icdIds = new[] { 1 }, delPending = true } }));
+            order["SampleMedications"] = meds;
+            var (status, saved) = host.Post("api/wp2/orders/save", order);
+            Assert.Equal(HttpStatusCode.OK, status);
+            var sid = (int)saved["sample"]["sid"];
+            Assert.Equal(new[] { 1 }, client.Query<int>("SELECT test FROM orders WHERE sample_sid = @sid", new { sid }));
+            Assert.Equal(0, client.ExecuteScalar<int>("SELECT COUNT(*) FROM sample_meds WHERE sid = @sid", new { sid }));
+
+            // The stored sample saved again, with a test and a medication added and removed before this save.
+            var stored = client.ExecuteScalar<int>("SELECT order_id FROM orders WHERE sample_sid = @sid", new { sid });
+            saved["sampleTestOrders"] = JArray.FromObject(new object[] { new { id = stored, sampleId = sid, testId = 1, icdIds = new[] { 1 } }, new { testId = 2, icdIds = new[] { 1 }, delPending = true } });
+            saved["sampleMedications"] = meds;
+            Assert.Equal(HttpStatusCode.OK, host.Post("api/wp2/orders/save", saved).status);
+            Assert.Equal(new[] { 1 }, client.Query<int>("SELECT test FROM orders WHERE sample_sid = @sid", new { sid }));
+            Assert.Equal(0, client.ExecuteScalar<int>("SELECT COUNT(*) FROM sample_meds WHERE sid = @sid", new { sid }));
+        }
     }
 }
