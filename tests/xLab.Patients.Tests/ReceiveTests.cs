@@ -88,4 +88,21 @@ public class ReceiveTests
         Assert.Equal("Please select a Collected By", s.Run(() => Ui.Field<ErrorProvider>(receive, "err").GetError(Ui.Field<Control>(receive, "mcb_Collected"))));
         Assert.Equal("", s.Run(() => grid[row, "Status"]));
     }
+
+    // Issue 96: the strip's Collect All and Clear All (which the screen keeps hidden).
+
+    [Fact]
+    public void CollectAllAndClearAllMarkTheRowsToReceive()
+    {
+        Container(PatientsData.Sample(s, "RC300", "Rand", "Kit", "RCD1", "O", "O"), "RCC4");
+        PatientsData.Workstation(s);
+        s.OpenMenu("Receive Samples");
+        var receive = (cReceiveSamplesHost)s.Screen;
+        var grid = Ui.Field<C1FlexGrid>(receive, "fg_Collect");
+        int row = s.Run(() => grid.FindRow("RCD1", 1, grid.Cols.IndexOf("Accession"), false));
+        s.Run(() => Ui.Field<ToolStripMenuItem>(receive, "selectAllToolStripMenuItem").PerformClick());
+        Assert.True(s.Run(() => (bool)grid[row, "Receive"]));
+        s.Run(() => Ui.Field<ToolStripMenuItem>(receive, "deselectAllToolStripMenuItem").PerformClick());
+        Assert.False(s.Run(() => (bool)grid[row, "Receive"]));
+    }
 }

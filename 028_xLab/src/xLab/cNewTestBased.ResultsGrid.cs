@@ -583,8 +583,9 @@ namespace xLab
         }
 
         /// <summary>
-        /// Validates the edit on Currentcr itself, then marks it updated with status "S". It also
-        /// recalculates dependent values and refreshes the bound data row.
+        /// Validates the edit on Currentcr itself, then marks it updated with status "S" (a cleared
+        /// result keeps its "C"). It also recalculates dependent values and refreshes the bound data
+        /// row.
         /// </summary>
         private bool UpdateEditedResult(CresultsDto Currentcr, ResultsDto resultStatic, ResultInfo newOres, System.Data.DataRow row)
         {
@@ -593,9 +594,13 @@ namespace xLab
             if (!ValidateResultChange(Currentcr, resultStatic, newOres)) { return false; }
             Currentcr.Status = eStatus.Updated;
             Currentcr.resultdata.Status = eStatus.Updated;
-            Currentcr.cr_rstatus = "S";
-            Currentcr.cr_status = "S";
-            Currentcr.resultdata.r_status = "S";
+            // A cleared result keeps the status "C" that ValidateResultChange gave it.
+            if (Currentcr.cr_status != "C" || !string.IsNullOrEmpty(newOres.sResult))
+            {
+                Currentcr.cr_rstatus = "S";
+                Currentcr.cr_status = "S";
+                Currentcr.resultdata.r_status = "S";
+            }
             recalc((int)row["cr_idx"], (int)row["cr_rsid"]);
             // The range is read again after recalc so the displayed range matches the recalculated
             // record.

@@ -861,7 +861,7 @@ GROUP BY c.cup_id";
             for (int row = 1; row < fg_Collect.Rows.Count; row++)
             {
                 if (!(bool)fg_Collect.Rows[row]["Missing"])
-                    fg_Collect.Rows[row]["Collect"] = true;
+                    fg_Collect.Rows[row]["Receive"] = true;
             }
         }
 
@@ -869,7 +869,7 @@ GROUP BY c.cup_id";
         {
             for (int row = 1; row < fg_Collect.Rows.Count; row++)
             {
-                fg_Collect.Rows[row]["Collect"] = false;
+                fg_Collect.Rows[row]["Receive"] = false;
                 fg_Collect.Rows[row]["Missing"] = false;
             }
         }

@@ -123,13 +123,14 @@ namespace xLab {
 
 			m_Device=(DeviceDto)fg_Devices.Rows[currentDeviceRow]["object"];
 			// Each device's list is cached on first visit, so switching devices and back keeps
-			// unsaved edits. The match is by DeviceDto reference, the one stored in the row.
+			// unsaved edits. The match is by DeviceDto reference, the one stored in the row. The
+			// list holds copies of the stored entries, so Cancel leaves them as they were.
 			FlexGridItem fg=m_FlexGridList.Find(delegate(FlexGridItem item) { return item.Device==m_Device;} );
 			if (fg==null) {
 				if (fg_Devices.Rows[currentDeviceRow]["object"]==null) {
-					currentLimits=m_Results.LimitCutoffValues.FindAll(delegate(LimitCutoffValuesDto lc) {return lc.Devid==null;});
+					currentLimits=m_Results.LimitCutoffValues.FindAll(delegate(LimitCutoffValuesDto lc) {return lc.Devid==null;}).ConvertAll(lc => lc.Clone());
 				} else {
-					currentLimits=m_Results.LimitCutoffValues.FindAll(delegate(LimitCutoffValuesDto lc) { return lc.Devid==((DeviceDto)fg_Devices.Rows[currentDeviceRow]["object"]).dev_id;});
+					currentLimits=m_Results.LimitCutoffValues.FindAll(delegate(LimitCutoffValuesDto lc) { return lc.Devid==((DeviceDto)fg_Devices.Rows[currentDeviceRow]["object"]).dev_id;}).ConvertAll(lc => lc.Clone());
 				}
 				// Each instrument row gets its own block of temporary ids below zero, e.g. row 3
 				// starts at -300, so its new entries get -301, -302 and so on, and never share an
@@ -313,8 +314,8 @@ namespace xLab {
 			if (!m_LimitsChanged) {
 				return;
 			}
-			// Row 0 is the header. Stored entries, edited or not, are the very objects of
-			// m_Results.LimitCutoffValues, so only entries being added have to join the list.
+			// Row 0 is the header. Edits of stored entries stay in this device's copies until
+			// Finish writes them back, so only entries being added join the list here.
 			for (int r=1; r<fg_LimitCutoff.Rows.Count;r++) {
 				LimitCutoffValuesDto rr=(LimitCutoffValuesDto)fg_LimitCutoff.Rows[r]["object"];
 				// An entry added by an earlier Update is still Adding; it is not added again.

@@ -158,7 +158,7 @@ namespace xLab
             Cursor.Current = Cursors.WaitCursor;
             m_HasBeenOutput = false;
 
-            m_HasBeenOutput = false;
+            m_HasBeenReset = false;
             gViewer1.Visible = false;
             // The previous viewer and stream are released before a new export, so pressing Start
             // again replaces the preview.
@@ -185,8 +185,8 @@ namespace xLab
         private void ResetSd()
         {
             // Every output action calls this method, so the flag makes only the first completed
-            // run store the new mean and rewrite results. A run that throws leaves the flag false,
-            // and the next output runs it again.
+            // run after each Start store the new mean and rewrite results. A run that throws leaves
+            // the flag false, and the next output runs it again.
             if (m_HasBeenReset == true) { return; }
 
             using (MySqlClientProxy ada = new MySqlClientProxy())
