@@ -484,4 +484,26 @@ public class ReportsTests
 
         public void Dispose() => m_listener.Stop();
     }
+
+    // ---- issue 96 find 65: an export run that fails says so ----
+
+    [Fact]
+    public void ExportWithAnUnknownFunctionShowsTheError()
+    {
+        SeedSample(7961, "EF-1", "Failing", "0001-01-01");
+        SeedMap(7961);
+        m_xLab.Scalar("UPDATE xlsxtoxlab SET `value` = 'Upper(pt_lname)' WHERE map_idx = 7961 AND `key` = 'Last'");
+        Control screen = m_xLab.Open("Export");
+        m_xLab.Run(() =>
+        {
+            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Facilities").Set(1);
+            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Map").Set(7961);
+            Field<DateTimePicker>(screen, "dp_StartDate").Value = DateTime.Today.AddDays(-1);
+            Field<DateTimePicker>(screen, "dp_EndDate").Value = DateTime.Today.AddDays(1);
+        });
+        m_xLab.Post(() => Field<Button>(screen, "btn_Start").PerformClick());
+        Form box = null;
+        Ui.Until(() => (box = m_xLab.Run(() => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"))) != null);
+        m_xLab.Run(() => box.Close());
+    }
 }

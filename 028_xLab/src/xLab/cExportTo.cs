@@ -130,8 +130,8 @@ namespace xLab
 
             try
             {
-                // Any exception, including an unknown function name in the map, is logged and
-                // stops processing. Rows added before it stay in the grid.
+                // Any exception, including an unknown function name in the map, is logged, shown
+                // to the user and stops processing. Rows added before it stay in the grid.
                 using (var monster = new MySqlClientProxy())
                 {
                     // The parts are joined with line breaks so the text of one part never runs
@@ -198,6 +198,7 @@ namespace xLab
             catch (Exception ex1)
             {
                 QSCommonEnv.ws_log.Error(ex1.Message);
+                MessageBox.Show(ex1.Message);
             }
         }
 
