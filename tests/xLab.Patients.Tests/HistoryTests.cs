@@ -39,4 +39,33 @@ public class HistoryTests
             .Where(r => grid.Rows[r].IsNode).Select(r => Convert.ToString(grid[r, grid.Cols.Fixed])).ToArray());
         Assert.Equal(new[] { "VHSA1", "HSA1", "HSC1", "GLU" }, nodes);
     }
+
+    // ---- issue 96 find 66: a lookup that fails says so ----
+
+    [Fact]
+    public void AHistoryLookupThatFailsShowsTheError()
+    {
+        PatientsData.Sample(s, "HS200", "Wren", "Dee", "HSB1");
+        s.OpenMenu("Patient History");
+        var history = (cPatientHistory)s.Screen;
+        s.Scalar("RENAME TABLE ordercancelhistory TO ordercancelhistory_gone");
+        try
+        {
+            s.Post(() => Ui.Field<ToolStripMenuItem>(history, "lookupF3ToolStripMenuItem").PerformClick());
+            var lookup = s.WaitFor<dHistoryLookUp>();
+            s.Run(() =>
+            {
+                var find = Ui.Field<xFindPatient>(lookup, "xFindPatient1");
+                Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "HS200");
+                Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 3);
+            });
+            Form box = null;
+            PatientsData.Until(() => (box = s.Run(() => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"))) != null);
+            s.Run(() => box.Close());
+        }
+        finally
+        {
+            s.Scalar("RENAME TABLE ordercancelhistory_gone TO ordercancelhistory");
+        }
+    }
 }

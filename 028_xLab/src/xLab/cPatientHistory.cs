@@ -281,7 +281,8 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
 
              
             }
-            catch (System.Exception) {
+            catch (System.Exception ex) {
+                MessageBox.Show(ex.Message);
             }
 
 
