@@ -429,7 +429,9 @@ namespace xLab
                     thisVisit = thisPatient.visits[0];
 					populateVisit(thisVisit);
 
-					((List<Sample>)thisPatient.visits[0].samples).Add(uPatient.visits[0].samples[0]);
+					// The visit is the template visit itself, which may already hold the template sample.
+					if (!thisPatient.visits[0].samples.Contains(uPatient.visits[0].samples[0]))
+						((List<Sample>)thisPatient.visits[0].samples).Add(uPatient.visits[0].samples[0]);
 
 					if (rb_UseAuto.Checked)
 						thisPatient.visits[0].samples[thisPatient.visits[0].samples.Count - 1].s_accno.Set("<AUTO>");	//a flag to the routine that uses it;
