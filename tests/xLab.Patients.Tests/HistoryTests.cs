@@ -52,13 +52,9 @@ public class HistoryTests
         try
         {
             s.Post(() => Ui.Field<ToolStripMenuItem>(history, "lookupF3ToolStripMenuItem").PerformClick());
-            var lookup = s.WaitFor<dHistoryLookUp>();
-            s.Run(() =>
-            {
-                var find = Ui.Field<xFindPatient>(lookup, "xFindPatient1");
-                Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "HS200");
-                Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 3);
-            });
+            var find = Ui.Field<xFindPatient>(s.WaitFor<dHistoryLookUp>(), "xFindPatient1");
+            s.Run(() => Ui.Type(Ui.Field<TextBox>(find, "tb_MRN"), "HS200"));
+            s.Run(() => Ui.Click(Ui.Field<C1FlexGrid>(find, "fg_Patients"), 1, 3));
             Form box = null;
             PatientsData.Until(() => (box = s.Run(() => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"))) != null);
             s.Run(() => box.Close());

@@ -496,10 +496,10 @@ public class ReportsTests
         Control screen = m_xLab.Open("Export");
         m_xLab.Run(() =>
         {
-            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Facilities").Set(1);
-            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Map").Set(7961);
             Field<DateTimePicker>(screen, "dp_StartDate").Value = DateTime.Today.AddDays(-1);
             Field<DateTimePicker>(screen, "dp_EndDate").Value = DateTime.Today.AddDays(1);
+            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Facilities").Set(1);
+            Field<xWidgets.GenericComboBoxEx>(screen, "gcb_Map").Set(7961);
         });
         m_xLab.Post(() => Field<Button>(screen, "btn_Start").PerformClick());
         Form box = null;
