@@ -35,14 +35,6 @@ CREATE TABLE IF NOT EXISTS `aoeq` (
   PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
-CREATE TABLE IF NOT EXISTS `aoesample` (
-  `idx` INT NOT NULL AUTO_INCREMENT,
-  `aoe_idx` INT DEFAULT NULL,
-  `sid` INT DEFAULT NULL,
-  `value` TEXT,
-  PRIMARY KEY (`idx`)
-) DEFAULT CHARSET=utf8;
-
 CREATE TABLE IF NOT EXISTS `aoetest` (
   `idx` INT NOT NULL AUTO_INCREMENT,
   `aoeq_idx` INT DEFAULT NULL,
@@ -1258,14 +1250,14 @@ CREATE TABLE IF NOT EXISTS `panels` (
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `params` (
-  `params_id` INT NOT NULL AUTO_INCREMENT,
+  `idx` INT NOT NULL AUTO_INCREMENT,
   `description` TEXT,
   `facility` INT DEFAULT NULL,
   `lastmodified` DATETIME,
   `module` VARCHAR(255) DEFAULT NULL,
   `name` VARCHAR(255) DEFAULT NULL,
   `value` TEXT,
-  PRIMARY KEY (`params_id`)
+  PRIMARY KEY (`idx`)
 ) DEFAULT CHARSET=utf8;
 
 CREATE TABLE IF NOT EXISTS `paramsys` (
