@@ -202,6 +202,14 @@ public class RuleTests
     }
 
     [Fact]
+    public void ParameterSavedAgainIsReplacedInItsRow()
+    {
+        Assert.True(PmParmsModel.InsertOrReplaceParams(new prineTia.Framework.xParamDictionary { ["Pm_Again"] = "1" }, "PainManagement"));
+        Assert.True(PmParmsModel.InsertOrReplaceParams(new prineTia.Framework.xParamDictionary { ["Pm_Again"] = "2" }, "PainManagement"));
+        Assert.Equal("2", m_Db.Scalar("SELECT GROUP_CONCAT(value) FROM params WHERE name = 'Pm_Again'"));
+    }
+
+    [Fact]
     public void QueueRecordReadWithoutItsDataKeepsItWhenAnErrorIsAdded()
     {
         byte[] data = System.Text.Encoding.ASCII.GetBytes("HL7 order message");
