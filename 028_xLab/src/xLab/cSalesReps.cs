@@ -298,15 +298,15 @@ namespace xLab
                 newItems = m_CurrentSalesRep.Locations;
             }
 
-            // Every removal is checked against samples before any status is changed. If one
-            // location is still used, nothing is marked for removal.
+            // Every removal is checked against the samples of this rep's patients before any
+            // status is changed. If one location is still used, nothing is marked for removal.
             foreach (LocationDto itm in toremove)
             {
                 RepToLocDto r2l = m_CurrentSalesRep.rep2loc.Find(p => p.locId == itm.LocationId);
-                string sql = string.Format("Select Count(*) from samples Where s_orderlocation = {0}", r2l.locId);
+                string sql = string.Format("Select Count(*) from samples Join visit On v_id = s_visit Join patient On pt_mrn = v_ptmrn Where s_orderlocation = {0} And pt_salesrep = {1}", r2l.locId, m_CurrentSalesRep.idx);
                 if (ph.genericCountQuery(sql) > 0)
                 {
-                    MessageBox.Show(m_CurrentSalesRep.lastname + " is assigned to one or more samples that use " + itm.LocationName + ".You cannot remove this location from this Physician.");
+                    MessageBox.Show(m_CurrentSalesRep.lastname + " is assigned to one or more samples that use " + itm.LocationName + ".You cannot remove this location from this Sales Rep.");
                     return;
                 }
             }
