@@ -237,4 +237,33 @@ public class UserTests
             Assert.True(PasswordHash.ValidatePassword("secret", (string)s.Scalar($"SELECT password FROM {db}.user WHERE user_code = 'WPM'")));
         });
     }
+
+    // Issue 96 find 71: the portal login is checked as the portal login the user types.
+
+    [Fact]
+    public void PortalLoginIsCheckedAgainstOtherPortalUsersAsTyped()
+    {
+        WithPortalClient(db =>
+        {
+            // Another portal user of the client logs in as "olga"; the new user's station login is "olga" too.
+            s.Scalar($"INSERT INTO {db}.user (user_code, username, password) VALUES ('OTH', 'olga', 'x')");
+            Control users = NewUser("WPO", "olga");
+            ErrorProvider err = s.Run(() => users.Field<ErrorProvider>("err"));
+            s.Run(() => SavePortalUser(users, "wpo", "secret", "secret"));
+            Assert.Equal("wpo", s.Scalar($"SELECT username FROM {db}.user WHERE user_code = 'WPO'"));
+
+            // Opened again, the portal login "olga" is refused and a free one saved.
+            s.Run(() =>
+            {
+                C1FlexGrid list = users.Get<C1FlexGrid>("fg_Users");
+                int row = list.FindRow("WPO", 1, list.Cols["Code"].Index);
+                UserClick.Aim(list, new System.Drawing.Point(list.Cols["Code"].Left + 3, list.Rows[row].Top + 3))();
+                users.Set("tb_WpLogin", "olga");
+                users.Press("btn_SaveUpdate");
+            });
+            Assert.StartsWith("The Log In you entered already exists", s.Run(() => err.GetError(users.Get<Control>("tb_WpLogin"))));
+            s.Run(() => { users.Set("tb_WpLogin", "wpo2"); users.Press("btn_SaveUpdate"); });
+            Assert.Equal("wpo2", s.Scalar($"SELECT username FROM {db}.user WHERE user_code = 'WPO'"));
+        });
+    }
 }

@@ -697,11 +697,11 @@ namespace xLab
           else
           {         
             wpUser = WebPortalAccess.PortalUserModel.ReadbyCode(client.clientDb, thisUser.ucode);
-            var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, thisUser.ULogin);
+            var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, this.tb_WpLogin.Text);
             if (wpUser == null && other != null)
             {
               var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
-              this.err.SetError(this.tb_Login, message);
+              this.err.SetError(this.tb_WpLogin, message);
               return;
             }
 
@@ -710,7 +710,7 @@ namespace xLab
               if (wpUser.user_code != other.user_code)
               {
                 var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
-                this.err.SetError(this.tb_Login, message);
+                this.err.SetError(this.tb_WpLogin, message);
                 return;
               }
             }
@@ -797,11 +797,11 @@ namespace xLab
     private bool AddOrUpdateWpUser(PortalClientDto client, UserDto thisUser, FacilityDto facility)
     {
       var wpUser = WebPortalAccess.PortalUserModel.ReadbyCode(client.clientDb, thisUser.ucode);
-      var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, thisUser.ULogin);
+      var other = WebPortalAccess.PortalUserModel.ReadByUsername(client.clientDb, this.tb_WpLogin.Text);
       if (wpUser == null && other != null)
       {
         var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
-        this.err.SetError(this.tb_Login, message);
+        this.err.SetError(this.tb_WpLogin, message);
         return false;
       }
 
@@ -810,7 +810,7 @@ namespace xLab
         if (wpUser.user_code != other.user_code)
         {
           var message = "The Log In you entered already exists for another Portal User\r\nat " + client.Name;
-          this.err.SetError(this.tb_Login, message);
+          this.err.SetError(this.tb_WpLogin, message);
           return false;
         }
       }
