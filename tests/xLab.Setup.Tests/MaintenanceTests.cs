@@ -382,4 +382,75 @@ public class MaintenanceTests
             edit_(screen);
         });
     }
+
+    // Issue 96: a rep's location in use by another rep's samples (57), the Code Map dialog (68),
+    // an ICD added to an edited CPT (69).
+
+    [Fact]
+    public void LocationUsedOnlyBySamplesOfAnotherRepsPatientIsTakenOffTheRep()
+    {
+        // Adams and Baker both serve North Clinic, whose one sample is of a patient of Baker's.
+        s.Scalar("INSERT INTO locations (loc_id, loc_code, loc_name, loc_facility) VALUES (9681, 'NRTH', 'North Clinic', 1)");
+        s.Scalar("INSERT INTO salesrep (idx, active, code, firstname, lastname) VALUES (9681, 1, 'ADA', 'Ann', 'Adams'), (9682, 1, 'BAK', 'Bob', 'Baker')");
+        s.Scalar("INSERT INTO salesreptoloc (locId, repid) VALUES (9681, 9681), (9681, 9682)");
+        s.Scalar("INSERT INTO patient (pt_mrn, pt_lname, pt_salesrep) VALUES ('M9681', 'Doe', 9682); INSERT INTO visit (v_id, v_ptmrn) VALUES ('V9681', 'M9681');"
+            + " INSERT INTO samples (s_id, s_accno, s_visit, s_orderlocation) VALUES (9681, 'A9681', 'V9681', 9681)");
+        s.Run(() => { BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.LOCATION)(); BuildPersistent.GetModelFunc(prineTia.Framework.kvPersistent.SALESREP)(); });
+        s.OpenMenu("Sales Reps");
+        Control screen = s.Screen;
+        C1FlexGrid grid = s.Run(() => screen.Get<C1FlexGrid>("fg_SalesRep"));
+        System.Drawing.Point adams = s.Run(() => new System.Drawing.Point(grid.Cols["Last"].Left + 3, grid.Rows[Array.IndexOf(screen.Column("fg_SalesRep", "Last"), "Adams") + grid.Rows.Fixed].Top + 3));
+        // The list is clicked once it is laid out to show the row.
+        XLabSession.Until(() => s.Run(() => grid.Parent.ClientRectangle.Contains(grid.Left + adams.X, grid.Top + adams.Y)));
+        s.Run(() =>
+        {
+            UserClick.Aim(grid, adams)();
+            var locations = screen.Get<xWidgets.AddRemoveItems>("ar_Locations").Controls[0].Controls;
+            locations.OfType<ListBox>().ElementAt(1).SelectedIndex = 0;
+            locations.OfType<Button>().First(b => b.Text == "<").PerformClick();
+        });
+        // A refusal would stay in its message box.
+        s.Post(s.Run(() => UserClick.Aim(screen.Get<MenuStrip>("menuStrip1").Items["saveToolStripMenuItem"])));
+        XLabSession.Until(() => Convert.ToInt64(s.Scalar("SELECT COUNT(*) FROM salesreptoloc WHERE repid = 9681")) == 0);
+        Assert.Equal(1L, s.Scalar("SELECT COUNT(*) FROM salesreptoloc WHERE repid = 9682"));
+    }
+
+    [Fact]
+    public void CodeMapOpensWithItsMenuAndGrid()
+    {
+        s.OpenMenu("Code Map");
+        var codeMap = s.WaitFor<xLab.ScreenControls.cCodeMapMaintenance>();
+        try
+        {
+            Assert.Equal(new[] { "Save (F10)", "Clear (F11)", "Import", "Help (F1)" }, s.Run(() => codeMap.Get<MenuStrip>("menuStrip1").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
+            Assert.True(s.Run(() => codeMap.Get<C1FlexGrid>("c1FlexGrid1").Visible));
+        }
+        finally
+        {
+            s.Run(() => codeMap.Close());
+        }
+    }
+
+    [Fact]
+    public void IcdAddedToAnEditedCptIsStoredTrimmed()
+    {
+        // CPT x has ICD a; the user adds b after a comma and a space.
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6), x = "T" + run, a = "E" + run, b = "I" + run;
+        s.Scalar($"INSERT INTO commonxlab.icd (icd_code, icd_desc) VALUES ('{a}', 'Diabetes'), ('{b}', 'Hypertension')");
+        s.Scalar($"INSERT INTO commonxlab.medicalnecessity (state, cpt, icd) VALUES ('48', '{x}', '{a}')");
+        try
+        {
+            EditCpt(x, screen =>
+            {
+                screen.Set("tb_Icd", a + ", " + b);
+                screen.Press("btn_SaveUpdate");
+            });
+            Assert.Equal($"{a}|{b}", s.Scalar($"SELECT GROUP_CONCAT(icd ORDER BY icd SEPARATOR '|') FROM commonxlab.medicalnecessity WHERE cpt = '{x}' AND state = '48'"));
+        }
+        finally
+        {
+            s.Scalar($"DELETE FROM commonxlab.medicalnecessity WHERE cpt = '{x}'");
+            s.Scalar($"DELETE FROM commonxlab.icd WHERE icd_code IN ('{a}', '{b}')");
+        }
+    }
 }

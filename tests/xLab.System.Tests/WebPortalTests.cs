@@ -384,4 +384,24 @@ public class WebPortalTests
             DropClient(id);
         }
     }
+
+    // Issue 96 find 67 (mended before): a new client's Save reads the required-field defaults' rows.
+
+    [Fact]
+    public void ANewClientTakesTheRequiredFieldDefaultsListedForNewClients()
+    {
+        LicenseClients();
+        string id = "7" + new Random().Next(10000, 99999);
+        s.Scalar("INSERT INTO xportalrequireddefault (fdto, field_description, ftag, fdefault, frequired, fvisible, fid) VALUES ('Patient', 'Middle Name', 'pt_mi', 'X', 1, 1, 9)");
+        try
+        {
+            SaveNewClient(id, "Northside Clinic");
+            Assert.Equal("Patient pt_mi X", s.Scalar($"SELECT CONCAT_WS(' ', fdto, ftag, fdefault) FROM cl{id}.requiredfields WHERE ftag = 'pt_mi'"));
+        }
+        finally
+        {
+            s.Scalar("DELETE FROM xportalrequireddefault WHERE ftag = 'pt_mi'");
+            DropClient(id);
+        }
+    }
 }
