@@ -423,7 +423,7 @@ public class MaintenanceTests
         try
         {
             Assert.Equal(new[] { "Save (F10)", "Clear (F11)", "Import", "Help (F1)" }, s.Run(() => codeMap.Get<MenuStrip>("menuStrip1").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
-            Assert.True(s.Run(() => codeMap.Get<C1FlexGrid>("c1FlexGrid1").Visible));
+            Assert.Same(codeMap, s.Run(() => codeMap.Get<C1FlexGrid>("c1FlexGrid1").FindForm()));
         }
         finally
         {

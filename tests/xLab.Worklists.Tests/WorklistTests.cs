@@ -333,20 +333,28 @@ public class WorklistTests
         {
             Ui.Field<xWidgets.DateTextBox>(reset, "dtb_Start").Datetime = DateTime.Today.AddDays(-2);
             Ui.Field<TextBox>(reset, "tb_Reason").Text = "New lot";
-            Ui.Enter(Ui.Field<xWidgets.decimalTextBox>(reset, "ntb_NewMean"), "104");
             Ui.Field<ComboBox>(Ui.Field<SelectQcOutput>(reset, "ctl_SelectOutput"), "cb_OutPut").SelectedIndex = 1;
-            Ui.Field<Button>(reset, "btn_StartReset").PerformClick();
         });
-        var viewer = Ui.Field<GhostViewer.gViewer>(reset, "gViewer1");
-        Assert.True(m_xLab.Run(() => viewer.Visible));
-        ToolStripButton print = m_xLab.Run(() => Ui.Field<ToolStrip>(viewer, "toolStrip1").Items.OfType<ToolStripButton>().First(b => Equals(b.Tag, "Print")));
-        m_xLab.Post(() => print.PerformClick());
-        var printer = m_xLab.WaitFor<xLab.dSelectPrinter>();
-        m_xLab.Run(() =>
+        // Start and print, then again with another mean: each printed reset stores its mean.
+        foreach (string mean in new[] { "103", "104" })
         {
-            Ui.Field<ListBox>(printer, "lb_Printers").SelectedIndex = 0;
-            Ui.Field<Button>(printer, "btn_OK").PerformClick();
-        });
+            m_xLab.Run(() =>
+            {
+                Ui.Enter(Ui.Field<xWidgets.decimalTextBox>(reset, "ntb_NewMean"), mean);
+                Ui.Field<Button>(reset, "btn_StartReset").PerformClick();
+            });
+            var viewer = Ui.Field<GhostViewer.gViewer>(reset, "gViewer1");
+            Assert.True(m_xLab.Run(() => viewer.Visible));
+            ToolStripButton print = m_xLab.Run(() => Ui.Field<ToolStrip>(viewer, "toolStrip1").Items.OfType<ToolStripButton>().First(b => Equals(b.Tag, "Print")));
+            m_xLab.Post(() => print.PerformClick());
+            var printer = m_xLab.WaitFor<xLab.dSelectPrinter>();
+            m_xLab.Run(() =>
+            {
+                Ui.Field<ListBox>(printer, "lb_Printers").SelectedIndex = 0;
+                Ui.Field<Button>(printer, "btn_OK").PerformClick();
+            });
+            Ui.Until(() => (mean + ".00").Equals(m_xLab.Scalar("SELECT qcd_mean FROM qcdef WHERE qcd_qcmid = 9001 ORDER BY qcd_id DESC LIMIT 1")));
+        }
         Ui.Until(() => m_xLab.Run(() => Ui.Field<Button>(reset, "btn_Done").Visible));
         m_xLab.Run(() => Ui.Field<Button>(reset, "btn_Done").PerformClick());
         Assert.Equal("104.00", m_xLab.Scalar("SELECT qcd_mean FROM qcdef WHERE qcd_qcmid = 9001 ORDER BY qcd_id DESC LIMIT 1"));
@@ -393,16 +401,16 @@ public class WorklistTests
         m_xLab.Run(() => Ui.Type(results, glu, "Result", " "));
         m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
         Assert.Equal("|C|C", m_xLab.Scalar("SELECT CONCAT(r_raw, '|', r_status, '|', cr_rstatus) FROM results JOIN cresults ON cr_rid = r_id WHERE r_id = 9071"));
-        // The open cup leaves the worklist, whose cups the label test counts.
+        // The unverified cup is taken off the worklist again (status O), as PrintWorklistAndLabelsToFiles counts the worklist's cups.
         m_xLab.Scalar("UPDATE cups SET cup_status = 'O' WHERE cup_idx = 9007");
     }
 
     [Fact]
     public void LimitCutoffCancelDiscardsAndFinishKeepsTheEdit()
     {
-        // A drug result (type 11) with a stored cut-off of 50 for serum on instrument 1.
+        // A drug result (type 11) with a stored cut-off for serum of 50 on instrument 1 and 60 by default.
         m_xLab.Scalar("INSERT IGNORE INTO resultstatic (rs_id, rs_code, rs_name, rs_type, rs_dp) VALUES (9581, 'THC', 'Cannabinoids', 11, 0);"
-            + " INSERT IGNORE INTO limitcutoffvalues (idx, rsid, devid, sampletype, cutoff) VALUES (9581, 9581, 1, 1, 50)");
+            + " INSERT IGNORE INTO limitcutoffvalues (idx, rsid, devid, sampletype, cutoff) VALUES (9581, 9581, 1, 1, 50), (9582, 9581, -3, 1, 60)");
         ResultsDto thc = m_xLab.Run(() => { LimitsAndCutoffModel.ReadPersistent(); ResultsModel.ReadPersistent(); return ResultsModel.FromId(9581); });
         foreach (string button in new[] { "btn_Cancel", "btn_Finish" })
         {
@@ -411,50 +419,16 @@ public class WorklistTests
             m_xLab.Run(() =>
             {
                 var devices = Ui.Field<C1FlexGrid>(dialog, "fg_Devices");
-                Ui.Click(devices, Ui.Find(devices, "name", "Manual Instrument1"), "name");
                 var limits = Ui.Field<C1FlexGrid>(dialog, "fg_LimitCutoff");
-                Ui.Type(limits, Ui.Find(limits, "sampletype", "Serum"), "cutoff", "20");
+                foreach (var (device, cutoff) in new[] { ("Manual Instrument1", "20"), ("Default", "30") })
+                {
+                    Ui.Click(devices, Ui.Find(devices, "name", device), "name");
+                    Ui.Type(limits, Ui.Find(limits, "sampletype", "Serum"), "cutoff", cutoff);
+                }
                 Ui.Field<Button>(dialog, button).PerformClick();
             });
             Assert.Equal(button == "btn_Cancel" ? 50m : 20m, thc.LimitCutoffValues.Single(l => l.Idx == 9581).Cutoff);
+            Assert.Equal(button == "btn_Cancel" ? 60m : 30m, thc.LimitCutoffValues.Single(l => l.Idx == 9582).Cutoff);
         }
-    }
-
-    [Fact]
-    public void QcRecalculateSavesTheMeanOfEachStart()
-    {
-        // Control Level 3 of glucose on instrument 1, run yesterday.
-        m_xLab.Scalar("INSERT IGNORE INTO qcmaterial (qcm_id, qcm_name, qcm_lotno, qcm_dtstart, qcm_dtend, facility) VALUES (9003, 'Level 3', 'L3', '2020-01-01', '2099-12-31', 1);"
-            + " INSERT IGNORE INTO qcdef (qcd_id, qcd_qcmid, qcd_rsid, qcd_instid, qcd_wid, qcd_mean, qcd_2sd, qcd_dp, effectiveDate) VALUES (9003, 9003, 1, 1, 1, '200', '10', 1, '2020-01-01');"
-            + " INSERT IGNORE INTO qcresults (qcr_id, qcr_qcmid, qcr_rsid, qcr_instid, qcr_dtrun, qcr_result, qcr_sd, qcr_status, qcr_user) VALUES (9031, 9003, 1, 1, NOW() - INTERVAL 1 DAY, '205', '5', 'A', 1)");
-        QcDefDto def = m_xLab.Run(() => { QcMaterialModel.ReadPersistent(); QcDefModel.ReadPersistent(); return QcDefModel.FromControlResultInstrument(9003, 1, 1)[0]; });
-        m_xLab.Post(() => new dQcRecalculate(def).ShowDialog());
-        dQcRecalculate reset = m_xLab.WaitFor<dQcRecalculate>();
-        m_xLab.Run(() =>
-        {
-            Ui.Field<xWidgets.DateTextBox>(reset, "dtb_Start").Datetime = DateTime.Today.AddDays(-2);
-            Ui.Field<TextBox>(reset, "tb_Reason").Text = "New lot";
-            Ui.Field<ComboBox>(Ui.Field<SelectQcOutput>(reset, "ctl_SelectOutput"), "cb_OutPut").SelectedIndex = 1;
-        });
-        // Start and print, then again with another mean: each printed reset stores its mean.
-        foreach (string mean in new[] { "204", "206" })
-        {
-            m_xLab.Run(() =>
-            {
-                Ui.Enter(Ui.Field<xWidgets.decimalTextBox>(reset, "ntb_NewMean"), mean);
-                Ui.Field<Button>(reset, "btn_StartReset").PerformClick();
-            });
-            var viewer = Ui.Field<GhostViewer.gViewer>(reset, "gViewer1");
-            m_xLab.Post(() => Ui.Field<ToolStrip>(viewer, "toolStrip1").Items.OfType<ToolStripButton>().First(b => Equals(b.Tag, "Print")).PerformClick());
-            var printer = m_xLab.WaitFor<xLab.dSelectPrinter>();
-            m_xLab.Run(() =>
-            {
-                Ui.Field<ListBox>(printer, "lb_Printers").SelectedIndex = 0;
-                Ui.Field<Button>(printer, "btn_OK").PerformClick();
-            });
-            Ui.Until(() => (mean + ".00").Equals(m_xLab.Scalar("SELECT qcd_mean FROM qcdef WHERE qcd_qcmid = 9003 ORDER BY qcd_id DESC LIMIT 1")));
-        }
-        m_xLab.Run(() => Ui.Field<Button>(reset, "btn_Done").PerformClick());
-        Assert.Equal("-1", m_xLab.Scalar("SELECT qcr_sd FROM qcresults WHERE qcr_id = 9031"));
     }
 }

@@ -406,7 +406,7 @@ public class JobTests
     [Fact]
     public void HostMedicationMarkedUpdateIsSavedToItsOwnRow()
     {
-        // The seed's host 100 has medication row 71; row 100 (the host's id) belongs to another host.
+        // Host 100 gets medication row 71; row 100 (the host's id) belongs to another host.
         m_Db.Scalar("INSERT INTO hxmedications (hxm_idx, hxm_host, hxm_medid, hxm_icode) VALUES (71, 100, 5, 'WARF'), (100, 90, 6, 'ASA')");
         try
         {

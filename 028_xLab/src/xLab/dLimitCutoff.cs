@@ -232,10 +232,13 @@ namespace xLab {
 		private void btn_Finish_Click(object sender, EventArgs e) {
 			fg_LimitCutoff.Visible=false;
 			foreach (FlexGridItem fg in m_FlexGridList) {
-				// Default ranges go straight to the database. Instrument entries are only merged
-				// into m_Results.LimitCutoffValues by Idx.
+				// Default ranges go straight to the database, and the entries written take the
+				// place of the stored ones. Instrument entries are only merged into
+				// m_Results.LimitCutoffValues by Idx.
 				if (fg.Device.dev_id==-3) {	//default ranges
 					TestModel.InsertOrUpdateLimitCutoff(fg.CurrentLimits);
+					m_Results.LimitCutoffValues.RemoveAll(delegate(LimitCutoffValuesDto x) {return x.Devid==-3;});
+					m_Results.LimitCutoffValues.AddRange(fg.CurrentLimits);
 				} else {
 					foreach (LimitCutoffValuesDto dr in fg.CurrentLimits) {
 						// New placeholders that were never edited match no case and are dropped,
