@@ -348,8 +348,8 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
                             {
                                 // This must run while host_.Status is still Insert, since
                                 // writeHostParameters chooses INSERT or UPDATE from the host's
-                                // status. Moving it below the next line would send an UPDATE for a
-                                // row that does not exist yet.
+                                // status for parameters read or written before. Moving it below the
+                                // next line could send an UPDATE for a row that does not exist yet.
                                 writeHostParameters(host_, dbSQL);
                                 host_.Status = xEnums.eStatus.ReadFromDb;
                                 if (!fHostOnly)
@@ -726,8 +726,9 @@ DELETE FROM `hosts` WHERE host_id = @HostId;
             // Foo clears the parameters and adds one for each property. That is why the @IDX used
             // by the update has to be added after this call and not before.
             var sQuery = Foo(host_.parms, dbSQL);
-            // This switches on the host's status, not on parms.Status.
-            switch (host_.Status)
+            // This switches on the host's status, except that parameters not stored yet (Status
+            // Unknown or Insert) are inserted, also for an existing host that had no row.
+            switch (host_.parms.Status == xEnums.eStatus.Unknown || host_.parms.Status == xEnums.eStatus.Insert ? xEnums.eStatus.Insert : host_.Status)
             {
                 case xEnums.eStatus.Insert:
                     sQuery = "INSERT INTO hostparameters " + sQuery;
@@ -1006,7 +1007,7 @@ AND
                 switch (itm.Status)
                 {
                     case xEnums.eStatus.Insert:
-                        // hostid is taken from the item as it is, not from host_.host_id.
+                        itm.hostid = host_.host_id;
                         itm.idx = dbSQL.Insert(setHostLocQuery(itm, dbSQL, "Insert Into host_toloc ", true));
                         if (itm.idx > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
@@ -1037,8 +1038,7 @@ AND
                 switch (itm.Status)
                 {
                     case xEnums.eStatus.Insert:
-                        // Relationship inserts also keep the item's own hxrel_host and do not copy
-                        // in the host id.
+                        itm.hxrel_host = host_.host_id;
                         if (dbSQL.Insert(setHxRelationshipQuery(itm, dbSQL, "Insert Into hxrelationship ", true)) > 0)
                             itm.Status = xEnums.eStatus.ReadFromDb;
                         break;
@@ -1266,6 +1266,7 @@ AND
                                 $@"Delete From xrptodocloc
                                 Where xdl_rpid=@Rpid AND xdl_type = @Type AND xdl_dlid = @ID";
 
+                        dbSQL.ClearParameters();
                         dbSQL.AddWithValue("@Rpid", itm.xdl_rpid);
                         dbSQL.AddWithValue("@Type", itm.xdl_type);
                         dbSQL.AddWithValue("@ID", itm.xdl_dlid);

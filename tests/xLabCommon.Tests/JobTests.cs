@@ -465,4 +465,33 @@ public class JobTests
         Assert.True(CupModel.InsertOrUpdate(sample));
         Assert.Equal("ACC-CUPA", m_Db.Scalar($"SELECT cup_id FROM cups WHERE cup_sid = {sample.s_id}"));
     }
+
+    // Issue 98: finds 92 and 96 (p1).
+
+    [Fact]
+    public void NewHostKeepsItsRelationshipsLinksAndLaterParametersUnderItsNewId()
+    {
+        m_Db.Scalar("INSERT INTO devices (dev_id, dev_alias, dev_name, dev_type, dev_status, dev_location, dev_dir, dev_facility) VALUES (9803, 'New LIS', 'New LIS', 2, 1, 1, 3, 1)");
+        DeviceModel.ReadPersistent();
+        var host = new HostDto { host_devid = 9803, hostDefaults = new xParamDictionary(), Status = eStatus.Insert };
+        host.x_relationship.Add(new HxRelationshipDto { hxrel_relid = 1, hxrel_code = "SELF", Status = eStatus.Insert });
+        host.hostLocList.Add(new HostToLocDto { locid = 100, Status = eStatus.Insert });
+        try
+        {
+            Assert.True(HostModel.InsertOrUpdate(host));
+            Assert.Equal("SELF", m_Db.Scalar($"SELECT hxrel_code FROM hxrelationship WHERE hxrel_host = {host.host_id}"));
+            Assert.Equal(100, Convert.ToInt32(m_Db.Scalar($"SELECT locid FROM host_toloc WHERE hostid = {host.host_id}")));
+            // The host has no hostparameters row; parameters given later are stored.
+            host.parms = new HostParametersDto { hostparmsendapp = "xLab" };
+            host.Status = eStatus.Update;
+            Assert.True(HostModel.InsertOrUpdate(host));
+            Assert.Equal("xLab", m_Db.Scalar($"SELECT hostparmsendapp FROM hostparameters WHERE hostparmhostid = {host.host_id}"));
+        }
+        finally
+        {
+            m_Db.Scalar($"DELETE FROM hxrelationship WHERE hxrel_host = {host.host_id}; DELETE FROM host_toloc WHERE hostid = {host.host_id}; DELETE FROM hostparameters WHERE hostparmhostid = {host.host_id}; DELETE FROM hosts WHERE host_devid = 9803; DELETE FROM devices WHERE dev_id = 9803");
+            DeviceModel.ReadPersistent();
+            HostModel.ReadPersistent();
+        }
+    }
 }
