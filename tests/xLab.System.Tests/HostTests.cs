@@ -72,4 +72,49 @@ public class HostTests
         Assert.Equal(new[] { "Wrong Number of characters for Encoding" + Environment.NewLine + "You must select a connection type" }, Boxes.WaitMessages(s));
         Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM hostparameters WHERE hostparmhostid = 9802"));
     }
+
+    // Issue 98: find 82, and Save or Remove Host with no host chosen (p1).
+
+    /// <summary>Host Setup with this (local) host chosen; returns the screen.</summary>
+    private Control Choose(int id_, string name_)
+    {
+        Register(id_, name_, 1);
+        s.OpenMenu("Host Setup");
+        Control screen = s.Screen;
+        s.Run(() => screen.Get<ComboBox>("cb_hosts").SelectedItem = name_);
+        return screen;
+    }
+
+    [Fact]
+    public void ASocketHostIsSavedOnlyWithTheIpAddressItStores()
+    {
+        Control screen = Choose(9803, "Socket LIS");
+        s.Run(() =>
+        {
+            screen.Set("tb_Encoding", "|^~\\&");
+            screen.Get<ComboBox>("cb_ConnectionType").SelectedIndex = 2;
+            screen.Set("tb_Port", "5000");
+        });
+        s.Post(() => screen.Save());
+        Assert.Equal(new[] { "You must enter an IP Address" }, Boxes.WaitMessages(s));
+        Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM hostparameters WHERE hostparmhostid = 9803"));
+        s.Run(() =>
+        {
+            screen.Set("tb_IP", "10.1.2.3");
+            screen.Save();
+        });
+        Assert.Equal("10.1.2.3", s.Scalar("SELECT hostparmip FROM hostparameters WHERE hostparmhostid = 9803"));
+    }
+
+    [Fact]
+    public void SaveAndRemoveDoNothingWhileNoHostIsChosen()
+    {
+        Control screen = Choose(9804, "Idle LIS");
+        // Opened again, the screen shows no host chosen.
+        s.OpenMenu("System Parameters");
+        s.OpenMenu("Host Setup");
+        s.Run(() => screen.Save());
+        s.Post(() => screen.Press("btn_removeHost"));
+        Assert.Empty(Boxes.CloseMessages(s));
+    }
 }

@@ -125,8 +125,10 @@ namespace xLab
             this.cb_ExtensionType.SelectedIndexChanged += new System.EventHandler(this.cb_ExtensionType_SelectedIndexChanged);
             this.gb_Socket.Text = "Socket IO";
             this.gb_Socket.SetBounds(10, 226, 310, 110);
-            place(this.gb_Socket, this.mtb_IP, "mtb_IP", "IP Address", 5, 18);
-            place(this.gb_Socket, this.tb_IP, "tb_IP", "Host Name", 5, 44);
+            // The address is typed, checked and saved in tb_IP; the masked box stays hidden.
+            place(this.gb_Socket, this.mtb_IP, "mtb_IP", null, 5, 44);
+            this.mtb_IP.Visible = false;
+            place(this.gb_Socket, this.tb_IP, "tb_IP", "IP Address", 5, 18);
             place(this.gb_Socket, this.tb_Port, "tb_Port", "Port", 5, 70, 60);
             this.tb_Port.KeyDown += new KeyEventHandler(this.numericTextBox_KeyDown);
             this.gb_FileIO.Visible = this.gb_Socket.Visible = false;

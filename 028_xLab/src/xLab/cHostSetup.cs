@@ -85,6 +85,7 @@ namespace xLab
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (cb_hosts.SelectedIndex == -1) return;
             // The host is found by its display name, so names must be unique; Find returns the
             // first match.
             Host thisHost = hostList.Find(h => h.dev_name.Get() == cb_hosts.SelectedItem.ToString());
@@ -457,9 +458,8 @@ namespace xLab
                             warn = appendToWarning(warn, "You must enter an extension for the File");
                         break;
                     case HostConnection.SOCKET:
-                        // An untouched mask shows only its dots and prompt spaces, so this exact
-                        // text means no address was typed.
-                        if (mtb_IP.Text == "   .   .   .   ")
+                        // The address is checked in the box the save stores.
+                        if (tb_IP.Text == string.Empty)
                             warn = appendToWarning(warn, "You must enter an IP Address");
                         // An empty port fails both this check and the numeric check, giving two
                         // lines of warning.
@@ -712,6 +712,7 @@ namespace xLab
 
         private void btn_removeHost_Click(object sender, EventArgs e)
         {
+            if (cb_hosts.SelectedIndex == -1) return;
             string mess = "Removing a Host will permanently remove it from the xLab system.";
 
             // A remote host gets an extra warning, and the dialog still lets the user go ahead.
