@@ -237,7 +237,8 @@ namespace xLab.Common
         }
         /// <summary>
         /// Writes the pending changes of each link. Update entries are left alone, so editing a
-        /// link means deleting it and inserting a new one.
+        /// link means deleting it and inserting a new one. Written links are marked read and
+        /// deleted ones leave the list, so a later save does not write them again.
         /// </summary>
         private static void InsertDocsLocs(List<fDocLocDto> items_, int? fpid_, MySqlClientProxy dbSQL)
         {
@@ -252,6 +253,7 @@ namespace xLab.Common
                         dto.xdlf_fpid = fpid_;
                         if (dbSQL.Insert(SetXfpParams(dto, dbSQL, "Insert Into xfptodocloc ")) < 0)
                             throw new Exception("Failed to Insert: xfptodocloc");
+                        dto.Status = eStatus.ReadFromDb;
                         break;
                     case eStatus.Update:
                         break;
@@ -263,6 +265,7 @@ namespace xLab.Common
                         break;
                 }
             }
+            items_.RemoveAll(d => d.Status == eStatus.Delete);
         }
 
         private static string SetXfpParams(fDocLocDto Dto, MySqlClientProxy dbSQL, string query_)

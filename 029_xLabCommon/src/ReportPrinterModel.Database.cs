@@ -367,8 +367,9 @@ namespace xLab.Common
         }
 
         /// <summary>
-        /// Uses its own connection, so link writes are not in the printer write's transaction, and
-        /// errors only set Status without reaching the caller. Update entries are left unchanged.
+        /// Uses its own connection, so link writes are not in the printer write's transaction. An
+        /// error sets Status and is thrown on to the caller. Update entries are left unchanged;
+        /// written links are marked clean and deleted ones leave the list.
         /// </summary>
         private static void InsertDocsLocs(List<rDocLocDto> items_, int? lpid_)
         {
@@ -388,7 +389,9 @@ namespace xLab.Common
                                 // New links take the parent id, which is known only after the
                                 // printer insert.
                                 dc.xdl_rpid = lpid_;
-                                dbSQL.Insert(SetXlpParams(dc, dbSQL, "Insert Into xrptodocloc "));
+                                if (dbSQL.Insert(SetXlpParams(dc, dbSQL, "Insert Into xrptodocloc ")) < 0)
+                                    throw new Exception("Failed to Insert: xrptodocloc");
+                                dc.Status = Enums.eStatus.Clean;
                                 break;
 
                             case Enums.eStatus.Update:
@@ -398,10 +401,12 @@ namespace xLab.Common
                                 dbSQL.SetAndAdd("@RID", dc.xdl_rpid, dbSQL);
                                 dbSQL.SetAndAdd("@Type", dc.xdl_type, dbSQL);
                                 dbSQL.SetAndAdd("@Dlid", dc.xdl_dlid, dbSQL);
-                                dbSQL.Delete("Delete From xrptodocloc Where xdl_rpid=@RID And xdl_type=@Type And xdl_dlid=@Dlid");
+                                if (!dbSQL.Delete("Delete From xrptodocloc Where xdl_rpid=@RID And xdl_type=@Type And xdl_dlid=@Dlid"))
+                                    throw new Exception("Failed to Delete: xrptodocloc");
                                 break;
                         }
                     }
+                    items_.RemoveAll(d => d.Status == Enums.eStatus.Deleted);
                 }
             }
             catch (Exception ex)
@@ -409,6 +414,7 @@ namespace xLab.Common
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "ReportPrinterModel-InsertDocsLocs", ex.Message);
                 Status.Status = eDbStatus.Error;
                 Status.Message = "ReportPrinterModel-InsertDocsLocs, " + ex.Message;
+                throw;
             }
         }
 

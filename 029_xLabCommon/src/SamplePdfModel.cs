@@ -282,7 +282,7 @@ WHERE
 ";
                             dbSQL.ClearParameters();
                             dbSQL.SetAndAdd("@IDX", pdfDto_.idx, dbSQL);
-                            dbSQL.Delete(delete);
+                            if (!dbSQL.Delete(delete)) return false;
                             break;
 
                         case eStatus.eOK:

@@ -221,4 +221,56 @@ public class RuleTests
         Assert.Equal("Device offline", read.fenrilia_exceptions);
         Assert.Equal(data, read.fenrilia_data);
     }
+
+    // Issue 98 finds 87, 88 and 81 (p2).
+
+    [Fact]
+    public void PrinterLinksSavedAgainAreNotInsertedTwice()
+    {
+        var fax = new FaxPrinterDto { fax_devid = 1, Status = eStatus.New };
+        fax.docList.Add(new fDocLocDto { xdlf_type = DocLocType.Doctor, xdif_dlid = 87, Status = eStatus.New });
+        var printer = new ReportPrinterDto { rpd_devid = 1, Status = eStatus.New };
+        printer.docList.Add(new rDocLocDto { xdl_type = DocLocType.Doctor, xdl_dlid = 87, Status = eStatus.New });
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+        Assert.True(ReportPrinterModel.InsertOrUpdate(printer) > 0);
+        fax.Status = printer.Status = eStatus.Update;
+        Assert.True(FaxPrinterModel.InsertOrUpdate(fax) > 0);
+        Assert.True(ReportPrinterModel.InsertOrUpdate(printer) > 0);
+        Assert.Equal(1, Convert.ToInt32(m_Db.Scalar($"SELECT COUNT(*) FROM xfptodocloc WHERE xdlf_fpid = {fax.fax_id}")));
+        Assert.Equal(1, Convert.ToInt32(m_Db.Scalar($"SELECT COUNT(*) FROM xrptodocloc WHERE xdl_rpid = {printer.rpd_id}")));
+        // FaxPrinterLinksKeepTheirTypeAndDoctor reads the first link row of the table.
+        m_Db.Scalar($"DELETE FROM xfptodocloc WHERE xdlf_fpid = {fax.fax_id}");
+    }
+
+    [Fact]
+    public void ReportPrinterWhoseLinksTheDatabaseDidNotTakeIsNotReportedSaved()
+    {
+        m_Db.Scalar("RENAME TABLE xrptodocloc TO xrptodocloc_away");
+        try
+        {
+            var printer = new ReportPrinterDto { rpd_devid = 1, Status = eStatus.New };
+            printer.docList.Add(new rDocLocDto { xdl_type = DocLocType.Doctor, xdl_dlid = 88, Status = eStatus.New });
+            Assert.Equal(-1, ReportPrinterModel.InsertOrUpdate(printer));
+            Assert.Equal(eDbStatus.Error, ReportPrinterModel.Status.Status);
+            Assert.DoesNotContain(printer, ReportPrinterModel.Persistent);
+        }
+        finally
+        {
+            m_Db.Scalar("RENAME TABLE xrptodocloc_away TO xrptodocloc");
+        }
+    }
+
+    [Fact]
+    public void SampleAttachmentDeleteTheDatabaseDidNotTakeIsNotReportedDone()
+    {
+        m_Db.Scalar("RENAME TABLE samplepdf TO samplepdf_away");
+        try
+        {
+            Assert.False(SamplePdfModel.InsertOrUpdate(new SamplePdfDto { idx = 1, key = "ACC-DEL", file = "req.pdf", Status = eStatus.Deleted }, new SampleDto()));
+        }
+        finally
+        {
+            m_Db.Scalar("RENAME TABLE samplepdf_away TO samplepdf");
+        }
+    }
 }
