@@ -253,6 +253,7 @@ namespace xLab.Common
         {
             try
             {
+                Status = new DataBaseStatus();
                 var LastModified = false;
                 var lAdd = new List<SysParamDto>();
                 var lUpdate = new List<SysParamDto>();
@@ -289,8 +290,7 @@ namespace xLab.Common
                         }
                     }
                     // An exception anywhere in the loop skips this cache update, even for rows
-                    // already written to the database. Those rows are logged only and Status is
-                    // not set.
+                    // already written to the database. It is logged and Status is set to Error.
                     if (LastModified)
                     {
                         foreach (var dto in lAdd)
@@ -304,6 +304,8 @@ namespace xLab.Common
             catch (Exception eLog)
             {
                 QSCommonEnv.xLog.logEvnt(xLogger.ErrorType.Database, "ParamSysModel-Persistent", eLog.Message);
+                Status.Status = eDbStatus.Error;
+                Status.Message = "ParamSysModel-Persistent, " + eLog.Message;
             }
         }
         public static void InsertOrUpdate(SysParamDto dto_)
@@ -451,9 +453,12 @@ namespace xLab.Common
             if (!fNew) sQuery += " Where sys_id=" + dbSQL.SetAndAdd("@IDX", Dto.sys_id, dbSQL) + " ";
             return sQuery;
         }
+        /// <summary>
+        /// A row that AddOrUpdate has cached already is not added a second time.
+        /// </summary>
         private static void AddPersistent(SysParamDto dto_)
         {
-            Persistent.Add(dto_);
+            if (!Persistent.Contains(dto_)) Persistent.Add(dto_);
         }
         /// <summary>
         /// A row not yet saved (no sys_id, or the -1 of a failed insert) is found as the same

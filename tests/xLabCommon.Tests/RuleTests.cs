@@ -273,4 +273,18 @@ public class RuleTests
             m_Db.Scalar("RENAME TABLE samplepdf_away TO samplepdf");
         }
     }
+
+    // Issue 98 find 93 (p3).
+
+    [Fact]
+    public void ParametersAddedAndThenSavedAreCachedOnce()
+    {
+        SysParamsModel.InsertOrUpdate(SysParamsModel.AddOrUpdate("HandC", "c", 8));
+        // Facility 8 has no report options: saving them adds each parameter and saves them all.
+        var options = new ReportOptions();
+        options.writeReportOptions(options.readReportOptions(8), 8);
+        List<SysParamDto> cached = SysParamsModel.ReadSysParams(8);
+        SysParamsModel.Persistent.RemoveAll(p => p.facility == 8);
+        Assert.Equal(Convert.ToInt32(m_Db.Scalar("SELECT COUNT(*) FROM sysparms WHERE facility = 8")), cached.Count);
+    }
 }
