@@ -656,12 +656,14 @@ namespace xLab.Common
 
         /// <summary>
         /// Saves every result of the sample over one connection. A failed insert returns false at
-        /// once, and later results in the list are not processed.
+        /// once, and later results in the list are not processed. A failed update or delete is
+        /// passed over and false is returned once the others are saved.
         /// </summary>
         public static bool InsertOrUpdate(SampleDto sampledto)
         {
             try
             {
+                var saved = true;
                 using (MySqlClientProxy dbSQL = new MySqlClientProxy())
                 {
                     foreach (DResultDto dto in sampledto.resultList)
@@ -722,6 +724,8 @@ namespace xLab.Common
                                         ResultPdfModel.InsertOrUpdate(dto.rPdf);
                                     }
                                 }
+                                else
+                                    saved = false;
 
                                 break;
 
@@ -731,12 +735,14 @@ namespace xLab.Common
                                 if (dbSQL.Delete(string.Format("Delete From results Where r_id={0}", dto.r_id)))
                                 {
                                 }
+                                else
+                                    saved = false;
                                 break;
 
                         }
                     }
 
-                    return true;
+                    return saved;
                 }
             }
             catch (Exception ex)

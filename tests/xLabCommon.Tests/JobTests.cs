@@ -494,4 +494,29 @@ public class JobTests
             HostModel.ReadPersistent();
         }
     }
+
+    // Issue 98 find 85 (p3).
+
+    [Fact]
+    public void SampleResultsTheDatabaseDidNotTakeAreNotReportedSaved()
+    {
+        SampleDto sample = m_Db.NewPatient("MRN-RES", "ACC-RES").Visits[0].Samples[0];
+        var result = new DResultDto { r_rsid = 501, r_status = "O", Status = eStatus.Add };
+        sample.resultList.Add(result);
+        Assert.True(DResultsModel.InsertOrUpdate(sample));
+        // The results table is out of reach while the result is entered and then removed.
+        m_Db.Scalar("RENAME TABLE results TO results_away");
+        try
+        {
+            result.r_fltres = 95;
+            result.Status = eStatus.Modified;
+            Assert.False(DResultsModel.InsertOrUpdate(sample));
+            result.Status = eStatus.Delete;
+            Assert.False(DResultsModel.InsertOrUpdate(sample));
+        }
+        finally
+        {
+            m_Db.Scalar("RENAME TABLE results_away TO results");
+        }
+    }
 }
