@@ -853,6 +853,7 @@ namespace xLab.Common
                     Args.Result = this.fThisSample.s_fasting;
                     break;
                 case "Rflag":
+                case "Dflag":
                     nRsid = ResultsModel.FromCode((string)Args.Parameters[0]).rs_id.Value;
                     result_ = getValidResult(nRsid);
                     if (result_ != null && 
@@ -861,7 +862,7 @@ namespace xLab.Common
                     {
                         // Only results with status S or V give a flag; any other case returns a
                         // single space rather than null.
-                        Args.Result = ResultFlagModel.FromCode(result_.r_refflag, QSCommonEnv.Facility);
+                        Args.Result = ResultFlagModel.FromCode(name == "Dflag" ? result_.r_deltaflag : result_.r_refflag, QSCommonEnv.Facility);
                     }
                     else
                         Args.Result = " ";
@@ -1038,11 +1039,11 @@ namespace xLab.Common
                     break;
 
                 case "Rflag":
-                    Args.Result = retValue("Rflag");
+                    Args.Result = retValue((string)Args.Parameters[0]);
                     break;
 
                 case "Dflag":
-                    Args.Result = retValue("Dflag");
+                    Args.Result = retValue((string)Args.Parameters[0]);
                     break;
 
                 case "Result":

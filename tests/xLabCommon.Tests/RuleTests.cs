@@ -287,4 +287,48 @@ public class RuleTests
         SysParamsModel.Persistent.RemoveAll(p => p.facility == 8);
         Assert.Equal(Convert.ToInt32(m_Db.Scalar("SELECT COUNT(*) FROM sysparms WHERE facility = 8")), cached.Count);
     }
+
+    // Issue 98 finds 86 and 95 (p4).
+
+    [Fact]
+    public void SavedMicroTestIsReadBackWithItsChange()
+    {
+        var test = new xLab.Common.Models.MicroTestDto { ts_code = "MCUL", ts_name = "Culture" };
+        Assert.True(xLab.Common.Models.MicroTestsModel.InsertOrUpdate(test));
+        test.ts_name = "Urine culture";
+        test.Status = eStatus.Modified;
+        Assert.True(xLab.Common.Models.MicroTestsModel.InsertOrUpdate(test));
+        Assert.Equal("Urine culture", Assert.Single(xLab.Common.Models.MicroTestsModel.ReadPersistent(), t => t.ts_code == "MCUL").ts_name);
+    }
+
+    [Fact]
+    public void DeltaFlagOfAResultIsGivenToAScript()
+    {
+        // Glucose validated, in its range but high against the patient's last one.
+        var sample = new SampleDto();
+        sample.resultList.Add(new DResultDto { r_rsid = 501, r_raw = "250", r_status = "V", r_refflag = "N", r_deltaflag = "H" });
+        int? facility = QSCommonEnv.Facility;
+        QSCommonEnv.Facility = 1;
+        try
+        {
+            var functions = new Functions(1) { fThisPatient = new PatientDto(), fThisSample = sample };
+            Assert.Equal(true, functions.evaluateExpression("Dflag('GLU') = 'H'").Result);
+        }
+        finally
+        {
+            QSCommonEnv.Facility = facility;
+        }
+    }
+
+    [Fact]
+    public void FlagScriptIsValidatedWithTheFlagEntered()
+    {
+        const string script = "Rflag('GLU') = 'H' and Dflag('GLU') = 'H'";
+        var functions = new Functions(1);
+        List<Varg> values = functions.getVargList(script, out vFunctionArgs parsed, "");
+        Assert.Equal("", parsed.ErrorTxt);
+        // The value dialog's entry for GLU.
+        Assert.Single(values).vValue = "H";
+        Assert.Equal(true, functions.validateExpression(script, values).Result);
+    }
 }

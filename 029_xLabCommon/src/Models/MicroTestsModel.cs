@@ -142,7 +142,7 @@ namespace xLab.Common.Models
 SELECT
     t.*, mts.x_media, sts.x_source
 FROM
-    m_test t
+    m_tests t
 LEFT JOIN m_tstomedia mts ON mts.x_ts = t.ts_id
 LEFT JOIN m_tstosource sts ON sts.x_ts = t.ts_id
 ORDER BY t.ts_code";
