@@ -264,8 +264,8 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
                     // The tree is configured before any nodes are inserted.
                     CreateTree(fg_History);
 
-                    // Levels are added outermost first. Each call scans only data rows and skips
-                    // nodes that earlier calls inserted.
+                    // Levels are added outermost first. Each call groups only data rows; a node
+                    // that an earlier call inserted starts a new group under it.
                     GroupBy(fg_History, "VisitID", 0);
                     GroupBy(fg_History, "Accession", 1);
                     GroupBy(fg_History, "Container", 2);
@@ -329,10 +329,11 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
             style3.ForeColor = Color.Black;
 
             object lastValue = null;
-            // Inserting a node at r pushes the data row down to r+1. The next pass sees the node
-            // (skipped), then that row, whose value now equals lastValue, so no second node is
-            // added. Rows.Count is read on every pass, so inserted rows are covered. Example: data
-            // rows A, A, B become node A, A, A, node B, B, five rows.
+            // Inserting a node at r pushes the data row down to r+1, which the next pass sees; its
+            // value now equals lastValue, so no second node is added. An outer level's node, which
+            // an earlier call inserted, starts a new group. Rows.Count is read on every pass, so
+            // inserted rows are covered. Example: data rows A, A, B become node A, A, A, node B, B,
+            // five rows.
             for (int r = grid.Rows.Fixed; r < grid.Rows.Count; r++) {
 
                 if (!grid.Rows[r].IsNode) {
@@ -349,6 +350,7 @@ ORDER BY v.v_id, s.s_accno,c.cont_id,ts.ts_code
                         lastValue = value;
                     }
                 }
+                else lastValue = null;
             }
             
             // Columns are sized after the nodes exist so the captions fit.
