@@ -327,8 +327,8 @@ namespace xLab.Requisition
             dr = dsrpt.Tables["Patient"].NewRow();
             dr["Client"] = clientAutoId;
             dr["ID"] = requisitionAutoId;
-            // The barcode column gets a plain string here instead of image bytes.
-            dr["Requisition"] = "123456";
+            // The barcode column gets the bytes of a plain string here instead of an image.
+            dr["Requisition"] = System.Text.Encoding.ASCII.GetBytes( "123456" );
             dr["FirstName"] = "First";
             dr["LastName"] = "Last";
             dr["Middle"] = "M";
@@ -346,6 +346,7 @@ namespace xLab.Requisition
             dr = dsrpt.Tables["Medications"].NewRow();
             dr["RequisitionId"] = requisitionAutoId;
             dr["Medications"] = meds;
+            dsrpt.Tables["Medications"].Rows.Add( dr );
 
 
             dr = dsrpt.Tables["Insurance"].NewRow();
@@ -369,8 +370,8 @@ namespace xLab.Requisition
             // same name and code suffix.
             for ( int containeridx = 1; containeridx < 3; containeridx++ )
             {
-                DataRow cdr = dsrpt.Tables["Container"].NewRow();
-                cdr["ContainerId"] = containerid;
+                DataRow cdr = dsrpt.Tables["SampleContainer"].NewRow();
+                cdr["SampleContainerId"] = containerid;
                 cdr["ID"] = requisitionAutoId;
                 cdr["Name"] = "Cont" + containeridx.ToString();
 
@@ -384,7 +385,7 @@ namespace xLab.Requisition
                     dsrpt.Tables["Tests"].Rows.Add( dr );
                 }
 
-                dsrpt.Tables["Container"].Rows.Add( cdr );
+                dsrpt.Tables["SampleContainer"].Rows.Add( cdr );
 
                 containerid++;
             }

@@ -126,4 +126,20 @@ public class RuleTests
         Assert.DoesNotContain("Blue top", text);
         Assert.DoesNotContain("Ferritin", text);
     }
+
+    /// <summary>Issue 98 find 79: the fixed sample requisition fills the data set's own container table.</summary>
+    [Fact]
+    public void DebugRequisitionListsItsSampleContainersAndMedications()
+    {
+        string text;
+        using (var pdf = new MemoryStream())
+        {
+            Render.Debug().CopyTo(pdf);
+            text = Encoding.ASCII.GetString(pdf.ToArray());
+        }
+        Assert.Contains("1 | 1 | Cont1", text);
+        Assert.Contains("2 | 1 | Cont2", text);
+        Assert.Contains("2 | Name2 | Code2", text);
+        Assert.Contains("Abilify", text);
+    }
 }
