@@ -266,10 +266,11 @@ namespace xLab
                 try
                 {
                     // Read All File contents into a string array
-                    mylines = File.ReadAllLines(tb_path.Text);
+                    mylines = File.ReadAllLines(string.Format(@"{0}\{1}", tb_path.Text, IMPORT_FILENAME));
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(string.Format("{0}: Error reading file: {1}{2}{3}", tb_path.Text, IMPORT_FILENAME, Environment.NewLine, ex.Message));
                     return;
                 }
 
