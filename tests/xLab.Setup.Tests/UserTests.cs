@@ -266,4 +266,43 @@ public class UserTests
             Assert.Equal("wpo2", s.Scalar($"SELECT username FROM {db}.user WHERE user_code = 'WPO'"));
         });
     }
+
+    // Issue 98 find 94: permissions changed while a facility is added reach the user's other portal facilities.
+
+    [Fact]
+    public void PermissionsChangedWhileAFacilityIsAddedReachTheExistingPortalUser()
+    {
+        WithPortalClient(db =>
+        {
+            s.Scalar("INSERT INTO facilities (fid, fcode, fname, ftype, fobs) VALUES (9601, 'NPF', 'No Portal', 1, 0)");
+            s.Run(() => BuildPersistent.GetModelFunc(kvPersistent.FACILITIES)());
+            try
+            {
+                Control users = NewUser("WPA", "wpacl");
+                s.Run(() => { users.Get<CheckBox>("ckb_InBox").Checked = true; SavePortalUser(users, "wpacl", "secret", "secret"); });
+                Assert.Equal(4, s.Scalar($"SELECT permissions FROM {db}.user WHERE user_code = 'WPA'"));
+
+                // Opened again: Orders ticked too, and the facility without a portal added.
+                s.Run(() =>
+                {
+                    C1FlexGrid list = users.Get<C1FlexGrid>("fg_Users");
+                    int row = list.FindRow("WPA", 1, list.Cols["Code"].Index);
+                    UserClick.Aim(list, new System.Drawing.Point(list.Cols["Code"].Left + 3, list.Rows[row].Top + 3))();
+                    users.Get<CheckBox>("ckb_Orders").Checked = true;
+                    AddRemoveItems facilities = users.Get<AddRemoveItems>("ar_Facilities");
+                    ListBox source = facilities.Controls[0].Controls.OfType<ListBox>().First();
+                    source.SelectedIndex = source.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "NPF,No Portal");
+                    facilities.Controls[0].Controls.OfType<Button>().First(b => b.Text == ">").PerformClick();
+                    users.Press("btn_SaveUpdate");
+                });
+                Assert.Equal("User Record Saved!", s.Run(() => users.Get<Label>("lbl_gbFeedBack").Text));
+                Assert.Equal(5, s.Scalar($"SELECT permissions FROM {db}.user WHERE user_code = 'WPA'"));
+            }
+            finally
+            {
+                s.Scalar("DELETE FROM usertofacility WHERE facility = 9601; DELETE FROM facilities WHERE fid = 9601");
+                s.Run(() => BuildPersistent.GetModelFunc(kvPersistent.FACILITIES)());
+            }
+        });
+    }
 }

@@ -609,7 +609,6 @@ namespace xLab
         // Update User
         thisUser = this.m_CurrentUser;
         this.setUserClass(thisUser);
-        bool hasWpUser = false;
 
         foreach (var facility in facilitiesAdded)
         {
@@ -618,7 +617,6 @@ namespace xLab
           {
             // Discret User, Station Login
             this.AddToUserToFacility(thisUser, facility);
-            hasWpUser = true;
           }
           else
           {
@@ -626,8 +624,6 @@ namespace xLab
             {
               return;
             }
-
-            hasWpUser = true;
           }
         }
 
@@ -642,19 +638,17 @@ namespace xLab
             {
               wpUser.enabled = false;
               wpUser.Status = xLab.Enums.eStatus.updated;
+              WebPortalAccess.PortalUserModel.InsertOrUpdate(client.clientDb, wpUser);
             }
-
-            hasWpUser = true;
-            WebPortalAccess.PortalUserModel.InsertOrUpdate(client.clientDb, wpUser);
 
             this.RemoveFromUserToFacility(thisUser, facility);
           }
         }
 
-        // if permission changes we need to update the acls for all users
-        if (!hasWpUser && this.m_PermissionsChanged)
+        // if permission changes we need to update the acls for all users (the added ones have them)
+        if (this.m_PermissionsChanged)
         {
-          foreach (var facility in destinations)
+          foreach (var facility in destinations.Except(facilitiesAdded))
           {
             PortalClientDto client = this.wph.GetFacilityClient(facility);
             if (client != null && !this.AddOrUpdateWpUser(client, thisUser, facility))
