@@ -159,4 +159,29 @@ public class ProceduresTests
         C1FlexGrid results = Field<C1FlexGrid>(screen_, "fg_Results");
         UserClick.Aim(results, new Point(results.Cols["code"].Left + 3, results.Rows[Row(results, "code", code_)].Top + 3))();
     }
+
+    // Issue 98 find 91: Clear, answered Yes, keeps a test on screen whose save fails.
+
+    [Fact]
+    public void ClearKeepsATestWhoseSaveIsRefusedAndClearsASavedOne()
+    {
+        Seed(9241, "CLRT", 101, "CLRR");
+        Control screen = m_xLab.Open("Procedures");
+        void ClearSaving(string name_)
+        {
+            m_xLab.Run(() => Field<TextBox>(screen, "tb_TestName").Text = name_);
+            m_xLab.Post(() => Field<ToolStripMenuItem>(screen, "clearToolStripMenuItem1").PerformClick());
+            Form box = m_xLab.WaitForCaption("Warning");
+            m_xLab.Run(() => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+            Until(() => !m_xLab.Run(() => box.Visible));
+            m_xLab.Run(() => { });
+        }
+        Load(screen, "CLRT");
+        ClearSaving("");
+        Assert.Equal("CLRT", m_xLab.Run(() => Field<TextBox>(screen, "tb_TestCode").Text));
+        Assert.True(m_xLab.Run(() => Field<Label>(screen, "lbl_TestError").Visible));
+        ClearSaving("Clear test");
+        Assert.Equal("Clear test", m_xLab.Scalar("SELECT ts_name FROM teststatic WHERE ts_id = 9241"));
+        Assert.Null(m_xLab.Run(() => Field<object>(screen, "thistestdata")));
+    }
 }

@@ -558,6 +558,8 @@ namespace xLab
                     if (dr == DialogResult.Yes)
                     {
                         SaveTest_Click(sender, e);
+                        // A save that is refused or fails keeps the test on screen.
+                        if (thistestdata != null && (thistestdata.status != eStatus.Valid || lbl_TestError.Visible)) { return; }
                     }
                 }
             }
