@@ -431,4 +431,30 @@ public class WorklistTests
             Assert.Equal(button == "btn_Cancel" ? 60m : 30m, thc.LimitCutoffValues.Single(l => l.Idx == 9582).Cutoff);
         }
     }
+
+    // Issue 98 (find 90): QC results edited before and after a sort of their grid.
+
+    [Fact]
+    public void QcResultsEditedAroundASortAreEachStored()
+    {
+        // A cup of control Level 3 on workstation 1: a sodium point, then a glucose point, neither run yet.
+        m_xLab.Scalar("INSERT IGNORE INTO qcmaterial (qcm_id, qcm_name, qcm_lotno, qcm_dtstart, qcm_dtend, facility) VALUES (9701, 'Level 3', 'L3', '2020-01-01', '2099-12-31', 1);"
+            + " INSERT IGNORE INTO qcdef (qcd_id, qcd_qcmid, qcd_rsid, qcd_instid, qcd_wid, qcd_mean, qcd_2sd, qcd_dp, effectiveDate) VALUES (9701, 9701, 2, 1, 1, '140', '4', 0, '2020-01-01'), (9702, 9701, 1, 1, 1, '100', '10', 0, '2020-01-01');"
+            + " INSERT IGNORE INTO qccup (qcc_id, qcc_qcmid, qcc_status, qcc_wid, qcc_instid, qcc_dtcreated, qcc_referenceby) VALUES (9701, 9701, 'O', 1, 1, NOW(), 1);"
+            + " INSERT IGNORE INTO qccresults (qccr_id, qccr_qccid, qccr_rsid, qccr_status) VALUES (9701, 9701, 2, 'O'), (9702, 9701, 1, 'O')");
+        m_xLab.Run(() => { QcMaterialModel.ReadPersistent(); QcDefModel.ReadPersistent(); });
+        m_xLab.OpenMenu("Manual Worklist");
+        var screen = (cTestBased)m_xLab.Screen;
+        m_xLab.Run(() => Ui.Field<TabControl>(screen, "tab_Control").SelectedTab = Ui.Field<TabPage>(screen, "tab_QC"));
+        var cups = Ui.Field<C1FlexGrid>(screen, "fg_QCCups");
+        var results = Ui.Field<C1FlexGrid>(screen, "fg_QCResults");
+        m_xLab.Run(() => Ui.Click(cups, Ui.Find(cups, "Control", "Level 3"), "Control"));
+        // Sodium is entered, the grid is sorted by code (glucose first), then glucose is entered and the cup saved.
+        m_xLab.Run(() => Ui.Type(results, Ui.Find(results, "Code", "NA"), "Result", "141"));
+        m_xLab.Run(() => Ui.Click(results, 0, "Code"));
+        Assert.Equal(1, m_xLab.Run(() => Ui.Find(results, "Code", "GLU")));
+        m_xLab.Run(() => Ui.Type(results, 1, "Result", "101"));
+        m_xLab.Run(() => Ui.Field<Button>(screen, "btn_SaveCupResults").PerformClick());
+        Assert.Equal("141|E 101|E", string.Join(" ", m_xLab.Rows("SELECT CONCAT(qccr_result, '|', qccr_status) FROM qccresults WHERE qccr_qccid = 9701 ORDER BY qccr_id")));
+    }
 }

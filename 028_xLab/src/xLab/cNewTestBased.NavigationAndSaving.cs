@@ -764,8 +764,9 @@ namespace xLab
 
             for (int i = 1; i < fg_QCResults.Rows.Count; i++)
             {
-                // The DataTable row is i - 1 for grid row i, because grid row 0 is the header.
-                if (!(dsQCResults.Tables["qcr"].Rows[i - 1]["Changed"]).Equals(false))
+                // The flag is read from grid row i, as the values are, since a sort of the grid
+                // leaves the DataTable's rows in their old order.
+                if (!(fg_QCResults.Rows[i]["Changed"]).Equals(false))
                 {
                     thispoint = currentQCCup.qcrlist.Find(r => r.qccr_id == Convert.ToInt32(fg_QCResults.Rows[i]["qccr_id"]));
                     thispoint.qccr_result = fg_QCResults.Rows[i]["Result"].ToString();

@@ -243,7 +243,7 @@ namespace xLab
                 return;
             }
             
-            dsQCResults.Tables["qcr"].Rows[iCurrentRow - 1]["Changed"] = true;
+            fg_QCResults.Rows[iCurrentRow]["Changed"] = true;
             QCcupResultsChanged = true;
 
             fg_QCResults.Rows[iCurrentRow]["Run Date Time"] = dth.ReturnCurrentDateTime();
