@@ -73,7 +73,7 @@ public class HostTests
         Assert.Equal(0L, s.Scalar("SELECT COUNT(*) FROM hostparameters WHERE hostparmhostid = 9802"));
     }
 
-    // Issue 98: find 82, and Save or Remove Host with no host chosen (p1).
+    // Issue 98: find 82, and Save or Remove Host with no host chosen.
 
     /// <summary>Host Setup with this (local) host chosen; returns the screen.</summary>
     private Control Choose(int id_, string name_)

@@ -466,7 +466,7 @@ public class JobTests
         Assert.Equal("ACC-CUPA", m_Db.Scalar($"SELECT cup_id FROM cups WHERE cup_sid = {sample.s_id}"));
     }
 
-    // Issue 98: finds 92 and 96 (p1).
+    // Issue 98: finds 92 and 96.
 
     [Fact]
     public void NewHostKeepsItsRelationshipsLinksAndLaterParametersUnderItsNewId()
@@ -495,7 +495,7 @@ public class JobTests
         }
     }
 
-    // Issue 98 find 85 (p3).
+    // Issue 98 find 85.
 
     [Fact]
     public void SampleResultsTheDatabaseDidNotTakeAreNotReportedSaved()

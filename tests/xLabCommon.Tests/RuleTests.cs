@@ -222,7 +222,7 @@ public class RuleTests
         Assert.Equal(data, read.fenrilia_data);
     }
 
-    // Issue 98 finds 87, 88 and 81 (p2).
+    // Issue 98 finds 87, 88 and 81.
 
     [Fact]
     public void PrinterLinksSavedAgainAreNotInsertedTwice()
@@ -274,7 +274,7 @@ public class RuleTests
         }
     }
 
-    // Issue 98 find 93 (p3).
+    // Issue 98 find 93.
 
     [Fact]
     public void ParametersAddedAndThenSavedAreCachedOnce()
@@ -288,7 +288,7 @@ public class RuleTests
         Assert.Equal(Convert.ToInt32(m_Db.Scalar("SELECT COUNT(*) FROM sysparms WHERE facility = 8")), cached.Count);
     }
 
-    // Issue 98 finds 86 and 95 (p4).
+    // Issue 98 finds 86 and 95.
 
     [Fact]
     public void SavedMicroTestIsReadBackWithItsChange()

@@ -108,7 +108,7 @@ CONCAT(ph.doc_fname,' ', ph.doc_lname) AS 'oDoctor',ph.doc_phone AS 'oPhone',
 FROM
 m_cups cu
 LEFT JOIN m_ctests ct ON ct.ct_cup = cu.cup_idx
-LEFT JOIN m_test ts ON ts.ts_id = ct.ct_tsid 
+LEFT JOIN m_tests ts ON ts.ts_id = ct.ct_tsid 
 LEFT JOIN samples sa ON sa.s_id = cu.cup_sid
 LEFT JOIN containerstatic cs ON cs.cs_id = cu.cup_container 
 LEFT JOIN sampletype st ON st.st_idx = cs.cs_type 
