@@ -1039,13 +1039,7 @@ namespace xLab.Common
                     break;
 
                 case "Rflag":
-                    Args.Result = retValue((string)Args.Parameters[0]);
-                    break;
-
                 case "Dflag":
-                    Args.Result = retValue((string)Args.Parameters[0]);
-                    break;
-
                 case "Result":
                     Args.Result = retValue((string)Args.Parameters[0]);
                     break;
